@@ -1,0 +1,174 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MyFuelPumpMenu : MonoBehaviour
+{
+	public static MyFuelPumpMenu instance;
+
+	[SerializeField] private Image fuelGuage;
+	[SerializeField] private AudioSource FillFuelSound;
+    private float fuelTankFullCapacity = 100f;
+	private int NormalFuelPrice = 10;
+
+
+	[SerializeField] private Button BuyFuelButton;
+	[SerializeField] private Button FreeFuelButton;
+	[SerializeField] private Button closeThisMenuButton;
+	private int currFuelAmountInLitres = 0;
+	[SerializeField] private Text currFuelAmountText;
+	private int currActualFilledFuel = 0;
+	private int currActualFilledFuelTotalCharge = 0;
+	[SerializeField] private Text currFilledFuelChargeText;
+	private bool DriverFillingFuel = false;
+
+
+	private void Awake ()
+	{
+		instance = this;
+	}
+
+
+	private void OnEnable ()
+	{
+		UpdateRefillCalculationsAndTexts();
+	}
+
+	private void UpdateRefillCalculationsAndTexts ()
+	{
+		currFuelAmountInLitres = 0;
+
+		// The float amount is truncated, so 37.8 litres shows and prices as 37.
+		currFuelAmountInLitres =
+			(int)PlayerController.Instance.currentCarController.MyFuelAmount;
+
+		// Dividing by the float capacity gives a 0..1 fraction, e.g. 37 / 100 = 0.37.
+		fuelGuage.fillAmount = currFuelAmountInLitres / fuelTankFullCapacity;
+		currFuelAmountText.text =
+			"Current Fuel Amount: " + (int)(currFuelAmountInLitres / 1f) +
+			" / " + (int)(fuelTankFullCapacity / 1f);
+
+		// Litres to a full tank, e.g. 100 - 37 = 63, priced at 63 * 10 = 630.
+		currActualFilledFuel =
+			(int)(fuelTankFullCapacity / 1f) - (int)(currFuelAmountInLitres / 1f);
+
+		currActualFilledFuelTotalCharge =
+			currActualFilledFuel * NormalFuelPrice;
+
+		currFilledFuelChargeText.text =
+			currActualFilledFuel + " $ ";
+	}    //UpdateRefillCalculationsAndTexts
+
+	private void Start ()
+	{
+		BuyFuelButton.onClick.AddListener(BuyFuelWithCash);
+		closeThisMenuButton.onClick.AddListener(CloseThisMenu);
+		FreeFuelButton.onClick.AddListener(ShowAd);
+	}    //Start
+
+	private void BuyFuelWithCash ()
+	{
+		if (UIController.instance.CheckIfMoneyOrCashAvailable(false))
+		{
+			if ((int)(currFuelAmountInLitres / 1f) >= (int)(fuelTankFullCapacity / 1f))
+			{
+				Debug.Log("Fuel Tank Is Already Full !");
+			}
+			else
+			{
+				DriverFillingFuel = true;
+				fuelGuage.gameObject.SetActive(true);
+				StartCoroutine(StartFillingFuel());
+			}
+		}
+		else
+		{
+			Debug.Log("Cannot Proceed !");
+		}
+	}    //BuyFuelWithCash
+
+    //Actual Refueling Process With Fuel Filling Counter And Money Or Cash Deduction
+    IEnumerator StartFillingFuel ()
+	{
+		while (DriverFillingFuel)
+		{
+			// Real-time wait, so filling continues while Time.timeScale is zero.
+			yield return new WaitForSecondsRealtime(5);
+
+			// Cash and tank level are checked again because either may change during the
+			// five-second wait.
+			if (UIController.instance.CheckIfMoneyOrCashAvailable(false)
+				&& ((int)(currFuelAmountInLitres / 1f) < (int)(fuelTankFullCapacity / 1f)))
+			{
+                // One pass fills the whole tank and charges NormalFuelPrice once. The next pass
+                // finds the tank full and ends the loop.
+                PlayerController.Instance.currentCarController.MyFuelAmount = fuelTankFullCapacity;
+                currFuelAmountInLitres = (int)PlayerController.Instance.currentCarController.MyFuelAmount;
+				fuelGuage.fillAmount = currFuelAmountInLitres / fuelTankFullCapacity;
+                // CarController_Short must be on the player object, since its result is used
+                // without a null check.
+                CarController_Short carScript =
+                    PlayerController.Instance.transform.GetComponent(typeof(CarController_Short)) as CarController_Short;
+
+                carScript.UpdateUserSettingsData("fuelAmount",
+                    PlayerController.Instance.currentCarController.MyFuelAmount);
+                currFuelAmountText.text =
+					"Current Fuel Amount: " + (int)(currFuelAmountInLitres / 1f) +
+					" / " + (int)(fuelTankFullCapacity / 1f);
+				currFilledFuelChargeText.text =
+					((int)(fuelTankFullCapacity / 1f) - (int)(currFuelAmountInLitres / 1f)) + " $ ";
+				FillFuelSound.Play();
+
+				UIController.instance.UpdateMoneyOrCash(NormalFuelPrice, "CashLoss");
+			}
+			else
+			{
+				DriverFillingFuel = false;
+				break;
+			}
+
+		}  //While
+	}    //StartFillingFuel
+
+
+	private void ShowAd ()
+	{
+		UiControllerMulti.instance.ShowRewardedAd4();    //Normal Full Fuel Earning ShowAd4
+		UiControllerMulti.instance.ReddemBtnBought();
+	}    //ShowAd
+
+	//This Gets Called From UiControllerMulti - When Driver Watches Ad And Get Rewarded - forNormFuel
+	public void RewardThePlayerForNormFuelRefillFullTank ( bool watchedFullAd )
+	{
+		// No fuel is given unless the full ad was watched.
+		if (watchedFullAd)
+		{
+            PlayerController.Instance.currentCarController.MyFuelAmount = fuelTankFullCapacity;
+            currFuelAmountInLitres = (int)PlayerController.Instance.currentCarController.MyFuelAmount;
+            CarController_Short carScript =
+                PlayerController.Instance.transform.GetComponent(typeof(CarController_Short)) as CarController_Short;
+
+            carScript.UpdateUserSettingsData("fuelAmount",
+				PlayerController.Instance.currentCarController.MyFuelAmount);
+			fuelGuage.fillAmount = 
+				PlayerController.Instance.currentCarController.MyFuelAmount / fuelTankFullCapacity;
+			currFuelAmountText.text =
+				"Current Fuel Amount: " + (int)(currFuelAmountInLitres / 1f) +
+				" / " + (int)(fuelTankFullCapacity / 1f);
+			currFilledFuelChargeText.text =
+				((int)(fuelTankFullCapacity / 1f) - (int)(currFuelAmountInLitres / 1f)) + " $ ";
+			FillFuelSound.Play();
+
+			UiControllerMulti.instance.showRewardedAd = false;
+		}
+	}    //RewardThePlayerForNormFuelRefillFullTank
+
+
+	private void CloseThisMenu ()
+	{
+		// Deactivating stops any running fill coroutine, and OnEnable recomputes the texts when
+		// the menu reopens.
+		this.gameObject.SetActive(false);
+	}    //CloseThisMenu
+
+}

@@ -1,0 +1,1569 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.ResourceManagement.AsyncOperations;
+using UnityEngine.AddressableAssets;
+
+/// <summary>
+/// Central manager for the player record, jobs, owned vehicles and garages. Most methods read or
+/// write playerRecordFile, and only some of them save it to disk.
+/// </summary>
+public class MyGameManager : MonoBehaviour
+{
+    public bool clearAllRecord;
+
+    [Header("ScriptToCheckOnAwake : ")]
+    public static MyGameManager instance;
+
+    [Header("UnityEditorOrAndroidCheck :")]
+    private bool itsUnityEditorOrAndroid;
+
+    [Space(10)]
+    public GameObject EditPlayerProfileMenuObj;
+
+    [HideInInspector]
+    public bool firstTimePlayerProfileSelectionDone;
+    public Texture2D currProfilePhotoTexture;
+
+    private bool allTexturesUpdateDone;
+
+    private bool firstTimePlayerLanguageSelectionDone;
+    [SerializeField] GameObject playerLanguageSelectionMenu;
+    [SerializeField] Button[] playerLanguageSelectionMenuButts;
+
+
+    [Header("63 BytesRecordFile :")]
+    [HideInInspector]
+    public PlayerStatus playerRecordFile;
+
+    [Header("ScriptsLinkOnStart :")]
+    public SelectJobsMenu selectJobsMenuScript;
+    public MyJobsOrganizer myJobsOrganizerScript;
+    public BuyAssettsMenu buyAssettsMenuScript;
+    public MyIAPManager IAPMangMenuScript;
+    public MyAdsManager myAdsMangScript;
+    public MyCloudSaveManager myCloudSaveLoadMangScript;
+
+    private Text[] allShowPlayerCashTexts;
+
+    private string[] allTrailerTypeNames;
+    /// <summary>
+    /// Maps a TrailerType enum index to a shared type ID. The three unique trailers get IDs 0 to 2,
+    /// and each Single/Double/Triple group of three shares one ID. For example, index 10
+    /// (ReeferTrailerDouble) gives 5. A new trailer family has to be added to the enum as three
+    /// consecutive entries and given its own case here.
+    /// </summary>
+    public int GetTrailerTypeID(int trailerTypeIndex)
+    {
+		int trailerTypeID;	//idea is that to keep things simple so that any new trailerTypes can be easily added in the future.
+
+		switch (trailerTypeIndex)
+		{
+			case 0:
+
+				 trailerTypeID = 0;
+
+				break;
+
+			case 1:
+
+				 trailerTypeID = 1;
+
+				break;
+
+			case 2:
+
+				 trailerTypeID = 2;
+
+				break;
+
+			case 3:
+			case 4:
+			case 5:
+
+				 trailerTypeID = 3;
+
+				break;
+
+			case 6:
+			case 7:
+			case 8:
+
+				 trailerTypeID = 4;
+
+				break;
+
+			case 9:
+			case 10:
+			case 11:
+
+				 trailerTypeID = 5;
+
+				break;
+
+			case 12:
+			case 13:
+			case 14:
+
+				 trailerTypeID = 6;
+
+				break;
+
+			case 15:
+			case 16:
+			case 17:
+
+				 trailerTypeID = 7;
+
+				break;
+
+			case 18:
+			case 19:
+			case 20:
+
+				 trailerTypeID = 8;
+
+				break;
+
+			// Any index outside 0 to 20, negative ones included, returns 0, the same ID as
+			// FlatbedTrailerUnique.
+			default: //will never happen
+
+				 trailerTypeID = 0;
+
+				break;
+		}
+
+		return trailerTypeID;
+    }
+
+
+    [Header("AllVehiclesPrefabsSTART :")]
+    [SerializeField] AssetReference[] allTrucksPrefabsRefs;
+    public VehicleProfiles[] allTrucksVProfScripts;
+
+    /// <summary>
+    /// Each handle is kept so its instance can be given back through Addressables.ReleaseInstance
+    /// in UnLoadPrevTrucksList.
+    /// </summary>
+    List<AsyncOperationHandle<GameObject>> currLoadedTrucksOPHandles;
+
+    [Space(10)]
+    [HideInInspector]
+    public List<GameObject> actualInstantiatedTrucks;
+
+
+    [SerializeField] AssetReference[] allTrailersPrefabsRefs;
+    public VehicleProfiles[] allTrailersVProfScripts;
+
+    List<AsyncOperationHandle<GameObject>> currLoadedTrailersOPHandles;
+
+    [Space(10)]
+    [HideInInspector]
+    public List<GameObject> actualInstantiatedTrailers;
+
+
+    [Space(10)]
+    [HideInInspector]
+    public int[] allQJobRigidTrucksIndexesFromMainList;
+    [HideInInspector]
+    public int[] allQJobSemiTrucksIndexesFromMainList;
+    [HideInInspector]
+    public int[] allQJobTrailersIndexesFromMainList;
+
+
+    private List<int> alreadyJobsDoneForOwnedTrailerTypesIndexes;
+    private List<int> alreadyJobsDoneForOwnedRigidTruckTypesIndexes;
+
+
+    //originalMainList :
+    private List<int[]> allSemiTruckTrailersJobsList;
+    private List<int[]> allRigidTrucksJobsList;
+    private List<int[]> allQJobsList;
+
+    private int totJobsForAnyOwnedVehicleType;
+    private int totJobsForAnyQJobVehicleType;
+
+    private bool initialJobsListUpdateDone;
+
+    [Space(10)]
+    [Header("SeekForThisVariableTypeIn SelectJobsMenu and SaveOrLoad :")]
+    public int[] allNormJobTrailersIndexesFromMainList;
+
+    /// <summary>
+    /// NormalJobs is 0 and QuickJobs is 1. These are the same 0/1 values that the job methods read
+    /// from newJobValues[0] and selJobCategory.
+    /// </summary>
+    public enum VehicleJobType { NormalJobs, QuickJobs }
+
+
+    //colours :
+    [HideInInspector]
+    public Color32[] NormalColours;
+
+
+    [Header("AllFlagsTexturesANDFbxStart :")]
+    public Texture2D currFlagsSkinTexture;
+
+    public Transform[] flagsMeshContainersFBX;
+
+
+    [Space(10)]
+    public int[] allGaragesSceneIndexes;
+    public Transform[] allGaragesDriverDefPosRotPoints;
+    public Transform[] allGaragesDelBayPointsHolders;
+
+    public int[] allCitiesSceneIndexes;
+
+
+    public enum CityNames { Medford, Portland, Salem }
+
+    public enum TruckType { SemiTruck, BoxTruck, TipperTruck, RecoveryTruck, CementMixer, TankerTruck, FlatBedTruck }
+    /// <summary>
+    /// The order of these entries is the index that GetTrailerTypeID switches on, so reordering
+    /// them changes every mapped ID.
+    /// </summary>
+    public enum TrailerType { FlatbedTrailerUnique, ContainerTrailerUnique, LowboyTrailerUnique,
+
+        TipperTrailerSingle, TipperTrailerDouble, TipperTrailerTriple,
+        BoxTrailerSingle, BoxTrailerDouble, BoxTrailerTriple,
+        ReeferTrailerSingle, ReeferTrailerDouble, ReeferTrailerTriple,
+        LogTrailerSingle, LogTrailerDouble, LogTrailerTriple,
+        TankerTrailerSingle, TankerTrailerDouble, TankerTrailerTriple,
+        CattleTrailerSingle, CattleTrailerDouble, CattleTrailerTriple,
+
+    }
+
+
+    public enum SemiTruckBrand { PeterBilt359, PeterBilt579, FrightLiner, Mack, KenWorth, WesternStar, Volvo }
+    public enum SemiTruckModelVariant { DC6X4, LR6X4, HR6X4, DC8X4, LR8X4, HR8X4 }
+
+
+    public enum VehicleType { Truck, Trailer }
+    public enum VehicleCondition { New, Used }
+
+
+    public Transform[] allCitiesTeleportPoints;
+
+    //TrucksRelated
+    List<int> ownedTrucksOrigIndexes;
+    List<int> ownedTrucksTypes;
+    List<float[]> ownedTrucksPos;
+    List<float[]> ownedTrucksRot;
+    List<int> ownedTrucksCurrSceneIndexes;
+    List<int> ownedTrucksConnGarageIndexes;
+
+    List<int> connectedTrailersOrigIndexes;
+
+    List<float> ownedTrucksDirtOpacity;
+    List<float> ownedTrucksEngineTemps;
+
+    //TrailersRelated
+    List<int> ownedTrailersOrigIndexes;
+    List<int> ownedTrailersTypes;
+    List<float[]> ownedTrailersPos;
+    List<float[]> ownedTrailersRot;
+    List<int> ownedTrailersCurrSceneIndexes;
+    List<int> ownedTrailersConnGarageIndexes;
+
+    List<float> ownedTrailersDirtOpacity;
+
+
+    List<float[][]> ownedXtraTrPos;
+    List<float[][]> ownedXtraTrRot;
+
+
+    /// <summary>
+    /// The record is loaded first so that everything after this, including other scripts that reach
+    /// it through instance, sees the saved data.
+    /// </summary>
+    void Awake()
+    {
+        playerRecordFile = SaveOrLoad.LoadRecordForGame();
+
+        currFlagsSkinTexture = Resources.Load<Texture2D>("Resource2/FlagTexts/OriginalFlagsOutputTexture");
+
+        instance = gameObject.GetComponent<MyGameManager>();
+
+        if (myAdsMangScript == null)
+        {
+            myAdsMangScript = gameObject.GetComponent<MyAdsManager>();
+        }
+
+        CheckAppPlatform();
+    }
+
+
+    /// <summary>
+    /// Restores normal time in case a previous scene left the game paused.
+    /// </summary>
+    void DoFreshSceneSetup()
+    {
+        Time.timeScale = 1;
+
+        EditPlayerProfileMenuObj.SetActive(false);
+
+        // The coroutine is started by its name as a string, so renaming LoadNewScene breaks this
+        // call without a compile error.
+        StartCoroutine("LoadNewScene");
+    }
+
+    public void DisableAnalyticsCompletely()
+    {
+
+    }
+
+    /// <summary>
+    /// Order here is profile first, then save, then language. The language menu only appears after
+    /// the profile flag is set.
+    /// </summary>
+    IEnumerator LoadNewScene()
+    {
+        // Defers all of this to the next frame.
+        yield return null;
+
+        // A value of 0 marks a player who has never finished setup. Any other value skips straight
+        // to the language step.
+        if (playerRecordFile.playerSelPlatformTypeIndexOnFirstTime == 0)
+        {
+            StartCoroutine("DoFirstTimePlayerSetup");
+
+            yield return null;
+        }
+
+        else
+        {
+            firstTimePlayerProfileSelectionDone = true;
+        }
+
+        while (!firstTimePlayerProfileSelectionDone)
+        {
+            yield return null;  //this has to be in case the player hasnt selected the profile yet...
+        }
+
+        SaveOrLoad.SaveRecordForGame(playerRecordFile);	//Save after first setting up the profile...
+
+        playerLanguageSelectionMenu.SetActive(true); //we will only activate this menu once the firstTimePlayer.. selection is done...
+
+        for (int ff = 0; ff < playerLanguageSelectionMenuButts.Length; ff++) //default store all other future languages to unselectable (only store english language to selectable)...
+        {
+            playerLanguageSelectionMenuButts[ff].interactable = false;
+
+            if (ff == 0)
+            {
+                playerLanguageSelectionMenuButts[ff].interactable = true;   //english always true...
+            }
+
+            // A fresh local per pass gives each listener its own index. Capturing ff directly
+            // would hand every button the same final loop value.
+            int newButtIndex = ff;
+            playerLanguageSelectionMenuButts[ff].onClick.AddListener(() => SaveNewPlayerLanguage(newButtIndex));
+        }
+
+
+        while (!firstTimePlayerLanguageSelectionDone)
+        {
+            yield return null;  //this has to be in case the player hasnt selected the language yet...
+        }
+    }
+
+    /// <summary>
+    /// Runs alongside LoadNewScene and waits on the same profile flag.
+    /// </summary>
+    IEnumerator DoFirstTimePlayerSetup()
+    {
+        while (!firstTimePlayerProfileSelectionDone)
+        {
+            yield return null;  //this has to be in case the player hasnt selected the profile yet...
+        }
+
+        yield return null;
+
+        // Moves the value from 0 to 1, so once the record is saved, later launches take the else
+        // branch in LoadNewScene.
+        playerRecordFile.playerSelPlatformTypeIndexOnFirstTime++;	//newIndex is 1 and not 0...
+
+        CheckAppPlatform();
+    }
+
+    /// <summary>
+    /// Called by the language buttons with the button's position in
+    /// playerLanguageSelectionMenuButts. Setting the flag releases the wait loop at the end of
+    /// LoadNewScene.
+    /// </summary>
+    public void SaveNewPlayerLanguage(int newLanguageSeq)
+    {
+        playerRecordFile.playerLanguageSequence = newLanguageSeq;
+
+        firstTimePlayerLanguageSelectionDone = true;
+        playerLanguageSelectionMenu.SetActive(false);
+
+        SaveOrLoad.SaveRecordForGame(playerRecordFile);
+    }
+
+    //***ALL overallPlayerStorage functions START :
+
+    public void AddRemoveCash(int amountToAddOrRemove)
+    {
+        playerRecordFile.playerCash += amountToAddOrRemove;
+
+        for (int i = 0; i < allShowPlayerCashTexts.Length; i++)
+        {
+            allShowPlayerCashTexts[i].text = SaveOrLoad.GetFormattedStringFromInt(playerRecordFile.playerCash);
+        }
+    }
+    public void SavePlayerCashAndFile()
+    {
+        SaveOrLoad.SaveRecordForGame(playerRecordFile);
+    }
+
+
+    void CheckAppPlatform()
+    {
+
+    }
+
+
+    public void ShowNewProfilePhoto()
+    {
+
+    }
+
+    public void ShowNewFlagsMatSkinTex()
+    {
+
+    }
+
+
+    /// <summary>
+    /// A null allOrigTrucksIndexes marks a record with no vehicle data yet. Every parallel list is
+    /// created empty so later Add and copy calls never receive null.
+    /// </summary>
+    void AddSavedJobIntoTheMainListAccordinglyFirst()
+    {
+        if (playerRecordFile.allOrigTrucksIndexes == null)	//means its not the case of a returning user...
+        {
+            playerRecordFile.allOrigTrucksIndexes = new List<int>();
+            playerRecordFile.allTrucksTypes = new List<int>();
+            playerRecordFile.allTrucksPos = new List<float[]>();
+            playerRecordFile.allTrucksRot = new List<float[]>();
+            playerRecordFile.allTrucksCurrSceneIds = new List<int>();
+            playerRecordFile.allTrucksConnGarageIds = new List<int>();
+            playerRecordFile.allTrucksDirtOpacity = new List<float>();
+
+            playerRecordFile.allOrigTrailersIndexes = new List<int>();
+            playerRecordFile.allTrailersTypes = new List<int>();
+            playerRecordFile.allTrailersPos = new List<float[]>();
+            playerRecordFile.allTrailersRot = new List<float[]>();
+            playerRecordFile.allTrailersCurrSceneIds = new List<int>();
+            playerRecordFile.allTrailersConnGarageIds = new List<int>();
+            playerRecordFile.allTrailersDirtOpacity = new List<float>();
+
+            playerRecordFile.allTrucksEngineTemp = new List<float>();
+
+            playerRecordFile.currXtraTrPos = new List<float[][]>();
+            playerRecordFile.currXtraTrRot = new List<float[][]>();
+
+            playerRecordFile.savedNormJobArraysListDone = new List<int[]>();
+            playerRecordFile.savedQJobArraysListDone = new List<int[]>();
+        }
+        else
+        {
+            // These copy only the lists. The int[] job arrays inside are shared, so setting
+            // element [1] of a job here also changes it inside savedNormJobArraysListDone.
+            allSemiTruckTrailersJobsList = new List<int[]>(playerRecordFile.savedNormJobArraysListDone);
+            allQJobsList = new List<int[]>(playerRecordFile.savedQJobArraysListDone);
+        }
+    }
+
+    /// <summary>
+    /// The index rebuilds read allRigidTrucksJobsList, allSemiTruckTrailersJobsList and
+    /// allQJobsList, so all three must be non-null before this runs. The ad counters are reset
+    /// first, then the index arrays are rebuilt, then both job lists are saved.
+    /// </summary>
+    void UpdateAllJobsListInStart()
+    {
+        AddMixQjobsInToTheMainList();
+
+        GetUpdatedNormJobsVehiclesLists();
+        GetUpdatedQJobsVehiclesLists();
+
+        // The second argument selects the list kind: 1 for semi-truck trailer jobs and 2 for rigid
+        // trucks. The rigid call also passes mLTruck.
+        SaveOrLoad.SaveRecordForJobsList(allSemiTruckTrailersJobsList, 1, playerRecordFile.mLTrSingle, playerRecordFile.mLTrDouble, playerRecordFile.mLTrTriple);
+        SaveOrLoad.SaveRecordForJobsList(allRigidTrucksJobsList, 2, playerRecordFile.mLTruck, playerRecordFile.mLTrSingle, playerRecordFile.mLTrDouble, playerRecordFile.mLTrTriple);
+
+        initialJobsListUpdateDone = true;
+    }
+
+    public void AddNewSemiTruckTrailerJobsInToTheMainList(int trailerTypeIndex)
+    {
+        Debug.Log("Always3");
+
+        // Add accepts duplicates, so the same trailer type index can appear in mLTrSingle more
+        // than once.
+        playerRecordFile.mLTrSingle.Add(trailerTypeIndex);
+
+        Debug.Log("mLTrSingle count : " + playerRecordFile.mLTrSingle.Count);
+
+        UpdateAllJobsListInStart();
+    }
+
+    public void RemoveSelectedSemiTruckTrailerJobsFromTheMainList(int trailerTypeIndex)
+    {
+        Debug.Log("Always4");
+        Debug.Log("trailerTypeIndex : " + trailerTypeIndex);
+
+        // Remove deletes only the first matching entry and does nothing if the index is absent.
+        playerRecordFile.mLTrSingle.Remove(trailerTypeIndex);
+
+        Debug.Log("mLTrSingle count : " + playerRecordFile.mLTrSingle.Count);
+
+        UpdateAllJobsListInStart();
+    }
+
+    public void AddNewRigidTruckJobsInToTheMainList(int rigidTruckTypeIndex)
+    {
+        Debug.Log("Always5");
+
+        playerRecordFile.mLTruck.Add(rigidTruckTypeIndex);
+
+        Debug.Log("mLTruck count : " + playerRecordFile.mLTruck.Count);
+
+        UpdateAllJobsListInStart();
+    }
+
+    public void RemoveSelectedRigidTruckJobsFromTheMainList(int rigidTruckTypeIndex)
+    {
+        Debug.Log("Always6");
+
+        // Same rule as the trailer list: only the first occurrence is removed.
+        playerRecordFile.mLTruck.Remove(rigidTruckTypeIndex);
+
+        Debug.Log("mLTruck count : " + playerRecordFile.mLTruck.Count);
+
+        UpdateAllJobsListInStart();
+    }
+
+    void AddMixQjobsInToTheMainList()
+    {
+		Debug.Log("AlwaysCalled");
+
+        // With selJobCategory 0 the ad-visit counters are left as they are. Any other category
+        // clears them all.
+        if (playerRecordFile.selJobCategory == 0) //normalJobCategory
+        {
+            return;
+        }
+
+        else
+        {
+            for (int ii = 0; ii < playerRecordFile.visdForThisPackedAdSingle.Length; ii++)
+            {
+                playerRecordFile.visdForThisPackedAdSingle[ii] = 0;
+            }
+
+            for (int ii = 0; ii < playerRecordFile.visdForThisPackedAdTruck.Length; ii++)
+            {
+                playerRecordFile.visdForThisPackedAdTruck[ii] = 0;
+            }
+
+            playerRecordFile.qVisdForThisPackedAdSingle = 0;
+            playerRecordFile.qVisdForThisPackedAdTruck = 0;
+        }
+    }
+
+    /// <summary>
+    /// The counters below are cleared whether or not the ad was watched to the end. The flag only
+    /// decides whether AddMixQjobsInToTheMainList runs first.
+    /// </summary>
+    public void RefreshQJobsCategoryListAfterWatchingAds(bool watchedCompleteAd)
+    {
+        if (watchedCompleteAd)
+        {
+            AddMixQjobsInToTheMainList();
+        }
+
+        for (int i = 0; i < playerRecordFile.visdForThisPackedAdSingle.Length; i++)
+        {
+            playerRecordFile.visdForThisPackedAdSingle[i] = 0;
+        }
+
+        for (int i = 0; i < playerRecordFile.visdForThisPackedAdTruck.Length; i++)
+        {
+            playerRecordFile.visdForThisPackedAdTruck[i] = 0;
+        }
+
+        playerRecordFile.qVisdForThisPackedAdSingle = 0;
+        playerRecordFile.qVisdForThisPackedAdTruck = 0;
+    }
+
+    public int[][][] GetAllFreshUpdatedJobsLists()
+    {
+        // Position 0 is semi-truck trailer jobs, 1 is rigid trucks and 2 is quick jobs, matching
+        // selectedJobListIndex elsewhere. ToArray copies the lists but not the int[] jobs inside
+        // them.
+        return new int[][][] { allSemiTruckTrailersJobsList.ToArray(), allRigidTrucksJobsList.ToArray(), allQJobsList.ToArray() };
+    }
+
+    //return the original trailerIndex 3D object instead of connected vehicle..
+    public async Task<GameObject> LoadNewVehicleForCistomizationScene(int vehicleTypeIndex, int vehicleOrigIndex)
+    {
+        AsyncOperationHandle<GameObject> vehicleHandle;
+
+        // vehicleOrigIndex indexes the prefab array chosen here, so it must be in range for the
+        // trailer or the truck array respectively.
+        if (vehicleTypeIndex == SelectJobsMenu.trailerType)    //its a trailer
+        {
+            vehicleHandle = allTrailersPrefabsRefs[vehicleOrigIndex].InstantiateAsync(Vector3.zero, Quaternion.identity);
+
+            // The handle is recorded before awaiting so that ReleaseAllAddressables also covers
+            // this instance.
+            currLoadedTrailersOPHandles.Add(vehicleHandle);
+        }
+        else    //its a truck
+        {
+            vehicleHandle = allTrucksPrefabsRefs[vehicleOrigIndex].InstantiateAsync(Vector3.zero, Quaternion.identity);
+
+            currLoadedTrucksOPHandles.Add(vehicleHandle);
+        }
+
+        GameObject vehicleLoadedObj = await vehicleHandle.Task;
+        Debug.Log("obj loaded : " + vehicleLoadedObj);
+
+        // Returned inactive; the caller has to activate it.
+        vehicleLoadedObj.SetActive(false);
+
+        return vehicleLoadedObj;
+    }
+
+    void UnLoadPrevTrucksList()
+    {
+        if (currLoadedTrucksOPHandles.Count != 0)
+        {
+            for (int i = 0; i < currLoadedTrucksOPHandles.Count; i++)
+            {
+                // Handles whose Result is null are skipped and are still dropped by the Clear
+                // below.
+                if (currLoadedTrucksOPHandles[i].Result != null)
+                {
+                    Addressables.ReleaseInstance((GameObject)currLoadedTrucksOPHandles[i].Result);
+                }
+
+            }
+        }
+
+        currLoadedTrucksOPHandles.Clear();
+    }
+
+    void UnLoadPrevTrailersList()
+    {
+        if (currLoadedTrailersOPHandles.Count != 0)
+        {
+            for (int i = 0; i < currLoadedTrailersOPHandles.Count; i++)
+            {
+                if (currLoadedTrailersOPHandles[i].Result != null)
+                {
+                    Addressables.ReleaseInstance((GameObject)currLoadedTrailersOPHandles[i].Result);
+                }
+            }
+        }
+
+        currLoadedTrailersOPHandles.Clear();
+    }
+
+    public void ReleaseAllAddressables()
+    {
+        UnLoadPrevTrucksList();
+        UnLoadPrevTrailersList();
+    }
+
+
+    /// <summary>
+    /// The record is written before loading starts. newJobValues[0] equal to QuickJobs (1) picks
+    /// the quick-job loader, and any other value picks the owned-vehicle loader.
+    /// </summary>
+    public void LoadVehiclesForNewJobAndApplySettings(int[] newJobValues)
+    {
+        SaveSomeValuesBforTakingNewJob(newJobValues);   //this saves and its also part of reseting records for this next job system...
+
+        if (newJobValues[0] == (int)VehicleJobType.QuickJobs) { StartCoroutine(LoadQJobVehiclesForActiveJob(newJobValues)); }
+
+        else { StartCoroutine(LoadOwnedVehiclesForActiveJob(newJobValues)); }
+    }
+
+    /// <summary>
+    /// Reads [1] as the truck count, [2] as the truck prefab index, [4] as the trailer count and
+    /// [5] as the trailer prefab index, so the array needs at least six entries. Trailers are
+    /// loaded before trucks.
+    /// </summary>
+    IEnumerator LoadQJobVehiclesForActiveJob(int[] selectedQJobValues)
+    {
+        int qJobSelectedTristrialerTypeIndex = selectedQJobValues[0];
+
+        int qJobSelectedTrucksCount = selectedQJobValues[1];
+        int qJobSelectedTrucksOrigIndex = selectedQJobValues[2];
+
+        Debug.Log("highment : qJobSelectedTriatrailerTypeIndex : " + qJobSelectedTristrialerTypeIndex);
+
+        int qJobSelectedTrailerType = selectedQJobValues[3];
+
+        int qJobSelectedTrailerTypeCount = selectedQJobValues[4];
+        int qJobSelectedTrailerTypeOrigIndex = selectedQJobValues[5];
+
+        for (int jj = 0; jj < qJobSelectedTrailerTypeCount; jj++)
+        {
+            Debug.Log("instantiate the selected one only");
+            Debug.Log("qJobSelectedTrailerTypeOrigIndex : " + qJobSelectedTrailerTypeOrigIndex);
+
+            AsyncOperationHandle<GameObject> trailerHandle = allTrailersPrefabsRefs[qJobSelectedTrailerTypeOrigIndex].InstantiateAsync(Vector3.zero,
+	Quaternion.identity);
+
+            currLoadedTrailersOPHandles.Add(trailerHandle);
+
+            // Each instance finishes before the next starts, so actualInstantiatedTrailers keeps
+            // the same order as the handles.
+            yield return trailerHandle;
+
+            actualInstantiatedTrailers.Add((GameObject)trailerHandle.Result);
+        }
+
+
+        for (int jj = 0; jj < qJobSelectedTrucksCount; jj++)   //load all qJob indexes trucks...
+        {
+            Debug.Log("instantiate the selected one only");
+            Debug.Log("qJobSelectedTruckTypeOrigIndex : " + qJobSelectedTrucksOrigIndex);
+
+            AsyncOperationHandle<GameObject> truckHandle = allTrucksPrefabsRefs[qJobSelectedTrucksOrigIndex].InstantiateAsync(Vector3.zero,
+	Quaternion.identity);
+
+            currLoadedTrucksOPHandles.Add(truckHandle);
+
+            yield return truckHandle;
+
+            actualInstantiatedTrucks.Add((GameObject)truckHandle.Result);
+        }
+
+    }
+
+    /// <summary>
+    /// Reads [1] as the truck count, [2] as the truck prefab index, [3] as the trailer count and
+    /// [4] as the trailer prefab index. Trucks are loaded before trailers, the reverse of the
+    /// quick-job loader.
+    /// </summary>
+    IEnumerator LoadOwnedVehiclesForActiveJob(int[] selectedJobValues)
+    {
+        int selectedMultiTrailerTypeIndex = selectedJobValues[0];
+
+        int selectedNumTrucks = selectedJobValues[1];
+        int selectedOrigTruckIndex = selectedJobValues[2];
+        int selectedNumTrailers = selectedJobValues[3];
+        int selectedOrigTrailerIndex = selectedJobValues[4];
+
+        Debug.Log("loadingActually TrailervertsCount : " + selectedMultiTrailerTypeIndex);
+
+        Debug.Log("Once again");
+
+        for (int ss = 0; ss < selectedNumTrucks; ss++)
+        {
+            Debug.Log("in truck build");
+            Debug.Log("currTrucorigIndex : " + selectedOrigTruckIndex);
+
+            //only load the selected trucks, not all the truck types in the file...
+            AsyncOperationHandle<GameObject> truckHandle = allTrucksPrefabsRefs[selectedOrigTruckIndex].InstantiateAsync(Vector3.zero,
+        Quaternion.identity);
+
+            currLoadedTrucksOPHandles.Add(truckHandle);
+
+            yield return truckHandle;
+
+            actualInstantiatedTrucks.Add((GameObject)truckHandle.Result);
+        }
+
+
+        for (int cc = 0; cc < selectedNumTrailers; cc++)
+        {
+            Debug.Log("trailerOrigIndex : " + selectedOrigTrailerIndex);
+
+            AsyncOperationHandle<GameObject> trailerHandle = allTrailersPrefabsRefs[selectedOrigTrailerIndex].InstantiateAsync(Vector3.zero,
+    Quaternion.identity);
+
+            currLoadedTrailersOPHandles.Add(trailerHandle);
+
+            yield return trailerHandle;
+
+            actualInstantiatedTrailers.Add((GameObject)trailerHandle.Result);
+        }
+
+    }
+
+
+    /// <summary>
+    /// Setting localPosition to zero first makes position equal to the parent's origin in world
+    /// space. The world difference newPos minus that origin is then used as the local x and y. This
+    /// only lands on newPos when the parent has no rotation or scale.
+    /// </summary>
+    void SetTrailerPosRotForRecovery(Transform thisTrailer, Vector3 newPos, Vector3 newRot)
+    {
+        Vector3 currPosToKeep = thisTrailer.localPosition;
+
+        thisTrailer.localPosition = new Vector3(0, 0, 0);
+        thisTrailer.localEulerAngles = new Vector3(newRot.x, newRot.y, newRot.z);
+
+        thisTrailer.localPosition = new Vector3(newPos.x - thisTrailer.position.x, newPos.y - thisTrailer.position.y, thisTrailer.localPosition.z);
+
+        //move forward as due to rotation some part might get behind the main truck...
+        if (thisTrailer.localEulerAngles.y == 0) //means its straight, not diagonal...
+        {
+            thisTrailer.localPosition = new Vector3(thisTrailer.localPosition.x, thisTrailer.localPosition.y, currPosToKeep.z);
+        }
+    }
+
+    public void SaveSelectedTrailerPosRot(Transform selectedTrailer)
+    {
+        // mySavedTypeOrigIndex holds [0] the trailer type and [1] the original prefab index. An
+        // entry must match both to be updated.
+        int[] thisSavedTypeOrigIndex = selectedTrailer.GetComponent<TrailerSelectionScript>().mySavedTypeOrigIndex;
+
+        for (int cc = 0; cc < playerRecordFile.allOrigTrailersIndexes.Count; cc++)
+        {
+            if (playerRecordFile.allTrailersTypes[cc] == thisSavedTypeOrigIndex[0] && playerRecordFile.allOrigTrailersIndexes[cc] == thisSavedTypeOrigIndex[1])
+            {
+                Debug.Log("kabooom");
+                Debug.Log("kabooom_C : " + playerRecordFile.allTrailersPos.Count);
+
+                // RemoveAt followed by Insert at the same index replaces the entry in place,
+                // keeping pos and rot aligned with the other trailer lists. The loop does not
+                // stop, so every matching entry is overwritten.
+                playerRecordFile.allTrailersPos.RemoveAt(cc);
+                playerRecordFile.allTrailersRot.RemoveAt(cc);
+
+                playerRecordFile.allTrailersPos.Insert(cc, GetFloatArrayFromVector3(selectedTrailer.position));
+                playerRecordFile.allTrailersRot.Insert(cc, GetFloatArrayFromVector3(selectedTrailer.eulerAngles));
+            }
+        }
+    }
+
+    /// <summary>
+    /// Stores one float[3] per extra trailer for position and another for rotation.
+    /// indexOfThisTrInSavedArray must already exist in currXtraTrPos and currXtraTrRot, or RemoveAt
+    /// throws.
+    /// </summary>
+    void SaveThisMultiTrPosRots(int indexOfThisTrInSavedArray, Transform[] myXtraTrailersT)
+    {
+        float[][] currXtraTrPos = new float[myXtraTrailersT.Length][];
+        float[][] currXtraTrRot = new float[myXtraTrailersT.Length][];
+
+        for (int xx = 0; xx < myXtraTrailersT.Length; xx++)
+        {
+            currXtraTrPos[xx] = GetFloatArrayFromVector3(myXtraTrailersT[xx].position);
+            currXtraTrRot[xx] = GetFloatArrayFromVector3(myXtraTrailersT[xx].eulerAngles);
+
+            Debug.Log("currXtraTrPos : " + myXtraTrailersT[xx].position);
+            Debug.Log("currXtraTrRot : " + myXtraTrailersT[xx].eulerAngles);
+        }
+
+        playerRecordFile.currXtraTrPos.RemoveAt(indexOfThisTrInSavedArray);
+        playerRecordFile.currXtraTrRot.RemoveAt(indexOfThisTrInSavedArray);
+
+        playerRecordFile.currXtraTrPos.Insert(indexOfThisTrInSavedArray, currXtraTrPos);
+        playerRecordFile.currXtraTrRot.Insert(indexOfThisTrInSavedArray, currXtraTrRot);
+    }
+
+
+    void GetUpdatedQJobsVehiclesLists()
+    {
+        // The arrays are sized to the full list counts. Slots after the last match stay 0, and the
+        // number of matches is not kept, so 0 can also mean index 0.
+        allQJobRigidTrucksIndexesFromMainList = new int[allRigidTrucksJobsList.Count]; //as might change e.g. : if ad watched or game was destroyed after one taken Qjobs...
+        allQJobSemiTrucksIndexesFromMainList = new int[allSemiTruckTrailersJobsList.Count];
+        allQJobTrailersIndexesFromMainList = new int[allQJobsList.Count];
+
+        int countIntTrucks = 0;
+        for (int i = 0; i < allRigidTrucksJobsList.Count; i++)
+        {
+            // Contains on int[] compares references. Only a job array that is the very same object
+            // in both lists counts as a match.
+            if (allQJobsList.Contains(allRigidTrucksJobsList[i]))
+            {
+                allQJobRigidTrucksIndexesFromMainList[countIntTrucks] = i;
+				countIntTrucks++;
+            }
+        }
+
+        int countIntTrailers = 0;
+        for (int i = 0; i < allSemiTruckTrailersJobsList.Count; i++)
+        {
+            if (allQJobsList.Contains(allSemiTruckTrailersJobsList[i]))
+            {
+                allQJobSemiTrucksIndexesFromMainList[countIntTrailers] = i;
+				countIntTrailers++;
+            }
+        }
+
+        int countInt = 0;
+
+        for (int i = 0; i < allQJobsList.Count; i++)
+        {
+            // IndexOf returns -1 for a quick job whose array object is not in the semi-truck list.
+            allQJobTrailersIndexesFromMainList[countInt] = allSemiTruckTrailersJobsList.IndexOf(allQJobsList[i]);
+
+            countInt++;
+        }
+    }
+
+    void GetUpdatedNormJobsVehiclesLists()
+    {
+        allNormJobTrailersIndexesFromMainList = new int[playerRecordFile.mLTrSingle.Count];
+
+        int countInt2 = 0;
+
+        for (int i = 0; i < playerRecordFile.mLTrSingle.Count; i++)
+        {
+            // IndexOf returns the first occurrence. With duplicates the index repeats: mLTrSingle
+            // {4, 7, 4} gives {0, 1, 0}.
+            allNormJobTrailersIndexesFromMainList[countInt2] = playerRecordFile.mLTrSingle.IndexOf(playerRecordFile.mLTrSingle[i]);
+            countInt2++;
+        }
+    }
+
+    /// <summary>
+    /// Order matters here. LoadSomeValuesAfterFinishingActiveJob zeroes the play count at the job's
+    /// own [0] and [1], so the increment has to come after it or it is wiped out.
+    /// </summary>
+    public void ResetActiveJobValuesRecordAndApplySettings(int selectedJobListIndex, int selectedJobIndex)
+    {
+        ResetSomeValuesInSelectedOrigJobArray(selectedJobListIndex, selectedJobIndex);
+
+        LoadSomeValuesAfterFinishingActiveJob(GetAllFreshUpdatedJobsLists()[selectedJobListIndex][selectedJobIndex]);
+
+        playerRecordFile.numberOfTimesPlayedAndFinishedJob[selectedJobListIndex][selectedJobIndex] += 1; //must add after...
+
+        SaveOrLoad.SaveRecordForGame(playerRecordFile);
+    }
+
+    void ResetSomeValuesInSelectedOrigJobArray(int selectedJobListIndex, int selectedJobIndex)
+    {
+        // Element [1] of a job array is its taken flag: SaveSomeValuesBforTakingNewJob sets it to
+        // 1, and this sets it back to 0.
+        if (selectedJobListIndex == 0)	//Normal Jobs
+        {
+            allSemiTruckTrailersJobsList[selectedJobIndex][1] = 0;
+        }
+
+        else
+        {
+            for (int i = 0; i < allSemiTruckTrailersJobsList.Count; i++) //set all types to Normal Job status...
+            {
+                if (allSemiTruckTrailersJobsList[i][1] == 1)
+                {
+                    allSemiTruckTrailersJobsList[i][1] = 0;
+                }
+            }
+
+            // An out-of-range index skips vehicle removal instead of throwing.
+            if (selectedJobIndex < allQJobsList.Count)
+            {
+                int[] selectedQJob = allQJobsList[selectedJobIndex];
+
+                // [2] and [5] are the truck and trailer prefab indexes, in the same layout that
+                // LoadQJobVehiclesForActiveJob reads.
+                RemoveQuickJobVehiclesFromRecord(selectedQJob[2], selectedQJob[5]);
+            }
+        }
+    }
+
+    void RemoveQuickJobVehiclesFromRecord(int qJobSelectedTruckOrigIndexToUnload, int qJobSelectedTrailerOrigIndexToUnload)
+    {
+        // The working lists are reloaded from the record first so the removal starts from the
+        // saved state and not from older in-memory lists.
+        GetAllTrucksRecord();
+        GetAllTrailersRecord();
+
+        // Only the first owned truck with this prefab index is removed. -1 means none is owned,
+        // and nothing is removed.
+        int truckIndexToRemove = ownedTrucksOrigIndexes.IndexOf(qJobSelectedTruckOrigIndexToUnload);
+
+        if (truckIndexToRemove != -1)
+        {
+            RemoveValuesFromTrucksRecord(truckIndexToRemove);
+        }
+
+        int trailerIndexToRemove = ownedTrailersOrigIndexes.IndexOf(qJobSelectedTrailerOrigIndexToUnload);
+
+        if (trailerIndexToRemove != -1)
+        {
+            RemoveValuesFromTrailersRecord(trailerIndexToRemove);
+        }
+
+        SaveAllTrucksRecord();
+        SaveAllTrailersRecord();
+    }
+
+
+    /// <summary>
+    /// newJobValues[0] is the category and [1] is the job index, used both into the job list and
+    /// into the per-job status tables.
+    /// </summary>
+    void SaveSomeValuesBforTakingNewJob(int[] newJobValues)
+    {
+        //jobSelStatus
+        int jobSelectedCategory = newJobValues[0];
+
+        if (jobSelectedCategory == 0)
+        {
+            allSemiTruckTrailersJobsList[newJobValues[1]][1] = 1;
+
+            // Both branches start the delivery timer at the same 121.
+            playerRecordFile.remTimeForSerialisedVar = 121;
+
+            playerRecordFile.defDeliveryTimeLimit = playerRecordFile.remTimeForSerialisedVar;
+
+            playerRecordFile.trFuelTempCurrTempInJobList = new List<float[]>(playerRecordFile.trFuelTempCurrTempInMainList);
+
+            playerRecordFile.numberOfTimesPlayedAndFinishedJob[newJobValues[0]][newJobValues[1]] = 0;
+
+            playerRecordFile.jobStatusList[newJobValues[0]][newJobValues[1]] = 0;
+            playerRecordFile.itsComYearStatusList[newJobValues[0]][newJobValues[1]] = 0;
+            playerRecordFile.itsDelTimeStatusList[newJobValues[0]][newJobValues[1]] = 0;
+            playerRecordFile.delTimeCounterList[newJobValues[0]][newJobValues[1]] = 0;
+
+            // Each list is replaced by a copy with the same contents. Any code still holding the
+            // old list object stops seeing later changes.
+            playerRecordFile.allTrucksPos = new List<float[]>(playerRecordFile.allTrucksPos);
+            playerRecordFile.allTrucksRot = new List<float[]>(playerRecordFile.allTrucksRot);
+
+            playerRecordFile.allTrucksCurrSceneIds = new List<int>(playerRecordFile.allTrucksCurrSceneIds);
+            playerRecordFile.allTrucksConnGarageIds = new List<int>(playerRecordFile.allTrucksConnGarageIds);
+            playerRecordFile.allTrucksDirtOpacity = new List<float>(playerRecordFile.allTrucksDirtOpacity);
+
+            playerRecordFile.allTrucksEngineTemp = new List<float>(playerRecordFile.allTrucksEngineTemp);
+
+            playerRecordFile.allTrailersPos = new List<float[]>(playerRecordFile.allTrailersPos);
+            playerRecordFile.allTrailersRot = new List<float[]>(playerRecordFile.allTrailersRot);
+
+            playerRecordFile.allTrailersCurrSceneIds = new List<int>(playerRecordFile.allTrailersCurrSceneIds);
+            playerRecordFile.allTrailersConnGarageIds = new List<int>(playerRecordFile.allTrailersConnGarageIds);
+            playerRecordFile.allTrailersDirtOpacity = new List<float>(playerRecordFile.allTrailersDirtOpacity);
+
+            playerRecordFile.currXtraTrPos = new List<float[][]>(playerRecordFile.currXtraTrPos);
+            playerRecordFile.currXtraTrRot = new List<float[][]>(playerRecordFile.currXtraTrRot);
+        }
+
+        else
+        {
+            allQJobsList[newJobValues[1]][1] = 1;
+
+            playerRecordFile.remTimeForSerialisedVar = 121;
+
+            playerRecordFile.defDeliveryTimeLimit = playerRecordFile.remTimeForSerialisedVar;
+
+            playerRecordFile.trFuelTempCurrTempInJobList = new List<float[]>(playerRecordFile.trFuelTempCurrTempInMainList);
+
+            playerRecordFile.numberOfTimesPlayedAndFinishedJob[newJobValues[0]][newJobValues[1]] = 0;
+
+            playerRecordFile.jobStatusList[newJobValues[0]][newJobValues[1]] = 0;
+            playerRecordFile.itsComYearStatusList[newJobValues[0]][newJobValues[1]] = 0;
+            playerRecordFile.itsDelTimeStatusList[newJobValues[0]][newJobValues[1]] = 0;
+            playerRecordFile.delTimeCounterList[newJobValues[0]][newJobValues[1]] = 0;
+
+            playerRecordFile.allTrucksPos = new List<float[]>(playerRecordFile.allTrucksPos);
+            playerRecordFile.allTrucksRot = new List<float[]>(playerRecordFile.allTrucksRot);
+
+            playerRecordFile.allTrucksCurrSceneIds = new List<int>(playerRecordFile.allTrucksCurrSceneIds);
+            playerRecordFile.allTrucksConnGarageIds = new List<int>(playerRecordFile.allTrucksConnGarageIds);
+            playerRecordFile.allTrucksDirtOpacity = new List<float>(playerRecordFile.allTrucksDirtOpacity);
+
+            playerRecordFile.allTrucksEngineTemp = new List<float>(playerRecordFile.allTrucksEngineTemp);
+
+            playerRecordFile.allTrailersPos = new List<float[]>(playerRecordFile.allTrailersPos);
+            playerRecordFile.allTrailersRot = new List<float[]>(playerRecordFile.allTrailersRot);
+
+            playerRecordFile.allTrailersCurrSceneIds = new List<int>(playerRecordFile.allTrailersCurrSceneIds);
+            playerRecordFile.allTrailersConnGarageIds = new List<int>(playerRecordFile.allTrailersConnGarageIds);
+            playerRecordFile.allTrailersDirtOpacity = new List<float>(playerRecordFile.allTrailersDirtOpacity);
+
+            playerRecordFile.currXtraTrPos = new List<float[][]>(playerRecordFile.currXtraTrPos);
+            playerRecordFile.currXtraTrRot = new List<float[][]>(playerRecordFile.currXtraTrRot);
+        }
+
+        SaveOrLoad.SaveRecordForGame(playerRecordFile);
+    }
+
+    /// <summary>
+    /// Category 0 copies the job-time fuel and temperature values back to the main list. Other
+    /// categories clear that list and the extra-trailer positions instead.
+    /// </summary>
+    void LoadSomeValuesAfterFinishingActiveJob(int[] currJobValues)
+    {
+        int jobSelectedCategory = currJobValues[0];
+
+        if (jobSelectedCategory == 0)
+        {
+            Debug.Log("dgf : " + jobSelectedCategory);
+
+            playerRecordFile.selJobs = new int[3][][];
+
+            playerRecordFile.jobsInCustomOrder = new int[3][][];
+
+            playerRecordFile.delTimeCounter = 0;
+
+            playerRecordFile.numberOfTimesPlayedAndFinishedJob[currJobValues[0]][currJobValues[1]] = 0;
+
+            playerRecordFile.jobStatusList[currJobValues[0]][currJobValues[1]] = 0;
+            playerRecordFile.itsComYearStatusList[currJobValues[0]][currJobValues[1]] = 0;
+            playerRecordFile.itsDelTimeStatusList[currJobValues[0]][currJobValues[1]] = 0;
+            playerRecordFile.delTimeCounterList[currJobValues[0]][currJobValues[1]] = 0;
+
+            playerRecordFile.trFuelTempCurrTempInMainList = new List<float[]>(playerRecordFile.trFuelTempCurrTempInJobList);
+
+            playerRecordFile.allTrucksPos = new List<float[]>(playerRecordFile.allTrucksPos);
+            playerRecordFile.allTrucksRot = new List<float[]>(playerRecordFile.allTrucksRot);
+
+            playerRecordFile.allTrucksCurrSceneIds = new List<int>(playerRecordFile.allTrucksCurrSceneIds);
+            playerRecordFile.allTrucksConnGarageIds = new List<int>(playerRecordFile.allTrucksConnGarageIds);
+            playerRecordFile.allTrucksDirtOpacity = new List<float>(playerRecordFile.allTrucksDirtOpacity);
+
+            playerRecordFile.allTrucksEngineTemp = new List<float>(playerRecordFile.allTrucksEngineTemp);
+
+            playerRecordFile.allTrailersPos = new List<float[]>(playerRecordFile.allTrailersPos);
+            playerRecordFile.allTrailersRot = new List<float[]>(playerRecordFile.allTrailersRot);
+
+            playerRecordFile.allTrailersCurrSceneIds = new List<int>(playerRecordFile.allTrailersCurrSceneIds);
+            playerRecordFile.allTrailersConnGarageIds = new List<int>(playerRecordFile.allTrailersConnGarageIds);
+            playerRecordFile.allTrailersDirtOpacity = new List<float>(playerRecordFile.allTrailersDirtOpacity);
+
+            playerRecordFile.currXtraTrPos = new List<float[][]>(playerRecordFile.currXtraTrPos);
+            playerRecordFile.currXtraTrRot = new List<float[][]>(playerRecordFile.currXtraTrRot);
+        }
+
+        else
+        {
+            Debug.Log("dgf : " + jobSelectedCategory);
+
+            playerRecordFile.defCyclTouchStatus = new int[] { 1, 1 };
+
+            playerRecordFile.defDeliveryTimeLimit = 0;
+
+            playerRecordFile.delTimeCounter = 0;
+
+            playerRecordFile.stypeTrValuesInJobList = new List<int[]>();	//this list always has only two members.
+			playerRecordFile.stypeTrValuesInJobList.Add(new[] { 0, 1 });
+			playerRecordFile.stypeTrValuesInJobList.Add(new[] { 0, 1 });
+
+            playerRecordFile.trFuelTempCurrTempInMainList = new List<float[]>();
+
+            playerRecordFile.allLevelsTempPrices = new Vector3[] { new Vector3(0, 0, 0) }; //initialized again, otherwise player might be able to set the preOrderPricesBeforeLevels by selecting some Qjob and then choose Normal and save...
+
+            playerRecordFile.currXtraTrPos = new List<float[][]>();
+            playerRecordFile.currXtraTrRot = new List<float[][]>();
+
+            playerRecordFile.numberOfTimesPlayedAndFinishedJob[currJobValues[0]][currJobValues[1]] = 0;
+
+            playerRecordFile.jobStatusList[currJobValues[0]][currJobValues[1]] = 0;
+            playerRecordFile.itsComYearStatusList[currJobValues[0]][currJobValues[1]] = 0;
+            playerRecordFile.itsDelTimeStatusList[currJobValues[0]][currJobValues[1]] = 0;
+            playerRecordFile.delTimeCounterList[currJobValues[0]][currJobValues[1]] = 0;
+        }
+
+        SaveOrLoad.SaveRecordForGame(playerRecordFile);
+    }
+
+    //BuyAssetNeedPaidMethodsStart..
+
+    public void JustBoughtAnAssett(int assettTypeID, int assettUnitID)
+    {
+        playerRecordFile.assettTypesIDOwnedStatus[assettTypeID][assettUnitID] = 1;
+
+        SaveOrLoad.SaveRecordForGame(playerRecordFile);
+    }
+
+
+    //GarageDelBayVariables :
+
+    public int CheckIfThereIsAtLeastOneReqdTypeEmptyDelBayInSelectedGarage(int selectedGarageIndex, int reqdDelBayType)
+    {
+        // -1 means no bay matched. When several match, the last one found is returned.
+        int retVal = -1;
+
+        // delBaysInfoListFromOrig has one string array per garage. Each bay is a '*'-separated
+        // string; field 0 equal to "0" marks it as free, and field 1 holds the bay type.
+        var delBayIndexList = playerRecordFile.delBaysInfoListFromOrig[selectedGarageIndex];
+
+        for (int j = 0; j < delBayIndexList.Length; j++)
+        {
+            string[] myStrArray = new string[2];
+            myStrArray = delBayIndexList[j].Split(char.Parse("*"));
+
+            // int.Parse throws if field 1 is not a whole number.
+            if (myStrArray[0] == "0" && int.Parse(myStrArray[1]) == reqdDelBayType)
+            {
+                retVal = j;
+            }
+        }
+
+        return retVal;
+    }
+
+    /// <summary>
+    /// Also requires field 3 to equal VehicleToParkNames[0], so every bay string here needs at
+    /// least four fields. The log line below also parses field 2.
+    /// </summary>
+    public int GetEmptyDelBayIndexInSelectedGarage(int selectedGarageIndex, int reqdDelBayType, string[] VehicleToParkNames)
+    {
+        int retValIAm = -1;
+
+        var delBayIndexList = playerRecordFile.delBaysInfoListFromOrig[selectedGarageIndex];
+
+        for (int i = 0; i < delBayIndexList.Length; i++)
+        {
+            string[] myStrArray = new string[2];
+            myStrArray = delBayIndexList[i].Split(char.Parse("*"));
+
+            Debug.Log("myStrArray[0] : " + myStrArray[0]);
+
+            Debug.Log("VehicleToParkOne : " + VehicleToParkNames[0]);
+
+            Debug.Log("myStrArr1 : " + int.Parse(myStrArray[2]));
+
+            if (myStrArray[0] == "0"
+                && int.Parse(myStrArray[1]) == reqdDelBayType
+                && myStrArray[3] == VehicleToParkNames[0])
+            {
+                Debug.Log("check1");
+
+                retValIAm = i;
+            }
+            else
+            {
+                Debug.Log("boops");
+            }
+        }
+
+        return retValIAm;
+    }
+
+    /// <summary>
+    /// Frees every bay in every garage whose field 3 equals the name, by writing "0*10*0*0". The
+    /// record is changed but not saved here.
+    /// </summary>
+    public void CheckAndEmptyTheDelBayIfReqd(string nameToRemoveFromRecord)
+    {
+        // delBaysInfoListFromOrig needs an entry for every index in allGaragesSceneIndexes.
+        for (int selectedGarageIndex = 0; selectedGarageIndex < allGaragesSceneIndexes.Length; selectedGarageIndex++)
+        {
+            Debug.Log("selectedGarageIndex : " + selectedGarageIndex);
+
+            var delBayIndexList = playerRecordFile.delBaysInfoListFromOrig[selectedGarageIndex];
+
+            for (int i = 0; i < delBayIndexList.Length; i++)
+            {
+                string[] myStrArray = new string[4];
+                myStrArray = delBayIndexList[i].Split(char.Parse("*"));
+
+                Debug.Log("nestedMess : " + nameToRemoveFromRecord);
+
+                if (myStrArray[3] == nameToRemoveFromRecord)
+                {
+                    Debug.Log("removal occured");
+
+                    myStrArray[0] = "0";
+                    myStrArray[1] = "10";
+                    myStrArray[2] = "0";
+                    myStrArray[3] = "0";
+
+                    Debug.Log("new myStrArray : " + myStrArray[0] + "*" + myStrArray[1] + "*" + myStrArray[2] + "*" + myStrArray[3]);
+
+                    playerRecordFile.delBaysInfoListFromOrig[selectedGarageIndex][i] = myStrArray[0] + "*" + myStrArray[1] + "*" +
+                        myStrArray[2] + "*" + myStrArray[3];
+
+                    Debug.Log("new playerRecordFile.delBaysInfoListFromOrig[selectedGarageIndex][i] : " + playerRecordFile.delBaysInfoListFromOrig[selectedGarageIndex][i]);
+                }
+            }
+        }
+    }
+
+    //BuyAssetNeedPaidMethodsEnding..
+
+
+    //GarageDetailsUpdating :
+
+    public int GetTotalOwnedGarages()
+    {
+        int retOwned = 0;
+
+        // Row 4 of assettTypesIDOwnedStatus holds garages, where 1 means owned. Rows are written
+        // by JustBoughtAnAssett.
+        for (int jk = 0; jk < playerRecordFile.assettTypesIDOwnedStatus[4].Length; jk++)
+        {
+            if (playerRecordFile.assettTypesIDOwnedStatus[4][jk] == 1)
+            {
+                retOwned++;
+            }
+        }
+
+        return retOwned;
+    }
+
+    /// <summary>
+    /// Counts from the working lists, so GetAllTrucksRecord and GetAllTrailersRecord must have run
+    /// first.
+    /// </summary>
+    public int GetSelectedGarageCurrConnVehiclesCount(int selectedGarageIndex)
+    {
+        int retCount = 0;
+
+        for (int bh = 0; bh < ownedTrucksConnGarageIndexes.Count; bh++)
+        {
+            if (ownedTrucksConnGarageIndexes[bh] == selectedGarageIndex)
+            {
+                retCount++;
+            }
+        }
+
+        for (int bh = 0; bh < ownedTrailersConnGarageIndexes.Count; bh++)
+        {
+            if (ownedTrailersConnGarageIndexes[bh] == selectedGarageIndex)
+            {
+                retCount++;
+            }
+        }
+
+        return retCount;
+    }
+
+    public void SetAndSaveDriverPosRotInSelectedGarageDefPoint(int selectedGarageIndex)
+    {
+        float[] retPos = GetFloatArrayFromVector3(allGaragesDriverDefPosRotPoints[selectedGarageIndex].position);
+        float[] retRot = GetFloatArrayFromVector3(allGaragesDriverDefPosRotPoints[selectedGarageIndex].eulerAngles);
+
+        // Stored as a pair: [0] is the position and [1] is the euler rotation.
+        playerRecordFile.driverPosRotInGarages[selectedGarageIndex] = new float[][] { retPos, retRot };
+
+        SaveOrLoad.SaveRecordForGame(playerRecordFile);
+    }
+
+
+    //***ConversionMethods START :
+
+    public float[] GetFloatArrayFromVector3(Vector3 MyNewVector3)
+    {
+        float[] RetFloatArray;
+
+        RetFloatArray = new float[] { MyNewVector3.x, MyNewVector3.y, MyNewVector3.z };
+
+        return RetFloatArray;
+    }
+
+    /// <summary>
+    /// The array needs at least three entries.
+    /// </summary>
+    public Vector3 GetVector3FromFloatArray(float[] FArrayToConvert)
+    {
+        return new Vector3(FArrayToConvert[0], FArrayToConvert[1], FArrayToConvert[2]);
+    }
+
+    /// <summary>
+    /// Asking for Make1stElementInstalled with length 0 throws on ReturnArr1[0].
+    /// </summary>
+    public int[] GetZeroIntStatusArray(int NewArrayLength, bool Make1stElementInstalled)
+    {
+        int[] ReturnArr1 = new int[NewArrayLength];
+
+        for (int ma = 0; ma < NewArrayLength; ma++)
+        {
+            ReturnArr1[ma] = 0;
+        }
+
+        if (Make1stElementInstalled)
+        {
+            ReturnArr1[0] = 1;
+        }
+
+        return ReturnArr1;
+    }
+
+    public float[] GetZeroFloatStatusArray(int NewArrayLength)
+    {
+        float[] ReturnArr1 = new float[NewArrayLength];
+
+        for (int ma = 0; ma < NewArrayLength; ma++)
+        {
+            ReturnArr1[ma] = 0;
+        }
+
+        return ReturnArr1;
+    }
+
+    /// <summary>
+    /// Byte order is r, g, b, a, the same order GetColourFromByteArray reads back.
+    /// </summary>
+    public byte[] GetByteArrayFromColour(Color32 ColourToConvert)
+    {
+        return new byte[] { ColourToConvert.r, ColourToConvert.g, ColourToConvert.b, ColourToConvert.a };
+    }
+
+    public Color32 GetColourFromByteArray(byte[] ArrayToConvert)
+    {
+        return new Color32(ArrayToConvert[0], ArrayToConvert[1], ArrayToConvert[2], ArrayToConvert[3]);
+    }
+
+    //***All conversion methods END :
+
+
+    void GetAllTrucksRecord()
+    {
+        // The working lists are copies, so edits to them reach the record only through
+        // SaveAllTrucksRecord.
+        ownedTrucksOrigIndexes = new List<int>(playerRecordFile.allOrigTrucksIndexes);
+        ownedTrucksTypes = new List<int>(playerRecordFile.allTrucksTypes);
+
+        ownedTrucksPos = new List<float[]>(playerRecordFile.allTrucksPos);
+        ownedTrucksRot = new List<float[]>(playerRecordFile.allTrucksRot);
+
+        ownedTrucksCurrSceneIndexes = new List<int>(playerRecordFile.allTrucksCurrSceneIds);
+        ownedTrucksConnGarageIndexes = new List<int>(playerRecordFile.allTrucksConnGarageIds);
+
+        ownedTrucksDirtOpacity = new List<float>(playerRecordFile.allTrucksDirtOpacity);
+        ownedTrucksEngineTemps = new List<float>(playerRecordFile.allTrucksEngineTemp);
+    }
+
+    /// <summary>
+    /// Position, rotation, scene, garage, dirt and temperature go both to the working lists and
+    /// straight into the record. The original index and type go only to the working lists.
+    /// SaveAllTrucksRecord later replaces every record list from the working lists.
+    /// </summary>
+    public void AddValuesToTrucksRecord(int truckOrigIndexToAdd, int truckTypeIndexToAdd, int truckCurrSceneIndexToAdd, int truckConnGarageIndexToAdd, float truckDirtOpacity)
+    {
+        ownedTrucksOrigIndexes.Add(truckOrigIndexToAdd);
+        ownedTrucksTypes.Add(truckTypeIndexToAdd);
+
+        ownedTrucksCurrSceneIndexes.Add(truckCurrSceneIndexToAdd);
+        ownedTrucksConnGarageIndexes.Add(truckConnGarageIndexToAdd);
+
+        Debug.Log("dirtOpac : " + truckDirtOpacity);
+
+        //always defPos to ensure player doesnt get stuck in case he quits game midWay without saving...
+        Vector3 zeroVector = new Vector3(0, 0, 0);
+        ownedTrucksPos.Add(GetFloatArrayFromVector3(zeroVector));
+        ownedTrucksRot.Add(GetFloatArrayFromVector3(zeroVector));
+
+        ownedTrucksDirtOpacity.Add(truckDirtOpacity);
+        ownedTrucksEngineTemps.Add(0);
+
+        playerRecordFile.allTrucksPos.Add(GetFloatArrayFromVector3(zeroVector));
+        playerRecordFile.allTrucksRot.Add(GetFloatArrayFromVector3(zeroVector));
+
+        playerRecordFile.allTrucksCurrSceneIds.Add(truckCurrSceneIndexToAdd);
+        playerRecordFile.allTrucksConnGarageIds.Add(truckConnGarageIndexToAdd);
+
+        playerRecordFile.allTrucksDirtOpacity.Add(truckDirtOpacity);
+
+        //(0) simply means take the defEngineSettingTemp as the new temperature...
+        playerRecordFile.allTrucksEngineTemp.Add(0);
+
+        Debug.Log("playerRecordFile.allTrucksConnGarageIds.Count : " + playerRecordFile.allTrucksConnGarageIds.Count);
+
+        Debug.Log("truckOrigIndexToAdd : " + truckOrigIndexToAdd);
+        Debug.Log("trucktypeIndexToAdd : " + truckTypeIndexToAdd);
+    }
+
+    /// <summary>
+    /// The same index is removed from every parallel list so that the remaining trucks stay
+    /// aligned.
+    /// </summary>
+    public void RemoveValuesFromTrucksRecord(int indexToRemove)
+    {
+        ownedTrucksOrigIndexes.RemoveAt(indexToRemove);
+        ownedTrucksTypes.RemoveAt(indexToRemove);
+
+        ownedTrucksPos.RemoveAt(indexToRemove);
+        ownedTrucksRot.RemoveAt(indexToRemove);
+
+        ownedTrucksCurrSceneIndexes.RemoveAt(indexToRemove);
+        ownedTrucksConnGarageIndexes.RemoveAt(indexToRemove);
+
+        ownedTrucksDirtOpacity.RemoveAt(indexToRemove);
+        ownedTrucksEngineTemps.RemoveAt(indexToRemove);
+    }
+
+    void SaveAllTrucksRecord()
+    {
+        playerRecordFile.allOrigTrucksIndexes = new List<int>(ownedTrucksOrigIndexes);
+        playerRecordFile.allTrucksTypes = new List<int>(ownedTrucksTypes);
+        playerRecordFile.allTrucksPos = new List<float[]>(ownedTrucksPos);
+        playerRecordFile.allTrucksRot = new List<float[]>(ownedTrucksRot);
+
+        playerRecordFile.allTrucksCurrSceneIds = new List<int>(ownedTrucksCurrSceneIndexes);
+        playerRecordFile.allTrucksConnGarageIds = new List<int>(ownedTrucksConnGarageIndexes);
+        playerRecordFile.allTrucksDirtOpacity = new List<float>(ownedTrucksDirtOpacity);
+        playerRecordFile.allTrucksEngineTemp = new List<float>(ownedTrucksEngineTemps);
+    }
+
+    void GetAllTrailersRecord()
+    {
+        ownedTrailersOrigIndexes = new List<int>(playerRecordFile.allOrigTrailersIndexes);
+        ownedTrailersTypes = new List<int>(playerRecordFile.allTrailersTypes);
+
+        ownedTrailersPos = new List<float[]>(playerRecordFile.allTrailersPos);
+        ownedTrailersRot = new List<float[]>(playerRecordFile.allTrailersRot);
+
+        ownedTrailersCurrSceneIndexes = new List<int>(playerRecordFile.allTrailersCurrSceneIds);
+        ownedTrailersConnGarageIndexes = new List<int>(playerRecordFile.allTrailersConnGarageIds);
+
+        ownedTrailersDirtOpacity = new List<float>(playerRecordFile.allTrailersDirtOpacity);
+    }
+
+    /// <summary>
+    /// Unlike trucks, this writes only the working lists, and dirt always starts at 0.
+    /// GetAllTrailersRecord must have run first, and SaveAllTrailersRecord writes the result to the
+    /// record.
+    /// </summary>
+    public void AddValuesToTrailersRecord(int trailerOrigIndexToAdd, int trailerTypeIndexToAdd, int trailerCurrSceneIndexToAdd, int trailerConnGarageIndexToAdd)
+    {
+        ownedTrailersOrigIndexes.Add(trailerOrigIndexToAdd);
+        ownedTrailersTypes.Add(trailerTypeIndexToAdd);
+
+        Vector3 zeroVector = new Vector3(0, 0, 0);
+        ownedTrailersPos.Add(GetFloatArrayFromVector3(zeroVector));
+        ownedTrailersRot.Add(GetFloatArrayFromVector3(zeroVector));
+
+        ownedTrailersCurrSceneIndexes.Add(trailerCurrSceneIndexToAdd);
+        ownedTrailersConnGarageIndexes.Add(trailerConnGarageIndexToAdd);
+
+        ownedTrailersDirtOpacity.Add(0);
+    }
+
+    /// <summary>
+    /// The same index is removed from every parallel list so that the remaining trailers stay
+    /// aligned.
+    /// </summary>
+    public void RemoveValuesFromTrailersRecord(int indexToRemove)
+    {
+        ownedTrailersOrigIndexes.RemoveAt(indexToRemove);
+        ownedTrailersTypes.RemoveAt(indexToRemove);
+
+        ownedTrailersPos.RemoveAt(indexToRemove);
+        ownedTrailersRot.RemoveAt(indexToRemove);
+
+        ownedTrailersCurrSceneIndexes.RemoveAt(indexToRemove);
+        ownedTrailersConnGarageIndexes.RemoveAt(indexToRemove);
+
+        ownedTrailersDirtOpacity.RemoveAt(indexToRemove);
+    }
+
+    void SaveAllTrailersRecord()
+    {
+        playerRecordFile.allOrigTrailersIndexes = new List<int>(ownedTrailersOrigIndexes);
+        playerRecordFile.allTrailersTypes = new List<int>(ownedTrailersTypes);
+        playerRecordFile.allTrailersPos = new List<float[]>(ownedTrailersPos);
+        playerRecordFile.allTrailersRot = new List<float[]>(ownedTrailersRot);
+
+        playerRecordFile.allTrailersCurrSceneIds = new List<int>(ownedTrailersCurrSceneIndexes);
+        playerRecordFile.allTrailersConnGarageIds = new List<int>(ownedTrailersConnGarageIndexes);
+        playerRecordFile.allTrailersDirtOpacity = new List<float>(ownedTrailersDirtOpacity);
+    }
+}

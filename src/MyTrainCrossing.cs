@@ -1,0 +1,268 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Closes and opens a set of crossing barriers by rotating them on one local axis. While a train is
+/// coming, it also sways a warning light and plays a bell.
+/// </summary>
+public class MyTrainCrossing : MonoBehaviour
+{
+    
+    int ToatlBarriers;
+    [SerializeField]
+    Transform[] connBarriers;
+    [SerializeField]
+    float fullyOpenAxisValue;
+    [SerializeField]
+    float fullyCloseAxisValue;
+    float minValueForClampUse;
+    float maxValueForClampUse;
+
+    // 0 == X, 1 == Y, 2 == Z
+    public OperationAxiss operationAxis;
+    int selectedOperationAxis;
+    public enum OperationAxiss
+    {
+        X,
+        Y,
+        Z
+    }
+
+    [SerializeField]
+    float BarrierOperateDuration;
+    float ReqdBarrierOperateSpeed;
+
+    Coroutine myBarrierCoroutine;
+    bool trainIsComing = false;
+
+    [SerializeField]
+    GameObject myDriver;
+    [SerializeField]
+    GameObject covoyVehicleStopCollObj;
+
+    [SerializeField]
+    GameObject WarningLightsObj;
+    /// <summary>
+    /// Length in seconds of each timed phase: barrier movement, each light swing and the final
+    /// hold.
+    /// </summary>
+    float warningLightsGap = 0.5f;
+
+    [SerializeField]
+    AudioSource WarningSound;
+
+    [SerializeField]
+    Transform[] AllTrains, RoutesStartWayPoints, RoutesEndWayPoints;
+    Transform selectedTrain;
+    /// <summary>
+    /// OnDrawGizmos draws index 0 as a sphere and index 1 as a cube.
+    /// </summary>
+    Vector3[] selectedRoutePos = new Vector3[2];
+
+    void Awake()
+    {
+        ToatlBarriers = connBarriers.Length;
+        myDriver.SetActive(false);
+
+        // 0 == X, 1 == Y, 2 == Z
+        if (operationAxis == OperationAxiss.X)
+        {
+            selectedOperationAxis = 0;
+            minValueForClampUse = 0f;
+            maxValueForClampUse = 360f;
+        }
+        else if (operationAxis == OperationAxiss.Y)
+        {
+            selectedOperationAxis = 1;
+            minValueForClampUse = -360f;
+            maxValueForClampUse = 360f;
+        }
+        else if (operationAxis == OperationAxiss.Z)
+        {
+            selectedOperationAxis = 2;
+            minValueForClampUse = -360f;
+            maxValueForClampUse = 360f;
+        }
+
+        // Degrees per second. For example, open 90, closed 0 and duration 2 give 45°/s. A duration
+        // of zero divides by zero.
+        ReqdBarrierOperateSpeed = (fullyOpenAxisValue - fullyCloseAxisValue) / BarrierOperateDuration;
+    }
+
+    void OnTriggerExit(Collider other)
+    {
+        if (other.tag == "Train")
+        {
+            OpenTheBarriers();
+        }
+    }
+
+    void CloseTheBarriers()
+    {
+        // Stopping the previous run keeps two coroutines from rotating the same barriers in
+        // opposite directions.
+        if (myBarrierCoroutine != null)
+        {
+            StopCoroutine(myBarrierCoroutine);
+        }
+        myBarrierCoroutine = StartCoroutine(RotateThisDoorOrBarrier(true));
+    }
+
+    IEnumerator RotateThisDoorOrBarrier(bool closeTheBarriers)
+    {
+        WarningSound.Play();
+        myDriver.SetActive(true);
+        float gap = 0;
+        // Barriers move only for warningLightsGap seconds. After that, the light and bell
+        // coroutine takes over.
+        while (gap < 1)
+        {
+            gap += Time.deltaTime / warningLightsGap;
+            for (int i = 0; i < ToatlBarriers; i++)
+            {
+                // The step for this frame is clamped to the axis range chosen in Awake.
+                float t = Mathf.Clamp(ReqdBarrierOperateSpeed * Time.deltaTime, minValueForClampUse, maxValueForClampUse);
+                // The first barrier turns one way and every other barrier turns the opposite way,
+                // so a pair mirrors each other.
+                float fixedValue = i == 0 ? t : -t;
+
+                if (selectedOperationAxis == 0)
+                {
+                    if (closeTheBarriers)
+                    {
+                        // localEulerAngles reads back in the 0–360 range. The comparison uses that
+                        // range, not the value that was written.
+                        if (connBarriers[i].localEulerAngles.x < fullyCloseAxisValue)
+                        {
+                            connBarriers[i].localEulerAngles = new Vector3(connBarriers[i].localEulerAngles.x + fixedValue, connBarriers[i].localEulerAngles.y, connBarriers[i].localEulerAngles.z);
+                        }
+                    }
+                    else
+                    {
+                        if (connBarriers[i].localEulerAngles.x > fullyOpenAxisValue)
+                        {
+                            connBarriers[i].localEulerAngles = new Vector3(connBarriers[i].localEulerAngles.x - fixedValue, connBarriers[i].localEulerAngles.y, connBarriers[i].localEulerAngles.z);
+                        }
+                    }
+                }
+                else if (selectedOperationAxis == 1)
+                {
+                    if (closeTheBarriers)
+                    {
+                        if (connBarriers[i].localEulerAngles.y < fullyCloseAxisValue)
+                        {
+                            connBarriers[i].localEulerAngles = new Vector3(connBarriers[i].localEulerAngles.x, connBarriers[i].localEulerAngles.y + fixedValue, connBarriers[i].localEulerAngles.z);
+                        }
+                    }
+                    else
+                    {
+                        if (connBarriers[i].localEulerAngles.y > fullyOpenAxisValue)
+                        {
+                            connBarriers[i].localEulerAngles = new Vector3(connBarriers[i].localEulerAngles.x, connBarriers[i].localEulerAngles.y - fixedValue, connBarriers[i].localEulerAngles.z);
+                        }
+                    }
+                }
+                else if (selectedOperationAxis == 2)
+                {
+                    if (closeTheBarriers)
+                    {
+                        if (connBarriers[i].localEulerAngles.z < fullyCloseAxisValue)
+                        {
+                            connBarriers[i].localEulerAngles = new Vector3(connBarriers[i].localEulerAngles.x, connBarriers[i].localEulerAngles.y, connBarriers[i].localEulerAngles.z + fixedValue);
+                        }
+                    }
+                    else
+                    {
+                        if (connBarriers[i].localEulerAngles.z > fullyOpenAxisValue)
+                        {
+                            connBarriers[i].localEulerAngles = new Vector3(connBarriers[i].localEulerAngles.x, connBarriers[i].localEulerAngles.y, connBarriers[i].localEulerAngles.z - fixedValue);
+                        }
+                    }
+                }
+            }
+            yield return null;
+        }
+        // This handle is not kept in myBarrierCoroutine, so stopping the barrier coroutine does
+        // not stop the lights.
+        StartCoroutine(OperateWarningBellsAndLights());
+    }
+
+    /// <summary>
+    /// Spins the light for half a second at 800°/s, which is 400°. While trainIsComing holds, it
+    /// then swings back and forth in 0.5 s halves. At the end it holds the light at zero rotation
+    /// for 0.5 s, then disables myDriver and stops the bell.
+    /// </summary>
+    IEnumerator OperateWarningBellsAndLights()
+    {
+        float gap = 0;
+        while (gap < 1)
+        {
+            gap += Time.deltaTime / warningLightsGap;
+            WarningLightsObj.transform.localEulerAngles = new Vector3(0f, WarningLightsObj.transform.localEulerAngles.y + (Time.deltaTime * 800f), 0f);
+            yield return null;
+        }
+        while (trainIsComing)
+        {
+            gap = 0;
+            while (gap < 1)
+            {
+                gap += Time.deltaTime / warningLightsGap;
+                WarningLightsObj.transform.localEulerAngles = new Vector3(0f, WarningLightsObj.transform.localEulerAngles.y + (Time.deltaTime * 800f), 0f);
+                yield return null;
+            }
+            // If the train has gone by mid-swing, the return swing is skipped.
+            if (!trainIsComing)
+            {
+                break;
+            }
+            gap = 0;
+            while (gap < 1)
+            {
+                gap += Time.deltaTime / warningLightsGap;
+                WarningLightsObj.transform.localEulerAngles = new Vector3(0f, WarningLightsObj.transform.localEulerAngles.y - (Time.deltaTime * 800f), 0f);
+                yield return null;
+            }
+        }
+        gap = 0;
+        while (gap < 1)
+        {
+            gap += Time.deltaTime / warningLightsGap;
+            WarningLightsObj.transform.localEulerAngles = new Vector3(0f, 0f, 0f);
+            yield return null;
+        }
+        myDriver.SetActive(false);
+        WarningSound.Stop();
+    }
+
+
+    void BringTheTrain()
+    {
+        myBarrierCoroutine = StartCoroutine(RotateThisDoorOrBarrier(false));
+    }
+
+    void OpenTheBarriers()
+    {
+        if (myBarrierCoroutine != null)
+        {
+            StopCoroutine(myBarrierCoroutine);
+        }
+        myBarrierCoroutine = StartCoroutine(RotateThisDoorOrBarrier(false));
+    }
+
+    void OnDrawGizmos()
+    {
+        Gizmos.color = Color.black;
+        for (int i = 0; i < selectedRoutePos.Length; i++)
+        {
+            if (i == 0)
+            {
+                Gizmos.DrawWireSphere(new Vector3(selectedRoutePos[i].x, selectedRoutePos[i].y + 0.5f, selectedRoutePos[i].z), 0.25f);
+            }
+            else
+            {
+                Gizmos.DrawWireCube(new Vector3(selectedRoutePos[i].x, selectedRoutePos[i].y + 0.5f, selectedRoutePos[i].z), new Vector3(0.5f, 0.5f, 0.5f));
+            }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.Rendering.Universal;
+
+public class MyTunnelTrigger : MonoBehaviour
+{
+    int[] ShadowsDistanceValues;
+}

@@ -1,0 +1,397 @@
+using PaintIn3D;
+using PaintCore;
+using UnityEngine;
+using UnityEngine.UI;
+using TMPro;
+using UnityEngine.AddressableAssets;
+using UnityEngine.ResourceManagement.AsyncOperations;
+using System.Linq;
+using SImpleCarShow;
+
+/// <summary>
+/// This script handles the active attachments on the vehicles
+/// </summary>
+public class MyVehicleActiveAttachments: MonoBehaviour
+{
+    /// <summary>
+    /// This flag decides which of the truck or trailer references below can be used. Read it before
+    /// touching either one.
+    /// </summary>
+    private bool itsATruck;
+    private MyVehicleFunctions myTruckVFScript; // assigned only if vehicle is a truck
+    private MyTrailerFunctions myTrailerVFScript; // assigned only if vehicle is a trailer
+    /// <summary>
+    /// Flat Material arrays are serialized even when hidden, so values set in the editor are kept
+    /// with the prefab, unlike the nested arrays below.
+    /// </summary>
+    [HideInInspector] public Material[] headAndFogLightsMats; // all mats which are emission types are here, for turning on and off when player presses head light button
+    /// <summary>
+    /// Unity does not serialize jagged arrays, so these nested arrays are never saved with the
+    /// prefab and stay empty until filled at runtime. Each level can have its own length, so check
+    /// every index against the sub-array it reads.
+    /// </summary>
+    [HideInInspector] public GameObject[][][][] trucksExtAttachments; // holds all attachment objects for each trucks, [trucks][attachsection][attachtype][attachmentitself]
+    /// <summary>
+    /// This is a nested array too, so Unity does not save it with the prefab and it must be filled
+    /// at runtime.
+    /// </summary>
+    [HideInInspector] public GameObject[][] trailersExtAttachments; // holds all attachment objects for each trailer, [trailers][attachmentitself]
+    [HideInInspector] public Material[] bodyAndChasisMats; // holds the body and chasis mats, only for truck
+    private Texture2D currAppliedBodySkinTexture; // after choosing our paint mats for truck body, we will show the currently applt texture on body mat
+    private Texture2D defaultBodySkinTexture; // this is the default shipped skin texture we assign (what we normally use for garage trucks)
+    /// <summary>
+    /// Filled at runtime, because Unity will not serialize a nested array.
+    /// </summary>
+    [HideInInspector] public Material[][] truckExtAttachMats; // array to hold externalattach mats for trucks ^ , will be filled when game starts
+    [SerializeField] private Material truckFlagMat; // will only work if we attached it is truck prefab (not trailer where this script usually is)
+    [HideInInspector] public GameObject[][] trucksIntAttachments; // holds all Interior attachment objects for each trucks, [trucks][attachsection][attachmentitself]
+    [HideInInspector] public Material[] truckIntAttachMats;
+    [HideInInspector] public Material[] truckDefaultSteerWheelMats; // material of trucks steering wheels (selectable by player) every truck can have different ones like volvo, sisu etc
+    [HideInInspector] public Material[] truckAttachsSteerWheelsMats; // material of trucks steering wheels for trucks with attachments on them (like big truck with fireEx on it)
+    /// <summary>
+    /// Check for null before toggling it, since a truck may have no side curtain.
+    /// </summary>
+    [HideInInspector] public GameObject trucksSideCurtainObj; // every truck prefab has one and only one side curtain if it has,this is sidecurtain object (nullable if truck doesnt have any)
+    [HideInInspector] public Light cabinLight; // This will only be assigned on trucks, trailers should leave it as hidden, any car like vehicle doesnt have this thing
+    [HideInInspector] public Material[] trailerExtMixMats; // holds the trailers body and chasis(plus other body materials which has a mix of body and chasis) mats array, only for trailers  
+    private MyXtraTrailers xtraTrailersScript; // only relevant for trucks
+    /// <summary>
+    /// Each size group is its own sub-array, so groups can hold different numbers of rim objects.
+    /// </summary>
+    [HideInInspector] public GameObject[][] allRimsAttachments; // all rim objects, where one rim size group is one sub index
+    /// <summary>
+    /// Outer index i here pairs with outer index i in allRimsAttachments, so both arrays must have
+    /// the same number of size groups.
+    /// </summary>
+    [HideInInspector] public GameObject[][] allRimBoltsAttachments; // all rim bolts objects, multiple index here is same as rims index, they relate to each other
+    /// <summary>
+    /// Rims, rim bolts and tyre art all read from this one array, so a material index must be in
+    /// range for each of those uses.
+    /// </summary>
+    [HideInInspector]public Material[] allRimAndBoltsAndTyreArtMats; // all rim mats in one array, this is a shared array for all situation like rimobjects, rimbolt objects, tyreart objects
+    [HideInInspector]public GameObject[][] allTyreSizeAttachments; // all tyre attachment objects where each tyre size group is one sub index
+    [HideInInspector]public GameObject[][] allTyreArtsAttachments; // all tyre art attachment objects where each tyre art group is one sub index
+    
+    void Awake()
+    {
+       
+    }
+
+
+    public void NormalSetup(VehicleStatus myVehicleFile)
+    {
+      
+    }
+
+    public void SpecialSetup()
+    {
+      
+    }
+
+
+    
+    /// <summary>
+    /// get all vehicle head and fog lights emissions mats
+    /// </summary>
+    void GetTruckHeadAndFogLightsMats()
+    {
+    
+    }
+
+
+    /// <summary>
+    /// get all paintable mats for truck body and chasis
+    /// </summary>
+    void GetTruckBodyAndChasisMats()
+    {
+        
+    }
+
+
+    /// <summary>
+    /// get all int attachment objects and their mats
+    /// </summary>
+    void GetTrucksIntAttachsAndMats()
+    {
+      
+    }
+
+
+    /// <summary>
+    /// get all trucks exterior attachment objects and their mats
+    /// </summary>
+    void GetTrucksExtAttachmentsAndMats()
+    {
+        
+    }
+
+
+    /// <summary>
+    /// get all trailers exterior attachment objects and their mats
+    /// </summary>
+    void GetTrailersExtAttachmentsAndMats()
+    {
+       
+    }
+
+
+    /// <summary>
+    /// this will get all our imported rims , tyre arts, tyre sizes, rim bolts and their mats for when we ask to change them
+    /// </summary>
+    void GetAllRimsAndTyreArtsAttachmentsAndMats()
+    {
+        
+    }
+
+
+
+
+
+    /// <summary>
+    /// enable all active attachments on vehicles
+    /// ([[ doesnt matter for trailers ]])
+    ///
+    /// first trucksExtAttachmentsStatus array layer is for how many trucks we will enable new attachments on
+    /// second trucksExtAttachmentsStatus array layer is for how many sections of attachments each truck will have
+    /// third trucksExtAttachmentsStatus array layer is for how many categories of attachments each truck will have
+    /// fourth trucksExtAttachmentsStatus array layer is for what attachments are installed per category of attachments each truck will have
+    /// value of trucksExtAttachmentsStatus tells the status of each attachment they are representing (-1 means attachment is not installed, 1 means its installed)
+    ///
+    /// first trucksIntAttachmentsStatus array layer is for how many trucks we will enable new attachments on, following the layer above
+    /// second trucksIntAttachmentsStatus array layer is for what attachments are installed for a single category of interior attachment (up to 2 only)
+    /// integer of trucksIntAttachmentsStatus tells the status of each attachment they are representing (-1 means attachment is not installed, 1 means its installed)
+    ///
+    /// first savedRimsAttachmentStatus array layer is for how many trucks we will enable new rims on
+    /// second savedRimsAttachmentStatus array layer is for the selected rim for that truck (one attachment can be selected only) integer gives the index of rim attachment object
+    /// </summary>
+    /// <param name="trucksExtAttachmentsStatus"></param>
+    /// <param name="trucksIntAttachmentsStatus"></param>
+    /// <param name="trailersExtAttachmentsStatus"> trailerArray,rimsection,attachmentindex </param>
+    /// <param name="savedRimsAttachmentsStatus"></param>
+    void EnableActiveAttachments(int[][][][] trucksExtAttachmentsStatus, int[][] trucksIntAttachmentsStatus, 
+        int[][] trailersExtAttachmentsStatus, int[][] savedRimsAttachmentsStatus)
+    {
+       
+    }
+
+
+    /// <summary>
+    /// we are enabling one attachment each time, so we need selected attachment index to make that one enabled, this will return our needed index
+    /// </summary>
+    /// <param name="savedValuesArray"></param>
+    /// <returns></returns>
+    int GetActiveAttachmentIndex(int[] savedValuesArray)
+    {
+        int activeAttachmentIndex = 0;
+
+        return activeAttachmentIndex;
+    }
+
+
+    /// <summary>
+    /// this is for when we want to enable installed (only for trucks),attachments in this attachment section (int attachments)
+    /// </summary>
+    /// <param name="thisAttachSectionIndex"></param>
+    /// <param name="thisSectionIntAttachStatusForTrucks"></param>
+    public void EnableInstalledIntAttachmentsInThisSection(int thisAttachSectionIndex, int[] thisSectionIntAttachStatusForTrucks)
+    {
+      
+    }
+
+
+
+    /// <summary>
+    /// this is for when we want to enable installed (only for trucks),attachments in this attachment section (ext attachments)
+    /// </summary>
+    /// <param name="thisAttachSectionIndex"></param>
+    /// <param name="thisSectionExtAttachStatusForTrucks"></param>
+    /// <param name="thisSectionExtAttachStatusForTrailers"></param>
+    public void EnableInstalledExtAttachmentsInThisSection(int thisAttachSectionIndex, int[][][] thisSectionExtAttachStatusForTrucks, int[] thisSectionExtAttachStatusForTrailers)
+    {
+        
+    }
+
+
+
+    /// <summary>
+    /// all selected colours must be first applied to all the info records we store them to
+    ///
+    /// we dont store exact colour from the picker, we store a texture which is the colour first picture texture's exact same colour
+    /// so when we use it we just request colour from given texture (or sets it to that texture size)
+    /// </summary>
+    /// <param name="myVehicleFile"></param>
+    void ApplyAllInstalledColoursToVehicle(VehicleStatus myVehicleFile) 
+    {
+        // The body skin is applied to trucks and trailers alike, always before the truck-only flag
+        // step.
+        ShowNewBodySkinTexture(myVehicleFile.chosenTruckBodyMatTextureInBytes);
+
+        // Trailers skip the flag step, so a trailer without truckFlagMat assigned never reaches
+        // it.
+        if (itsATruck)
+        {
+            ShowNewflagTexture();
+        }
+    }
+
+
+    /// <summary>
+    /// just changing the visibility of one rim obj to another, one of them will be visible another one will be deactivated
+    /// </summary>
+    public void ChangeRimsAttachmentStatus(int prevRimsAttachmentIndex, int newRimsAttachmentIndex)
+    {
+       
+    }
+
+    /// <summary>
+    /// just changing the visibility of one rimart obj(tyreart) to another, one of them will be visible another one will be deactivated
+    /// </summary>
+    public void ChangeTyreArtAttachmentStatus(int prevAttachmentIndex, int newAttachmentIndex)
+    {
+      
+    }
+
+
+    /// <summary>
+    /// just changing the visibility of one rim bolt obj to another, one of them will be visible another one will be deactivated
+    /// </summary>
+    public void ChangeRimBoltsAttachmentStatus(int prevAttachmentIndex, int newAttachmentIndex)
+    {
+      
+    }
+
+
+    /// <summary>
+    /// every vehicle has its own rims which has this custom rim chasis colour mat
+    /// not a livery , we are just changing its texture
+    /// </summary>
+    /// <param name="newTexture"></param>
+    public void ChangeTyres(UnityEngine.Texture newTexture)
+    {
+     
+    }
+
+
+
+    /// <summary>
+    /// for exterior attachments on truck, applies needed attachment and its children to their parents
+    /// ,making them only visible to player when they wanted to do it
+    /// </summary>
+    public void DoExteriorAttachmentForTrucks(int selectedAttachSectionIndex, int[] attachmentIndexesProfile, bool newStatus)
+    {
+        
+    }
+
+
+
+
+    /// <summary>
+    /// for interior attachments on truck, applies needed attachment and its children to their parents
+    /// ,making them only visible to player when they wanted to do it
+    /// </summary>
+    /// <param name="selectedAttachSectionIndex"></param>
+    /// <param name="attachmentIndex"></param>
+    /// <param name="newStatus"></param>
+    public void DoInteriorAttachmentForTrucks(int selectedAttachSectionIndex, int attachmentIndex, bool newStatus)
+    {
+        
+    }
+
+
+    /// <summary>
+    /// checks if this attachment is a fixed light from the additional attachments
+    /// </summary>
+    /// <param name="activeAttachsectionIndex"></param>
+    /// <param name="attachAddress"></param>
+    /// <returns></returns>
+    public bool CheckIfThisAttachIsAFixedLightFromAdditionalAttachs(int activeAttachsectionIndex, int[] attachAddress)
+    {
+        return false;
+    }
+
+
+    /// <summary>
+    /// gets the needed attachment obj for moving
+    /// </summary>
+    /// <param name="activeAttachsectionIndex"></param>
+    /// <param name="attachAddress"></param>
+    /// <returns></returns>
+    public Transform GetTruckAttachmentObjT(int activeAttachsectionIndex, int[] attachAddress)
+    {
+        // Callers must check for null before moving the returned transform.
+        return null;
+    }
+
+    /// <summary>
+    /// for exterior attachments on trailer, applies needed attachment and its children to their parents
+    /// ,making them only visible to player when they wanted to do it
+    /// </summary>
+    /// <param name="selectedAttachSectionIndex"></param>
+    /// <param name="attachmentIndex"></param>
+    /// <param name="newStatus"></param>
+    public void DoExteriorAttachmentForTrailers(int selectedAttachSectionIndex, int attachmentIndex, bool newStatus)
+    {
+
+        
+    }
+
+
+    /// <summary>
+    /// every vehicle has its own body mat which has this custom colour mat 
+    /// </summary>
+    /// <param name="NewTextureInBytes"></param>
+    public void ShowNewBodySkinTexture(byte[] NewTextureInBytes)
+    {
+       
+    }
+
+
+    /// <summary>
+    /// returns to deafult body skin textures
+    /// </summary>
+    public void ClearCurrBodySkinTexture()
+    {
+       
+    }
+
+
+    /// <summary>
+    /// if our vehicle is a truck, it has a truck flag we needs to be changed but its not important in trailer, so its only called when we have a truck
+    /// </summary>
+    public void ShowNewflagTexture()
+    {
+        
+    }
+
+
+    /// <summary>
+    /// returns the emission colour for the given colour with our intensity
+    /// </summary>
+    Color GetEmmissionColWithOurIntensity(Color currentColor)
+    {
+        // new Color() is zero in every channel, alpha included, so as an emission colour it adds
+        // no glow.
+        Color newCol = new Color();
+
+        return newCol;
+    }
+
+
+
+
+    /// <summary>
+    /// it will update everything in vehicle file and make it ready to save to memory
+    ///
+    /// we need to update all the info in vehicle file
+    /// if we do this while deselecting a vehicle in vehicle menu, all what we have on our vehicle will be saved to file
+    /// </summary>
+    public VehicleStatus UpdateAllCurrAppliedColoursInRecord(VehicleStatus newVehicleFile)
+    {
+        //#here we are updating all our current selectable values in their perfered variables
+        newVehicleFile.currChosenRimType = 0;
+       
+        // Callers should keep the returned record, since it is the one that holds the updated
+        // values.
+        return newVehicleFile;
+    }
+}

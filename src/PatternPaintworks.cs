@@ -1,0 +1,121 @@
+using UnityEngine;
+using UnityEngine.UI;
+using PaintIn3D;
+
+public class PatternPaintworks : MonoBehaviour
+{
+    [Header("Paint Patterns Items :")]
+    [SerializeField] private Texture2D[] AllPatterns;
+    [SerializeField] private Button[] PatternsButtons;
+    [SerializeField] private Outline[] ButtonsOutlines;
+
+    [SerializeField] private GameObject ThisBrush;
+    [SerializeField] private CwPaintSphere ThisBrushScript;
+
+    [SerializeField] private Slider RadiusSlider;
+    [SerializeField] private Slider OpacitySlider;
+
+    private int CurrPatternIndex;
+
+    [SerializeField] private GameObject AdjustmentsMenuObj;
+
+    [SerializeField] private SkinMakerMenu ParentSkinMakerMenuScript;
+
+    private void OnEnable()
+    {
+        if(PlayerPrefs.HasKey("PaintMenu_PatternPaintworks_RadiusSlider"))
+        {
+            RadiusSlider.value = PlayerPrefs.GetFloat("PaintMenu_PatternPaintworks_RadiusSlider");
+            OpacitySlider.value = PlayerPrefs.GetFloat("PaintMenu_PatternPaintworks_OpacitySlider");
+
+            SetPatternBrush(PlayerPrefs.GetInt("PaintMenu_PatternPaintworks_CurrPattern"));
+        }
+        else
+        {
+            RadiusSlider.value = 50f;
+            OpacitySlider.value = 50f;
+
+            SetPatternBrush(0);
+        }
+    }
+
+    private void OnDisable()
+    {
+        PlayerPrefs.Save();
+    }
+
+    private void Start()
+    {
+        for (int i = 0; i < (PatternsButtons.Length); i++)
+        {
+            int NewIndex = i;
+
+            PatternsButtons[i].onClick.AddListener(delegate {
+                SetPatternBrush(NewIndex);
+            });
+        }
+
+        RadiusSlider.onValueChanged.AddListener(delegate {
+            PatternBrushRadius();
+        });
+
+        OpacitySlider.onValueChanged.AddListener(delegate {
+            PatternBrushOpacity();
+        });
+    }
+
+    private void PatternBrushRadius()
+    {
+        ThisBrushScript.Radius = RadiusSlider.value;
+
+        PlayerPrefs.SetFloat("PaintMenu_PatternPaintworks_RadiusSlider", RadiusSlider.value);
+        PlayerPrefs.Save();
+    }
+
+    private void PatternBrushOpacity()
+    {
+        ThisBrushScript.Opacity = OpacitySlider.value;
+
+        PlayerPrefs.SetFloat("PaintMenu_PatternPaintworks_OpacitySlider", OpacitySlider.value);
+        PlayerPrefs.Save();
+    }
+
+    private void SetPatternBrush(int NewPatternIndex)
+    {
+        for (int i = 0; i < (AllPatterns.Length); i++)
+        {
+            int temp = i;
+
+            if (i == NewPatternIndex)
+            {
+                ThisBrushScript.Texture = AllPatterns[temp];
+
+                CurrPatternIndex = NewPatternIndex;
+
+                PlayerPrefs.SetInt("PaintMenu_PatternPaintworks_CurrPattern", CurrPatternIndex);
+                PlayerPrefs.Save();
+
+                ButtonsOutlines[temp].enabled = true;
+            }
+            else
+            {
+                ButtonsOutlines[temp].enabled = false;
+            }
+        }
+    }
+
+    public void ResetBrush()
+    {
+        for (int i = 0; i < (AllPatterns.Length); i++)
+        {
+            ButtonsOutlines[i].enabled = false;
+        }
+
+        ThisBrushScript.Texture = null;
+
+        CurrPatternIndex = -1;
+
+        PlayerPrefs.SetInt("PaintMenu_PatternPaintworks_CurrPattern", CurrPatternIndex);
+        PlayerPrefs.Save();
+    }
+}

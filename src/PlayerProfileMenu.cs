@@ -1,0 +1,79 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class PlayerProfileMenu : MonoBehaviour
+{
+	private void Awake()
+	{
+		this.myGameMangScript = base.GetComponent<MyGameManager>();
+	}
+
+	private void OnEnable()
+	{
+		this.SavePlayerNameAndPhotoButt.onClick.AddListener(delegate()
+		{
+			this.SavePlayerName();
+		});
+		this.EditPlayerNameInpField.text = this.myGameMangScript.PlyerNickName;
+		// The saved file only decides whether the photo is shown. The texture itself comes from
+		// the game manager.
+		if (File.Exists(Application.persistentDataPath + "/playerProfPhoto.png"))
+		{
+			this.profilePhotoRawImageObj.enabled = true;
+			this.profilePhotoRawImageObj.texture = this.myGameMangScript.NewProfPicTakenFromPhoneGallery;
+		}
+		else
+		{
+			this.profilePhotoRawImageObj.enabled = false;
+		}
+		this.EditPlayerProfPhotoButt.onClick.AddListener(delegate()
+		{
+			this.ImportAndShowNewProfilePhotoFromPhone();
+		});
+	}
+
+	private void SavePlayerName()
+	{
+		this.myGameMangScript.ChangePlayerNick(this.EditPlayerNameInpField.text);
+	}
+
+	public void ImportAndShowNewProfilePhotoFromPhone()
+	{
+		int maxSize = 512;
+		// 512 caps the longest side when the image is loaded.
+		MyGalleryYeniController.PickImage(maxSize, delegate(string path)
+		{
+			Texture2D texture2D = NativeGallery.LoadImageAtPath(path, maxSize, false, false, false);
+			// If loading fails, the current photo and the saved file stay as they were.
+			if (texture2D == null)
+			{
+				Debug.Log("Couldn't load texture from " + path);
+				return;
+			}
+			// The image is scaled to 512 px tall and keeps its aspect ratio. For example, 400×300
+			// becomes 683×512, so the width can end up over 512.
+			TextureScale.Bilinear(texture2D, (int)Math.Round((double)((float)texture2D.width * (512f / (float)texture2D.height))), 512);
+			this.myGameMangScript.NewProfPicTakenFromPhoneGallery = texture2D;
+			// This is the same path OnEnable checks, so the photo shows again on later visits.
+			File.WriteAllBytes(Application.persistentDataPath + "/playerProfPhoto.png", texture2D.EncodeToPNG());
+			this.profilePhotoRawImageObj.enabled = true;
+			this.profilePhotoRawImageObj.texture = texture2D;
+		});
+	}
+
+	[SerializeField]
+	private InputField EditPlayerNameInpField;
+
+	[SerializeField]
+	private Button SavePlayerNameAndPhotoButt;
+
+	[SerializeField]
+	private Button EditPlayerProfPhotoButt;
+
+	[SerializeField]
+	private RawImage profilePhotoRawImageObj;
+
+	private MyGameManager myGameMangScript;
+}

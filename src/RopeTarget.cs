@@ -1,0 +1,29 @@
+using UnityEngine;
+using PaintIn3D;
+
+public class RopeTarget : MonoBehaviour
+{
+    public SyvoVan.Rope rope;
+    public float minLength = 0.1f;
+    public float maxLength = 1.0f;
+
+    private float clength;
+    public float length = 1;
+    private float vel;
+    public float damp = 10;
+    public float speed = 10;
+
+    // Start is called before the first frame update
+    private void Start()
+    {
+        // Starts 50% past the rope's rest length: rest 2 gives 3. minLength and maxLength aren't
+        // applied here.
+        length = rope.restLength * 1.5f;
+    }
+
+
+    // Update is called once per frame
+    private void Update()
+    {
+    }
+}
