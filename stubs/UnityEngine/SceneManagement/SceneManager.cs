@@ -1,0 +1,52 @@
+// Stand-in for Unity's UnityEngine.SceneManagement: a load destroys what is not kept across scenes at the end of
+// the frame and calls the host's builder for the new scene.
+using System;
+
+namespace UnityEngine.SceneManagement
+{
+    public struct Scene
+    {
+        public int buildIndex { get; internal set; }
+        public string name { get { return buildIndex >= 0 && buildIndex < Host.SceneNames.Length ? Host.SceneNames[buildIndex] : "Scene" + buildIndex; } }
+        public bool isLoaded { get { return true; } }
+        public bool IsValid() { return true; }
+        public GameObject[] GetRootGameObjects() { return System.Linq.Enumerable.ToArray(Host.RootObjects()); }
+    }
+
+    public enum LoadSceneMode { Single, Additive }
+
+    public static class SceneManager
+    {
+        public static int sceneCountInBuildSettings { get { return Host.SceneNames.Length; } }
+        public static int sceneCount { get { return 1; } }
+        public static event Action<Scene, LoadSceneMode> sceneLoaded;
+
+        public static Scene GetActiveScene() { return new Scene { buildIndex = Host.ActiveScene }; }
+        public static Scene GetSceneByBuildIndex(int index) { return new Scene { buildIndex = index }; }
+        public static void LoadScene(int sceneBuildIndex) { Host.RequestScene(sceneBuildIndex); }
+        public static void LoadScene(string sceneName) { Host.RequestScene(IndexOf(sceneName)); }
+        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { LoadScene(sceneBuildIndex); }
+        public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadScene(sceneName); }
+        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return Async(sceneBuildIndex); }
+        public static AsyncOperation LoadSceneAsync(string sceneName) { return Async(IndexOf(sceneName)); }
+        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode) { return Async(sceneBuildIndex); }
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return Async(IndexOf(sceneName)); }
+        public static AsyncOperation UnloadSceneAsync(int sceneBuildIndex) { return new AsyncOperation { isDone = true }; }
+
+        static int IndexOf(string sceneName)
+        {
+            int i = Array.IndexOf(Host.SceneNames, sceneName);
+            if (i < 0) throw new ArgumentException("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings");
+            return i;
+        }
+
+        static AsyncOperation Async(int index)
+        {
+            var op = new AsyncOperation();
+            Host.RequestScene(index, op);
+            return op;
+        }
+
+        internal static void Loaded(int index) { sceneLoaded?.Invoke(new Scene { buildIndex = index }, LoadSceneMode.Single); }
+    }
+}
