@@ -1566,4 +1566,6 @@ public class MyGameManager : MonoBehaviour
         playerRecordFile.allTrailersConnGarageIds = new List<int>(ownedTrailersConnGarageIndexes);
         playerRecordFile.allTrailersDirtOpacity = new List<float>(ownedTrailersDirtOpacity);
     }
+
+    //***Members other scripts use START :
 }
