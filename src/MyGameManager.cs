@@ -282,7 +282,7 @@ public class MyGameManager : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        playerRecordFile = SaveOrLoad.LoadRecordForGame();
+        playerRecordFile = SaveLoadSystem.LoadRecordForGame();
 
         currFlagsSkinTexture = Resources.Load<Texture2D>("Resource2/FlagTexts/OriginalFlagsOutputTexture");
 
@@ -294,6 +294,28 @@ public class MyGameManager : MonoBehaviour
         }
 
         CheckAppPlatform();
+    }
+
+    /// <summary>
+    /// The lists the record work needs are made here, before the saved jobs are read into them.
+    /// </summary>
+    void Start()
+    {
+        currLoadedTrucksOPHandles = new List<AsyncOperationHandle<GameObject>>();
+        currLoadedTrailersOPHandles = new List<AsyncOperationHandle<GameObject>>();
+
+        actualInstantiatedTrucks = new List<GameObject>();
+        actualInstantiatedTrailers = new List<GameObject>();
+
+        allSemiTruckTrailersJobsList = new List<int[]>();
+        allRigidTrucksJobsList = new List<int[]>();
+        allQJobsList = new List<int[]>();
+
+        AddSavedJobIntoTheMainListAccordinglyFirst();
+
+        UpdateAllJobsListInStart();
+
+        DoFreshSceneSetup();
     }
 
 
@@ -344,7 +366,7 @@ public class MyGameManager : MonoBehaviour
             yield return null;  //this has to be in case the player hasnt selected the profile yet...
         }
 
-        SaveOrLoad.SaveRecordForGame(playerRecordFile);	//Save after first setting up the profile...
+        SaveLoadSystem.SaveRecordForGame(playerRecordFile);	//Save after first setting up the profile...
 
         playerLanguageSelectionMenu.SetActive(true); //we will only activate this menu once the firstTimePlayer.. selection is done...
 
@@ -375,10 +397,14 @@ public class MyGameManager : MonoBehaviour
     /// </summary>
     IEnumerator DoFirstTimePlayerSetup()
     {
+        EditPlayerProfileMenuObj.SetActive(true);   //the new player fills the profile menu first...
+
         while (!firstTimePlayerProfileSelectionDone)
         {
             yield return null;  //this has to be in case the player hasnt selected the profile yet...
         }
+
+        EditPlayerProfileMenuObj.SetActive(false);
 
         yield return null;
 
@@ -401,10 +427,31 @@ public class MyGameManager : MonoBehaviour
         firstTimePlayerLanguageSelectionDone = true;
         playerLanguageSelectionMenu.SetActive(false);
 
-        SaveOrLoad.SaveRecordForGame(playerRecordFile);
+        SaveLoadSystem.SaveRecordForGame(playerRecordFile);
+    }
+
+    public int GetSelectedLanguage()
+    {
+        return playerRecordFile.playerLanguageSequence;
     }
 
     //***ALL overallPlayerStorage functions START :
+
+    /// <summary>
+    /// The player's name is kept in PlayerPrefs "mySavedPlayerName", where the tutorial writes it
+    /// too. Saving it also ends the first-time profile step.
+    /// </summary>
+    public string PlyerNickName
+    {
+        get { return PlayerPrefs.GetString("mySavedPlayerName"); }
+    }
+
+    public void ChangePlayerNick(string newPlayerNick)
+    {
+        PlayerPrefs.SetString("mySavedPlayerName", newPlayerNick);
+
+        firstTimePlayerProfileSelectionDone = true;
+    }
 
     public void AddRemoveCash(int amountToAddOrRemove)
     {
@@ -412,12 +459,20 @@ public class MyGameManager : MonoBehaviour
 
         for (int i = 0; i < allShowPlayerCashTexts.Length; i++)
         {
-            allShowPlayerCashTexts[i].text = SaveOrLoad.GetFormattedStringFromInt(playerRecordFile.playerCash);
+            allShowPlayerCashTexts[i].text = SaveLoadSystem.GetFormattedStringFromInt(playerRecordFile.playerCash);
         }
     }
     public void SavePlayerCashAndFile()
     {
-        SaveOrLoad.SaveRecordForGame(playerRecordFile);
+        SaveLoadSystem.SaveRecordForGame(playerRecordFile);
+    }
+
+    /// <summary>
+    /// A cloud copy read as a class is written over the local files, and the scene starts again.
+    /// </summary>
+    public void LoadWithCloudSave(CloudGameFile cloudGameFile)
+    {
+        SaveLoadSystem.ConvertClassToDiskAndReloadScene(cloudGameFile);
     }
 
 
@@ -493,8 +548,8 @@ public class MyGameManager : MonoBehaviour
 
         // The second argument selects the list kind: 1 for semi-truck trailer jobs and 2 for rigid
         // trucks. The rigid call also passes mLTruck.
-        SaveOrLoad.SaveRecordForJobsList(allSemiTruckTrailersJobsList, 1, playerRecordFile.mLTrSingle, playerRecordFile.mLTrDouble, playerRecordFile.mLTrTriple);
-        SaveOrLoad.SaveRecordForJobsList(allRigidTrucksJobsList, 2, playerRecordFile.mLTruck, playerRecordFile.mLTrSingle, playerRecordFile.mLTrDouble, playerRecordFile.mLTrTriple);
+        SaveLoadSystem.SaveRecordForJobsList(allSemiTruckTrailersJobsList, 1, playerRecordFile.mLTrSingle, playerRecordFile.mLTrDouble, playerRecordFile.mLTrTriple);
+        SaveLoadSystem.SaveRecordForJobsList(allRigidTrucksJobsList, 2, playerRecordFile.mLTruck, playerRecordFile.mLTrSingle, playerRecordFile.mLTrDouble, playerRecordFile.mLTrTriple);
 
         initialJobsListUpdateDone = true;
     }
@@ -942,7 +997,7 @@ public class MyGameManager : MonoBehaviour
 
         playerRecordFile.numberOfTimesPlayedAndFinishedJob[selectedJobListIndex][selectedJobIndex] += 1; //must add after...
 
-        SaveOrLoad.SaveRecordForGame(playerRecordFile);
+        SaveLoadSystem.SaveRecordForGame(playerRecordFile);
     }
 
     void ResetSomeValuesInSelectedOrigJobArray(int selectedJobListIndex, int selectedJobIndex)
@@ -1090,7 +1145,7 @@ public class MyGameManager : MonoBehaviour
             playerRecordFile.currXtraTrRot = new List<float[][]>(playerRecordFile.currXtraTrRot);
         }
 
-        SaveOrLoad.SaveRecordForGame(playerRecordFile);
+        SaveLoadSystem.SaveRecordForGame(playerRecordFile);
     }
 
     /// <summary>
@@ -1169,7 +1224,7 @@ public class MyGameManager : MonoBehaviour
             playerRecordFile.delTimeCounterList[currJobValues[0]][currJobValues[1]] = 0;
         }
 
-        SaveOrLoad.SaveRecordForGame(playerRecordFile);
+        SaveLoadSystem.SaveRecordForGame(playerRecordFile);
     }
 
     //BuyAssetNeedPaidMethodsStart..
@@ -1178,7 +1233,7 @@ public class MyGameManager : MonoBehaviour
     {
         playerRecordFile.assettTypesIDOwnedStatus[assettTypeID][assettUnitID] = 1;
 
-        SaveOrLoad.SaveRecordForGame(playerRecordFile);
+        SaveLoadSystem.SaveRecordForGame(playerRecordFile);
     }
 
 
@@ -1343,7 +1398,7 @@ public class MyGameManager : MonoBehaviour
         // Stored as a pair: [0] is the position and [1] is the euler rotation.
         playerRecordFile.driverPosRotInGarages[selectedGarageIndex] = new float[][] { retPos, retRot };
 
-        SaveOrLoad.SaveRecordForGame(playerRecordFile);
+        SaveLoadSystem.SaveRecordForGame(playerRecordFile);
     }
 
 

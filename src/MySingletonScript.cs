@@ -23,7 +23,7 @@ public class MySingletonScript : MonoBehaviour
 		string jsonString = sr.ReadToEnd();
 		sr.Close();
 
-		SaveData data = JsonUtility.FromJson<SaveData>(jsonString);
+		CloudGameFile data = JsonUtility.FromJson<CloudGameFile>(jsonString);
 
 		FindObjectOfType<MyGameManager>().LoadWithCloudSave(data);
 	}

@@ -41,7 +41,7 @@ public class MyTranslationManager : MonoBehaviour
 
     public void SelectNewLanguage()
     {
-        int selectedLanguage = MySceneManager.instance.GetSelectedLanguage();
+        int selectedLanguage = MyGameManager.instance.GetSelectedLanguage();
 
         string[] chosenLanguageArray = allLanguagesStrings[selectedLanguage];
 

@@ -22,7 +22,7 @@ public class PlayerProfileMenu : MonoBehaviour
 		if (File.Exists(Application.persistentDataPath + "/playerProfPhoto.png"))
 		{
 			this.profilePhotoRawImageObj.enabled = true;
-			this.profilePhotoRawImageObj.texture = this.myGameMangScript.NewProfPicTakenFromPhoneGallery;
+			this.profilePhotoRawImageObj.texture = this.myGameMangScript.currProfilePhotoTexture;
 		}
 		else
 		{
@@ -55,7 +55,7 @@ public class PlayerProfileMenu : MonoBehaviour
 			// The image is scaled to 512 px tall and keeps its aspect ratio. For example, 400×300
 			// becomes 683×512, so the width can end up over 512.
 			TextureScale.Bilinear(texture2D, (int)Math.Round((double)((float)texture2D.width * (512f / (float)texture2D.height))), 512);
-			this.myGameMangScript.NewProfPicTakenFromPhoneGallery = texture2D;
+			this.myGameMangScript.currProfilePhotoTexture = texture2D;
 			// This is the same path OnEnable checks, so the photo shows again on later visits.
 			File.WriteAllBytes(Application.persistentDataPath + "/playerProfPhoto.png", texture2D.EncodeToPNG());
 			this.profilePhotoRawImageObj.enabled = true;

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using UnityEngine;
 
 [Serializable]
 public class PlayerStatus
@@ -112,4 +114,106 @@ public class PlayerStatus
     public float[][][] ownedXtraTrPos;
 
     public float[][][] ownedXtraTrRot;
+
+    /// <summary>
+    /// The record MyGameManager works on. A null allOrigTrucksIndexes marks a new player's record.
+    /// </summary>
+    public int playerSelPlatformTypeIndexOnFirstTime;
+
+    public int playerLanguageSequence;
+
+    public List<int> allOrigTrucksIndexes;
+
+    public List<int> allTrucksTypes;
+
+    public List<float[]> allTrucksPos;
+
+    public List<float[]> allTrucksRot;
+
+    public List<int> allTrucksCurrSceneIds;
+
+    public List<int> allTrucksConnGarageIds;
+
+    public List<float> allTrucksDirtOpacity;
+
+    public List<float> allTrucksEngineTemp;
+
+    public List<int> allOrigTrailersIndexes;
+
+    public List<int> allTrailersTypes;
+
+    public List<float[]> allTrailersPos;
+
+    public List<float[]> allTrailersRot;
+
+    public List<int> allTrailersCurrSceneIds;
+
+    public List<int> allTrailersConnGarageIds;
+
+    public List<float> allTrailersDirtOpacity;
+
+    public List<float[][]> currXtraTrPos;
+
+    public List<float[][]> currXtraTrRot;
+
+    public List<int> mLTrSingle;
+
+    public List<int> mLTrDouble;
+
+    public List<int> mLTrTriple;
+
+    public List<int> mLTruck;
+
+    public List<int[]> savedNormJobArraysListDone;
+
+    public List<int[]> savedQJobArraysListDone;
+
+    public List<int[]> stypeTrValuesInJobList;
+
+    public List<float[]> trFuelTempCurrTempInJobList;
+
+    public List<float[]> trFuelTempCurrTempInMainList;
+
+    public int selJobCategory;
+
+    public int[] visdForThisPackedAdSingle;
+
+    public int[] visdForThisPackedAdTruck;
+
+    public int qVisdForThisPackedAdSingle;
+
+    public int qVisdForThisPackedAdTruck;
+
+    /// <summary>
+    /// Per-job tables, indexed [job category][job index].
+    /// </summary>
+    public int[][] numberOfTimesPlayedAndFinishedJob;
+
+    public int[][] jobStatusList;
+
+    public int[][] itsComYearStatusList;
+
+    public int[][] itsDelTimeStatusList;
+
+    public int[][] delTimeCounterList;
+
+    public int[][][] selJobs;
+
+    public int[][][] jobsInCustomOrder;
+
+    public int remTimeForSerialisedVar;
+
+    public int defDeliveryTimeLimit;
+
+    public int delTimeCounter;
+
+    public int[] defCyclTouchStatus;
+
+    public Vector3[] allLevelsTempPrices;
+
+    public int[][] assettTypesIDOwnedStatus;
+
+    public string[][] delBaysInfoListFromOrig;
+
+    public float[][][] driverPosRotInGarages;
 }

@@ -447,6 +447,9 @@ namespace UnityEngine
         // ---------- scenes ----------
 
         static AsyncOperation pendingLoad;
+        /// <summary>Loads a scene at once, as the player does with the first scene.</summary>
+        public static void LoadScene(int index) { pendingScene = index; pendingLoad = null; LoadNow(); }
+
         internal static void RequestScene(int index, AsyncOperation op = null) { pendingScene = index; pendingLoad = op; }
 
         /// <summary>Destroys what is not kept across scenes, then builds the new scene through SceneBuilder.</summary>

@@ -1,0 +1,283 @@
+// Stand-in for Unity's UnityEngine.UI: the graphics hold what is set on them (text, colour, sprite, fill); the controls
+// behave as Unity's do where the game reads them back: a click runs onClick's listeners in order, setting a slider,
+// toggle, dropdown or input field value fires its onValueChanged (the WithoutNotify setters do not).
+using System;
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public abstract class Graphic : UIBehaviour
+    {
+        public Color color = Color.white;
+        public Material material;
+        public bool raycastTarget = true;
+        public RectTransform rectTransform { get { return transform as RectTransform; } }
+        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { }
+        public void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha) { }
+        public virtual void SetAllDirty() { }
+    }
+
+    public abstract class MaskableGraphic : Graphic { public bool maskable = true; }
+
+    public class Image : MaskableGraphic
+    {
+        public enum Type { Simple, Sliced, Tiled, Filled }
+        public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
+        float fill = 1f;
+        public Sprite sprite, overrideSprite;
+        public Type type;
+        public FillMethod fillMethod = FillMethod.Radial360;
+        public int fillOrigin;
+        public bool fillClockwise = true, preserveAspect;
+        public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
+    }
+
+    public class RawImage : MaskableGraphic
+    {
+        public Texture texture;
+        public Rect uvRect = new Rect(0f, 0f, 1f, 1f);
+    }
+
+    public class Text : MaskableGraphic
+    {
+        string value = "";
+        public Font font;
+        public int fontSize = 14;
+        public FontStyle fontStyle;
+        public TextAnchor alignment;
+        public bool resizeTextForBestFit, supportRichText = true;
+        public virtual string text { get { return value; } set { this.value = value ?? ""; } }
+    }
+
+    [Serializable]
+    public struct ColorBlock
+    {
+        public Color normalColor, highlightedColor, pressedColor, selectedColor, disabledColor;
+        public float colorMultiplier, fadeDuration;
+        public static ColorBlock defaultColorBlock
+        {
+            get
+            {
+                return new ColorBlock
+                {
+                    normalColor = Color.white, highlightedColor = new Color(0.96f, 0.96f, 0.96f), pressedColor = new Color(0.78f, 0.78f, 0.78f),
+                    selectedColor = new Color(0.96f, 0.96f, 0.96f), disabledColor = new Color(0.78f, 0.78f, 0.78f, 0.5f), colorMultiplier = 1f, fadeDuration = 0.1f
+                };
+            }
+        }
+    }
+
+    /// <summary>Interactable only when it and every CanvasGroup above it (up to one that ignores its parents) allow it.</summary>
+    public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
+    {
+        public enum Transition { None, ColorTint, SpriteSwap, Animation }
+        [SerializeField] bool m_Interactable = true;
+        public ColorBlock colors = ColorBlock.defaultColorBlock;
+        public Transition transition = Transition.ColorTint;
+        public Graphic targetGraphic;
+        public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
+        public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
+
+        public virtual bool IsInteractable()
+        {
+            if (!m_Interactable) return false;
+            for (Transform t = transform; t != null; t = t.parent)
+                foreach (var g in t.GetComponents<CanvasGroup>())
+                {
+                    if (g.enabled && !g.interactable) return false;
+                    if (g.enabled && g.ignoreParentGroups) return true;
+                }
+            return true;
+        }
+        public virtual void Select() { if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(gameObject); }
+        public virtual void OnPointerDown(PointerEventData eventData) { if (IsActive() && IsInteractable()) Select(); }
+        public virtual void OnPointerUp(PointerEventData eventData) { }
+        public virtual void OnPointerEnter(PointerEventData eventData) { }
+        public virtual void OnPointerExit(PointerEventData eventData) { }
+    }
+
+    public class Button : Selectable, IPointerClickHandler
+    {
+        public class ButtonClickedEvent : UnityEvent { }
+        ButtonClickedEvent m_OnClick;
+        public ButtonClickedEvent onClick { get { return Own(this, ref m_OnClick); } set { m_OnClick = value; value.owner = this; } }
+        /// <summary>A click: runs onClick when the button is active and interactable, as Unity's does.</summary>
+        public virtual void OnPointerClick(PointerEventData eventData) { if (IsActive() && IsInteractable()) onClick.Invoke(); }
+    }
+
+    public class Toggle : Selectable, IPointerClickHandler
+    {
+        public class ToggleEvent : UnityEvent<bool> { }
+        ToggleEvent m_OnValueChanged;
+        [SerializeField] bool m_IsOn;
+        ToggleGroup m_Group;
+        public Graphic graphic;
+        public ToggleEvent onValueChanged { get { return Own(this, ref m_OnValueChanged); } set { m_OnValueChanged = value; value.owner = this; } }
+        public bool isOn { get { return m_IsOn; } set { Set(value, true); } }
+        public void SetIsOnWithoutNotify(bool value) { Set(value, false); }
+        public ToggleGroup group
+        {
+            get { return m_Group; }
+            set { if (m_Group != null) m_Group.toggles.Remove(this); m_Group = value; if (value != null) { value.toggles.Add(this); if (m_IsOn) value.NotifyToggleOn(this, true); } }
+        }
+
+        void Set(bool value, bool notify)
+        {
+            if (m_IsOn == value) return;
+            m_IsOn = value;
+            if (m_Group != null && m_Group.isActiveAndEnabled && IsActive() && (m_IsOn || (!m_Group.AnyTogglesOn() && !m_Group.allowSwitchOff)))
+            {
+                m_IsOn = true;
+                m_Group.NotifyToggleOn(this, notify);
+            }
+            if (notify) onValueChanged.Invoke(m_IsOn);
+        }
+        public virtual void OnPointerClick(PointerEventData eventData) { if (IsActive() && IsInteractable()) isOn = !isOn; }
+    }
+
+    public class ToggleGroup : UIBehaviour
+    {
+        internal readonly List<Toggle> toggles = new List<Toggle>();
+        public bool allowSwitchOff;
+        public bool AnyTogglesOn() { return toggles.Exists(t => t.isOn); }
+        public void SetAllTogglesOff() { SetAllTogglesOff(true); }
+        public void SetAllTogglesOff(bool sendCallback)
+        {
+            bool old = allowSwitchOff; allowSwitchOff = true;
+            foreach (var t in toggles.ToArray()) if (sendCallback) t.isOn = false; else t.SetIsOnWithoutNotify(false);
+            allowSwitchOff = old;
+        }
+        internal void NotifyToggleOn(Toggle on, bool sendCallback)
+        {
+            foreach (var t in toggles.ToArray()) if (t != on) { if (sendCallback) t.isOn = false; else t.SetIsOnWithoutNotify(false); }
+        }
+    }
+
+    public class Slider : Selectable
+    {
+        public enum Direction { LeftToRight, RightToLeft, BottomToTop, TopToBottom }
+        public class SliderEvent : UnityEvent<float> { }
+        SliderEvent m_OnValueChanged;
+        [SerializeField] float m_MinValue, m_MaxValue = 1f, m_Value;
+        [SerializeField] bool m_WholeNumbers;
+        public Direction direction;
+        public RectTransform fillRect, handleRect;
+        public SliderEvent onValueChanged { get { return Own(this, ref m_OnValueChanged); } set { m_OnValueChanged = value; value.owner = this; } }
+        public float minValue { get { return m_MinValue; } set { if (m_MinValue != value) { m_MinValue = value; Set(m_Value, true); } } }
+        public float maxValue { get { return m_MaxValue; } set { if (m_MaxValue != value) { m_MaxValue = value; Set(m_Value, true); } } }
+        public bool wholeNumbers { get { return m_WholeNumbers; } set { if (m_WholeNumbers != value) { m_WholeNumbers = value; Set(m_Value, true); } } }
+        public virtual float value { get { return m_WholeNumbers ? Mathf.Round(m_Value) : m_Value; } set { Set(value, true); } }
+        public float normalizedValue
+        {
+            get { return Mathf.Approximately(m_MinValue, m_MaxValue) ? 0f : Mathf.InverseLerp(m_MinValue, m_MaxValue, value); }
+            set { this.value = Mathf.Lerp(m_MinValue, m_MaxValue, value); }
+        }
+        public virtual void SetValueWithoutNotify(float input) { Set(input, false); }
+
+        void Set(float input, bool notify)
+        {
+            float v = Mathf.Clamp(input, m_MinValue, m_MaxValue);
+            if (m_WholeNumbers) v = Mathf.Round(v);
+            if (m_Value == v) return;
+            m_Value = v;
+            if (notify) onValueChanged.Invoke(v);
+        }
+    }
+
+    public class Dropdown : Selectable, IPointerClickHandler
+    {
+        public class OptionData
+        {
+            public string text;
+            public Sprite image;
+            public OptionData() { }
+            public OptionData(string text) { this.text = text; }
+            public OptionData(Sprite image) { this.image = image; }
+            public OptionData(string text, Sprite image) { this.text = text; this.image = image; }
+        }
+        public class DropdownEvent : UnityEvent<int> { }
+        DropdownEvent m_OnValueChanged;
+        [SerializeField] int m_Value;
+        [SerializeField] List<OptionData> m_Options = new List<OptionData>();
+        public Text captionText, itemText;
+        public Image captionImage, itemImage;
+        public RectTransform template;
+        public DropdownEvent onValueChanged { get { return Own(this, ref m_OnValueChanged); } set { m_OnValueChanged = value; value.owner = this; } }
+        public List<OptionData> options { get { return m_Options; } set { m_Options = value; RefreshShownValue(); } }
+        public int value { get { return m_Value; } set { Set(value, true); } }
+        public void SetValueWithoutNotify(int input) { Set(input, false); }
+
+        /// <summary>As Unity's: nothing happens when the value is unchanged or there are no options; else it is clamped.</summary>
+        void Set(int input, bool notify)
+        {
+            if (input == m_Value || m_Options.Count == 0) return;
+            m_Value = Mathf.Clamp(input, 0, m_Options.Count - 1);
+            RefreshShownValue();
+            if (notify) onValueChanged.Invoke(m_Value);
+        }
+        public void RefreshShownValue()
+        {
+            OptionData d = m_Value >= 0 && m_Value < m_Options.Count ? m_Options[m_Value] : null;
+            if (captionText != null) captionText.text = d?.text ?? "";
+            if (captionImage != null) { captionImage.sprite = d?.image; captionImage.enabled = captionImage.sprite != null; }
+        }
+        public void AddOptions(List<OptionData> options) { m_Options.AddRange(options); RefreshShownValue(); }
+        public void AddOptions(List<string> options) { foreach (var s in options) m_Options.Add(new OptionData(s)); RefreshShownValue(); }
+        public void AddOptions(List<Sprite> options) { foreach (var s in options) m_Options.Add(new OptionData(s)); RefreshShownValue(); }
+        public void ClearOptions() { m_Options.Clear(); m_Value = 0; RefreshShownValue(); }
+        public bool IsExpanded { get; private set; }
+        public void Show() { IsExpanded = true; }
+        public void Hide() { IsExpanded = false; }
+        public virtual void OnPointerClick(PointerEventData eventData) { if (IsActive() && IsInteractable()) Show(); }
+    }
+
+    /// <summary>Typing is the host's: it activates the field, sets text (onValueChanged fires) and deactivates it (onEndEdit fires).</summary>
+    public class InputField : Selectable
+    {
+        public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
+        public class OnChangeEvent : UnityEvent<string> { }
+        public class SubmitEvent : UnityEvent<string> { }
+        OnChangeEvent m_OnValueChanged;
+        SubmitEvent m_OnEndEdit, m_OnSubmit;
+        [SerializeField] string m_Text = "";
+        public int characterLimit;
+        public ContentType contentType;
+        public Text textComponent;
+        public Graphic placeholder;
+        public bool readOnly;
+        public bool isFocused { get; private set; }
+        public OnChangeEvent onValueChanged { get { return Own(this, ref m_OnValueChanged); } set { m_OnValueChanged = value; value.owner = this; } }
+        public SubmitEvent onEndEdit { get { return Own(this, ref m_OnEndEdit); } set { m_OnEndEdit = value; value.owner = this; } }
+        public SubmitEvent onSubmit { get { return Own(this, ref m_OnSubmit); } set { m_OnSubmit = value; value.owner = this; } }
+        public string text { get { return m_Text; } set { SetText(value, true); } }
+        public void SetTextWithoutNotify(string input) { SetText(input, false); }
+
+        void SetText(string input, bool notify)
+        {
+            input = input ?? "";
+            if (characterLimit > 0 && input.Length > characterLimit) input = input.Substring(0, characterLimit);
+            if (m_Text == input) return;
+            m_Text = input;
+            if (textComponent != null) textComponent.text = input;
+            if (notify) onValueChanged.Invoke(input);
+        }
+        public void ActivateInputField() { if (IsActive() && IsInteractable()) isFocused = true; }
+        public void DeactivateInputField() { if (!isFocused) return; isFocused = false; onEndEdit.Invoke(m_Text); }
+    }
+
+    public class ScrollRect : UIBehaviour
+    {
+        public class ScrollRectEvent : UnityEvent<Vector2> { }
+        ScrollRectEvent m_OnValueChanged;
+        public RectTransform content, viewport;
+        public bool horizontal = true, vertical = true;
+        public Vector2 normalizedPosition, velocity;
+        public ScrollRectEvent onValueChanged { get { return Own(this, ref m_OnValueChanged); } }
+        public float horizontalNormalizedPosition { get { return normalizedPosition.x; } set { SetPosition(new Vector2(value, normalizedPosition.y)); } }
+        public float verticalNormalizedPosition { get { return normalizedPosition.y; } set { SetPosition(new Vector2(normalizedPosition.x, value)); } }
+        void SetPosition(Vector2 p) { if (p == normalizedPosition) return; normalizedPosition = p; onValueChanged.Invoke(p); }
+        public void StopMovement() { velocity = Vector2.zero; }
+    }
+}
