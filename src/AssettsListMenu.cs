@@ -92,7 +92,7 @@ public class AssettsListMenu : MonoBehaviour
 		{
 			MyGameManager.myGameManagerinstance.buttonWasPressed = 1;
 
-			myGameMangScript.ChangeMenuObjStatus(12, true);
+			parentAssetMenuScript.ChangeConfirmPurcaseMenuStatus(true);
 
 			assettToBuyIndex = myGameMangScript.GetTotItemsLastIndex(thisListTypeIndex) + newButtIndex + 1;
 
@@ -109,14 +109,14 @@ public class AssettsListMenu : MonoBehaviour
 
 	private void CloseConfirmPurcaseMenu()
 	{
-		myGameMangScript.ChangeMenuObjStatus(12, false);
+		parentAssetMenuScript.ChangeConfirmPurcaseMenuStatus(false);
 	}
 	public void BuySelectedAssett()
 	{
 
-		if (MyGameManager.myGameManagerinstance.totalMoney >= allAssettPrices[assettToBuyIndex - (myGameMangScript.GetTotItemsLastIndex(thisListTypeIndex) + 1)])
+		if (MyGameManager.myGameManagerinstance.playerRecordFile.playerCash >= allAssettPrices[assettToBuyIndex - (myGameMangScript.GetTotItemsLastIndex(thisListTypeIndex) + 1)])
 		{
-			MyGameManager.myGameManagerinstance.totalMoney = MyGameManager.myGameManagerinstance.totalMoney - allAssettPrices[assettToBuyIndex - (myGameMangScript.GetTotItemsLastIndex(thisListTypeIndex) + 1)];
+			MyGameManager.myGameManagerinstance.AddRemoveCash(-allAssettPrices[assettToBuyIndex - (myGameMangScript.GetTotItemsLastIndex(thisListTypeIndex) + 1)]);
 			myGameMangScript.SetOwnedValueIfVehNotOwned(assettToBuyIndex, true);
 
 			switch (thisListTypeIndex)
@@ -124,7 +124,7 @@ public class AssettsListMenu : MonoBehaviour
 				// OpenCloseVehicleMenu
 				case 1:
 
-					myGameMangScript.GetVehAssignScript().vehiclesOwnedIndexes.Add(assettToBuyIndex);
+					ownedItemsIndexesInThisListType.Add(assettToBuyIndex);
 					break;
 
 				case 2:
@@ -133,7 +133,7 @@ public class AssettsListMenu : MonoBehaviour
 					break;
 
 				case 3:
-					myGameMangScript.GetVehAssignScript().vehiclesOwnedIndexes.Add(assettToBuyIndex);
+					ownedItemsIndexesInThisListType.Add(assettToBuyIndex);
 					break;
 
 				case 4:
@@ -143,8 +143,8 @@ public class AssettsListMenu : MonoBehaviour
 					throw new System.Exception("Unexpected, listTypeIndex not found in AssettListsMenu.cs");
 			}
 
-			myGameMangScript.Save();
-			parentAssetMenuScript.CloseSelectAssetEquipments();
+			myGameMangScript.SavePlayerCashAndFile();
+			parentAssetMenuScript.ChangeConfirmPurcaseMenuStatus(false);
 
 			// If the player bought a garage then we check (with ths method) if its the first garage he bought in the game, if yes then we dictate somentin different (like position accordingly to the previously assigned positions, the following line after this utilities that method.)
 			if (thisListTypeIndex == 3)
@@ -152,6 +152,19 @@ public class AssettsListMenu : MonoBehaviour
 				CheckIfItsTheFirstGaragePurchaseAndApplySettings(assettToBuyIndex);
 			}
 		}
+	}
+	// Opening the list refreshes it from the record. BuyAssettsMenu also calls this to close a list that may not have woken yet.
+	public void ChangeInterfaceLockStatus(bool newOpenStatus, bool buyButtsLocked, bool infoButtsLocked)
+	{
+		if (newOpenStatus == true)
+		{
+			UpdateAllAssettsFromRecord();
+		}
+	}
+	public void BuySelectedAssettFromConfirm()
+	{
+		BuySelectedAssett();
+		MyGameManager.myGameManagerinstance.ResetButtonPressedStatus();
 	}
 	private void CheckIfItsTheFirstGaragePurchaseAndApplySettings(int garageIndex)
 	{
@@ -168,7 +181,7 @@ public class AssettsListMenu : MonoBehaviour
 	{
 		int llistToCheck = thisListTypeIndex == 3 ? newButtIndex + 1 : newButtIndex;
 
-		if (MyGameManager.myGameManagerinstance.XPLevel >= allAssettsXPLevel[llistToCheck])
+		if (PlayerPrefs.GetInt("PlayerXPLevel") >= allAssettsXPLevel[llistToCheck])
 		{
 			allAssettInfoObjs[newButtIndex].SetActive(newStatus);
 		}

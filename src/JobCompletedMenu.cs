@@ -90,12 +90,12 @@ public partial class JobCompletedMenu : MonoBehaviour
         SettingUpNxtXPLevel = true;
         float TransactionTime = 1f;
         //CALCULATING TOTAL CASH
-        StartCoroutine(ShowCashReward(PlayerPrefs.GetInt("Cash"), PlayerPrefs.GetInt("Cash")+CurrJobCash, TotalCashText,0.5f));
+        StartCoroutine(ShowCashReward(myGameMangScript.playerRecordFile.playerCash, myGameMangScript.playerRecordFile.playerCash+CurrJobCash, TotalCashText,0.5f));
         yield return ShowCashReward(0, CurrJobCash, CurrJobCashText,TransactionTime);
         while (DoingRewardWorks) yield return null;
 
         //CALCULATING PARKING REWARD CASH
-        StartCoroutine(ShowCashReward(PlayerPrefs.GetInt("Cash"), PlayerPrefs.GetInt("Cash") + CurrJobParkingRewardXP * PerfectParkingRewardXPForEachTask, TotalCashText, 0.5f));
+        StartCoroutine(ShowCashReward(myGameMangScript.playerRecordFile.playerCash, myGameMangScript.playerRecordFile.playerCash + CurrJobParkingRewardXP * PerfectParkingRewardXPForEachTask, TotalCashText, 0.5f));
         yield return ShowCashReward(0,CurrJobParkingRewardXP * PerfectParkingRewardXPForEachTask,CurrJobParkingRewardXPText, TransactionTime);
         while (DoingRewardWorks) yield return null;
 
@@ -281,13 +281,13 @@ public partial class JobCompletedMenu : MonoBehaviour
         DoingRewardWorks = true;
         // The total counts up by twice the job amount, while the job label still counts the single
         // amount.
-        StartCoroutine(ShowCashReward(PlayerPrefs.GetInt("Cash"), PlayerPrefs.GetInt("Cash") + CurrJobCash * 2, TotalCashText, 2));
+        StartCoroutine(ShowCashReward(myGameMangScript.playerRecordFile.playerCash, myGameMangScript.playerRecordFile.playerCash + CurrJobCash * 2, TotalCashText, 2));
         StartCoroutine(ShowCashReward(0, CurrJobCash, CurrJobCashText, 2));
         // WaitForSeconds follows Time.timeScale, unlike the real-time steps inside the counters.
         // The 2.5 s wait outlasts each 2 s count.
         yield return new WaitForSeconds(2.5f);
 
-        StartCoroutine(ShowCashReward(PlayerPrefs.GetInt("Cash"), PlayerPrefs.GetInt("Cash") + CurrJobParkingRewardXP * PerfectParkingRewardXPForEachTask * 2, TotalCashText, 2f));
+        StartCoroutine(ShowCashReward(myGameMangScript.playerRecordFile.playerCash, myGameMangScript.playerRecordFile.playerCash + CurrJobParkingRewardXP * PerfectParkingRewardXPForEachTask * 2, TotalCashText, 2f));
         StartCoroutine(ShowCashReward(0, CurrJobParkingRewardXP * PerfectParkingRewardXPForEachTask, CurrJobParkingRewardXPText, 2f));
         yield return new WaitForSeconds(2.5f);
 

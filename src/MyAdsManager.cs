@@ -16,6 +16,14 @@ public class MyAdsManager : MonoBehaviour
    {
    }
 
+   public void ManualRequestNewUserConsentForAdsCycle()
+   {
+   }
+
+   public void OpenPrivacyPolicyUrlPage()
+   {
+   }
+
    public IEnumerator CheckUserConsentAndInitializeSDK()
    {
        // Runs before the coroutine's first yield, so the flag reads true right after

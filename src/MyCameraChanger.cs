@@ -67,6 +67,15 @@ public class MyCameraChanger : MonoBehaviour //This script is attached to the "M
         ChangeCameraSettings();
     }
 
+    /// <summary>
+    /// Back to the in-cab camera (index 9) with every other camera off.
+    /// </summary>
+    public void ReturnToDriverSeat()
+    {
+        DisableAllCameras(0);
+        EnableNextOrSelectedCamera(9);
+    }
+
     private void ChangeCameraSettings()
     {
         if (currentCameraIndex != 9) //Don't change whiile in ThirdPersonInCab

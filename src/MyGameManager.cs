@@ -879,9 +879,10 @@ public class MyGameManager : MonoBehaviour
 
     public void SaveSelectedTrailerPosRot(Transform selectedTrailer)
     {
-        // mySavedTypeOrigIndex holds [0] the trailer type and [1] the original prefab index. An
+        // The trailer's profile gives [0] the trailer type and [1] the original prefab index. An
         // entry must match both to be updated.
-        int[] thisSavedTypeOrigIndex = selectedTrailer.GetComponent<TrailerSelectionScript>().mySavedTypeOrigIndex;
+        VehicleProfiles thisTrailerProfile = selectedTrailer.GetComponent<VehicleProfiles>();
+        int[] thisSavedTypeOrigIndex = { (int)thisTrailerProfile.trailerType, thisTrailerProfile.ThisVehicleOrigArrayIndex };
 
         for (int cc = 0; cc < playerRecordFile.allOrigTrailersIndexes.Count; cc++)
         {
@@ -1623,4 +1624,120 @@ public class MyGameManager : MonoBehaviour
     }
 
     //***Members other scripts use START :
+    public static MyGameManager myGameManagerinstance { get { return instance; } }
+
+    [Header("JobCompletedMenu and PauseMenu :")]
+    public float AlternateTimeScavel = 1f;   //scales the reward count steps; 0 would never end a count
+    public GameObject PauseMenuObj;
+    [HideInInspector]
+    public Coroutine onlyOnceRunCo;
+    public Image CurrActiveJobMinimapImage;
+    public float ActiveJobMaxDistAmongWaypoints;
+
+    public void OpenCustomizationScene()
+    {
+    }
+
+    public IEnumerator SaveDateAndAssettsMethod()
+    {
+        SavePlayerCashAndFile();
+        yield return null;
+    }
+
+    public void FinishActiveJobAndDoWhatIsRequiredToBeDone()
+    {
+    }
+
+    [Header("MyIAPManager :")]
+    public int[] PP_CashBundlesTotalBuys = new int[8];
+    public int notWatchingIAPCashBundleCashAd;
+
+    [Header("AssettsListMenu :")]
+    public int[] rewardedIncomePricesLitsWithSameIndexAsParent;
+    public Button[] confirmBuyingMenuInteractableButts;
+    [HideInInspector]
+    public int buttonWasPressed;   //1 while a confirm purchase menu is open
+    [HideInInspector]
+    public int totalGasUnits;
+    [HideInInspector]
+    public int currentGarageIndexPerMap;
+
+    public void ResetButtonPressedStatus()
+    {
+        buttonWasPressed = 0;
+    }
+
+    public string GetXKWithoutDollar(int amountToShow)
+    {
+        return SaveLoadSystem.GetFormattedStringFromInt(amountToShow).TrimStart('$');
+    }
+
+    /// <summary>
+    /// The shop lists number their items in one run over the rows of assettTypesIDOwnedStatus, so
+    /// this returns the last item index of the rows before the given one (-1 before row 0).
+    /// </summary>
+    public int GetTotItemsLastIndex(int assettTypeID)
+    {
+        int lastIndex = -1;
+
+        for (int t = 0; t < assettTypeID; t++)
+        {
+            lastIndex += playerRecordFile.assettTypesIDOwnedStatus[t].Length;
+        }
+
+        return lastIndex;
+    }
+
+    public bool GetOwnedValue(int itemIndex)
+    {
+        for (int t = 0; t < playerRecordFile.assettTypesIDOwnedStatus.Length; t++)
+        {
+            if (itemIndex < playerRecordFile.assettTypesIDOwnedStatus[t].Length)
+            {
+                return playerRecordFile.assettTypesIDOwnedStatus[t][itemIndex] == 1;
+            }
+
+            itemIndex -= playerRecordFile.assettTypesIDOwnedStatus[t].Length;
+        }
+
+        return false;
+    }
+
+    public void SetOwnedValueIfVehNotOwned(int itemIndex, bool newOwnedStatus)
+    {
+        for (int t = 0; t < playerRecordFile.assettTypesIDOwnedStatus.Length; t++)
+        {
+            if (itemIndex < playerRecordFile.assettTypesIDOwnedStatus[t].Length)
+            {
+                if (newOwnedStatus && playerRecordFile.assettTypesIDOwnedStatus[t][itemIndex] != 1)
+                {
+                    JustBoughtAnAssett(t, itemIndex);
+                }
+
+                return;
+            }
+
+            itemIndex -= playerRecordFile.assettTypesIDOwnedStatus[t].Length;
+        }
+    }
+
+    public class RFGas { public int gasAmount; }
+    public class RFEssentialsCalc { public void ReArangeTransformList(int firstTransformIndex, int listStartIndex) { } }
+    RFGas rfGasScript = new RFGas();
+    RFEssentialsCalc rfEssentialsCalcScript = new RFEssentialsCalc();
+    public RFGas GetRFGas() { return rfGasScript; }
+    public RFEssentialsCalc GetRFEssentialsCalc() { return rfEssentialsCalcScript; }
+
+    public static VehicleStatus[] allVehicleStatusVariables;   //shared profile of every vehicle, by orig array index...
+
+    public float MinSpeedRequiredToEnterExitVehicle;
+    public float driverMoveSpeed, driverGravity, driverRotateSpeed;
+    public float maximumY, maxVelocityChange, minimumY, sensitivityX, sensitivityY, driver_rotationY;
+
+    public static class All
+    {
+        public enum ActiveJobSettings { TruckOnly, TrailerONLY }
+    }
+    [HideInInspector]
+    public All.ActiveJobSettings currentGameActiveJobSetting;
 }

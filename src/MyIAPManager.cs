@@ -79,7 +79,7 @@ public partial class MyIAPManager : MonoBehaviour, IDetailedStoreListener
 		{
 			if (String.Equals(args.purchasedProduct.definition.id, CashBundleIDs[k], StringComparison.Ordinal) && args.purchasedProduct.receipt != null)
 			{
-				MyGameManager.myGameManagerinstance.totalCash += CashBundleValue[k];
+				MyGameManager.myGameManagerinstance.AddRemoveCash(CashBundleValue[k]);
 				SoundManager.instance.PlaySound(10, -1, 1f, 1f);
 				UpdatePurchasedProduct(CashBundleIDs[k]);
 				StartCoroutine("UpdateRestorePurchasesProgressText", 0);
@@ -242,7 +242,7 @@ public partial class MyIAPManager : MonoBehaviour, IDetailedStoreListener
 		{
 			// This if works if the current powerup was clicked on gems, also if the player watched the full ad and didnt press to skip it.
 
-			MyGameManager.myGameManagerinstance.totalCash = MyGameManager.myGameManagerinstance.totalCash + MyGameManager.myGameManagerinstance.notWatchingIAPCashBundleCashAd; //  the comments here and the ones in the mymonetizationmanager.cs at line 300ff explains it better.
+			MyGameManager.myGameManagerinstance.AddRemoveCash(MyGameManager.myGameManagerinstance.notWatchingIAPCashBundleCashAd); //  the comments here and the ones in the mymonetizationmanager.cs at line 300ff explains it better.
 
 			SoundManager.instance.PlaySound(10, -1, 1f, 1f);
 		}

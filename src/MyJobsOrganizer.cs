@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using Il2CppDummyDll;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// A job is one int[] of values, and a batch of jobs is an int[][] with one row per job.
@@ -87,5 +89,49 @@ public class MyJobsOrganizer : MonoBehaviour
 	public GameObject GetCityToCityRouteLineObjForAnyJob(int pickUpCityIndex, int dropOffCityIndex)
 	{
 		return null;
+	}
+
+	public Dictionary<string, string> MineralWorkerNameArray = new Dictionary<string, string>();
+
+	public void CloseCurrJobsMenu()
+	{
+		MyGameManager.instance.selectJobsMenuScript.gameObject.SetActive(false);
+	}
+
+	/// <summary>
+	/// The route line is child 0 of the ticket button, found the same way as the active ticket's in SelectJobsMenu.
+	/// </summary>
+	public GameObject GetSelectedJobRouteLineObjFromJobTicketButton(Button jobTicketButton)
+	{
+		return jobTicketButton.GetComponentInParent<Transform>().GetChild(0).gameObject;
+	}
+
+	public void AssignSelectedCityToCityJobValuesToActiveJobValuesNow()
+	{
+	}
+
+	public void DeleteCurrActiveJobOnRefreshOrOnJobCancel(bool needSceneChangeCheck)
+	{
+	}
+
+	public void DeleteCurrActiveJobOnJobFinsih(bool needSceneChangeCheck)
+	{
+	}
+
+	/// <summary>
+	/// The first value is kept in the high 16 bits and the second in the low 16 bits.
+	/// </summary>
+	public int UnpackTwoIntegerValuesToInt(int packedValues, bool getSecondValue)
+	{
+		return getSecondValue ? packedValues & 0xFFFF : packedValues >> 16;
+	}
+
+	public MyCityToCityRouteLine SpawnCityToCityRouteLineFromJobValues(int[] jobValues, GameObject jobTicketObj)
+	{
+		return null;
+	}
+
+	public void SetJobTicketDataAndLabels(MyCaseToCityJobTicket jobTicketScript, MyJoblistMenuTicketUIScript jobTicketUIScript, MyCityToCityRouteLine routeLineScript)
+	{
 	}
 }

@@ -23,6 +23,15 @@ public class MyMinimapCamera : MonoBehaviour
 
 	[SerializeField] private float camYPosInBigScreenMap; 
 
+	/// <summary>
+	/// 2x2 rotation of the map view; the camera does not turn, so it stays the identity.
+	/// </summary>
+	public struct RotationMatrix2D
+	{
+		public float xx, xy, yx, yy;
+	}
+	[HideInInspector] public RotationMatrix2D rotAngle = new RotationMatrix2D { xx = 1, xy = 0, yx = 0, yy = 1 };
+
     public void Awake()
     {
 		instance = this;

@@ -39,6 +39,11 @@ public class MyNavigationManager : MonoBehaviour
         ApplyIconsSettings(true);
     }
 
+    public void OpenBigScreenMap()
+    {
+        ShowFullScreenNavigation();
+    }
+
     void HideFullScreenNavigation()
     {
         myLargeNavigationWindow.SetActive(false);

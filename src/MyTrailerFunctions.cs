@@ -129,17 +129,17 @@ public class MyTrailerFunctions : MonoBehaviour
 
 
 
-        if (myTrailerRecordFile.sendAttachments != null &&
-            myTrailerRecordFile.sendAttachments.Length > 0)
+        if (myTrailerRecordFile.trailersExtAttachmentsStatus != null &&
+            myTrailerRecordFile.trailersExtAttachmentsStatus.Length > 0)
         {
             if (AttachmentsScript.mybehaviourVehicleAttachsScript == null)
             {
                 AttachmentsScript.AssignMainVehicleBehaviourAttachmentScript(
-                    parentVCScript.modules.trailer.connectedVehicle.behavior.gameObject.GetComponent<BehaviourVehicleAttachments>());
+                    parentVCScript.modules.trailer.connectedVehicle.behavior.gameObject.GetComponent<MyVehicleActiveAttachments>());
             }
             AttachmentsScript.EqualiseIncomingSingleTruckAttachmentsToFile
             (transform.parent.gameObject.GetComponent<VehicleController>(),
-            parentVPScript, myTrailerRecordFile.sendAttachments);
+            parentVPScript, myTrailerRecordFile.trailersExtAttachmentsStatus);
         }
     }
 
@@ -224,7 +224,7 @@ public class MyTrailerFunctions : MonoBehaviour
         print("AssignConnTruckValues");
         if (connTruckFuncScript != null)
         {
-            currConnTruckBlinkersStatus = connTruckFuncScript.CurrBlinkersStatus;
+            currConnTruckBlinkersStatus = connTruckFuncScript.currBlinkersStatus;
         }
     }
 

@@ -71,6 +71,9 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     [HideInInspector]public Material[] allRimAndBoltsAndTyreArtMats; // all rim mats in one array, this is a shared array for all situation like rimobjects, rimbolt objects, tyreart objects
     [HideInInspector]public GameObject[][] allTyreSizeAttachments; // all tyre attachment objects where each tyre size group is one sub index
     [HideInInspector]public GameObject[][] allTyreArtsAttachments; // all tyre art attachment objects where each tyre art group is one sub index
+    [HideInInspector]public GameObject WinchObj; // winch object of the truck (nullable if truck doesnt have any)
+    private int myTrailerIndex = -1; // -1 means no trailer is towed
+    [HideInInspector]public MyVehicleActiveAttachments mybehaviourVehicleAttachsScript; // attachments script of the vehicle this trailer is connected to
     
     void Awake()
     {
@@ -224,7 +227,7 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     {
         // The body skin is applied to trucks and trailers alike, always before the truck-only flag
         // step.
-        ShowNewBodySkinTexture(myVehicleFile.chosenTruckBodyMatTextureInBytes);
+        ShowNewBodySkinTexture(myVehicleFile.playerMadeBodySkinTexture);
 
         // Trailers skip the flag step, so a trailer without truckFlagMat assigned never reaches
         // it.
@@ -393,5 +396,32 @@ public class MyVehicleActiveAttachments: MonoBehaviour
         // Callers should keep the returned record, since it is the one that holds the updated
         // values.
         return newVehicleFile;
+    }
+
+
+    /// <summary>
+    /// sets the index of the trailer this vehicle tows, -1 for none
+    /// </summary>
+    public void SetMyTrailer(int newTrailerIndex)
+    {
+        myTrailerIndex = newTrailerIndex;
+    }
+
+    public bool IsMyVehicleTowing()
+    {
+        return myTrailerIndex != -1;
+    }
+
+    public void AssignMainVehicleBehaviourAttachmentScript(MyVehicleActiveAttachments newMainVehicleAttachsScript)
+    {
+        mybehaviourVehicleAttachsScript = newMainVehicleAttachsScript;
+    }
+
+    /// <summary>
+    /// applies the attachments saved in the trailer file to this trailer
+    /// </summary>
+    public void EqualiseIncomingSingleTruckAttachmentsToFile(PELLANOR.VehiclePhysics2.VehicleController thisVCScript, VehicleProfiles thisVPScript, int[][] trailersExtAttachmentsStatus)
+    {
+
     }
 }

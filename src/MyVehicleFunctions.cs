@@ -157,7 +157,7 @@ public class MyVehicleFunctions : MonoBehaviour
     {
         // Works on a copy of the shared profile so that edits never reach the asset. OnDestroy
         // destroys it. This must come before LoadVehicleStatus, which writes into the copy.
-        myTruckRecordFile = Instantiate(VForestConstants.vehModelProfiles[VForestConstants.mySelectedVehicleType]);
+        myTruckRecordFile = Instantiate(MyGameManager.allVehicleStatusVariables[GetComponent<VehicleProfiles>().ThisVehicleOrigArrayIndex]);
         LoadVehicleStatus();
         handBrakeLeverSound = handBrakeLever.GetComponent<AudioSource>();
         // Twelve slots, left null until filled. SetMyLights needs its slot filled, and OnDestroy
@@ -231,7 +231,7 @@ public class MyVehicleFunctions : MonoBehaviour
     }
     private void LoadVehicleStatus()
     {
-        VehicleStatus MyChosenVehicleRecordFile = VForestConstants.PlayerVehicleLoader(VForestConstants.mySelectedVehicleType, true);
+        VehicleStatus MyChosenVehicleRecordFile = SaveLoadSystem.LoadVehicleFile(GetComponent<VehicleProfiles>().SaveLoadName);
         // With no saved record the copy keeps the profile defaults.
         if (MyChosenVehicleRecordFile == null)
         {

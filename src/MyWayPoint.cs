@@ -27,6 +27,30 @@ public class MyWayPoint : MonoBehaviour
 	[HideInInspector] public int fCostTotalOfThisWaypointGplusH;
 	[HideInInspector] public int idOfWaypointParentOfThisWaypoint;
 
+	/// <summary>
+	/// Runtime graph for the route search, built by DoOrUpdateAllCachedCalculationsWithNearbyWaypoints.
+	/// </summary>
+	public int myId { get { return thisWaypointId; } }
+	[System.NonSerialized] public Vector3 myPosition;
+	[System.NonSerialized] public List<MyWayPoint> myNearbyWaypoints;
+	[System.NonSerialized] public MyWayPoint parent;
+	[System.NonSerialized] public float myDistToStartFromLeastCost;
+	[System.NonSerialized] public float myDistanceToTarget;
+	[System.NonSerialized] public float cacheCalcDistBetweenPointsDistance;
+
+	public void DoOrUpdateAllCachedCalculationsWithNearbyWaypoints()
+	{
+		myPosition = transform.position;
+		myNearbyWaypoints = new List<MyWayPoint>();
+		for (int x = 0; x < connectedWaypointsIds.Count; x++)
+		{
+			if (!MyMinimapRoutes.instance.wayPointsArray[connectedWaypointsIds[x]].thisWaypointIsDeleted)
+			{
+				myNearbyWaypoints.Add(MyMinimapRoutes.instance.wayPointsArray[connectedWaypointsIds[x]]);
+			}
+		}
+	}
+
 	public void UpdateAllCostsOfThisWaypointToEachConnectedWaypointOfThis(MyMinimapRoutes minimapRoutesInstance)
 	{
 		int totalConnectedWaypoints = connectedWaypointsIds.Count;
@@ -126,5 +150,8 @@ public class MyWayPoint : MonoBehaviour
 		hCostOfThisWaypointToDestination = 0;
 		fCostTotalOfThisWaypointGplusH = 0;
 		idOfWaypointParentOfThisWaypoint = 0;
+		parent = null;
+		myDistToStartFromLeastCost = 0;
+		myDistanceToTarget = 0;
 	}
 }

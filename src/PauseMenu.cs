@@ -100,11 +100,13 @@ public partial class PauseMenu : MonoBehaviour
         // Relies on Awake having found a MyGameManager; Awake runs before OnEnable, so the field
         // is set by now.
         myGameMangScript.PauseMenuObj = this.gameObject;
+        mPauseManager.pauseState = PauseManager.PauseState.Paused;
     }
     void OnDisable()
     {// Called when the object this script is attached to goes inactive or disabled.
         // Leaving the menu always restores normal time, whichever path disabled it.
         Time.timeScale = 1;
+        mPauseManager.pauseState = PauseManager.PauseState.Normal;
     }
     void Start()
     {
@@ -238,7 +240,7 @@ public partial class PauseMenu : MonoBehaviour
     }
     public void UpdatePlayerProfileStats()
     { // Whenever Something related to Player Leveling up, Call this method to Update Player Profile Stats In Pause Menu
-        PlayerNameText.text = MyGameManager.instance.PlayerName;
+        PlayerNameText.text = MyGameManager.instance.PlyerNickName;
         UpdateNextXPLevelStuff();
         RefreshProfileStats();
     }

@@ -288,7 +288,7 @@ public partial class SelectJobsMenu : MonoBehaviour
                 {
                     Debug.Log("This Job Can End On A Highway! Need To Check Validity! ");
 
-                    selectedJobRouteLineScript.GetSuitableTruckTypesForEndedJobs(MyAppControllerScript.instance.myGameMangScript.playerPlacedTrucksArray);
+                    selectedJobRouteLineScript.GetSuitableTruckTypesForEndedJobs(MyAppControllerScript.instance.myGameMangScript.playerRecordFile.allOrigTrucksIndexes);
 
                     NetworkInterfaceNew.OnlineInstance.requiredTrucksForHighWayEnd = selectedJobRouteLineScript.RequiredTrucksForHighWayEndJob;
 
@@ -310,7 +310,7 @@ public partial class SelectJobsMenu : MonoBehaviour
                     Debug.Log("This Job Is To Be Taken From A Different City - " + MyAppControllerScript.instance.mapHubScriptArray[selectedJobEndCityIndex].CityModelRef.CityData.CityName);
                     Debug.Log("So Now You Gotta Take This Job From This City - " + MyAppControllerScript.instance.CurrOpenCityMapHubRef.CityModelRef.CityData.CityName + "\nSelect Reqd Truck!");
 
-                    selectedJobRouteLineScript.GetSuitableTruckTypesForEndedJobs(MyAppControllerScript.instance.myGameMangScript.playerPlacedTrucksArray);
+                    selectedJobRouteLineScript.GetSuitableTruckTypesForEndedJobs(MyAppControllerScript.instance.myGameMangScript.playerRecordFile.allOrigTrucksIndexes);
 
                     NetworkInterfaceNew.OnlineInstance.requiredTrucksForHighWayEnd = selectedJobRouteLineScript.RequiredTrucksForHighWayEndJob;
 
@@ -319,7 +319,7 @@ public partial class SelectJobsMenu : MonoBehaviour
                     CurrOpenCity.RuntimeOpenCloseCityMenu();
 
                     MapHub thisMapHub = MyAppControllerScript.instance.MapHubScriptHolders[MyAppControllerScript.instance.currActiveMapType][JobEndCity.MapHubPropScrptRefSelfIndex];
-                    thisMapHub.CurrentCityMenuObj.GetComponent<CityMenu>().SelectThisJob(MyAppControllerScript.instance.myGameMangScript.activeJobTicketButtonObj.GetComponent<Button>(), false);
+                    thisMapHub.CurrentCityMenuObj.GetComponent<CityMenu>().SelectThisJob(activeJobTicketButton, false);
                 }
                 else if(NetworkInterfaceNew.OnlineInstance.activeCommunityServerJobRef == null || !NetworkInterfaceNew.OnlineInstance.activeCommunityServerJobRef.TryGetComponent(out MyServerDeliveryJob serverJobScript)) // Not A Community Server Job
                 {
@@ -466,7 +466,7 @@ public partial class SelectJobsMenu : MonoBehaviour
                 {
                     if (MyAppControllerScript.instance.GetOrChangeServerJobsOpen())
                     {
-                        myJobsOrganizerScript.DeleteAllJobTicketsInQjobsListExceptTheCurrJob();
+                        DeleteAllJobTicketsInQjobsListExceptTheCurrJob();
                         SpawnedObject.tag = MyCityToCityRouteLine.CityToCityJobReturnLoadType.IsAreaDelivery.ToString(); // If an area deilvery then I need this. else this tag is not needed (may cause issues as well is so)
                         SpawnedObject.GetComponentInChildren<MyCaseToCityJobTicket>().ReturnLoadType = MyCityToCityRouteLine.CityToCityJobReturnLoadType.IsAreaDelivery; // will need this as well
                     }

@@ -164,6 +164,8 @@ public class SettingsMenu : MonoBehaviour
 
     public Dropdown TargetFPSRateStatus;
 
+    public GameObject FootStepNoiseObj;
+
     private int[] targetFPSRateValues = { 30, 60, 90, 120, 144, -1 };
 
     private void Awake()
@@ -546,27 +548,26 @@ public class SettingsMenu : MonoBehaviour
 
     private void UpdateAdsConsentStatus()
     {
-        MyGoogleAdMobManager.instance.ManualRequestNewUserConsentForAdsCycle();
+        MyGameManager.instance.myAdsMangScript.ManualRequestNewUserConsentForAdsCycle();
     }
 
     private void OpenPrivacyPolicyUrlPage()
     {
-        MyGoogleAdMobManager.instance.OpenPrivacyPolicyUrlPage();
+        MyGameManager.instance.myAdsMangScript.OpenPrivacyPolicyUrlPage();
     }
 
     private void ChangeSteeringControl()
     {
-        // The dropdown index is cast straight to the enum, so the option order Touch, Tap, Tilt,
-        // Keyboard, Mouse must match the order of PlayerStats.SteeringControls. Only the car at
-        // SelectedCarIndex is changed.
-        VehiclesManager.playerVehicles[PlayerStats.instance.SelectedCarIndex].GetComponent<VehicleSteeringManager>().SelectedSteeringControl = (PlayerStats.SteeringControls)SteeringControls.value;
+        // The dropdown index is passed on as the steering type index, so the option order Touch,
+        // Tap, Tilt, Keyboard, Mouse must match the steering types of MyVehicleInputController.
+        myVehicleInpContScript.SelectSteeringType(SteeringControls.value);
 
         AvailLanguagesManager.instance.SetCurrLanguageTextOnDropDownWithCallbackFunc(SteeringControls, SteeringControlsEnglish, SteeringControlsSpanish, SteeringControlsIndonesian, SteeringControlsTurkish, SteeringControlsPortugese, SteeringControlsFrench, SteeringControlsGerman, SteeringControlsRussian);
     }
 
     private void ChangeSteeringSensitivity()
     {
-        VehiclesManager.playerVehicles[PlayerStats.instance.SelectedCarIndex].GetComponent<VehicleSteeringManager>().steeringSensitivity = steeringSensitivitySlider.value;
+        myVehicleInpContScript.ChangeSteeringSensitivity(steeringSensitivitySlider.value);
     }
 
     private void ChangeControlsTransparency()
@@ -592,25 +593,25 @@ public class SettingsMenu : MonoBehaviour
     private void ChangePedalsControl()
     {
         // Same rule as steering: the option order On-Screen, Keyboard, Keyboard and Mouse must
-        // match PlayerStats.PaddlesControls.
-        VehiclesManager.playerVehicles[PlayerStats.instance.SelectedCarIndex].GetComponent<VehicleSteeringManager>().SelectedPaddlesControl = (PlayerStats.PaddlesControls)PaddleControls.value;
+        // match the pedals types of MyVehicleInputController.
+        myVehicleInpContScript.SelectPedalsType(PaddleControls.value);
 
         AvailLanguagesManager.instance.SetCurrLanguageTextOnDropDownWithCallbackFunc(PaddleControls, PaddleControlsEnglish, PaddleControlsSpanish, PaddleControlsIndonesian, PaddleControlsTurkish, PaddleControlsPortugese, PaddleControlsFrench, PaddleControlsGerman, PaddleControlsRussian);
     }
 
     private void ChangeTransmissionType()
     {
-        //true for manual
-        VehiclesManager.playerVehicles[PlayerStats.instance.SelectedCarIndex].GetComponent<MyVehicleController>().isManualOrAutoTransmission = TransmissionTypes.value == 0 ? false : true;
+        //option 1 for manual; ChangeTransmissionType takes no value, the option is in the public TransmissionTypes
+        myVehicleInpContScript.ChangeTransmissionType();
 
         AvailLanguagesManager.instance.SetCurrLanguageTextOnDropDownWithCallbackFunc(TransmissionTypes, TransmissionTypesEnglish, TransmissionTypesSpanish, TransmissionTypesIndonesian, TransmissionTypesTurkish, TransmissionTypesPortugese, TransmissionTypesFrench, TransmissionTypesGerman, TransmissionTypesRussian);
     }
 
     private void ChangeAutoTransmissionGearSkipStatus()
     {
-        // This dropdown has no translation. Its index maps straight to the autoTransmissionModes
-        // enum.
-        PlayerStats.instance.SelectedAutoTranssMode = (PlayerStats.autoTransmissionModes)(autoTranssGearSkipOptions.value);
+        // This dropdown has no translation. ChangeAutoTransmissionGearSkipStatus takes no value;
+        // the option index is in the public autoTranssGearSkipOptions.
+        myVehicleInpContScript.ChangeAutoTransmissionGearSkipStatus();
     }
 
     private void ChangeIntCamRotWithSteering()

@@ -61,6 +61,8 @@ public class VehicleProfiles : MonoBehaviour {
 	public bool _isAwake = true;
 	[HideInInspector]
 	public MyXtraTrailers myXtraTrailersScript;
+	[HideInInspector]
+	public Transform ConnectedTrailer;
 
 	Transform[] allVisualWheels;
 
@@ -68,7 +70,7 @@ public class VehicleProfiles : MonoBehaviour {
 	{
 		vehicleRigidbody = GetComponent<Rigidbody>();
 		connVCScript = GetComponent<VehicleController>();
-		if (truckType == MyGameManager.TruckType.Semi)
+		if (truckType == MyGameManager.TruckType.SemiTruck)
 		{
 			if (transform.Find("Semi_Truck_Cabin_Only"))
 			{
@@ -106,11 +108,11 @@ public class VehicleProfiles : MonoBehaviour {
 
 	void BasicSetup()
 	{
-		if (truckType != MyGameManager.TruckType.Trailer)
+		if (vehicleType != MyGameManager.VehicleType.Trailer)
 		{
-			for (int i = 0; i < PlayersMainController.Instance.ListOfTrailersForEachTruck[(int)truckType].Length; i++)
+			for (int i = 0; i < MyGameManager.instance.allTrucksVProfScripts.Length; i++)
 			{
-				if (GameManager.Instance.myVehiclesDataScript.necessaryTrucksAvailable[(int)truckType].trailersStatus[i].trailerName == thisVehicleOrigName)
+				if (MyGameManager.instance.allTrucksVProfScripts[i].name == thisVehicleOrigName)
 				{
 					ThisVehicleOrigArrayIndex = i;
 					break;
@@ -202,7 +204,7 @@ public class VehicleProfiles : MonoBehaviour {
 			GetComponent<ExteriorAttachmentsController>().enabled = false;
 			transform.Find("--> CustomizationUIControl").GetComponent<UpgradeUIControl>().HideExteriorCustomizationUI();
 		}
-		if (truckType != MyGameManager.TruckType.Trailer)
+		if (vehicleType != MyGameManager.VehicleType.Trailer)
 		{
 			if (thisVehicleOrigName.Contains("SemiTruck") || thisVehicleOrigName.Contains("HeavyHaulSemi"))
 			{
@@ -339,11 +341,11 @@ public class VehicleProfiles : MonoBehaviour {
 
 	void CheckThisVehicleForActiveJobSetting()
 	{
-		switch (GameManager.Instance.PlayersMainScript._currentGameActiveJobSetting)
+		switch (MyGameManager.instance.currentGameActiveJobSetting)
 		{
 			case MyGameManager.All.ActiveJobSettings.TruckOnly:
 				{
-					if (truckType == MyGameManager.TruckType.Trailer)
+					if (vehicleType == MyGameManager.VehicleType.Trailer)
 					{
 						myXtraTrailersScript.WakeAllXtraTrailers();
 					}
@@ -352,7 +354,7 @@ public class VehicleProfiles : MonoBehaviour {
 				}
 			case MyGameManager.All.ActiveJobSettings.TrailerONLY:
 				{
-					if (truckType == MyGameManager.TruckType.Trailer)
+					if (vehicleType == MyGameManager.VehicleType.Trailer)
 					{
 						SleepTheVehicle();
 						myXtraTrailersScript.SleepAllXtraTrailers();
@@ -396,7 +398,7 @@ public class VehicleProfiles : MonoBehaviour {
 
 	public int GetTotalTrailersForThisTrailer()
 	{
-		if(truckType == MyGameManager.TruckType.Trailer)
+		if(vehicleType == MyGameManager.VehicleType.Trailer)
         {
 			if (thisVehicleOrigName.Contains("Normal"))
 			{
@@ -419,7 +421,7 @@ public class VehicleProfiles : MonoBehaviour {
 
 	public float GetSuitableCamDistForConnectingThisTrailer()
     {
-		if (truckType == MyGameManager.TruckType.Trailer)
+		if (vehicleType == MyGameManager.VehicleType.Trailer)
 		{
 			if (thisVehicleOrigName.Contains("Normal"))
 			{

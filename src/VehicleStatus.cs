@@ -3,7 +3,7 @@ using UnityEngine;
 
 // Token: 0x02000128 RID: 296
 [Serializable]
-public class VehicleStatus
+public class VehicleStatus : ScriptableObject
 {
     // Token: 0x040009D7 RID: 2519
     public int thisFileVer = 2;
@@ -97,4 +97,18 @@ public class VehicleStatus
 
     // Token: 0x040009F5 RID: 2549
     public float[] trailerChasisColsFloats;
+
+    public float frontLeftWheelHealthPts, frontRightWheelHealthPts, rearLeftWheelHealthPts, rearRightWheelHealthPts;
+
+    public float engineHealthPts, driveShaftHealthPts, gearBoxHealthPts, fuelTankFluidHealthPts;
+
+    public int lockStatus;
+
+    public int totalAmountEarnedFromWork;
+
+    public int currChosenRimType;
+
+    public byte[] light_colour_change;
+
+    public int trailersLightsEquals;
 }

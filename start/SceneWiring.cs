@@ -73,18 +73,18 @@ namespace Start
                 return a;
             }
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(t);
-            if (t.IsClass && !t.IsAbstract && (t.IsSerializable || t.Assembly != GameAssembly) && t.GetConstructor(Type.EmptyTypes) != null && !typeof(Delegate).IsAssignableFrom(t))
+            if (t.IsClass && !t.IsAbstract && (t.IsDefined(typeof(SerializableAttribute), false) || t.Assembly != GameAssembly) && t.GetConstructor(Type.EmptyTypes) != null && !typeof(Delegate).IsAssignableFrom(t))
                 return Activator.CreateInstance(t);
             return null;
         }
 
-        /// <summary>A blank object for a reference: a GameObject starts inactive, as a closed menu does; a component
-        /// gets an active child object of its own.</summary>
+        /// <summary>A blank object for a reference, hidden from the screen: a GameObject starts inactive, as a closed
+        /// menu does; a component gets an active child object of its own.</summary>
         public static Object Placeholder(Type t, Transform owner, string name)
         {
             if (t == typeof(GameObject))
             {
-                var g = new GameObject(name);
+                var g = new GameObject(name) { hideFlags = HideFlags.HideInHierarchy };
                 g.transform.SetParent(owner, false);
                 g.SetActive(false);
                 return g;
@@ -93,7 +93,7 @@ namespace Start
             {
                 if (t.IsAbstract || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour)) return null;
                 if (IsGameComponent(t)) return null;
-                var g = new GameObject(name);
+                var g = new GameObject(name) { hideFlags = HideFlags.HideInHierarchy };
                 g.transform.SetParent(owner, false);
                 return t == typeof(Transform) ? g.transform : g.AddComponent(t);
             }

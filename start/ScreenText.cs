@@ -25,11 +25,11 @@ namespace Start
 
         static void Walk(Transform t, StringBuilder sb)
         {
-            if (!t.gameObject.activeInHierarchy) return;
+            if (!t.gameObject.activeInHierarchy || t.gameObject.hideFlags == HideFlags.HideInHierarchy) return;
             var lines = new List<string>();
             foreach (Transform child in t)
             {
-                if (!child.gameObject.activeInHierarchy) continue;
+                if (!child.gameObject.activeInHierarchy || child.gameObject.hideFlags == HideFlags.HideInHierarchy) continue;
                 string line = Describe(child);
                 if (line != null) lines.Add(line);
             }

@@ -1,15 +1,11 @@
-// Stand-in for TextMesh Pro (namespace TMPro): text components that hold their text.
+// Stand-in for TextMesh Pro (namespace TMPro): a text component that holds its text.
 using UnityEngine.UI;
 
 namespace TMPro
 {
-    public abstract class TMP_Text : MaskableGraphic
+    public class TextMeshProUGUI : MaskableGraphic
     {
         string value = "";
-        public virtual string text { get { return value; } set { this.value = value ?? ""; } }
-        public float fontSize = 36f;
+        public string text { get { return value; } set { this.value = value ?? ""; } }
     }
-
-    public class TextMeshProUGUI : TMP_Text { }
-    public class TextMeshPro : TMP_Text { }
 }

@@ -152,6 +152,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
         public Component GetComponent(Type type) { return go.components.FirstOrDefault(c => Matches(c, type)); }
+        public Component GetComponent(string type) { return go.GetComponent(type); }
         public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
         public T[] GetComponents<T>() { return go.components.Where(c => Matches(c, typeof(T))).Cast<T>().ToArray(); }
 

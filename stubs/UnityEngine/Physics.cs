@@ -14,6 +14,7 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity, angularVelocity, centerOfMass, inertiaTensor;
+        public int solverIterations = 6, solverVelocityIterations = 1;
         public float mass = 1f, drag, angularDrag = 0.05f, maxAngularVelocity = 7f, sleepThreshold;
         public bool isKinematic, useGravity = true, detectCollisions = true, freezeRotation;
         public RigidbodyInterpolation interpolation;

@@ -1,5 +1,5 @@
-// Stand-in for Unity's UnityEngine.EventSystems: UIBehaviour, EventSystem.current (the selected object), the pointer
-// event data and the pointer handler interfaces. There is no pointer; the host calls the handlers it means to press.
+// Stand-in for Unity's UnityEngine.EventSystems: UIBehaviour, EventSystem.current (the selected object), EventTrigger,
+// the pointer event data and the pointer handler interfaces. There is no pointer; the host calls the handlers it presses.
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems
@@ -12,14 +12,14 @@ namespace UnityEngine.EventSystems
         protected virtual void OnDisable() { }
         protected virtual void OnDestroy() { }
         public virtual bool IsActive() { return isActiveAndEnabled; }
-        /// <summary>An event of a component belongs to it; a copy made by Instantiate gets a fresh one, since Unity does not
+
+        /// <summary>An event of a component belongs to it: a copy made by Instantiate gets a fresh one, since Unity does not
         /// copy listeners added in code.</summary>
         internal static T Own<T>(Component c, ref T ev) where T : Events.UnityEventBase, new()
         {
             if (ev == null || ev.owner != (object)c) ev = new T { owner = c };
             return ev;
         }
-        public bool IsDestroyed() { return this == null; }
     }
 
     public class EventSystem : UIBehaviour
@@ -31,38 +31,33 @@ namespace UnityEngine.EventSystems
             get { foreach (var e in FindObjectsOfType<EventSystem>()) if (e.isActiveAndEnabled) return e; return null; }
         }
         public GameObject currentSelectedGameObject { get { return selected; } }
-        public GameObject firstSelectedGameObject;
-        public bool sendNavigationEvents = true;
         public void SetSelectedGameObject(GameObject selected) { this.selected = selected; }
-        public void SetSelectedGameObject(GameObject selected, BaseEventData pointer) { this.selected = selected; }
-        /// <summary>What the host says the pointer is over; nothing by default.</summary>
+        /// <summary>Whether the host says the pointer is over a UI object; not by default.</summary>
         public static bool PointerOverUI;
         public bool IsPointerOverGameObject() { return PointerOverUI; }
         public bool IsPointerOverGameObject(int pointerId) { return PointerOverUI; }
     }
 
-    public class BaseEventData
-    {
-        public BaseEventData(EventSystem eventSystem) { }
-        public bool used { get; private set; }
-        public void Use() { used = true; }
-    }
+    public class BaseEventData { public BaseEventData(EventSystem eventSystem) { } }
 
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left, Right, Middle }
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-        public int pointerId, clickCount;
-        public Vector2 position, delta, pressPosition;
-        public InputButton button;
-        public GameObject pointerEnter, pointerPress, pointerDrag;
-        public float clickTime;
-        public bool dragging, eligibleForClick;
+        public int pointerId;
+        public Vector2 position, delta;
     }
 
-    public enum EventTriggerType { PointerEnter, PointerExit, PointerDown, PointerUp, PointerClick, Drag, Drop, Scroll, UpdateSelected, Select, Deselect, Move, InitializePotentialDrag, BeginDrag, EndDrag, Submit, Cancel }
+    public interface IEventSystemHandler { }
+    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
+    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
+    public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
+    public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
+    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+    public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
 
-    /// <summary>Runs the entries of the matching type when the host (or the game) calls a handler.</summary>
+    public enum EventTriggerType { PointerEnter, PointerExit, PointerDown, PointerUp, PointerClick, Drag }
+
+    /// <summary>A handler call runs the entries of its type, in order.</summary>
     public class EventTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler, IPointerClickHandler, IDragHandler
     {
         public class TriggerEvent : Events.UnityEvent<BaseEventData> { }
@@ -76,14 +71,4 @@ namespace UnityEngine.EventSystems
         public virtual void OnPointerClick(PointerEventData eventData) { Run(EventTriggerType.PointerClick, eventData); }
         public virtual void OnDrag(PointerEventData eventData) { Run(EventTriggerType.Drag, eventData); }
     }
-
-    public interface IEventSystemHandler { }
-    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
-    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
-    public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
-    public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
-    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-    public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
-    public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
-    public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
 }

@@ -9,13 +9,6 @@ namespace UnityEngine.InputSystem
 
 namespace UnityEngine.InputSystem.EnhancedTouch
 {
-    public static class EnhancedTouchSupport
-    {
-        public static bool enabled { get; private set; }
-        public static void Enable() { enabled = true; }
-        public static void Disable() { enabled = false; }
-    }
-
     public class Finger { public int index; }
 
     public struct Touch
@@ -29,7 +22,6 @@ namespace UnityEngine.InputSystem.EnhancedTouch
             get { var list = new List<Touch>(); foreach (var t in UnityEngine.Input.HostTouches) list.Add(new Touch(t)); return list; }
         }
         public Finger finger { get { return new Finger { index = touch.fingerId }; } }
-        public int touchId { get { return touch.fingerId; } }
         public Vector2 screenPosition { get { return touch.position; } }
         public Vector2 delta { get { return touch.deltaPosition; } }
         public TouchPhase phase
@@ -51,5 +43,5 @@ namespace UnityEngine.InputSystem.EnhancedTouch
 
 namespace UnityEngine.InputSystem.OnScreen
 {
-    public abstract class OnScreenControl : MonoBehaviour { public string controlPath; }
+    public abstract class OnScreenControl : MonoBehaviour { }
 }

@@ -8,7 +8,7 @@ namespace UnityEngine.Rendering
 
     public class VolumeProfile : ScriptableObject
     {
-        public List<VolumeComponent> components = new List<VolumeComponent>();
+        public readonly List<VolumeComponent> components = new List<VolumeComponent>();
         public T Add<T>(bool overrides = false) where T : VolumeComponent { var c = CreateInstance<T>(); components.Add(c); return c; }
         public bool TryGet<T>(out T component) where T : VolumeComponent
         {
@@ -18,23 +18,7 @@ namespace UnityEngine.Rendering
         }
     }
 
-    /// <summary>As Unity's: profile makes an instance (from sharedProfile's effects, if any) the first time it is read.</summary>
-    public class Volume : Behaviour
-    {
-        VolumeProfile instance;
-        public VolumeProfile sharedProfile;
-        public float weight = 1f;
-        public bool isGlobal = true;
-        public VolumeProfile profile
-        {
-            get
-            {
-                if (instance == null) { instance = ScriptableObject.CreateInstance<VolumeProfile>(); if (sharedProfile != null) instance.components.AddRange(sharedProfile.components); }
-                return instance;
-            }
-            set { instance = value; }
-        }
-    }
+    public class Volume : Behaviour { public VolumeProfile profile = ScriptableObject.CreateInstance<VolumeProfile>(); }
 }
 
 namespace UnityEngine.Rendering.Universal

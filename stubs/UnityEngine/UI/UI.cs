@@ -11,43 +11,23 @@ namespace UnityEngine.UI
     public abstract class Graphic : UIBehaviour
     {
         public Color color = Color.white;
-        public Material material;
-        public bool raycastTarget = true;
-        public RectTransform rectTransform { get { return transform as RectTransform; } }
-        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { }
-        public void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha) { }
-        public virtual void SetAllDirty() { }
     }
 
-    public abstract class MaskableGraphic : Graphic { public bool maskable = true; }
+    public abstract class MaskableGraphic : Graphic { }
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
-        public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
         float fill = 1f;
-        public Sprite sprite, overrideSprite;
-        public Type type;
-        public FillMethod fillMethod = FillMethod.Radial360;
-        public int fillOrigin;
-        public bool fillClockwise = true, preserveAspect;
+        public Sprite sprite;
         public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
     }
 
-    public class RawImage : MaskableGraphic
-    {
-        public Texture texture;
-        public Rect uvRect = new Rect(0f, 0f, 1f, 1f);
-    }
+    public class RawImage : MaskableGraphic { public Texture texture; }
 
     public class Text : MaskableGraphic
     {
         string value = "";
-        public Font font;
         public int fontSize = 14;
-        public FontStyle fontStyle;
-        public TextAnchor alignment;
-        public bool resizeTextForBestFit, supportRichText = true;
         public virtual string text { get { return value; } set { this.value = value ?? ""; } }
     }
 
@@ -72,12 +52,9 @@ namespace UnityEngine.UI
     /// <summary>Interactable only when it and every CanvasGroup above it (up to one that ignores its parents) allow it.</summary>
     public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
     {
-        public enum Transition { None, ColorTint, SpriteSwap, Animation }
         [SerializeField] bool m_Interactable = true;
         public ColorBlock colors = ColorBlock.defaultColorBlock;
-        public Transition transition = Transition.ColorTint;
         public Graphic targetGraphic;
-        public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
         public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
 
         public virtual bool IsInteractable()
@@ -113,7 +90,6 @@ namespace UnityEngine.UI
         ToggleEvent m_OnValueChanged;
         [SerializeField] bool m_IsOn;
         ToggleGroup m_Group;
-        public Graphic graphic;
         public ToggleEvent onValueChanged { get { return Own(this, ref m_OnValueChanged); } set { m_OnValueChanged = value; value.owner = this; } }
         public bool isOn { get { return m_IsOn; } set { Set(value, true); } }
         public void SetIsOnWithoutNotify(bool value) { Set(value, false); }
@@ -142,13 +118,6 @@ namespace UnityEngine.UI
         internal readonly List<Toggle> toggles = new List<Toggle>();
         public bool allowSwitchOff;
         public bool AnyTogglesOn() { return toggles.Exists(t => t.isOn); }
-        public void SetAllTogglesOff() { SetAllTogglesOff(true); }
-        public void SetAllTogglesOff(bool sendCallback)
-        {
-            bool old = allowSwitchOff; allowSwitchOff = true;
-            foreach (var t in toggles.ToArray()) if (sendCallback) t.isOn = false; else t.SetIsOnWithoutNotify(false);
-            allowSwitchOff = old;
-        }
         internal void NotifyToggleOn(Toggle on, bool sendCallback)
         {
             foreach (var t in toggles.ToArray()) if (t != on) { if (sendCallback) t.isOn = false; else t.SetIsOnWithoutNotify(false); }
@@ -157,23 +126,15 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        public enum Direction { LeftToRight, RightToLeft, BottomToTop, TopToBottom }
         public class SliderEvent : UnityEvent<float> { }
         SliderEvent m_OnValueChanged;
         [SerializeField] float m_MinValue, m_MaxValue = 1f, m_Value;
         [SerializeField] bool m_WholeNumbers;
-        public Direction direction;
-        public RectTransform fillRect, handleRect;
         public SliderEvent onValueChanged { get { return Own(this, ref m_OnValueChanged); } set { m_OnValueChanged = value; value.owner = this; } }
         public float minValue { get { return m_MinValue; } set { if (m_MinValue != value) { m_MinValue = value; Set(m_Value, true); } } }
         public float maxValue { get { return m_MaxValue; } set { if (m_MaxValue != value) { m_MaxValue = value; Set(m_Value, true); } } }
         public bool wholeNumbers { get { return m_WholeNumbers; } set { if (m_WholeNumbers != value) { m_WholeNumbers = value; Set(m_Value, true); } } }
-        public virtual float value { get { return m_WholeNumbers ? Mathf.Round(m_Value) : m_Value; } set { Set(value, true); } }
-        public float normalizedValue
-        {
-            get { return Mathf.Approximately(m_MinValue, m_MaxValue) ? 0f : Mathf.InverseLerp(m_MinValue, m_MaxValue, value); }
-            set { this.value = Mathf.Lerp(m_MinValue, m_MaxValue, value); }
-        }
+        public virtual float value { get { return m_Value; } set { Set(value, true); } }
         public virtual void SetValueWithoutNotify(float input) { Set(input, false); }
 
         void Set(float input, bool notify)
@@ -186,24 +147,19 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Dropdown : Selectable, IPointerClickHandler
+    public class Dropdown : Selectable
     {
         public class OptionData
         {
             public string text;
-            public Sprite image;
             public OptionData() { }
             public OptionData(string text) { this.text = text; }
-            public OptionData(Sprite image) { this.image = image; }
-            public OptionData(string text, Sprite image) { this.text = text; this.image = image; }
         }
         public class DropdownEvent : UnityEvent<int> { }
         DropdownEvent m_OnValueChanged;
         [SerializeField] int m_Value;
         [SerializeField] List<OptionData> m_Options = new List<OptionData>();
-        public Text captionText, itemText;
-        public Image captionImage, itemImage;
-        public RectTransform template;
+        public Text captionText;
         public DropdownEvent onValueChanged { get { return Own(this, ref m_OnValueChanged); } set { m_OnValueChanged = value; value.owner = this; } }
         public List<OptionData> options { get { return m_Options; } set { m_Options = value; RefreshShownValue(); } }
         public int value { get { return m_Value; } set { Set(value, true); } }
@@ -221,36 +177,24 @@ namespace UnityEngine.UI
         {
             OptionData d = m_Value >= 0 && m_Value < m_Options.Count ? m_Options[m_Value] : null;
             if (captionText != null) captionText.text = d?.text ?? "";
-            if (captionImage != null) { captionImage.sprite = d?.image; captionImage.enabled = captionImage.sprite != null; }
         }
-        public void AddOptions(List<OptionData> options) { m_Options.AddRange(options); RefreshShownValue(); }
         public void AddOptions(List<string> options) { foreach (var s in options) m_Options.Add(new OptionData(s)); RefreshShownValue(); }
-        public void AddOptions(List<Sprite> options) { foreach (var s in options) m_Options.Add(new OptionData(s)); RefreshShownValue(); }
         public void ClearOptions() { m_Options.Clear(); m_Value = 0; RefreshShownValue(); }
-        public bool IsExpanded { get; private set; }
-        public void Show() { IsExpanded = true; }
-        public void Hide() { IsExpanded = false; }
-        public virtual void OnPointerClick(PointerEventData eventData) { if (IsActive() && IsInteractable()) Show(); }
     }
 
     /// <summary>Typing is the host's: it activates the field, sets text (onValueChanged fires) and deactivates it (onEndEdit fires).</summary>
     public class InputField : Selectable
     {
-        public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
         public class OnChangeEvent : UnityEvent<string> { }
         public class SubmitEvent : UnityEvent<string> { }
         OnChangeEvent m_OnValueChanged;
-        SubmitEvent m_OnEndEdit, m_OnSubmit;
+        SubmitEvent m_OnEndEdit;
         [SerializeField] string m_Text = "";
         public int characterLimit;
-        public ContentType contentType;
         public Text textComponent;
-        public Graphic placeholder;
-        public bool readOnly;
         public bool isFocused { get; private set; }
         public OnChangeEvent onValueChanged { get { return Own(this, ref m_OnValueChanged); } set { m_OnValueChanged = value; value.owner = this; } }
         public SubmitEvent onEndEdit { get { return Own(this, ref m_OnEndEdit); } set { m_OnEndEdit = value; value.owner = this; } }
-        public SubmitEvent onSubmit { get { return Own(this, ref m_OnSubmit); } set { m_OnSubmit = value; value.owner = this; } }
         public string text { get { return m_Text; } set { SetText(value, true); } }
         public void SetTextWithoutNotify(string input) { SetText(input, false); }
 
@@ -271,13 +215,11 @@ namespace UnityEngine.UI
     {
         public class ScrollRectEvent : UnityEvent<Vector2> { }
         ScrollRectEvent m_OnValueChanged;
-        public RectTransform content, viewport;
-        public bool horizontal = true, vertical = true;
-        public Vector2 normalizedPosition, velocity;
+        public RectTransform content;
+        public Vector2 normalizedPosition;
         public ScrollRectEvent onValueChanged { get { return Own(this, ref m_OnValueChanged); } }
         public float horizontalNormalizedPosition { get { return normalizedPosition.x; } set { SetPosition(new Vector2(value, normalizedPosition.y)); } }
         public float verticalNormalizedPosition { get { return normalizedPosition.y; } set { SetPosition(new Vector2(normalizedPosition.x, value)); } }
         void SetPosition(Vector2 p) { if (p == normalizedPosition) return; normalizedPosition = p; onValueChanged.Invoke(p); }
-        public void StopMovement() { velocity = Vector2.zero; }
     }
 }

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Exterior attachment objects of one trailer, one entry per attachment section.
+/// </summary>
+public class MyExtTrailerAttachments : MonoBehaviour
+{
+    [System.Serializable]
+    public class AttachmentSection
+    {
+        public Transform[] attachment;
+    }
+
+    public AttachmentSection[] allAttachmentSections;
+
+    public void ChangeAttachmentStatus(int attachSectionIndex, int attachIndex, bool newStatus)
+    {
+        allAttachmentSections[attachSectionIndex].attachment[attachIndex].gameObject.SetActive(newStatus);
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace SyvoVan
+{
+    /// <summary>
+    /// One simulated rope; RopeManager steps them and MyTrailerStandAndCables holds the truck's cables.
+    /// </summary>
+    public class Rope : MonoBehaviour
+    {
+    }
+}

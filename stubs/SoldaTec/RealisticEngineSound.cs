@@ -1,0 +1,12 @@
+// Stand-in for the Realistic Engine Sound component (namespace SoldaTec): holds its mixer group and volumes; no sound.
+using UnityEngine;
+using UnityEngine.Audio;
+
+namespace SoldaTec
+{
+    public class RealisticEngineSound : MonoBehaviour
+    {
+        public AudioMixerGroup audioMixGroup;
+        public float lowerEngineIdleVol = 1f, lowerEngineIdleVolInitial = 1f, higherEngineIdleVol = 1f, higherEngineIdleVolInitial = 1f, hissVolume = 1f, hissVolumeInitial = 1f;
+    }
+}
