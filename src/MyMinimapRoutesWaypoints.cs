@@ -41,8 +41,3 @@ public partial class MyMinimapRoutes
         return (Mathf.Atan2(toPoint.x - fromPoint.x, toPoint.z - fromPoint.z) * Mathf.Rad2Deg + 360f) % 360f;
     }
 }
-
-// Imported by MyMinimapRoutes.cs.
-namespace Sound
-{
-}

@@ -99,6 +99,7 @@ namespace Start
             }
             if (t == typeof(Texture2D) || t == typeof(Texture)) return new Texture2D(2, 2) { name = name };
             if (t == typeof(Material)) return new Material((Shader)null) { name = name };
+            if (t == typeof(RenderTexture)) return new RenderTexture(256, 256, 0) { name = name };
             if (t.IsAbstract || t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) return null;
             var o = (Object)Activator.CreateInstance(t, true);
             o.name = name;

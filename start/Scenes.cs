@@ -38,7 +38,7 @@ namespace Start
             if (parent != null) g.transform.SetParent(parent, false);
             foreach (string c in classNames)
             {
-                Type t = SceneWiring.GameAssembly.GetType(c);
+                Type t = SceneWiring.GameAssembly.GetType(c) ?? typeof(Host).Assembly.GetTypes().FirstOrDefault(x => x.FullName == c || x.FullName == "UnityEngine." + c);
                 if (t != null) g.AddComponent(t);
             }
             return g;
@@ -63,6 +63,14 @@ namespace Start
         static void BuildLevelScene(SceneWiring wiring)
         {
             GameObject general = Obj("General", null, "MySingletonScript");
+            Obj("MonetizationManager", general.transform, "MyMonetizationManager");
+            Obj("SoundManager", general.transform, "SoundManager", "DynamicSoundController");
+            Obj("IAPManager", general.transform, "MyIAPManager");
+            GameObject cloudSave = Obj("CloudSaveManager", general.transform, "MyCloudSaveManager");
+            Obj("GoogleCloudManager", cloudSave.transform, "MyGPGSManager");
+            GameObject settingsMenu = Obj("SettingsMenu", general.transform, "SettingsMenu");
+            Obj("SignInMenu", settingsMenu.transform, "UserSignInMenu");
+            settingsMenu.SetActive(false);
 
             GameObject canvas = Obj("Canvas", null);
 
@@ -81,8 +89,26 @@ namespace Start
             Button[] languageButtons = languageNames.Select(n => ButtonWithLabel(languageMenu.transform, n, n)).ToArray();
             languageMenu.SetActive(false);
 
+            // The menus are closed until the game opens them.
+            foreach (string menu in new[] { "SelectJobsMenu", "PauseMenu", "JobCompletedMenu", "BuyAssettsMenu" })
+                Obj(menu, canvas.transform, menu).SetActive(false);
+            Obj("AssettsListMenu", GameObject.Find("Canvas").transform.Find("BuyAssettsMenu"), "AssettsListMenu");
+
             // The profile menu script sits on the game manager's object, which it takes with GetComponent.
             Obj("GameManager", null, "MyGameManager", "MyAdsManager", "PlayerProfileMenu");
+            Obj("AppController", null, "MyAppControllerScript");
+            Obj("Jobs", null, "JobManager", "MyJobsOrganizer", "TestCalculateDistances");
+            Obj("Navigation", null, "BoxCollider", "MyNavigationManager", "MyMinimapRoutes");
+            Obj("MinimapCamera", null, "Camera", "MyMinimapCamera");
+            Obj("Cameras", null, "MyCameraChanger");
+            // The driver on foot, moved by the two on-screen joysticks.
+            Obj("Driver", null, "Rigidbody", "CapsuleCollider", "PELLANOR.Common.Vehicles.Vehicle", "MyVehicleInputController", "MyTruckDriver");
+            GameObject joysticks = Obj("DriverJoysticks", canvas.transform);
+            GameObject moveJoystick = Obj("MoveDriverJoystick", joysticks.transform, "MyJoystick");
+            GameObject rotateJoystick = Obj("RotateDriverJoystick", joysticks.transform, "MyJoystick");
+            wiring.Set("MyTruckDriver.DriverJoysticksObj", (c, f) => joysticks);
+            wiring.Set("MyTruckDriver.MoveDriverJoystick", (c, f) => moveJoystick.GetComponent(f.FieldType));
+            wiring.Set("MyTruckDriver.RotateDriverJoystick", (c, f) => rotateJoystick.GetComponent(f.FieldType));
             wiring.Set("MyGameManager.EditPlayerProfileMenuObj", (c, f) => profileMenu);
             wiring.Set("MyGameManager.playerLanguageSelectionMenu", (c, f) => languageMenu);
             wiring.Set("MyGameManager.playerLanguageSelectionMenuButts", (c, f) => languageButtons);

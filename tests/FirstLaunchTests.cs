@@ -1,6 +1,7 @@
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
+using Object = UnityEngine.Object;
 using Xunit;
 
 namespace Tests
@@ -34,6 +35,21 @@ namespace Tests
             Boot();
             Assert.False(Shown("Canvas/EditPlayerProfileMenu"));
             Assert.True(Shown("Canvas/LanguageMenu"));
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void TheSingletonKeepsItsObjectAcrossASceneLoadAndTheNewCopyGoes()
+        {
+            Boot();
+            MySingletonScript kept = MySingletonScript.instance;
+
+            UnityEngine.SceneManagement.SceneManager.LoadScene(0);
+            Host.Frames(2);
+
+            Assert.True(kept != null);
+            Assert.Same(kept, Object.FindObjectOfType<MySingletonScript>());
+            Assert.Single(Object.FindObjectsOfType<MySingletonScript>());
         }
     }
 }
