@@ -29,7 +29,7 @@ public class BuySkinMakerMsgMenu : MonoBehaviour
   private void BuyPaintShop() {
 
      // Buy Paint Shop Item By Calling Function From Customization Manager Script
-     CustomizationManagerScript.BuyPaintShopItemAndToggleTheButton();
+     CustomizationManagerScript.BuySkinMakerShop();
   }
 
   // Close This Menu Function
@@ -38,10 +38,10 @@ public class BuySkinMakerMsgMenu : MonoBehaviour
    this.gameObject.SetActive(false);
 
    // Check If Horse Customization Menu Is Open Or Not
-   if (CustomizationManagerScript.GetMainMenuObjScript().GetActiveMenuID() == 2) {
+   if (CustomizationManagerScript.GetActiveMenuID() == 2) {
 
    // Enable Back Horse Customization Menu
-   CustomizationManagerScript.GetShopMenuButtonsParent().ToggleShopMenuButtons(true);
+   CustomizationManagerScript.ToggleShopMenuButtons(true);
    }
   }
 

@@ -10,6 +10,26 @@ public class CustomizationSceneManager : MonoBehaviour
 {
     public static CustomizationSceneManager instance;
 
+    //for the paint (skin maker) brushes
+    public static bool AllSkinMakerItemsApplied;
+    public static ColorBlock DefaultColorBlock = ColorBlock.defaultColorBlock;
+
+    //only for the independent cab selection scene, read by the buy vehicles menu
+    public bool isIndependentCabSelectionMenu;
+    public Button semiTrucksButtonInCabSelection, rigidTrucksButtonInCabSelection, trailersButtonInCabSelection;
+
+    //interior attachments materials, read by the interior attachments menu
+    [Serializable]
+    public class TruckInsuranceScheme
+    {
+        public Material[] sectionInnOutMat;
+    }
+    public TruckInsuranceScheme[] truckInsuranceSchemes;
+
+    //gallery images for the paint menu, and its info message
+    [SerializeField] private Texture2D[] myGalleryImages;
+    public AndroidInfoMessage AndroidInfoMessageScript;
+
     //for identifying the buyable vehicles properties
     private string[][] vehiclesTags;
     private string[] vehicleSaveLoadNameInitials;
@@ -188,13 +208,13 @@ public class CustomizationSceneManager : MonoBehaviour
     private void OpenCloudSaveLoadMenu()
     {
         myGameMangScript.PlayClick2AudClip();
-        myGameMangScript.OpenCloudSaveLoadMenu();
+        myGameMangScript.myCloudSaveLoadMangScript.OpenTheCloudSaveLoadMenu();
     }
 
     private void OpenPlayerProfileMenu()
     {
         myGameMangScript.PlayClick2AudClip();
-        myGameMangScript.OpenPlayerProfileMenu();
+        myGameMangScript.EditPlayerProfileMenuObj.SetActive(true);
     }
 
     //update player account stats and profile pic
@@ -215,10 +235,10 @@ public class CustomizationSceneManager : MonoBehaviour
         PlayerXPBar.fillAmount = ((float)TargetXpLevel / 100f);
 
         //Check and load profile photo
-        if (AccManager.myProfilePhoto)
+        if (myGameMangScript.currProfilePhotoTexture)
         {
             //profile photo found
-            profilePhotoImageObj.texture = AccManager.myProfilePhoto;
+            profilePhotoImageObj.texture = myGameMangScript.currProfilePhotoTexture;
         }
         else
         {
@@ -227,7 +247,7 @@ public class CustomizationSceneManager : MonoBehaviour
         }
 
         //update playername text
-        PlayerNameText.text = AccManager.username;
+        PlayerNameText.text = myGameMangScript.PlyerNickName;
     }
 
     /// <summary>
@@ -283,6 +303,8 @@ public class CustomizationSceneManager : MonoBehaviour
     //Some work on second frame
     private void Start()
     {
+        myGameMangScript = MyGameManager.instance;
+
         // Setup runs before the profile stats are filled in.
         InitialSetUp();
         UpdatePlayerProfileStats();
@@ -358,9 +380,9 @@ public class CustomizationSceneManager : MonoBehaviour
         sellVehiclePrices = new int[MyGameManager.vehiclesTotalLenght];
         for (int i = 0; i < sellVehiclePrices.Length; i++)
         {
-            // The integer division drops fractions, so a sell value of 1000 caches 333. The cache
+            // The integer division drops fractions, so a buy price of 1000 caches 333. The cache
             // is indexed by global vehicle index.
-            sellVehiclePrices[i] = MyGameManager.allVehicleStatusVariables[i].vehicleSellValue / 3;
+            sellVehiclePrices[i] = MyGameManager.allVehicleStatusVariables[i].playerBuyPrice / 3;
         }
 
         allVehiclesCamDistances = myGameMangScript.allVehiclesCamDistances;
@@ -1148,7 +1170,10 @@ public class CustomizationSceneManager : MonoBehaviour
             // The await hands control back to ShowNewModelVariantFromTheCurrList, which does not
             // await this Task. Code after that call therefore runs before the new instance exists,
             // and currOnDisplayVehicle keeps its old value until this method resumes.
-            GameObject i = await myGameMangScript.InstantiateVehicleInArrayOnMarkerAsync(myGameMangScript.allPlayerOwnableVehiclesAssetReferences[thisDisplayVehicleOrigIndex], sceneCamObj , true);
+            // Trucks come first in the global index; the trailers follow them, counted from
+            // trucksTotalLenght.
+            bool itsTruck = thisDisplayVehicleOrigIndex < MyGameManager.trucksTotalLenght;
+            GameObject i = await myGameMangScript.LoadNewVehicleForCistomizationScene((itsTruck ? (int)MyGameManager.VehicleType.Truck : SelectJobsMenu.trailerType), (itsTruck ? thisDisplayVehicleOrigIndex : thisDisplayVehicleOrigIndex - MyGameManager.trucksTotalLenght));
             if (i != null)
             currVehiclesInstantiatedList[currVehicleToDisplayIndex] = i;
             Debug.Log("instatiating veh without issues though");
@@ -1285,7 +1310,7 @@ public class CustomizationSceneManager : MonoBehaviour
         else
         {
             myGameMangScript.SetRotateSpeedOfMainVehicle(0.45f, 0);
-            myGameMangScript.ZoomNormalCam(GetSuitableCamDistanceForTrailers(newPosIndexForCam));
+            sceneCamScript.MakeThisOutSideCamera(GetSuitableCamDistanceForTrailers(newPosIndexForCam));
         }
 
         //simple initializiations required
@@ -1317,12 +1342,12 @@ public class CustomizationSceneManager : MonoBehaviour
     {
         //confirm both the game mode and the correct vehicle selection for buying, and fill menu text accordingly
         GameObject i = currVehiclesInstantiatedList[currVehicleToDisplayIndex];
-        GameObject k = myGameMangScript.allPlayerOwnableVehicles[currVehiclesOrigIndexesList[currVehicleToDisplayIndex]];
+        GameObject k = i;
         if (i != null)
         {
-            // The price is read from the prefab in allPlayerOwnableVehicles. The global index must
-            // not exceed the current purchase threshold.
-            if (k.GetComponent<VehicleProfiles>().vehiclePrice <= myGameMangScript.playerCash && currVehiclesOrigIndexesList[currVehicleToDisplayIndex] <= GetPlayerCurrMaxVehiclePurchaseThreshold())
+            // The price is read from the displayed vehicle, a copy of its prefab. The global index
+            // must not exceed the current purchase threshold.
+            if (k.GetComponent<VehicleProfiles>().VehiclePriceAsNew <= myGameMangScript.playerCash && currVehiclesOrigIndexesList[currVehicleToDisplayIndex] <= GetPlayerCurrMaxVehiclePurchaseThreshold())
             {
                 myGameMangScript.PlayClick1AudClip();
 
@@ -1441,7 +1466,7 @@ public class CustomizationSceneManager : MonoBehaviour
         myGameMangScript.IncrementOwnedTotal(currVehiclesOrigIndexesList[currVehicleToDisplayIndex]);
         myGameMangScript.TurnOffCanBuyAtOnceCapIfHit();
 
-        myGameMangScript.playerCash -= currVehiclesInstantiatedList[currVehicleToDisplayIndex].GetComponent<VehicleProfiles>().vehiclePrice;
+        myGameMangScript.playerCash -= currVehiclesInstantiatedList[currVehicleToDisplayIndex].GetComponent<VehicleProfiles>().VehiclePriceAsNew;
         myGameMangScript.IncrePlayerXP(120);
 
         if (currVehiclesListType == 2)
@@ -1511,7 +1536,7 @@ public class CustomizationSceneManager : MonoBehaviour
         OpenNewMenu(1);
     }
 
-    private void ClosebuyVehicleMenu()
+    public void ClosebuyVehicleMenu()
     {
         buyVehiclesMenuScript.buyVehiclesMenuOpensTruckSelect = false;
 
@@ -1823,7 +1848,7 @@ public class CustomizationSceneManager : MonoBehaviour
     private void OpenIAPCashMenu()
     {
         RejectPurchase(iAPMangMenuToClose);
-        myGameMangScript.OpenAppAddsCashMenu(true);
+        myGameMangScript.IAPMangMenuScript.ChangeIAPCashMenuStatus(true);
     }
 
     private void RejectPurchase(GameObject MenuToShow)
@@ -1835,7 +1860,7 @@ public class CustomizationSceneManager : MonoBehaviour
     private void PerformChecksBeforeGoingToFreeMode()
     {
         //first should be, if we have a garage to do so, others will get set in gamemang already, if have only 1,
-        if (myGameMangScript.noOfOwnedGarages == 1)
+        if (myGameMangScript.GetTotalOwnedGarages() == 1)
         {
             // Exactly one owned garage skips the picker and uses a random owned garage, which can
             // only be that one. Any other count, including zero, opens the picker.
@@ -2033,7 +2058,7 @@ public class CustomizationSceneManager : MonoBehaviour
     private void CleanTheVehicleNow()
     {
         myGameMangScript.ChangeCompareWithUssedDropDownMenuStatus(false);
-        currVehiclesInstantiatedList[currVehicleToDisplayIndex].GetComponent<VehicleProfiles>().CleanAllPartsQuick();
+        currVehiclesInstantiatedList[currVehicleToDisplayIndex].GetComponentInChildren<MyVehicleDirtManager>().CleanTheVehicle();
         // A zero dirt value means a later sale of this vehicle takes no dirt deduction.
         currOnDisplayVehicleFile.dirtOpacityValue = 0;
 
@@ -2079,5 +2104,45 @@ public class CustomizationSceneManager : MonoBehaviour
         myGameMangScript.BuySkinMakerShop();
 
         StartCoroutine(myGameMangScript.ControlAppRateRequestStatusRoutine());
+    }
+
+    public int GetActiveMenuID()
+    {
+        return activeMenuIndex;
+    }
+
+    public void ToggleShopMenuButtons(bool newStatus)
+    {
+        SetButtonsInteractions(0, 9, newStatus);
+    }
+
+    public void UnlockAirBalance()
+    {
+    }
+
+    public Texture2D[] GetMyGalleryImages()
+    {
+        return myGalleryImages;
+    }
+
+    public IEnumerator DelayedSetUpCustomSkinsForAndroid()
+    {
+        yield break;
+    }
+
+    public void ChangeSteerWheelMaterial(int newMatIndex)
+    {
+    }
+
+    public void SetInsIntAttachMesh(int intAttachSectionIndex, int intAttachIndex)
+    {
+    }
+
+    public void ChangeIntAttachSectionMat(int intAttachSectionIndex, Material newMat)
+    {
+    }
+
+    public void ChangeIntAttachSectionMat(int intAttachSectionIndex, int newMatIndex)
+    {
     }
 }

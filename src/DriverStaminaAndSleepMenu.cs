@@ -216,7 +216,7 @@ public class DriverStaminaAndSleepMenu : MonoBehaviour
         // Stops the nap sound before the ad; nothing here changes stamina.
         SoundScript.instance.StopDrivingSleepNapCo();
 
-        UnityAds.instance.ShowRewardedVideoCustomMethod();
+        MyGameManager.instance.myAdsMangScript.RequestingAd(1);
 
     }
 

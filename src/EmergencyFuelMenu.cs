@@ -16,31 +16,36 @@ public class EmergencyFuelMenu : MonoBehaviour
         instance = this;
     }
 
+    private void Start()
+    {
+        BuyEmergencyFuelButton.onClick.AddListener(SelectFullPriceRefill);
+        FreeEmergencyFuelButton.onClick.AddListener(ShowAd);
+    }
+
     void SelectFullPriceRefill()
     {
-        emergencyFuelPrice = CostsScript.instance.emergencyFuelPrice;
-
-        UnityAds.instance.SelectedWithMoney = false;
+        emergencyFuelPrice = MyGameManager.instance.emergencyFuelPrice;
 
         // Charges and refills only if the player can afford it; otherwise only the need-more-money
         // menu shows.
-        if (CostsScript.instance.PlayerEnoughMoneyToPurchase(emergencyFuelPrice))
+        if (MyGameManager.instance.playerRecordFile.playerCash >= emergencyFuelPrice)
         {
-            UnityAds.instance.UseMoneyForPurchase(emergencyFuelPrice);
+            MyGameManager.instance.AddRemoveCash(-emergencyFuelPrice);
+            MyGameManager.instance.SavePlayerCashAndFile();
 
-            DriverGasStatus.instance.RefillGasTank();
+            MyVehicleInputController.instance.RefillEmergencyFuel();
 
             // Both offer buttons are hidden after a paid refill.
             BuyEmergencyFuelButton.gameObject.SetActive(false);
             FreeEmergencyFuelButton.gameObject.SetActive(false);
             rejectPurchaseMenu.SetActive(true);
         }
-        else CostsScript.instance.ShowThePlayerNeedsMoreMoneyMenu();
+        else rejectPurchaseMenu.SetActive(true);
     }
 
     void ShowAd()
     {
-        UnityAds.instance.ShowRewardedVideoCustomMethod();
+        MyGameManager.instance.myAdsMangScript.RequestingAd(2);
     }
 
     /// <summary>
@@ -48,6 +53,6 @@ public class EmergencyFuelMenu : MonoBehaviour
     /// </summary>
     public void RewardThePlayerForEmergencyFuel(bool watchedFullAd)
     {
-        DriverGasStatus.instance.RefillGasTank();
+        MyVehicleInputController.instance.RefillEmergencyFuel();
     }
 }

@@ -9,4 +9,6 @@ public class EnviorenmentalSettings : MonoBehaviour
     public Text gasCostText;
 
     public float TotalGasInTank;
+
+    public float sunLightAtOffset;
 }

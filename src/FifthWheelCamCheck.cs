@@ -12,13 +12,13 @@ public class FifthWheelCamCheck : MonoBehaviour
     {
         if (other.gameObject.tag == "FifthAttach")
         {
-            DriverMainScript.instance.OnFifthWheelNearConnectPoint();
+            MyVehicleInputController.instance.ChangeFifthWheelCamDisplayStatus(true);
 
             // Entering the coupling point without a trailer connected at start also reports the
             // colour mismatch error.
             if (!connectedToSavedTrailerInStart)
             {
-                DriverMainScript.instance.ErrorItOutBecauseOfColorMismatch();
+                MyVehicleInputController.instance.ErrorItOutBecauseOfColorMismatch();
             }
         }
     }
@@ -27,7 +27,7 @@ public class FifthWheelCamCheck : MonoBehaviour
     {
         if (other.gameObject.tag == "FifthAttach")
         {
-            DriverMainScript.instance.OnFifthWheelExit();
+            MyVehicleInputController.instance.ChangeFifthWheelCamDisplayStatus(false);
         }
     }
 }

@@ -17,6 +17,9 @@ public class GalImgPaintWorks : MonoBehaviour
    [Header("Gallery Images Items :" ), SerializeField] private Texture2D DefaultGalImgButtsTexture;
    private Texture2D[] AllGalleryImages;
 
+   // The Picked Image To Import As A Whole Skin
+   public static Texture2D imageToSave;
+
    // This Brush And Components
    [SerializeField] private GameObject ThisBrush;
    [SerializeField] private CwPaintDecal ThisBrushDecalScript;
@@ -80,7 +83,7 @@ public class GalImgPaintWorks : MonoBehaviour
 
 
      // Get All Gallery Images From Folder
-     AllGalleryImages = CustomizationSceneManager.AppCamerasManager.GetCamerasManager().GetManagerScript<CustomizationSceneManager>().GetMyGalleryImages();
+     AllGalleryImages = CustomizationSceneManager.instance.GetMyGalleryImages();
 
 
      // Set Total Gallery Image Buttons
@@ -284,7 +287,7 @@ public class GalImgPaintWorks : MonoBehaviour
          else
          {
            // While the picker is busy, a prompt is shown and the slot is left unchanged.
-           CustomizationSceneManager.AppCamerasManager.GetCamerasManager().GetManagerScript<CustomizationSceneManager>().AndroidInfoMessageScript.GetFromGalleryPrompt("Process Is Currently Running, Please Try Again Later.");
+           CustomizationSceneManager.instance.AndroidInfoMessageScript.GetFromGalleryPrompt("Process Is Currently Running, Please Try Again Later.");
 
            return;
          }
@@ -308,7 +311,7 @@ public class GalImgPaintWorks : MonoBehaviour
   private void TryAgainForAndroid() {
 
      // The coroutine runs on this component, so it stops if this object is deactivated.
-     StartCoroutine(CustomizationSceneManager.AppCamerasManager.GetCamerasManager().GetManagerScript<CustomizationSceneManager>().DelayedSetUpCustomSkinsForAndroid());
+     StartCoroutine(CustomizationSceneManager.instance.DelayedSetUpCustomSkinsForAndroid());
   }
 
   // Fill Or Apply Gallery Image Function

@@ -12,6 +12,15 @@ public class MyAdsManager : MonoBehaviour
    {
    }
 
+   public bool CanShowAd()
+   {
+       return allPermissionStuffDone;
+   }
+
+   public void Show()
+   {
+   }
+
    public void SetUserConsent(bool userConsentStatus)
    {
    }

@@ -43,6 +43,8 @@ public class MyBuyVehiclesMenu : MonoBehaviour
     private int[][] trailersIndexesLists; //The give the trailers list to be displayed.
     private int currTrailerBrandArrayIndex; //The again give the trailer within the brand to be display on screen.
 
+    [HideInInspector] public bool buyVehiclesMenuOpensTruckSelect; //Set by CustomizationSceneManager while this menu picks a truck for a job.
+
     //NOTE: To make all this data available through out the game, it must be saved/read to/from the customer save file. See CustomerDataSerialize.cs code.
 
 
@@ -121,7 +123,7 @@ public class MyBuyVehiclesMenu : MonoBehaviour
     {
         buyVehiclesMainMenu.SetActive(false);
 
-        customizationManagerScript.OpenOtherSectionsMenu(); //Since, in the prev(parent) method I disabled all buttons, I now enable all of them below.
+        customizationManagerScript.ClosebuyVehicleMenu(); //Since, in the prev(parent) method I disabled all buttons, I now enable all of them below.
     }
 
     
@@ -452,5 +454,9 @@ public class MyBuyVehiclesMenu : MonoBehaviour
 
 
         };
+    }
+
+    public void CalculateCurrentMaxBuyableVehiclesIndexes(bool newStatus)
+    {
     }
 }

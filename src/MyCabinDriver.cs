@@ -22,15 +22,16 @@ public class MyCabinDriver : MonoBehaviour
 
 
     /// <summary>
-    /// The references come from the MyDrivingGUI and SettingsMenu singletons, which must already
-    /// exist when this Awake runs.
+    /// The references come from the on-foot driver (MyTruckDriver) and the SettingsMenu singleton,
+    /// which must already exist when this Awake runs.
     /// </summary>
     private void Awake() //so this script (object) is ready before the CabinCameraChanger.cs script's Start() occurs.
     {
         DriverT = transform;
-        DriverJoysticksObj = MyDrivingGUI.instance.driversJoysticksObj; 
-        MoveDriverJoystick = MyDrivingGUI.instance.MoveDriverJoystickScript;
-        RotateDriverJoystick = MyDrivingGUI.instance.RotateDriverJoystickScript;
+        MyTruckDriver truckDriverScript = FindObjectOfType<MyTruckDriver>(true);
+        DriverJoysticksObj = truckDriverScript.DriverJoysticksObj; 
+        MoveDriverJoystick = truckDriverScript.MoveDriverJoystick;
+        RotateDriverJoystick = truckDriverScript.RotateDriverJoystick;
         FootStepNoise = SettingsMenu.instance.FootStepNoiseObj.GetComponent<AudioSource>();
 
         GetReqdValues();

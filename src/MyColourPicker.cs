@@ -96,6 +96,8 @@ public class MyColourPicker : MonoBehaviour
     private float[] quickColsMettalicFloats;
     private float[] quickColsSmoothnessFloats;
 
+    public Button[] coloursShowcaseButts;
+
     [SerializeField]
     private GameObject dragableColourSquareRect;
 

@@ -35,12 +35,12 @@ public class MyFuelPumpDetector : MonoBehaviour
     private void OpenNormalFuelMenu ()
     {
         Debug.Log("ok");
-        if (PlayerController.Instance.drivingCurrentVehicle)
+        if (MyVehicleInputController.instance.GetReqdActiveVehicle(0))
         {
             // Each press moves the current car 0.2 units along world X, and only while driving.
             Vector3 offset = new Vector3(0.2f, 0f, 0f);
-            PlayerController.Instance.currentCarController.transform.position
-            = PlayerController.Instance.currentCarController.transform.position + offset;
+            MyVehicleInputController.instance.GetReqdActiveVehicle(0).position
+            = MyVehicleInputController.instance.GetReqdActiveVehicle(0).position + offset;
         }
     }    //OpenNormalFuelMenu
 }

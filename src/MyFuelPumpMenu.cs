@@ -40,7 +40,7 @@ public class MyFuelPumpMenu : MonoBehaviour
 
 		// The float amount is truncated, so 37.8 litres shows and prices as 37.
 		currFuelAmountInLitres =
-			(int)PlayerController.Instance.currentCarController.MyFuelAmount;
+			(int)MyVehicleInputController.instance.GetCurrFuellevel();
 
 		// Dividing by the float capacity gives a 0..1 fraction, e.g. 37 / 100 = 0.37.
 		fuelGuage.fillAmount = currFuelAmountInLitres / fuelTankFullCapacity;
@@ -68,7 +68,7 @@ public class MyFuelPumpMenu : MonoBehaviour
 
 	private void BuyFuelWithCash ()
 	{
-		if (UIController.instance.CheckIfMoneyOrCashAvailable(false))
+		if (MyGameManager.instance.playerRecordFile.playerCash >= NormalFuelPrice)
 		{
 			if ((int)(currFuelAmountInLitres / 1f) >= (int)(fuelTankFullCapacity / 1f))
 			{
@@ -97,21 +97,16 @@ public class MyFuelPumpMenu : MonoBehaviour
 
 			// Cash and tank level are checked again because either may change during the
 			// five-second wait.
-			if (UIController.instance.CheckIfMoneyOrCashAvailable(false)
+			if (MyGameManager.instance.playerRecordFile.playerCash >= NormalFuelPrice
 				&& ((int)(currFuelAmountInLitres / 1f) < (int)(fuelTankFullCapacity / 1f)))
 			{
                 // One pass fills the whole tank and charges NormalFuelPrice once. The next pass
                 // finds the tank full and ends the loop.
-                PlayerController.Instance.currentCarController.MyFuelAmount = fuelTankFullCapacity;
-                currFuelAmountInLitres = (int)PlayerController.Instance.currentCarController.MyFuelAmount;
+                MyVehicleInputController.instance.RefillFuelWithSelectedAmount(fuelTankFullCapacity - MyVehicleInputController.instance.GetCurrFuellevel());
+                currFuelAmountInLitres = (int)MyVehicleInputController.instance.GetCurrFuellevel();
 				fuelGuage.fillAmount = currFuelAmountInLitres / fuelTankFullCapacity;
-                // CarController_Short must be on the player object, since its result is used
-                // without a null check.
-                CarController_Short carScript =
-                    PlayerController.Instance.transform.GetComponent(typeof(CarController_Short)) as CarController_Short;
-
-                carScript.UpdateUserSettingsData("fuelAmount",
-                    PlayerController.Instance.currentCarController.MyFuelAmount);
+                // The new fuel level is saved with the vehicle's record.
+                MyVehicleInputController.instance.SaveCurrVehiclesStatus();
                 currFuelAmountText.text =
 					"Current Fuel Amount: " + (int)(currFuelAmountInLitres / 1f) +
 					" / " + (int)(fuelTankFullCapacity / 1f);
@@ -119,7 +114,8 @@ public class MyFuelPumpMenu : MonoBehaviour
 					((int)(fuelTankFullCapacity / 1f) - (int)(currFuelAmountInLitres / 1f)) + " $ ";
 				FillFuelSound.Play();
 
-				UIController.instance.UpdateMoneyOrCash(NormalFuelPrice, "CashLoss");
+				MyGameManager.instance.AddRemoveCash(-NormalFuelPrice);
+				MyGameManager.instance.SavePlayerCashAndFile();
 			}
 			else
 			{
@@ -133,33 +129,26 @@ public class MyFuelPumpMenu : MonoBehaviour
 
 	private void ShowAd ()
 	{
-		UiControllerMulti.instance.ShowRewardedAd4();    //Normal Full Fuel Earning ShowAd4
-		UiControllerMulti.instance.ReddemBtnBought();
+		MyGameManager.instance.myAdsMangScript.RequestingAd(3);    //Normal Full Fuel Earning
 	}    //ShowAd
 
-	//This Gets Called From UiControllerMulti - When Driver Watches Ad And Get Rewarded - forNormFuel
+	//This Gets Called From MyAdsManager - When Driver Watches Ad And Get Rewarded - forNormFuel
 	public void RewardThePlayerForNormFuelRefillFullTank ( bool watchedFullAd )
 	{
 		// No fuel is given unless the full ad was watched.
 		if (watchedFullAd)
 		{
-            PlayerController.Instance.currentCarController.MyFuelAmount = fuelTankFullCapacity;
-            currFuelAmountInLitres = (int)PlayerController.Instance.currentCarController.MyFuelAmount;
-            CarController_Short carScript =
-                PlayerController.Instance.transform.GetComponent(typeof(CarController_Short)) as CarController_Short;
-
-            carScript.UpdateUserSettingsData("fuelAmount",
-				PlayerController.Instance.currentCarController.MyFuelAmount);
+            MyVehicleInputController.instance.RefillFuelWithSelectedAmount(fuelTankFullCapacity - MyVehicleInputController.instance.GetCurrFuellevel());
+            currFuelAmountInLitres = (int)MyVehicleInputController.instance.GetCurrFuellevel();
+            MyVehicleInputController.instance.SaveCurrVehiclesStatus();
 			fuelGuage.fillAmount = 
-				PlayerController.Instance.currentCarController.MyFuelAmount / fuelTankFullCapacity;
+				MyVehicleInputController.instance.GetCurrFuellevel() / fuelTankFullCapacity;
 			currFuelAmountText.text =
 				"Current Fuel Amount: " + (int)(currFuelAmountInLitres / 1f) +
 				" / " + (int)(fuelTankFullCapacity / 1f);
 			currFilledFuelChargeText.text =
 				((int)(fuelTankFullCapacity / 1f) - (int)(currFuelAmountInLitres / 1f)) + " $ ";
 			FillFuelSound.Play();
-
-			UiControllerMulti.instance.showRewardedAd = false;
 		}
 	}    //RewardThePlayerForNormFuelRefillFullTank
 

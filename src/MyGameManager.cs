@@ -1624,6 +1624,131 @@ public class MyGameManager : MonoBehaviour
     }
 
     //***Members other scripts use START :
+    [Header("CustomizationSceneManager :")]
+    public static int trucksTotalLenght = 22, semiTrailersTotalLenght = 10, rigidTrailersTotalLenght = 8, vehiclesTotalLenght = 41;   //global vehicle index: trucks, semi trailers, rigid trailers, then the excavator
+    public static int tempIntForCurrPlayerLocation;
+    public int playerCash { get { return playerRecordFile.playerCash; } set { playerRecordFile.playerCash = value; } }
+    public int saveFileVersion { get { return playerRecordFile.thisFileVer; } }
+    public MyAdsManager rewardVideo { get { return myAdsMangScript; } }
+    public Texture defaultProfPicTexture;
+    public Button buySkinMakerShopButt;
+    public int skinMakerShopPrice;
+    public float[] allVehiclesCamDistances;   //five distance bands, the last one is the fallback
+    public GameObject[] allCarGaragesOnCanvasHolder, vehicleCategoryScenePositions;
+    public string[] allVehicleNamesSaleInfo;
+    [HideInInspector]
+    public bool[] allPlayerVehicleBoughtStatus = new bool[vehiclesTotalLenght], ownedVehiclesDealStatusIfConnectedToVehicle = new bool[vehiclesTotalLenght], currTimeCanBuySimpler = new bool[4];
+    [HideInInspector]
+    public int[][] allPlayerOwnableVehiclesListsIndexes, loadContinueXtraLateStuffDelBaysIndexes;
+    [HideInInspector]
+    public int[] allOwnedTrailersRealModel = new int[0];
+    [HideInInspector]
+    public Vector3[] allGaragesOnCanvasBackUpPos;
+    [HideInInspector]
+    public GameObject tempGOToStoreMana;
+    [HideInInspector]
+    public bool onFreeModeCustomizationScene, thisScreenIsCarrerScene, isPostPaidApp, currOnActiveJob, acquireVehicleS2JobActivated, acquireVehicleS3JobActivated,
+        noVehicleTrailerOtherChangeWithNewVehicleSelection, nextPrvVehicleButtonsObjStatus, rateTheAppIsActive, CanRespectGarageIndexZeroNotAllOpen,
+        SpawnMyPersGoInTheScene, androidHardwareBackButtPressed, noInputSignalsFound, showmyBackKeyButton;
+    [HideInInspector]
+    public int vehicleIndexInUse = -1, semiTrailerIndexInUse = -1, rigidTrailerIndexInUse = -1, excavatorIndexInUse = -1;   //-1 is none
+    [HideInInspector]
+    public int trailerAssettTravelRefUsedOrigIndex = -1, trailerAssettRefUsedOrigIndex = -1, bothAreConnTruckAssettOrigIndexUsed = -1;
+    [HideInInspector]
+    public int activeSelectedOwnedVehicleJobTypeIndex = 1, activeSelectedOwnedVehicleJobTypeCompareIndex, activeOwnedVehicleJobTruckTypeIndex = -1,
+        activeOwnedVehicleJobTypeIndex = -1, ownedVehiclesJobTypeSelectedLaterValue;   //the selected type is 1 or 2 in the career scene
+    [HideInInspector]
+    public int currTimeCanBuyTruckInTruckList = -1, currTimeCanBuySemiInSemiList = -1, currTimeCanBuyRigidInRigidList = -1, markerForPurchaseVehiclesListChooser;
+    [HideInInspector]
+    public int currActiveFreeModeScene, VehiclesToSpawnPrefabIndex, markRandomGarageIndex, markerForBool = -1, rewardForSellOrUpgradingVehiclesByWatchingAdVar;
+    [HideInInspector]
+    public string Fc3, Cxb;
+    [HideInInspector]
+    public int playAgainstCommonSenseCube, obbScenesVal;
+    [HideInInspector]
+    public List<int> markFixXveFiDNCaseArr = new List<int>();
+
+    public void IncrePlayerXP(int xpToAdd)
+    {
+        PlayerPrefs.SetInt("PlayerXP", PlayerPrefs.GetInt("PlayerXP") + xpToAdd);
+    }
+
+    public void SaveMyGameDataAssettsOnly() { SavePlayerCashAndFile(); }
+    public void SaveNewGameDataValues() { SavePlayerCashAndFile(); }
+    public IEnumerator ControlAppRateRequestStatusRoutine() { yield break; }
+    public bool GetVehicleParkedStatus(int vehicleOrigIndex) { return true; }
+    public bool GetOwnedVehicleInJobDealStatus(int vehicleOrigIndex) { return false; }
+    public int ListTypeIndexToListType(int vehicleTypeIndex) { return vehicleTypeIndex; }
+    public int FindEmptyDelBayInTruckGarage(int delBayType) { return -1; }   //-1 is no empty bay
+    public int GetEmptyDeliveryBayIndex(int selectedGarageIndex) { return -1; }
+    public int GetRequiredGaragePositionsIndex(int selectedGarageIndex) { return selectedGarageIndex; }
+    public int GetPositionChildIndexForCam(int posIndex) { return posIndex; }
+    public int GetIndexOfRandomOwnedGarage() { return 0; }
+    public int CurrentFreeModeVehicleToSpawnSelection() { return VehiclesToSpawnPrefabIndex; }
+    public void AssignEmptyDeliveryBayPositionAndRotationForVehicles(int selectedGarageIndex, int vehicleOrigIndex, params string[] vehicleSaveLoadNames) { }
+    public void AssignEmptyDelBayPosRotToNewVehicle(int selectedGarageIndex, int firstListStart, int secondListStart, int listLength) { }
+    public void LoadOwnedVehiclesJobRequirements(bool vehicleIsOwned, int listType, int vehicleOrigIndex) { }
+    public void LoadOwnedVehiclesJobDealToPlayOn(int jobTypeIndex, bool newStatus) { }
+    public void SetSellingOrRandomPoints(int vehicleOrigIndex) { }
+    public void SetSellingOrRandomPointsFromSavedData(int vehicleOrigIndex) { }
+    public void IncrementVehicleTypeOwnedCap(int listType) { }
+    public void IncrementOwnedTotal(int vehicleOrigIndex) { }
+    public void SetCurrAfterSellPositionsForVehicleList(int vehicleOrigIndex) { }
+    public void DisconnectTrailerManually(int trailerSlotIndex) { }
+    public void SetBothAreConnTheseTavcKillTheseRightAway(bool newStatus) { }
+    public void ChangeCompareWithUssedDropDownMenuStatus(bool newStatus) { }
+    public void SetRandVehicleIndexSureStatus(bool newStatus) { }
+    public void SelectGarageForFreeModeScene(int selectedGarageIndex) { }
+    public void ControlRatingsTimer(int timerIndex) { }
+    public void SetRotateSpeedOfMainVehicle(float rotateSpeed, float rotateOffset) { }
+    public void ZoomCamForChassisPosCamSelection(float zoomSpeed, float zoomDistance) { }
+    public void PlayClick1AudClip() { }
+    public void PlayClick2AudClip() { }
+    public void PlayClick3AudClip() { }
+    public void PlayClick4AudClip() { }
+    public void ResetFromLoadingScreen() { }
+    public void MainInitialWorkForCustomizationScene() { }
+    public void NotFreeModeSoNoActiveJobIndexVariable() { }
+    public void ResetSomeThingsFromSaveLoad() { }
+    public void LoadSaveFilesForCurrSavedGarage() { }
+    public void FindVehiclesThatArentConnectedAllGas() { }
+    public void ShowHidePlayerStuffRelatedToCurrentJobSetting() { }
+    public void ShowPlayerCashStatsOnCurrVehicle() { }
+    public void DisablePreviousVehicleNameText() { }
+    public void EnableVehiclesNameText() { }
+    public void UpdateRandVehicleIndex() { }
+    public void SetRandVehicleFreeMode() { }
+    public void ShowQuitConfirmMenu() { }
+    public void PlayerCustomBackButtonFunctionalityUsed() { }
+    public void ResetAllPlayerVehicleBoughtStatus() { }
+    public void DisconnectAllMainTrailersWhenChangingOwnedVehicleType() { }
+    public void TurnOffCanBuyAtOnceCapIfHit() { }
+    public void SetSimplerCanConnPossibilityStatusTrueForAllConnAre() { }
+    public void BackUpPosForOneGarage() { }
+    public void OpenCloseAllGaragesForVehiclesPos() { }
+    public void DecrementNoOfOwnedTrucks() { }
+    public void DecrementNoOfOwnedSemiTrailers() { }
+    public void DecrementNoOfOwnedRigidTrailers() { }
+    public void SeverAllOwnedJobLinkedVehicles() { }
+    public void SeverOwnedVehicleJobVehiclesProcess1() { }
+    public void SeverOwnedVehicleJobVehiclesProcess2() { }
+    public void TempfirstAndNewAssettNameCompareSeveAndJobTransAndResetsAll() { }
+    public void ResetButtColorAndTotalStars() { }
+    public void ResetAOJComGasStarsIndicatorScaling() { }
+    public void ResetMaterialTravelButtIndicatorStars() { }
+    public void ResetResistancesCompComGasMatlRelatedMain() { }
+    public void ResetRoadBuilderButtIndicator() { }
+    public void ResetAllJobTagsMore() { }
+    public void CloseActiveJobDetailsOnCompeleteProgressTracker() { }
+    public void ResetNewJobVehiclesTags() { }
+    public void GetVehicleTraffic23SpeedCap() { }
+    public void WriteAllJobRelatedTags() { }
+    public void SaveFlagTruckDetails() { }
+    public void BuySkinMakerShop() { }
+    public void ResetQNGATGDArrays() { }
+
+    [Header("EmergencyFuelMenu :")]
+    public int emergencyFuelPrice;
     public static MyGameManager myGameManagerinstance { get { return instance; } }
 
     [Header("JobCompletedMenu and PauseMenu :")]

@@ -236,4 +236,27 @@ public class MyGarageSceneCamera : MonoBehaviour
 	public void MakeThisOutSideCamera(float newDistance)
 	{
 	}
+
+	public void SetCamToLookOrAwayFromVehicle(bool lookAtVehicle)
+	{
+	}
+
+	public void SetCamToReportPos(bool newStatus, int vehicleTopSpeed)
+	{
+	}
+
+	public enum CamRotDirecType
+	{
+		X_Pos
+	}
+
+	public void RotateCameraAroundFunct(CamRotDirecType rotDirection, float rotSpeed)
+	{
+		allowRotation = true;
+	}
+
+	public void DisableCameraRotation()
+	{
+		allowRotation = false;
+	}
 }

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using PELLANOR.VehiclePhysics2;
 
 /// <summary>
 /// Tells the driving scripts which camera references to use: the tutorial's own cameras, or the
@@ -13,11 +14,14 @@ public class MyReferencesManager : MonoBehaviour
     public class ReferencesSettings
     {
         public bool NonLocalcameras;
+        public bool LocalcamerasAt3ndPerson, drivingTruck, drivingCar, saveInfoAtStartPoints;
     }
 
     public ReferencesSettings AssigningReferences = new ReferencesSettings();
 
     public bool ReAssigningReferencesNeeded;
+
+    public VehicleController ThisVehicleController, TruckController, CarController;
 
     private void Awake()
     {

@@ -137,7 +137,7 @@ public class MyTrucksIntAttachsMenu : MonoBehaviour
 			{
 				if (this.allIntAttachSectionsMenus[l].GetComponentsInChildren<MyAttachmentsLibraryButton>()[m].gameObject.activeInHierarchy)
 				{
-					this.allIntAttachsPrices[l][m] = componentsInChildren[2].allIntAtatchsInLibrary[l].intAttachmentSelection[m].priceToBuy;
+					this.allIntAttachsPrices[l][m] = componentsInChildren[2].allIntAtatchsInLibrary[l].intAttachmentSelection[m].thisAttachmentPrice;
 				}
 			}
 		}

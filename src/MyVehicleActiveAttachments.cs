@@ -48,6 +48,7 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     [HideInInspector] public Material[] truckIntAttachMats;
     [HideInInspector] public Material[] truckDefaultSteerWheelMats; // material of trucks steering wheels (selectable by player) every truck can have different ones like volvo, sisu etc
     [HideInInspector] public Material[] truckAttachsSteerWheelsMats; // material of trucks steering wheels for trucks with attachments on them (like big truck with fireEx on it)
+    [HideInInspector] public GameObject[] NumOfInstalledIntAttachInEachIntAttachSelection; // parent of the installed attachment in each interior attachment section (its child has MyInstalledAttachment)
     /// <summary>
     /// Check for null before toggling it, since a truck may have no side curtain.
     /// </summary>
@@ -298,6 +299,13 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     public void DoInteriorAttachmentForTrucks(int selectedAttachSectionIndex, int attachmentIndex, bool newStatus)
     {
         
+    }
+
+    /// <summary>
+    /// installs the interior attachment of this index, bought at this price, in the interior attachments menu's open section
+    /// </summary>
+    public void InstallIntAttachment(int attachmentPrice, int attachmentIndex)
+    {
     }
 
 

@@ -595,6 +595,10 @@ public class MyVehicleInputController : MonoBehaviour
     {
     }
 
+    public void ErrorItOutBecauseOfColorMismatch()
+    {
+    }
+
     public void ChangeMiniMapSmallScreenCircleStatus(bool newStatus)
     {
     }

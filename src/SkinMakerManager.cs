@@ -39,8 +39,9 @@ public class SkinMakerManager : MonoBehaviour
 	{
 	}
 
-	public void ExportCurrSkin()
+	public byte[] ExportCurrSkin()
 	{
+		return null;
 	}
 
 	private void ApplySavedSkin()
@@ -48,6 +49,10 @@ public class SkinMakerManager : MonoBehaviour
 	}
 
 	private SkinMakerMenu SkinMakerMenuScript;
+
+	//names that go into the exported skin's file name
+	public string TankName;
+	public string Teamname;
 
 	[SerializeField]
 	private MyVehicleActiveAttachments VehiclePaintsScript;

@@ -160,7 +160,7 @@ public partial class SkinMakerMenu : MonoBehaviour
     //mix menu
     private void SaveNewlyMadeSkin()
     {
-        SkinMakerManagerScript.UpdateTexture();
+        SkinMakerManagerScript.SaveCurrSkin();
     }
 
     //import/export skin menu
@@ -178,7 +178,7 @@ public partial class SkinMakerMenu : MonoBehaviour
     {
         if(GalImgPaintWorks.imageToSave != null)
         {
-            SkinMakerManagerScript.ImportNewSkin(GalImgPaintWorks.imageToSave);
+            SkinMakerManagerScript.ApplyImportedNewSkin(GalImgPaintWorks.imageToSave);
         }
         else
         {
@@ -191,7 +191,7 @@ public partial class SkinMakerMenu : MonoBehaviour
     {
         int maxSize = 512;
 
-        NativeFilePicker.ExportFile(SkinMakerManagerScript.GetTextureChangesDetector().GetBytes(), delegate (string path) {
+        NativeFilePicker.ExportFile(SkinMakerManagerScript.ExportCurrSkin(), delegate (string path) {
             if(path != null)
             {
                 NativeGallery.ImageProperties imageProperties = NativeGallery.GetImageProperties(path);

@@ -28,7 +28,7 @@ public class TeleportDriverMenu : MonoBehaviour
         {
             // Rechecked on every enable so garages unlocked since the last opening become
             // selectable.
-            if (GameplayManager.mainMenusManagerScript.CheckIfSelectedGarageIsActiveOrNot(i))
+            if (MyGameManager.instance.playerRecordFile.assettTypesIDOwnedStatus[4][i] == 1)
             {
                 allTeleportToGarageButts[i].interactable = true;
             }
@@ -41,19 +41,15 @@ public class TeleportDriverMenu : MonoBehaviour
 
     private void TeleportDriverToSelectedGarage(int selectedGarageIndex)
     {
-        // Runs stage 1 and then stage 2 before the garage flag is set and the garage selection
-        // click is simulated.
-        GameplayManager.instance.GotoStage(1);
-        GameplayManager.instance.GotoStage(2);
-
-        GameplayManager.mainMenusManagerScript.SetIfPlayerIsGarage(true, selectedGarageIndex);
-
-        // Simulate Garage Menu Chooser Click
-        GameplayManager.mainMenusManagerScript.garageMenuChecker.garagesManager.DoSelectNewGarage(true);
+        // Selects the garage as the free-mode garage choice does, which loads its scene.
+        MyGameManager.instance.SelectGarageForFreeModeScene(selectedGarageIndex);
     }
 
     private void CloseThisMenu()
     {
-        GameplayManager.mainMenusManagerScript.GotoMenu(3);
+        // Undoes what MyTruckDriver did when it opened this menu.
+        gameObject.SetActive(false);
+        MyVehicleInputController.instance.enabled = true;
+        MyAppControllerScript.instance.mainMenuIsOpen = false;
     }
 }

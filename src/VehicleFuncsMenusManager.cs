@@ -25,7 +25,7 @@ public class VehicleFuncsMenusManager : MonoBehaviour
         mainMenuButt.interactable = true;
 
         // Looked up on every enable, so a truck changed while the menu was hidden is picked up.
-        GameObject condition = GameplayManager.instance.GetNewControlledTruckD();
+        Transform condition = MyVehicleInputController.instance.GetReqdActiveVehicle(0);
 
         // Unity's bool conversion also treats a destroyed object as absent. currTruckVFScript can
         // therefore be null.

@@ -21,6 +21,9 @@ public class VehicleProfiles : MonoBehaviour {
 	[HideInInspector]
 	public int PlayerBuyPrice;
 	public string[] vehicleInfo;
+	public int thisVehicleType;
+	public bool gotSpecialDrivingPoints;
+	public float vehicleTopSpeed;
 	[Space(10)]
 	[Header("Only if Its A Truck")]
 	public MyGameManager.TruckType truckType;

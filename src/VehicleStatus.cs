@@ -111,4 +111,10 @@ public class VehicleStatus : ScriptableObject
     public byte[] light_colour_change;
 
     public int trailersLightsEquals;
+
+    public int thisVehicleOrigArrayIndex, thisVehicleRelatedOrigIndex, vehicleTypeIndex, vehicleOtherColorIndex;
+
+    public string vehicleName;
+
+    public float dirtOpacityValue;
 }

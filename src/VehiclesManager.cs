@@ -11,6 +11,8 @@ public class VehiclesManager : MonoBehaviour
 
     public int TotalEngineOilDrain;
 
+    public bool vehicleOnAndRunning, vehicleOnAndRunningButNotBecauseof3DTouchStick;
+
     [Serializable]
     public class ActiveVehicle
     {

@@ -7,5 +7,6 @@ namespace SyvoVan
     /// </summary>
     public class Rope : MonoBehaviour
     {
+        public float restLength;
     }
 }

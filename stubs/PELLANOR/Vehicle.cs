@@ -12,5 +12,14 @@ namespace PELLANOR.Common.Vehicles
         public Vector3 roadNormal = Vector3.up;
         public Vector3 forwardVector { get { return transform.forward; } }
         public MonoBehaviour behavior { get { return this; } }
+        /// <summary>Getters of the game's build of the package, read by its escort vehicle.</summary>
+        public float GetSetTotalSpeed() { return speed; }
+        /// <summary>The trailers hitched one behind another to this vehicle.</summary>
+        public int totalConnectedTrailers
+        {
+            get { int n = 0; for (var v = (this as VehiclePhysics2.VehicleController)?.childVehicle; v != null && n < 16; v = (v as VehiclePhysics2.VehicleController)?.childVehicle) n++; return n; }
+        }
+        public float GetSetMaxSteeringAngle() { var vc = this as VehiclePhysics2.VehicleController; return vc != null ? vc.maxSteerAngle : 0f; }
+        public float GetSetFrontMotorTorque() { var vc = this as VehiclePhysics2.VehicleController; return vc != null ? vc.powertrain.engine.maxTorque : 0f; }
     }
 }

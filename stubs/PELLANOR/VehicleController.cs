@@ -54,6 +54,9 @@ namespace PELLANOR.VehiclePhysics2
         public ModuleManager modules { get { return new ModuleManager(this); } }
         public VehicleInputHandler Input { get { return input; } }
         public float HandbrakeInput { get { return input.Handbrake; } }
+        public float Speed { get { return speed; } }
+        /// <summary>The game's build of the package saves the truck's last data here; nothing to save in the stand-in.</summary>
+        public System.Collections.IEnumerator SaveTruckLastDataAndStatus() { yield break; }
         public Vehicle Vehicle { get { return this; } }
 
         /// <summary>The trailer hitched to this vehicle, if any.</summary>

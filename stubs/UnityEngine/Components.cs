@@ -17,6 +17,7 @@ namespace UnityEngine
         public Color color = Color.white;
         public LightShadows shadows;
         public float shadowNearPlane = 0.2f;
+        public float intensity = 1f;
     }
 
     public class Animation : Behaviour { }
@@ -26,6 +27,27 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
+        public void Clear() { }
+        public struct MinMaxCurve
+        {
+            public float constantMin, constantMax;
+            public MinMaxCurve(float constant) { constantMin = constantMax = constant; }
+            public MinMaxCurve(float min, float max) { constantMin = min; constantMax = max; }
+            public static implicit operator MinMaxCurve(float constant) { return new MinMaxCurve(constant); }
+        }
+        /// <summary>As in Unity, a view of its particle system: setting a value on a copy sets it on the system.</summary>
+        public struct EmissionModule
+        {
+            internal ParticleSystem system;
+            public bool enabled { get { return system.emissionEnabled; } set { system.emissionEnabled = value; } }
+            public MinMaxCurve rateOverTime { get { return system.emissionRate; } set { system.emissionRate = value; } }
+        }
+        bool emissionEnabled = true;
+        MinMaxCurve emissionRate = new MinMaxCurve(10f);
+        public EmissionModule emission { get { return new EmissionModule { system = this }; } }
+        public struct LightsModule { internal ParticleSystem system; public Light light { get { return system.lightsLight; } set { system.lightsLight = value; } } }
+        Light lightsLight;
+        public LightsModule lights { get { return new LightsModule { system = this }; } }
     }
 
     public class Joint : Component

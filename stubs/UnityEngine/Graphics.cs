@@ -26,6 +26,7 @@ namespace UnityEngine
     {
         public static Shader Find(string name) { return new Shader { name = name }; }
         public static int PropertyToID(string name) { return name.GetHashCode(); }
+        public static void SetGlobalVector(string name, Vector4 value) { }
     }
 
     /// <summary>Holds the colours, floats, textures and keywords set on it and returns them.</summary>
@@ -258,6 +259,7 @@ namespace UnityEngine
     {
         public Texture2D texture;
         public Rect rect;
+        public Rect textureRect { get { return rect; } }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect }; }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) { return Create(texture, rect, pivot); }
     }

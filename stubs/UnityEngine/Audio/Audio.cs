@@ -10,6 +10,8 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f, time;
+        public float pitch = 1f, spatialBlend, minDistance = 1f, maxDistance = 500f;
+        public Audio.AudioMixerGroup outputAudioMixerGroup;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; time = 0f; }
         public void Stop() { isPlaying = false; }

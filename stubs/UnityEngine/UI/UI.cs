@@ -24,6 +24,8 @@ namespace UnityEngine.UI
 
     public class RawImage : MaskableGraphic { public Texture texture; }
 
+    public class Outline : UIBehaviour { public Color effectColor = new Color(0f, 0f, 0f, 0.5f); }
+
     public class Text : MaskableGraphic
     {
         string value = "";
@@ -55,6 +57,7 @@ namespace UnityEngine.UI
         [SerializeField] bool m_Interactable = true;
         public ColorBlock colors = ColorBlock.defaultColorBlock;
         public Graphic targetGraphic;
+        public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
         public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
 
         public virtual bool IsInteractable()

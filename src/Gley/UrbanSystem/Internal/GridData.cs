@@ -380,6 +380,11 @@ namespace Gley.UrbanSystem.Internal
             return toReturn;
         }
 
+        public List<int> GetAllPedestrianWaypointsInCell(Vector2Int cellIndex)
+        {
+            return new List<int>(Grid[cellIndex.x].Row[cellIndex.y].PedestrianWaypoints);
+        }
+
         public List<SpawnWaypoint> GetPedestrianSpawnWaypointsForCell(Vector2Int cellIndex, int agentType)
         {
             return GetCell(cellIndex).PedestrianSpawnWaypoints.Where(cond1 => (cond1.AllowedAgents.Contains(agentType))).ToList();

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MRAssetRequest : MonoBehaviour
+{
+    public GameObject[] Attachs_var;
+}

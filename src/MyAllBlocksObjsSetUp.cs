@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// The garage scene's job blocks; ResetAllItems refreshes their colours.
+/// </summary>
+public class MyAllBlocksObjsSetUp : MonoBehaviour
+{
+    public void ResetAllItems()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+//marks a button of an attachments library menu
+public class MyAttachmentsLibraryButton : MonoBehaviour
+{
+}

@@ -1,0 +1,59 @@
+// Stand-in for more of Unity's engine: Animator, WheelCollider, Font and RenderSettings hold what is set on them; an
+// animator plays no motion (its state times advance with the game time), a wheel collider's pose is its own transform's;
+// Gizmos draw nothing.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public struct AnimatorStateInfo { public float normalizedTime; }
+
+    public class Animator : Behaviour
+    {
+        public bool applyRootMotion;
+        public readonly Dictionary<string, int> integers = new Dictionary<string, int>();
+        /// <summary>Each state loops over stateLength seconds (scaled time). A changed parameter starts a transition of
+        /// transitionLength; when it ends, the new state begins at normalizedTime 0, as Unity reports it.</summary>
+        public float stateLength = 1f, transitionLength = 0.25f;
+        float stateStart, transitionEnd = -1f;
+        public void SetInteger(string name, int value)
+        {
+            integers.TryGetValue(name, out int old);
+            integers[name] = value;
+            if (old != value && transitionEnd < 0f) transitionEnd = Time.time + transitionLength;
+        }
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+        {
+            if (transitionEnd >= 0f && Time.time >= transitionEnd) { stateStart = Time.time; transitionEnd = -1f; }
+            return new AnimatorStateInfo { normalizedTime = (Time.time - stateStart) / stateLength };
+        }
+        public void Rebind() { integers.Clear(); stateStart = Time.time; transitionEnd = -1f; }
+    }
+
+    public class WheelCollider : Collider
+    {
+        public float steerAngle, motorTorque, brakeTorque;
+        public void GetWorldPose(out Vector3 pos, out Quaternion quat) { pos = transform.position; quat = transform.rotation; }
+    }
+
+    public class Font : Object { }
+
+    public enum FogMode { Linear = 1, Exponential = 2, ExponentialSquared = 3 }
+
+    public static class RenderSettings
+    {
+        public static bool fog;
+        public static Color fogColor = Color.gray;
+        public static FogMode fogMode = FogMode.ExponentialSquared;
+        public static float fogDensity = 0.01f, reflectionIntensity = 1f;
+        public static Light sun;
+    }
+
+    /// <summary>Editor drawing: nothing is drawn here.</summary>
+    public static class Gizmos
+    {
+        public static Color color = Color.white;
+        public static void DrawLine(Vector3 from, Vector3 to) { }
+        public static void DrawWireSphere(Vector3 center, float radius) { }
+        public static void DrawWireCube(Vector3 center, Vector3 size) { }
+    }
+}
