@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// The garage scene, loaded through Addressables with the gas in the tank and the player's cash.
@@ -14,7 +15,14 @@ public class GarageScene : MonoBehaviour
         instance = this;
     }
 
+    /// <summary>
+    /// The loader stands in the current scene, with the save site object it hides, until the
+    /// scene load replaces them.
+    /// </summary>
     public static void AddressableSceneLoad(string sceneName, float gasInTank, int playerCash)
     {
+        new GameObject("GarageSceneLoader").AddComponent<GarageScene>().CachedSaveSiteObj_Loader = new GameObject("CachedSaveSiteObj_Loader");
+
+        SceneManager.LoadScene(sceneName);
     }
 }

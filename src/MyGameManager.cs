@@ -6,6 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.ResourceManagement.AsyncOperations;
 using UnityEngine.AddressableAssets;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Central manager for the player record, jobs, owned vehicles and garages. Most methods read or
@@ -1761,6 +1762,7 @@ public class MyGameManager : MonoBehaviour
 
     public void OpenCustomizationScene()
     {
+        SceneManager.LoadScene("GarageArea");
     }
 
     public IEnumerator SaveDateAndAssettsMethod()

@@ -48,6 +48,8 @@ namespace UnityEngine
         /// <summary>Forgets every object and all time, and points the data folder at the given path.</summary>
         public static void Reset(string dataFolder)
         {
+            // What the last run left behind counts as destroyed, as at a new start of the player.
+            foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
             objects.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroys.Clear(); Log.Clear(); Errors.Clear();
             pendingScene = null; building = 0; ActiveScene = 0;
             Time.Reset();
