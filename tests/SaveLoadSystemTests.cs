@@ -32,9 +32,33 @@ namespace Tests
         }
 
         [Fact]
-        public void CashIsFormattedAsDollarsAndDigitsOnly()
+        public void ACloudCopyBringsBackTheRecordTheVehicleFilesAndThePrefsAndReloadsTheScene()
         {
-            Assert.Equal("$1234567", SaveLoadSystem.GetFormattedStringFromInt(1234567));
+            Boot();
+            PlayerStatus record = SaveLoadSystem.LoadRecordForGame();
+            record.playerCash = 700;
+            SaveLoadSystem.SaveRecordForGame(record);
+            SaveLoadSystem.SaveVehicleFile(new VehicleStatus { saveLoadName = "tT380", playerBuyPrice = 9000 });
+            PlayerPrefs.SetInt("PlayerXP", 42);
+            PlayerPrefs.SetFloat("ThisGameCamSpeed", 1.5f);
+            PlayerPrefs.SetString("mySavedPlayerName", "Ana");
+
+            byte[] cloudCopy = SaveLoadSystem.GetByteArrayFromClass();
+            SaveLoadSystem.DeletePlayerStatus();
+            SaveLoadSystem.DeleteVehicleFile("tT380");
+            PlayerPrefs.DeleteAll();
+
+            SaveLoadSystem.ConvertByteArrayToDiskAndReloadScene(cloudCopy);
+            MyGameManager before = MyGameManager.instance;
+            Host.Frames(1);
+
+            Assert.Equal(700, SaveLoadSystem.LoadPlayerStatus().playerCash);
+            Assert.Equal(9000, SaveLoadSystem.LoadVehicleFile("tT380").playerBuyPrice);
+            Assert.Equal(42, PlayerPrefs.GetInt("PlayerXP"));
+            Assert.Equal(1.5f, PlayerPrefs.GetFloat("ThisGameCamSpeed"));
+            Assert.Equal("Ana", PlayerPrefs.GetString("mySavedPlayerName"));
+            Assert.NotSame(before, MyGameManager.instance);
+            Assert.Equal(700, MyGameManager.instance.playerRecordFile.playerCash);
         }
     }
 }
