@@ -118,11 +118,12 @@ namespace UnityEngine
             }
         }
 
-        static void Sleep(MonoBehaviour b)
+        /// <summary>OnDisable; a deactivated object's coroutines end, a disabled behaviour's go on, as in Unity.</summary>
+        static void Sleep(MonoBehaviour b, bool objectDeactivated = true)
         {
             if (!b.onEnableDone) return;
             b.onEnableDone = false;
-            StopCoroutines(b, c => true);
+            if (objectDeactivated) StopCoroutines(b, c => true);
             Call(b, "OnDisable", null);
         }
 
@@ -154,7 +155,7 @@ namespace UnityEngine
         internal static void EnabledChanged(Behaviour c)
         {
             if (building > 0 || !(c is MonoBehaviour b) || !b.go.activeInHierarchy) return;
-            if (b.enabledFlag) Wake(b); else Sleep(b);
+            if (b.enabledFlag) Wake(b); else Sleep(b, false);
         }
 
         // ---------- calling by name ----------
@@ -480,10 +481,15 @@ namespace UnityEngine
             Deliver(b, a, "OnTrigger" + phase);
         }
 
+        /// <summary>To the scripts on the collider's object and, where it differs, on its rigidbody's object.</summary>
         static void Deliver(Collider self, Collider other, string callback)
         {
-            foreach (var m in self.gameObject.components.OfType<MonoBehaviour>().ToList())
-                if (m.isActiveAndEnabled) Call(m, callback, other);
+            var targets = new List<GameObject> { self.gameObject };
+            Rigidbody body = self.attachedRigidbody;
+            if (body != null && body.gameObject != self.gameObject) targets.Add(body.gameObject);
+            foreach (var target in targets)
+                foreach (var m in target.components.OfType<MonoBehaviour>().ToList())
+                    if (m.isActiveAndEnabled) Call(m, callback, other);
         }
     }
 
