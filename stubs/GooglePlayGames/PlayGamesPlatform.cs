@@ -15,14 +15,12 @@ namespace GooglePlayGames
     {
         static PlayGamesPlatform instance;
         public static PlayGamesPlatform Instance { get { return instance ?? (instance = new PlayGamesPlatform()); } }
-        public static PlayGamesPlatform Activate() { Social.Active = Instance; return Instance; }
 
         readonly LocalSavedGameClient savedGames = new LocalSavedGameClient();
         public ISavedGameClient SavedGame { get { return savedGames; } }
 
         public bool IsAuthenticated() { return localUser.authenticated; }
         public void Authenticate(Action<SignInStatus> callback) { localUser.Authenticate(ok => callback?.Invoke(SignInStatus.Success)); }
-        public void ManuallyAuthenticate(Action<SignInStatus> callback) { Authenticate(callback); }
         public void ShowLeaderboardUI(string leaderboardId) { Debug.Log("Leaderboard UI shown: " + leaderboardId); }
 
         public void LoadScores(string leaderboardId, LeaderboardStart start, int rowCount, LeaderboardCollection collection, LeaderboardTimeSpan timeSpan, Action<LeaderboardScoreData> callback)
@@ -78,9 +76,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
         {
             string description;
             TimeSpan? playedTime;
-            public Builder WithUpdatedDescription(string description) { this.description = description; return this; }
-            public Builder WithUpdatedPlayedTime(TimeSpan playedTime) { this.playedTime = playedTime; return this; }
-            public Builder WithUpdatedPngCoverImage(byte[] image) { return this; }
             public SavedGameMetadataUpdate Build() { return new SavedGameMetadataUpdate { UpdatedDescription = description, UpdatedPlayedTime = playedTime }; }
         }
     }

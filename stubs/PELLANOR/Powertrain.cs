@@ -17,7 +17,6 @@ namespace PELLANOR.VehiclePhysics2.Powertrain
         public float idleRPM = 650f, revLimiterRPM = 2100f, maxTorque = 1500f, RPM;
         public bool runOnStart = true;
         public bool IsRunning { get; private set; }
-        public float RPMPercent { get { return RPM / revLimiterRPM; } }
         public void StartEngine() { IsRunning = true; if (RPM < idleRPM) RPM = idleRPM; }
         public void StopEngine() { IsRunning = false; }
         internal EngineComponent Copy() { return (EngineComponent)MemberwiseClone(); }
@@ -32,7 +31,6 @@ namespace PELLANOR.VehiclePhysics2.Powertrain
         public float[] forwardGears = { 7f, 4.5f, 3f, 2f, 1.4f, 1f, 0.8f };
         public float reverseGear = 7f, finalGearRatio = 3f;
         public int Gear;
-        public string GearName { get { return Gear < 0 ? "R" : Gear == 0 ? "N" : Gear.ToString(); } }
         public float CurrentRatio { get { return Gear < 0 ? -reverseGear * finalGearRatio : Gear == 0 ? 0f : forwardGears[Gear - 1] * finalGearRatio; } }
         public void ShiftUp() { ShiftInto(Gear + 1); }
         public void ShiftDown() { ShiftInto(Gear - 1); }

@@ -10,17 +10,12 @@ namespace UnityEngine
     public class Mesh : Object
     {
         public Vector3[] vertices = new Vector3[0], normals = new Vector3[0];
-        public Vector2[] uv = new Vector2[0];
         public int[] triangles = new int[0];
         public Color[] colors = new Color[0];
         public Bounds bounds;
-        public int vertexCount { get { return vertices.Length; } }
-        public void RecalculateNormals() { }
-        public void RecalculateBounds() { }
         public void Clear() { vertices = new Vector3[0]; triangles = new int[0]; }
     }
 
-    public class MeshFilter : Component { public Mesh mesh, sharedMesh; }
 
     public class Shader : Object
     {
@@ -35,20 +30,14 @@ namespace UnityEngine
         readonly Dictionary<string, object> props = new Dictionary<string, object>();
         readonly HashSet<string> keywords = new HashSet<string>();
         public Shader shader;
-        public int renderQueue;
 
         public Material(Shader shader) { this.shader = shader; }
         public Material(Material source) { shader = source.shader; name = source.name; foreach (var kv in source.props) props[kv.Key] = kv.Value; keywords.UnionWith(source.keywords); }
 
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-        public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-        public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
 
         T Get<T>(string key, T def) { return props.TryGetValue(key, out object v) && v is T t ? t : def; }
         static string Id(int id) { return "#" + id; }
-        public bool HasProperty(string name) { return props.ContainsKey(name); }
-        public bool HasProperty(int id) { return props.ContainsKey(Id(id)); }
         public void SetColor(string name, Color c) { props[name] = c; }
         public void SetColor(int id, Color c) { props[Id(id)] = c; }
         public Color GetColor(string name) { return Get(name, Color.white); }
@@ -59,8 +48,6 @@ namespace UnityEngine
         public float GetFloat(int id) { return Get(Id(id), 0f); }
         public void SetInt(string name, int v) { props[name] = (float)v; }
         public int GetInt(string name) { return (int)Get(name, 0f); }
-        public void SetVector(string name, Vector4 v) { props[name] = v; }
-        public Vector4 GetVector(string name) { return Get(name, Vector4.zero); }
         public void SetTexture(string name, Texture t) { props[name] = t; }
         public void SetTexture(int id, Texture t) { props[Id(id)] = t; }
         public Texture GetTexture(string name) { return Get<Texture>(name, null); }
@@ -69,10 +56,6 @@ namespace UnityEngine
         public Vector2 GetTextureOffset(string name) { return Get(name + "_ST_offset", Vector2.zero); }
         public void SetTextureScale(string name, Vector2 v) { props[name + "_ST_scale"] = v; }
         public Vector2 GetTextureScale(string name) { return Get(name + "_ST_scale", Vector2.one); }
-        public void EnableKeyword(string k) { keywords.Add(k); }
-        public void DisableKeyword(string k) { keywords.Remove(k); }
-        public bool IsKeywordEnabled(string k) { return keywords.Contains(k); }
-        public void CopyPropertiesFromMaterial(Material m) { foreach (var kv in m.props) props[kv.Key] = kv.Value; }
     }
 
     public class MaterialPropertyBlock
@@ -85,7 +68,6 @@ namespace UnityEngine
         public void SetFloat(int id, float v) { values.SetFloat(id, v); }
         public float GetFloat(string name) { return values.GetFloat(name); }
         public void SetTexture(string name, Texture t) { values.SetTexture(name, t); }
-        public void SetVector(string name, Vector4 v) { values.SetVector(name, v); }
         public void Clear() { }
     }
 
@@ -93,16 +75,12 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true, receiveShadows = true;
-        public Rendering.ShadowCastingMode shadowCastingMode = Rendering.ShadowCastingMode.On;
         Material[] shared = new Material[0];
         bool instanced;
         MaterialPropertyBlock block;
-        public int sortingOrder;
         public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
-        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 
         public Material[] sharedMaterials { get { return (Material[])shared.Clone(); } set { shared = (Material[])(value ?? new Material[0]).Clone(); instanced = false; } }
-        public Material sharedMaterial { get { return shared.Length > 0 ? shared[0] : null; } set { sharedMaterials = new[] { value }; } }
         public Material[] materials
         {
             get
@@ -118,32 +96,21 @@ namespace UnityEngine
     }
 
     public class MeshRenderer : Renderer { }
-    public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh; public void SetBlendShapeWeight(int index, float value) { } }
     public class LineRenderer : Renderer
     {
         Vector3[] points = new Vector3[0];
         public float startWidth, endWidth, widthMultiplier = 1f;
         public Color startColor, endColor;
-        public bool useWorldSpace = true, loop;
         public int positionCount { get { return points.Length; } set { Array.Resize(ref points, value); } }
         public void SetPosition(int i, Vector3 p) { points[i] = p; }
-        public Vector3 GetPosition(int i) { return points[i]; }
-        public void SetPositions(Vector3[] p) { points = (Vector3[])p.Clone(); }
-        public int GetPositions(Vector3[] p) { Array.Copy(points, p, Math.Min(p.Length, points.Length)); return points.Length; }
     }
-    public class TrailRenderer : Renderer { public float time; public bool emitting; public void Clear() { } }
 
     public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, DXT1 = 10, DXT5 = 12, BGRA32 = 14, ETC2_RGBA8 = 47, ASTC_6x6 = 49 }
-    public enum FilterMode { Point, Bilinear, Trilinear }
-    public enum TextureWrapMode { Repeat, Clamp, Mirror, MirrorOnce }
 
     public class Texture : Object
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
-        public FilterMode filterMode;
-        public TextureWrapMode wrapMode;
-        public int anisoLevel;
     }
 
     /// <summary>Real pixels, stored bottom row first as in Unity.</summary>
@@ -152,8 +119,6 @@ namespace UnityEngine
         Color32[] pixels;
         int w, h;
         public TextureFormat format;
-        public static Texture2D whiteTexture { get { var t = new Texture2D(4, 4); t.SetPixels32(Enumerable.Repeat(new Color32(255, 255, 255, 255), 16).ToArray()); return t; } }
-        public static Texture2D blackTexture { get { var t = new Texture2D(4, 4); t.SetPixels32(Enumerable.Repeat(new Color32(0, 0, 0, 255), 16).ToArray()); return t; } }
 
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
         public Texture2D(int width, int height, TextureFormat format, bool mipChain) { this.format = format; Resize(width, height); }
@@ -163,10 +128,7 @@ namespace UnityEngine
         public bool isReadable { get { return true; } }
 
         public bool Resize(int width, int height) { w = width; h = height; pixels = new Color32[w * h]; return true; }
-        public bool Reinitialize(int width, int height) { return Resize(width, height); }
-        public bool Reinitialize(int width, int height, TextureFormat f, bool mip) { format = f; return Resize(width, height); }
         public Color GetPixel(int x, int y) { return pixels[Mathf.Clamp(y, 0, h - 1) * w + Mathf.Clamp(x, 0, w - 1)]; }
-        public Color GetPixelBilinear(float u, float v) { return GetPixel((int)(u * (w - 1)), (int)(v * (h - 1))); }
         public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < w && y < h) pixels[y * w + x] = c; }
         public Color[] GetPixels() { return pixels.Select(p => (Color)p).ToArray(); }
         public Color[] GetPixels(int x, int y, int bw, int bh)
@@ -175,7 +137,6 @@ namespace UnityEngine
             for (int j = 0; j < bh; j++) for (int i = 0; i < bw; i++) r[j * bw + i] = GetPixel(x + i, y + j);
             return r;
         }
-        public Color32[] GetPixels32() { return (Color32[])pixels.Clone(); }
         public void SetPixels(Color[] c) { pixels = c.Select(p => (Color32)p).ToArray(); }
         public void SetPixels(int x, int y, int bw, int bh, Color[] c) { for (int j = 0; j < bh; j++) for (int i = 0; i < bw; i++) SetPixel(x + i, y + j, c[j * bw + i]); }
         public void SetPixels32(Color32[] c) { pixels = (Color32[])c.Clone(); }
@@ -183,8 +144,6 @@ namespace UnityEngine
         public void Apply(bool updateMipmaps) { }
         public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
         public void Compress(bool highQuality) { }
-        public void ReadPixels(Rect source, int destX, int destY) { }
-        public void ReadPixels(Rect source, int destX, int destY, bool recalc) { }
 
         /// <summary>Decodes PNG or JPEG bytes into this texture; false when they are not an image.</summary>
         public bool LoadImage(byte[] data) { return LoadImage(data, false); }
@@ -226,7 +185,6 @@ namespace UnityEngine
             }
         }
 
-        public byte[] EncodeToJPG() { return EncodeToJPG(75); }
         public byte[] EncodeToJPG(int quality)
         {
             using (var ms = new MemoryStream())
@@ -237,11 +195,6 @@ namespace UnityEngine
         }
     }
 
-    public static class ImageConversion
-    {
-        public static bool LoadImage(Texture2D tex, byte[] data) { return tex.LoadImage(data); }
-        public static byte[] EncodeToPNG(Texture2D tex) { return tex.EncodeToPNG(); }
-    }
 
     public class RenderTexture : Texture
     {
@@ -249,10 +202,6 @@ namespace UnityEngine
         public int depth;
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
         public bool Create() { return true; }
-        public void Release() { }
-        public static RenderTexture GetTemporary(int w, int h) { return new RenderTexture(w, h, 0); }
-        public static RenderTexture GetTemporary(int w, int h, int d) { return new RenderTexture(w, h, d); }
-        public static void ReleaseTemporary(RenderTexture t) { }
     }
 
     public class Sprite : Object
@@ -263,11 +212,4 @@ namespace UnityEngine
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect }; }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) { return Create(texture, rect, pivot); }
     }
-
-    public class GraphicsStandIn { }
-}
-
-namespace UnityEngine.Rendering
-{
-    public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
 }

@@ -18,7 +18,6 @@ namespace UnityEngine
         public virtual string name { get { return objName; } set { objName = value; } }
         public HideFlags hideFlags { get; set; }
 
-        public int GetInstanceID() { return id; }
 
         public static bool operator ==(Object a, Object b)
         {
@@ -35,7 +34,6 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { if (obj) Host.Destroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { if (obj) Host.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -71,7 +69,6 @@ namespace UnityEngine
         internal bool keptAcrossScenes;
         public string tag = "Untagged";
         public int layer;
-        public bool isStatic;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, new Type[0]) { }
@@ -124,7 +121,6 @@ namespace UnityEngine
         public T GetComponentInParent<T>() { return transform.GetComponentInParent<T>(); }
         public T[] GetComponentsInParent<T>() { return transform.GetComponentsInParent<T>(); }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null); }
         public void SendMessage(string methodName, object value)
         {
             foreach (var b in components.OfType<MonoBehaviour>().ToList()) Host.Call(b, methodName, value);
@@ -135,10 +131,8 @@ namespace UnityEngine
         public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
         public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
         public static GameObject[] FindGameObjectsWithTag(string tag) { return Host.AllObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray(); }
-        public static GameObject CreatePrimitive(PrimitiveType type) { var g = new GameObject(type.ToString()); g.AddComponent<MeshRenderer>(); return g; }
     }
 
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 
     public class Component : Object
     {
@@ -181,8 +175,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public void SendMessage(string methodName) { go.SendMessage(methodName, null); }
-        public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component
@@ -204,7 +196,6 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken, started, onEnableDone;
-        public bool useGUILayout = true;
 
         public static void print(object message) { Debug.Log(message); }
 

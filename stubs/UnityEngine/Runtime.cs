@@ -15,16 +15,11 @@ namespace UnityEngine
     {
         public static float timeScale = 1f;
         public static float fixedDeltaTime = 0.02f;
-        public static float maximumDeltaTime = 0.3333f;
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
-        public static float timeSinceLevelLoad { get { return time; } }
-        public static float fixedTime { get { return time; } }
-        public static float smoothDeltaTime { get { return deltaTime; } }
-        public static float fixedUnscaledDeltaTime { get { return fixedDeltaTime; } }
         public static int frameCount { get; private set; }
 
         internal static void Reset() { timeScale = 1f; deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = 0f; frameCount = 0; }
@@ -42,7 +37,6 @@ namespace UnityEngine
 
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17 }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-    public enum SystemLanguage { English = 10, Spanish = 34, Indonesian = 26, Turkish = 37, Portuguese = 28, French = 14, German = 15, Russian = 30, Unknown = 42 }
 
     public static class Application
     {
@@ -57,22 +51,14 @@ namespace UnityEngine
                 return path;
             }
         }
-        public static string dataPath { get { return persistentDataPath; } }
-        public static string temporaryCachePath { get { return persistentDataPath; } }
         /// <summary>A setting, with the phone's value as the default.</summary>
         public static RuntimePlatform platform = RuntimePlatform.Android;
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static bool isEditor { get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.LinuxEditor; } }
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
-        public static int targetFrameRate = -1;
         public static string version = "1.0";
         public static string identifier = "com.game.truck";
-        public static SystemLanguage systemLanguage = SystemLanguage.English;
-        public static bool runInBackground;
         public static readonly List<string> OpenedUrls = new List<string>();
 
         public static void OpenURL(string url) { OpenedUrls.Add(url); Console.WriteLine("[open url] " + url); }
-        public static void Quit() { Quitting = true; }
         public static bool Quitting;
     }
 
@@ -125,20 +111,15 @@ namespace UnityEngine
         }
         public static void Log(object message) { Write("", message); }
         public static void Log(object message, Object context) { Write("", message); }
-        public static void LogFormat(string format, params object[] args) { Write("", string.Format(format, args)); }
         public static void LogWarning(object message) { Host.Log.Add("warning: " + message); }
         public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Write("error: ", message); }
         public static void LogError(object message, Object context) { Write("error: ", message); }
-        public static void LogErrorFormat(string format, params object[] args) { Write("error: ", string.Format(format, args)); }
         public static void LogException(Exception e) { Write("exception: ", e); }
         public static void DrawLine(Vector3 a, Vector3 b) { }
         public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
         public static void DrawLine(Vector3 a, Vector3 b, Color c, float d) { }
-        public static void DrawRay(Vector3 a, Vector3 b) { }
-        public static void DrawRay(Vector3 a, Vector3 b, Color c) { }
         public static void Assert(bool condition) { if (!condition) LogError("Assertion failed"); }
-        public static bool isDebugBuild = false;
     }
 
     public static class Resources
@@ -149,7 +130,6 @@ namespace UnityEngine
         public static Object Load(string path) { return Registered.TryGetValue(path, out Object o) ? o : null; }
         public static T[] LoadAll<T>(string path) where T : Object { return Registered.Where(kv => kv.Key.StartsWith(path)).Select(kv => kv.Value).OfType<T>().ToArray(); }
         public static T[] FindObjectsOfTypeAll<T>() where T : Object { return Object.FindObjectsOfType<T>(true); }
-        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
     }
 
     /// <summary>Public fields and [SerializeField] private ones, as Unity's JsonUtility writes them.</summary>
@@ -179,11 +159,8 @@ namespace UnityEngine
             ContractResolver = new UnityFields(), ReferenceLoopHandling = ReferenceLoopHandling.Ignore, ObjectCreationHandling = ObjectCreationHandling.Replace
         };
 
-        public static string ToJson(object obj) { return JsonConvert.SerializeObject(obj, Settings); }
-        public static string ToJson(object obj, bool prettyPrint) { return JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, Settings); }
         public static T FromJson<T>(string json) { return JsonConvert.DeserializeObject<T>(json, Settings); }
         public static object FromJson(string json, Type type) { return JsonConvert.DeserializeObject(json, type, Settings); }
-        public static void FromJsonOverwrite(string json, object target) { JsonConvert.PopulateObject(json, target, Settings); }
     }
 
     public class YieldInstruction { }
@@ -219,14 +196,12 @@ namespace UnityEngine
     {
         public bool isDone { get; internal set; }
         public float progress { get { return isDone ? 1f : 0.9f; } }
-        public bool allowSceneActivation = true;
         public int priority;
         public event Action<AsyncOperation> completed;
         internal void Complete() { isDone = true; completed?.Invoke(this); }
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeReference : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
@@ -237,13 +212,10 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)] public class MultilineAttribute : Attribute { public MultilineAttribute() { } }
     [AttributeUsage(AttributeTargets.Field)] public class ColorUsageAttribute : Attribute { public ColorUsageAttribute(bool a) { } public ColorUsageAttribute(bool a, bool b) { } }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } public RequireComponent(Type t, Type u) { } }
-    [AttributeUsage(AttributeTargets.Class)] public class DisallowMultipleComponent : Attribute { }
     [AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public class ExecuteAlways : Attribute { }
     [AttributeUsage(AttributeTargets.Class)] public class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
     [AttributeUsage(AttributeTargets.Class)] public class DefaultExecutionOrder : Attribute { public DefaultExecutionOrder(int order) { } }
     [AttributeUsage(AttributeTargets.Class)] public class CreateAssetMenuAttribute : Attribute { public string fileName, menuName; public int order; }
     [AttributeUsage(AttributeTargets.Method)] public class ContextMenu : Attribute { public ContextMenu(string name) { } }
-    [AttributeUsage(AttributeTargets.Method)] public class RuntimeInitializeOnLoadMethodAttribute : Attribute { }
     [AttributeUsage(AttributeTargets.Class)] public class HelpURLAttribute : Attribute { public HelpURLAttribute(string url) { } }
 }

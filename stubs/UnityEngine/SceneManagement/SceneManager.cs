@@ -8,21 +8,16 @@ namespace UnityEngine.SceneManagement
     {
         public int buildIndex { get; internal set; }
         public string name { get { return buildIndex >= 0 && buildIndex < Host.SceneNames.Length ? Host.SceneNames[buildIndex] : "Scene" + buildIndex; } }
-        public bool isLoaded { get { return true; } }
         public bool IsValid() { return true; }
-        public GameObject[] GetRootGameObjects() { return System.Linq.Enumerable.ToArray(Host.RootObjects()); }
     }
 
     public enum LoadSceneMode { Single, Additive }
 
     public static class SceneManager
     {
-        public static int sceneCountInBuildSettings { get { return Host.SceneNames.Length; } }
-        public static int sceneCount { get { return 1; } }
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
 
         public static Scene GetActiveScene() { return new Scene { buildIndex = Host.ActiveScene }; }
-        public static Scene GetSceneByBuildIndex(int index) { return new Scene { buildIndex = index }; }
         public static void LoadScene(int sceneBuildIndex) { Host.RequestScene(sceneBuildIndex); }
         public static void LoadScene(string sceneName) { Host.RequestScene(IndexOf(sceneName)); }
         public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { LoadScene(sceneBuildIndex); }
@@ -31,7 +26,6 @@ namespace UnityEngine.SceneManagement
         public static AsyncOperation LoadSceneAsync(string sceneName) { return Async(IndexOf(sceneName)); }
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode) { return Async(sceneBuildIndex); }
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return Async(IndexOf(sceneName)); }
-        public static AsyncOperation UnloadSceneAsync(int sceneBuildIndex) { return new AsyncOperation { isDone = true }; }
 
         static int IndexOf(string sceneName)
         {

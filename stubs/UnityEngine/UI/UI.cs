@@ -134,11 +134,8 @@ namespace UnityEngine.UI
         [SerializeField] float m_MinValue, m_MaxValue = 1f, m_Value;
         [SerializeField] bool m_WholeNumbers;
         public SliderEvent onValueChanged { get { return Own(this, ref m_OnValueChanged); } set { m_OnValueChanged = value; value.owner = this; } }
-        public float minValue { get { return m_MinValue; } set { if (m_MinValue != value) { m_MinValue = value; Set(m_Value, true); } } }
         public float maxValue { get { return m_MaxValue; } set { if (m_MaxValue != value) { m_MaxValue = value; Set(m_Value, true); } } }
-        public bool wholeNumbers { get { return m_WholeNumbers; } set { if (m_WholeNumbers != value) { m_WholeNumbers = value; Set(m_Value, true); } } }
         public virtual float value { get { return m_Value; } set { Set(value, true); } }
-        public virtual void SetValueWithoutNotify(float input) { Set(input, false); }
 
         void Set(float input, bool notify)
         {
@@ -166,7 +163,6 @@ namespace UnityEngine.UI
         public DropdownEvent onValueChanged { get { return Own(this, ref m_OnValueChanged); } set { m_OnValueChanged = value; value.owner = this; } }
         public List<OptionData> options { get { return m_Options; } set { m_Options = value; RefreshShownValue(); } }
         public int value { get { return m_Value; } set { Set(value, true); } }
-        public void SetValueWithoutNotify(int input) { Set(input, false); }
 
         /// <summary>As Unity's: nothing happens when the value is unchanged or there are no options; else it is clamped.</summary>
         void Set(int input, bool notify)
@@ -181,8 +177,6 @@ namespace UnityEngine.UI
             OptionData d = m_Value >= 0 && m_Value < m_Options.Count ? m_Options[m_Value] : null;
             if (captionText != null) captionText.text = d?.text ?? "";
         }
-        public void AddOptions(List<string> options) { foreach (var s in options) m_Options.Add(new OptionData(s)); RefreshShownValue(); }
-        public void ClearOptions() { m_Options.Clear(); m_Value = 0; RefreshShownValue(); }
     }
 
     /// <summary>Typing is the host's: it activates the field, sets text (onValueChanged fires) and deactivates it (onEndEdit fires).</summary>
@@ -199,7 +193,6 @@ namespace UnityEngine.UI
         public OnChangeEvent onValueChanged { get { return Own(this, ref m_OnValueChanged); } set { m_OnValueChanged = value; value.owner = this; } }
         public SubmitEvent onEndEdit { get { return Own(this, ref m_OnEndEdit); } set { m_OnEndEdit = value; value.owner = this; } }
         public string text { get { return m_Text; } set { SetText(value, true); } }
-        public void SetTextWithoutNotify(string input) { SetText(input, false); }
 
         void SetText(string input, bool notify)
         {
@@ -210,19 +203,6 @@ namespace UnityEngine.UI
             if (textComponent != null) textComponent.text = input;
             if (notify) onValueChanged.Invoke(input);
         }
-        public void ActivateInputField() { if (IsActive() && IsInteractable()) isFocused = true; }
-        public void DeactivateInputField() { if (!isFocused) return; isFocused = false; onEndEdit.Invoke(m_Text); }
     }
 
-    public class ScrollRect : UIBehaviour
-    {
-        public class ScrollRectEvent : UnityEvent<Vector2> { }
-        ScrollRectEvent m_OnValueChanged;
-        public RectTransform content;
-        public Vector2 normalizedPosition;
-        public ScrollRectEvent onValueChanged { get { return Own(this, ref m_OnValueChanged); } }
-        public float horizontalNormalizedPosition { get { return normalizedPosition.x; } set { SetPosition(new Vector2(value, normalizedPosition.y)); } }
-        public float verticalNormalizedPosition { get { return normalizedPosition.y; } set { SetPosition(new Vector2(normalizedPosition.x, value)); } }
-        void SetPosition(Vector2 p) { if (p == normalizedPosition) return; normalizedPosition = p; onValueChanged.Invoke(p); }
-    }
 }
