@@ -43,7 +43,6 @@ namespace UnityEngine
         public static int ActiveScene;
         /// <summary>The fixed length of one frame, in seconds.</summary>
         public static float FrameLength = 0.02f;
-        public static bool EchoLog;
 
         /// <summary>Forgets every object and all time, and points the data folder at the given path.</summary>
         public static void Reset(string dataFolder)
@@ -59,7 +58,6 @@ namespace UnityEngine
         }
 
         internal static void Register(GameObject g) { objects.Add(g); }
-        internal static void Renumber(Object o) { }
         public static IEnumerable<GameObject> AllObjects() { return objects.Where(g => !g.destroyed).ToList(); }
         public static IEnumerable<GameObject> RootObjects() { return AllObjects().Where(g => g.transform.parent == null); }
         internal static int RootIndex(Transform t) { return RootObjects().ToList().IndexOf(t.gameObject); }
@@ -263,7 +261,6 @@ namespace UnityEngine
                 case CustomYieldInstruction cy: return phase == "update" && !cy.keepWaiting;
                 case Coroutine other: return phase == "update" && other.Done;
                 case AsyncOperation op: return phase == "update" && op.isDone;
-                case IAwaitable a: return phase == "update" && a.IsDone;
                 default: return phase == "update";
             }
         }
@@ -317,13 +314,6 @@ namespace UnityEngine
         }
 
         public static void Frames(int n) { for (int i = 0; i < n; i++) Frame(); }
-
-        /// <summary>Runs frames until the condition holds, at most max frames; says whether it held.</summary>
-        public static bool RunUntil(Func<bool> condition, int max = 1000)
-        {
-            for (int i = 0; i < max; i++) { if (condition()) return true; Frame(); }
-            return condition();
-        }
 
         // ---------- destroy ----------
 
@@ -493,5 +483,4 @@ namespace UnityEngine
         }
     }
 
-    internal interface IAwaitable { bool IsDone { get; } }
 }

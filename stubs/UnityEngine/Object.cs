@@ -11,7 +11,7 @@ namespace UnityEngine
     public class Object
     {
         static int nextId;
-        readonly int id = ++nextId;
+        int id = ++nextId;
         internal bool destroyed;
         string objName = "";
 
@@ -40,8 +40,7 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject.keptAcrossScenes = true;
         }
 
-        internal Object CloneShallow() { var c = (Object)MemberwiseClone(); c.destroyed = false; Host.Renumber(c); return c; }
-        internal void SetId() { }
+        internal Object CloneShallow() { var c = (Object)MemberwiseClone(); c.destroyed = false; c.id = ++nextId; return c; }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Host.Instantiate(original, null, false, null); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Host.Instantiate(original, parent, false, null); }

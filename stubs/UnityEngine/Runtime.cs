@@ -56,10 +56,8 @@ namespace UnityEngine
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static string version = "1.0";
         public static string identifier = "com.game.truck";
-        public static readonly List<string> OpenedUrls = new List<string>();
 
-        public static void OpenURL(string url) { OpenedUrls.Add(url); Console.WriteLine("[open url] " + url); }
-        public static bool Quitting;
+        public static void OpenURL(string url) { Console.WriteLine("[open url] " + url); }
     }
 
     public static class PlayerPrefs
@@ -107,7 +105,6 @@ namespace UnityEngine
             string line = kind + message;
             Host.Log.Add(line);
             if (kind != "") Host.Errors.Add(line);
-            if (Host.EchoLog) Console.Error.WriteLine(line);
         }
         public static void Log(object message) { Write("", message); }
         public static void Log(object message, Object context) { Write("", message); }
