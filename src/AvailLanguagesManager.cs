@@ -9,7 +9,7 @@ public class AvailLanguagesManager : MonoBehaviour
 {
     public static AvailLanguagesManager instance;
 
-    public static string[] currAvailLangsArr = new string[9];
+    public static string[] currAvailLangsArr = new string[9] { "English", "Spanish", "Indonesian", "Turkish", "Portuguese", "French", "German", "Russian", "" };
 
     public int currAvaiLangIndex;
 
@@ -21,5 +21,14 @@ public class AvailLanguagesManager : MonoBehaviour
     public void SetCurrLanguageTextOnDropDownWithCallbackFunc(Dropdown dropDownToSet, string[] englishTexts, string[] spanishTexts, string[] indonesianTexts,
         string[] turkishTexts, string[] portugeseTexts, string[] frenchTexts, string[] germanTexts, string[] russianTexts)
     {
+        // The language index in use is the Languages order, so the arrays are taken in that order.
+        string[] currLangTexts = new string[][] { englishTexts, spanishTexts, indonesianTexts, turkishTexts, portugeseTexts, frenchTexts, germanTexts, russianTexts }[currAvaiLangIndex];
+
+        for (int i = 0; i < dropDownToSet.options.Count; i++)
+        {
+            dropDownToSet.options[i].text = currLangTexts[i];
+        }
+
+        dropDownToSet.RefreshShownValue();
     }
 }

@@ -30,6 +30,7 @@ public class GetAllTranslationTextsBeforeHand : MonoBehaviour //on some canvas o
             for (int i = 0; i < allRawTextsFound.Length; i++)
             {
                 allReqdTextsForTranslation[i] = allRawTextsFound[i];
+                allReqdEnglishTexts[i] = allRawTextsFound[i].text;
             }
 
         }
@@ -44,6 +45,7 @@ public class GetAllTranslationTextsBeforeHand : MonoBehaviour //on some canvas o
             for (int i = 0; i < allRawTextsFound.Length; i++)
             {
                 allReqdTextsForTranslation[i] = allRawTextsFound[i];
+                allReqdEnglishTexts[i] = allRawTextsFound[i].text;
             }
         }
         else

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds the selected language.
+/// The selected language, kept in the player record (playerLanguageSequence), which the
+/// translation managers read.
 /// </summary>
 public class LangaugesManager : MonoBehaviour
 {
@@ -9,7 +10,11 @@ public class LangaugesManager : MonoBehaviour
 
     public enum Languages { English, Spanish, Indonesian, Turkish, Portuguese, French, German, Russian }
 
-    public Languages SelectedLanguage;
+    public Languages SelectedLanguage
+    {
+        get { return (Languages)MyGameManager.instance.GetSelectedLanguage(); }
+        set { MyGameManager.instance.SaveNewPlayerLanguage((int)value); }
+    }
 
     private void Awake()
     {

@@ -9,12 +9,13 @@ public class MultiKeyDictionary<T1, T2, T3> : Dictionary<T1, Dictionary<T2, T3>>
 	{
 		get
 		{
-			return null;
+			return base[key];
 		}
 	}
 
 	public bool ContainsKey(T1 key1, T2 key2)
 	{
-		return default(bool);
+		Dictionary<T2, T3> innerDictionary;
+		return base.TryGetValue(key1, out innerDictionary) && innerDictionary.ContainsKey(key2);
 	}
 }

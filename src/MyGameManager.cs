@@ -48,7 +48,7 @@ public class MyGameManager : MonoBehaviour
     public MyAdsManager myAdsMangScript;
     public MyCloudSaveManager myCloudSaveLoadMangScript;
 
-    private Text[] allShowPlayerCashTexts;
+    [SerializeField] private Text[] allShowPlayerCashTexts;   //every text of this scene that shows the player's cash...
 
     private string[] allTrailerTypeNames;
     /// <summary>
@@ -294,6 +294,8 @@ public class MyGameManager : MonoBehaviour
             myAdsMangScript = gameObject.GetComponent<MyAdsManager>();
         }
 
+        ShowNewProfilePhoto();
+
         CheckAppPlatform();
     }
 
@@ -315,6 +317,8 @@ public class MyGameManager : MonoBehaviour
         AddSavedJobIntoTheMainListAccordinglyFirst();
 
         UpdateAllJobsListInStart();
+
+        AddRemoveCash(0);   //shows the record's cash in this scene's cash texts...
 
         DoFreshSceneSetup();
     }
@@ -483,9 +487,18 @@ public class MyGameManager : MonoBehaviour
     }
 
 
+    /// <summary>
+    /// The saved profile photo, if the player picked one, becomes the photo every profile panel shows.
+    /// </summary>
     public void ShowNewProfilePhoto()
     {
+        string profPhotoPath = Application.persistentDataPath + "/playerProfPhoto.png";
 
+        if (System.IO.File.Exists(profPhotoPath))
+        {
+            currProfilePhotoTexture = new Texture2D(2, 2);
+            currProfilePhotoTexture.LoadImage(System.IO.File.ReadAllBytes(profPhotoPath));
+        }
     }
 
     public void ShowNewFlagsMatSkinTex()
@@ -1628,7 +1641,7 @@ public class MyGameManager : MonoBehaviour
     [Header("CustomizationSceneManager :")]
     public static int trucksTotalLenght = 22, semiTrailersTotalLenght = 10, rigidTrailersTotalLenght = 8, vehiclesTotalLenght = 41;   //global vehicle index: trucks, semi trailers, rigid trailers, then the excavator
     public static int tempIntForCurrPlayerLocation;
-    public int playerCash { get { return playerRecordFile.playerCash; } set { playerRecordFile.playerCash = value; } }
+    public int playerCash { get { return playerRecordFile.playerCash; } set { AddRemoveCash(value - playerRecordFile.playerCash); } }   //a change shows in the cash texts
     public int saveFileVersion { get { return playerRecordFile.thisFileVer; } }
     public MyAdsManager rewardVideo { get { return myAdsMangScript; } }
     public Texture defaultProfPicTexture;

@@ -46,6 +46,8 @@ public class MyTutorialMenu : MonoBehaviour
         {
             currSlideCamTargetObj = allTutorialSlidesCamTargets[currSlideIndex];
         }
+        currentlyMovingCam = true;
+        StartCoroutine(SetTutorialCamPos(2f));
         
         //Saving this key value only on game start. TrafficSignalSpeedSet script will load this and will make traffic flow ON,
         // at New City trafficSignals. Without this starting tutorial will appear as completely dead city ...
@@ -133,7 +135,7 @@ public class MyTutorialMenu : MonoBehaviour
     /// <summary>
     /// Fn called from inspector on button pressed, like play etc
     /// </summary>
-    private void MoveToNextSlide()
+    public void MoveToNextSlide()
     {
         //enabling next slide obj ...
         currSlideIndex++;
@@ -154,18 +156,18 @@ public class MyTutorialMenu : MonoBehaviour
         }
         //AGAIN SETTING CAM TO RELOAD TIME FOR NEXT SLIDE ...
         currentlyMovingCam = true;  
+        StartCoroutine(SetTutorialCamPos(2f));
     }
 
     /// <summary>
     /// Fn to I-Type Player Name ...
     /// </summary>
-    void SavePlayerName()
+    public void SavePlayerName()
     {
         // Empty text leaves any previously saved name unchanged.
-        if (EditPlayerNameInpField.transform.GetChild(0).GetComponent<Text>().text.Length > 0)
+        if (EditPlayerNameInpField.text.Length > 0)
         {
-            PlayerPrefs.SetString("mySavedPlayerName",
-                EditPlayerNameInpField.transform.GetChild(0).GetComponent<Text>().text);
+            PlayerPrefs.SetString("mySavedPlayerName", EditPlayerNameInpField.text);
         }
     }
 
@@ -173,7 +175,7 @@ public class MyTutorialMenu : MonoBehaviour
     /// <summary>
     /// Whenever tutorial finishes, this Fn gets called from inspector ...
     /// </summary>
-    void AllWorkDone()
+    public void AllWorkDone()
     {
         #region Reassigning references to Real Mount For Driving Player ...
         MyReferencesManager.instance.ReAssigningReferencesNeeded = true;

@@ -101,6 +101,7 @@ public partial class PauseMenu : MonoBehaviour
         // is set by now.
         myGameMangScript.PauseMenuObj = this.gameObject;
         mPauseManager.pauseState = PauseManager.PauseState.Paused;
+        UpdatePlayerProfileStats();
     }
     void OnDisable()
     {// Called when the object this script is attached to goes inactive or disabled.

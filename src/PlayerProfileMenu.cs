@@ -58,6 +58,8 @@ public class PlayerProfileMenu : MonoBehaviour
 			this.myGameMangScript.currProfilePhotoTexture = texture2D;
 			// This is the same path OnEnable checks, so the photo shows again on later visits.
 			File.WriteAllBytes(Application.persistentDataPath + "/playerProfPhoto.png", texture2D.EncodeToPNG());
+			// The pause menu shows its photo frame once this key is set.
+			PlayerPrefs.SetInt("PlayerProfPhoto", 1);
 			this.profilePhotoRawImageObj.enabled = true;
 			this.profilePhotoRawImageObj.texture = texture2D;
 		});

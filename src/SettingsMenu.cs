@@ -410,6 +410,9 @@ public class SettingsMenu : MonoBehaviour
     {
         SortOutTranslationArrays();
 
+        // The bloom override is fetched before the first language pass, which applies it.
+        PPVolumeScript.profile.TryGet(out PP_BloomEffect);
+
         // Setting value raises onValueChanged, but no listener is attached until InitialSetup
         // runs. The language is therefore applied only by the explicit call there.
         SelectedLanguage.value = (int)LangaugesManager.instance.SelectedLanguage;
@@ -681,8 +684,7 @@ public class SettingsMenu : MonoBehaviour
 
     private void ChangeBloomEffectStatus()
     {
-        // Relies on PP_BloomEffect having been fetched by the TryGet call in
-        // ApplySavedValuesOnAllDropDowns.
+        // Relies on PP_BloomEffect having been fetched by the TryGet call in Start.
         PP_BloomEffect.active = BloomEffectStatus.value == 0 ? false : true;
 
         AvailLanguagesManager.instance.SetCurrLanguageTextOnDropDownWithCallbackFunc(BloomEffectStatus, OffOnEnglish, OffOnSpanish, OffOnIndonesian, OffOnTurkish, OffOnPortugese, OffOnFrench, OffOnGerman, OffOnRussian);
@@ -695,6 +697,9 @@ public class SettingsMenu : MonoBehaviour
         AvailLanguagesManager.instance.currAvaiLangIndex = SelectedLanguage.value;
 
         LangaugesManager.instance.SelectedLanguage = (LangaugesManager.Languages)SelectedLanguage.value;
+
+        // The scene's static texts follow the newly selected language.
+        thisSceneTranslationMangScript.SelectNewLanguage();
 
         // The texts are replaced first. Then each handler runs again to apply its current value
         // and set its label.

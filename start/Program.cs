@@ -7,8 +7,8 @@ namespace Start
 {
     /// <summary>
     /// Plays Unity's part: loads the first scene, runs the frames and reads typed commands from standard input, one a
-    /// line, until its end: click NAME, type NAME TEXT, frames N, screen, log, quit. NAME is an object's name or the
-    /// label of a button. The data folder is the one that GAME_DATA_DIR names (else ./data).
+    /// line, until its end: click NAME, type NAME TEXT, select NAME OPTION, enter NAME ZONE, leave NAME ZONE, frames N,
+    /// screen, log, quit. NAME is an object's name or the label of a button. The data folder is the one that GAME_DATA_DIR names (else ./data).
     /// </summary>
     public static class Program
     {
@@ -58,6 +58,18 @@ namespace Start
                     Host.Frames(FramesAfterInput);
                     Console.Write(ScreenText.Render());
                     break;
+                case "select":
+                    Select(parts[1], parts.Length > 2 ? parts[2] : "");
+                    Host.Frames(FramesAfterInput);
+                    Console.Write(ScreenText.Render());
+                    break;
+                case "enter":
+                case "leave":
+                    string[] pair = (parts.Length > 2 ? parts[1] + " " + parts[2] : "").Split(' ');
+                    Touch(pair[0], pair.Length > 1 ? pair[1] : "", command == "enter" ? "Enter" : "Exit");
+                    Host.Frames(FramesAfterInput);
+                    Console.Write(ScreenText.Render());
+                    break;
                 case "frames":
                     Host.Frames(int.Parse(parts[1]));
                     break;
@@ -68,7 +80,7 @@ namespace Start
                     foreach (string l in Host.Log) Console.WriteLine(l);
                     break;
                 default:
-                    Console.WriteLine("commands: click NAME | type NAME TEXT | frames N | screen | log | quit");
+                    Console.WriteLine("commands: click NAME | type NAME TEXT | select NAME OPTION | enter NAME ZONE | leave NAME ZONE | frames N | screen | log | quit");
                     break;
             }
         }
@@ -94,6 +106,31 @@ namespace Start
             if (button == null) throw new ArgumentException("no active button '" + name + "'");
             if (!button.interactable) { Console.WriteLine("'" + name + "' is not interactable"); return; }
             button.onClick.Invoke();
+        }
+
+        /// <summary>Chooses an option of an active dropdown, by its text or its index; the dropdown's event fires.</summary>
+        public static void Select(string name, string option)
+        {
+            Dropdown dropdown = UnityEngine.Object.FindObjectsOfType<Dropdown>().FirstOrDefault(d => d.name == name);
+            if (dropdown == null) throw new ArgumentException("no active dropdown '" + name + "'");
+            int index = dropdown.options.FindIndex(o => o.text == option);
+            dropdown.value = index >= 0 ? index : int.Parse(option);
+        }
+
+        /// <summary>Delivers a trigger contact, as the physics engine does when an object enters or leaves a zone: the
+        /// colliders of the two objects named, phase Enter or Exit.</summary>
+        public static void Touch(string name, string zone, string phase)
+        {
+            Collider a = ColliderOf(name), b = ColliderOf(zone);
+            Host.Trigger(a, b, phase);
+        }
+
+        static Collider ColliderOf(string name)
+        {
+            GameObject g = Host.AllObjects().FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+            Collider c = g != null ? g.GetComponent<Collider>() : null;
+            if (c == null) throw new ArgumentException("no active object with a collider '" + name + "'");
+            return c;
         }
 
         /// <summary>Types into an active input field, as the on-screen keyboard does: the text, then the end of the edit.</summary>

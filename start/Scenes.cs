@@ -60,6 +60,13 @@ namespace Start
         }
 
         static readonly string[] languageNames = { "English", "Spanish", "Indonesian", "Turkish", "Portuguese", "French", "German", "Russian" };
+        static readonly string[] translationFields = { "englishStrings", "spanishStrings", "indonesianStrings", "turkishStrings", "portugeseStrings", "frenchStrings", "germanStrings", "russianStrings" };
+        static readonly string[][] translations =
+        {
+            new[] { "Player Profile", "Perfil del jugador", "Profil Pemain", "Oyuncu Profili", "Perfil do Jogador", "Profil du joueur", "Spielerprofil", "Профиль игрока" },
+            new[] { "Select Language", "Seleccionar idioma", "Pilih Bahasa", "Dil Seçin", "Selecionar Idioma", "Choisir la langue", "Sprache wählen", "Выбор языка" },
+            new[] { "Settings", "Ajustes", "Pengaturan", "Ayarlar", "Configurações", "Paramètres", "Einstellungen", "Настройки" },
+        };
 
         /// <summary>What both scenes hold: the kept root, the game manager with its profile and language menus.</summary>
         static GameObject BuildCommon(SceneWiring wiring)
@@ -70,11 +77,33 @@ namespace Start
             Obj("IAPManager", general.transform, "MyIAPManager");
             GameObject cloudSave = Obj("CloudSaveManager", general.transform, "MyCloudSaveManager");
             Obj("GoogleCloudManager", cloudSave.transform, "MyGPGSManager");
-            GameObject settingsMenu = Obj("SettingsMenu", general.transform, "SettingsMenu");
-            Obj("SignInMenu", settingsMenu.transform, "UserSignInMenu");
-            settingsMenu.SetActive(false);
+            Obj("LanguagesManager", general.transform, "LangaugesManager", "AvailLanguagesManager");
+
+            // The scene's own holders that the menus reach through their instance.
+            Obj("SceneReferences", null, "ReferencesManager", "MyReferencesManager", "CamerasManager", "PlayerStats", "NewUserHelpManager",
+                "MyRewardedAssets", "SettingVehicleCountIntegrated_Instance", "ChangeScrollRectScript");
 
             GameObject canvas = Obj("Canvas", null);
+            // Collects the texts of the canvas for the translation tables.
+            canvas.AddComponent(SceneWiring.GameAssembly.GetType("GetAllTranslationTextsBeforeHand"));
+
+            // The settings menu, closed until opened: its language dropdown and its close button.
+            GameObject settingsMenu = Obj("SettingsMenu", canvas.transform, "SettingsMenu");
+            Text settingsTitle = Label(settingsMenu.transform, "Title", "Settings");
+            var languageDropdown = SceneWiring.Child<Dropdown>(settingsMenu.transform, "LanguageDropdown");
+            languageDropdown.options = languageNames.Select(n => new Dropdown.OptionData(n)).ToList();
+            var closeSettings = ButtonWithLabel(settingsMenu.transform, "CloseSettingsButton", "Close");
+            Obj("SignInMenu", settingsMenu.transform, "UserSignInMenu");
+            settingsMenu.SetActive(false);
+            var volume = SceneWiring.Child<UnityEngine.Rendering.Volume>(settingsMenu.transform, "PostProcessVolume");
+            volume.profile.Add<UnityEngine.Rendering.Universal.Bloom>();
+            wiring.Set("SettingsMenu.SettingsMenuObj", (c, f) => settingsMenu);
+            wiring.Set("SettingsMenu.SelectedLanguage", (c, f) => languageDropdown);
+            wiring.Set("SettingsMenu.CloseMenuButton", (c, f) => closeSettings);
+            wiring.Set("SettingsMenu.PPVolumeScript", (c, f) => volume);
+            // The shadow distance sits in a row of its own, which the shadows setting hides.
+            var shadowsDistance = SceneWiring.Child<Dropdown>(SceneWiring.Child<Transform>(settingsMenu.transform, "ShadowsDistanceRow"), "ShadowsDistance");
+            wiring.Set("SettingsMenu.ShadowsDistance", (c, f) => shadowsDistance);
 
             // The profile menu is open in the scene; DoFreshSceneSetup closes it and the first-time setup opens it.
             GameObject profileMenu = Obj("EditPlayerProfileMenu", canvas.transform);
@@ -85,6 +114,8 @@ namespace Start
             var saveProfile = ButtonWithLabel(profileMenu.transform, "SaveProfileButton", "Save");
             var photoButton = ButtonWithLabel(profileMenu.transform, "ProfilePhotoButton", "Photo");
             var photo = SceneWiring.Child<RawImage>(profileMenu.transform, "ProfilePhoto");
+            var closeProfile = ButtonWithLabel(profileMenu.transform, "CloseProfileButton", "Close");
+            profileMenu.AddComponent(SceneWiring.GameAssembly.GetType("CloseThisMenu"));
 
             GameObject languageMenu = Obj("LanguageMenu", canvas.transform);
             Label(languageMenu.transform, "Title", "Select Language");
@@ -93,6 +124,16 @@ namespace Start
 
             // The profile menu script sits on the game manager's object, which it takes with GetComponent.
             Obj("GameManager", null, "MyGameManager", "MyAdsManager", "PlayerProfileMenu");
+            wiring.Set("CloseThisMenu.closeThisMenuButton", (c, f) => closeProfile);
+
+            // The static texts of the scene in the game's eight languages, in MyTranslationManager's order.
+            Obj("Translations", null, "MyTranslationManager");
+            wiring.Set("MyTranslationManager.allMenusTextsObjs", (c, f) => new[] { profileMenu.transform.Find("Title").GetComponent<Text>(), languageMenu.transform.Find("Title").GetComponent<Text>(), settingsTitle });
+            for (int l = 0; l < translationFields.Length; l++)
+            {
+                int language = l;
+                wiring.Set("MyTranslationManager." + translationFields[l], (c, f) => translations.Select(t => t[language]).ToArray());
+            }
             wiring.Set("MyGameManager.EditPlayerProfileMenuObj", (c, f) => profileMenu);
             wiring.Set("MyGameManager.playerLanguageSelectionMenu", (c, f) => languageMenu);
             wiring.Set("MyGameManager.playerLanguageSelectionMenuButts", (c, f) => languageButtons);
@@ -120,6 +161,48 @@ namespace Start
             wiring.Set("PauseMenu.PlayerCashText", (c, f) => pauseCash);
             wiring.Set("PauseMenu.OpenGarageSceneButton", (c, f) => garageButton);
             wiring.Set("PauseMenu.CloseMenuButton", (c, f) => closePause);
+            wiring.Set("MyGameManager.allShowPlayerCashTexts", (c, f) => new[] { pauseCash });
+            // The profile panel: the photo in its frame, the name, the XP level and its progress.
+            Image photoFrame = SceneWiring.Child<Image>(pauseMenu, "ProfilePhotoFrame");
+            photoFrame.enabled = false;
+            RawImage pausePhoto = SceneWiring.Child<RawImage>(photoFrame.transform, "ProfilePhoto");
+            pausePhoto.enabled = false;
+            wiring.Set("PauseMenu.profilePhotoImageObj", (c, f) => pausePhoto);
+            foreach (string text in new[] { "PlayerNameText", "CurrXPLevelText", "TargetXPLevelEndPointText", "CurrProgressInTargetXPLevelText" })
+            {
+                Text shown = Label(pauseMenu, text, "");
+                wiring.Set("PauseMenu." + text, (c, f) => shown);
+            }
+            Button settingsButton = ButtonWithLabel(pauseMenu, "SettingsMenuButton", "Settings");
+            wiring.Set("PauseMenu.SettingsMenuButton", (c, f) => settingsButton);
+            wiring.Set("PauseMenu.SettingsMenu", (c, f) => canvas.transform.Find("SettingsMenu").gameObject);
+
+            // The tutorial: its slides, the next button, the name field with its save button, and the done button,
+            // wired to the menu's handlers as the scene's OnClick lists hold them; its close button hides it.
+            GameObject tutorial = Obj("TutorialMenu", canvas.transform, "MyTutorialMenu", "CloseThisMenu");
+            GameObject[] slides = new[] { "Welcome", "Drive", "Deliver" }.Select(n => Obj(n + "Slide", tutorial.transform)).ToArray();
+            for (int i = 0; i < slides.Length; i++)
+            {
+                Label(slides[i].transform, "Text", tutorialSlideTexts[i]);
+                slides[i].SetActive(i == 0);
+            }
+            Transform[] camTargets = slides.Select((s, i) => SceneWiring.Child<Transform>(tutorial.transform, "CamTarget" + i)).ToArray();
+            for (int i = 0; i < camTargets.Length; i++) camTargets[i].position = new Vector3(10f * i, 2f, -5f);
+            var tutorialName = SceneWiring.Child<InputField>(slides[0].transform, "TutorialNameInput");
+            tutorialName.textComponent = Label(tutorialName.transform, "Text", "");
+            Button saveName = ButtonWithLabel(slides[0].transform, "SaveNameButton", "Save Name");
+            Button nextSlide = ButtonWithLabel(tutorial.transform, "NextSlideButton", "Next");
+            Button tutorialDone = ButtonWithLabel(slides[slides.Length - 1].transform, "TutorialDoneButton", "Done");
+            Button closeTutorial = ButtonWithLabel(tutorial.transform, "CloseTutorialButton", "Close Tutorial");
+            var tutorialMenu = (MyTutorialMenu)tutorial.GetComponent(typeof(MyTutorialMenu));
+            nextSlide.onClick.AddListener(tutorialMenu.MoveToNextSlide);
+            saveName.onClick.AddListener(tutorialMenu.SavePlayerName);
+            tutorialDone.onClick.AddListener(tutorialMenu.AllWorkDone);
+            wiring.Set("MyTutorialMenu.allTutorialSlidesObjs", (c, f) => slides);
+            wiring.Set("MyTutorialMenu.allTutorialSlidesCamTargets", (c, f) => camTargets);
+            wiring.Set("MyTutorialMenu.nextSlideButton", (c, f) => nextSlide);
+            wiring.Set("MyTutorialMenu.EditPlayerNameInpField", (c, f) => tutorialName);
+            wiring.Set("CloseThisMenu.closeThisMenuButton", (c, f) => c.gameObject == tutorial ? closeTutorial : (object)c.transform.Find("CloseProfileButton").GetComponent<Button>());
 
             Obj("AppController", null, "MyAppControllerScript");
             Obj("Environment", null, "EnviorenmentalSettings", "VehiclesManager");
@@ -128,7 +211,14 @@ namespace Start
             Obj("MinimapCamera", null, "Camera", "MyMinimapCamera");
             Obj("Cameras", null, "MyCameraChanger");
             // The driver on foot, moved by the two on-screen joysticks.
-            Obj("Driver", null, "Rigidbody", "CapsuleCollider", "PELLANOR.Common.Vehicles.Vehicle", "MyVehicleInputController", "MyTruckDriver");
+            GameObject driver = Obj("Driver", null, "Rigidbody", "CapsuleCollider", "PELLANOR.Common.Vehicles.Vehicle", "MyVehicleInputController", "MyTruckDriver");
+            driver.tag = "player";
+            wiring.Set("MyTutorialMenu.myDriverObj", (c, f) => driver);
+
+            // A zone that hides its objects, a street lamp and its sound, while the player is inside.
+            GameObject zone = Obj("CityZone", null, "BoxCollider", "MyEnabDisabObjectsAndSound");
+            GameObject[] zoneObjects = { Obj("StreetLamp", null), Obj("StreetSound", null, "AudioSource") };
+            wiring.Set("MyEnabDisabObjectsAndSound.ObjectsToEnabDisab", (c, f) => zoneObjects);
             GameObject joysticks = Obj("DriverJoysticks", canvas.transform);
             GameObject moveJoystick = Obj("MoveDriverJoystick", joysticks.transform, "MyJoystick");
             GameObject rotateJoystick = Obj("RotateDriverJoystick", joysticks.transform, "MyJoystick");
@@ -159,7 +249,10 @@ namespace Start
             wiring.Set("CustomizationSceneManager.allMenusButtons", (c, f) => menuButtons);
             wiring.Set("CustomizationSceneManager.allMenus", (c, f) => menus);
             wiring.Set("CustomizationSceneManager.allShowPlayerCashTexts", (c, f) => cashTexts);
+            wiring.Set("MyGameManager.allShowPlayerCashTexts", (c, f) => cashTexts);
         }
+
+        static readonly string[] tutorialSlideTexts = { "Welcome, driver! What is your name?", "Drive with the wheel and the pedals.", "Deliver the cargo to earn cash and XP." };
 
         // The garage's menus by their index in CustomizationSceneManager.allMenus, and the scripts on them.
         static readonly string[] garageMenuNames = { "OwnedVehiclesMenu", "BuyVehiclesMenu", "TrailersMenu", "PartsMenu", "PaintMenu", "AttachmentsMenu", "JobsMenu", "BuyAssettsMenu", "ReportMenu" };

@@ -30,6 +30,32 @@ namespace Tests
             Host.Frames(Start.Program.FramesAfterInput);
         }
 
+        protected static void Select(string name, string option)
+        {
+            Start.Program.Select(name, option);
+            Host.Frames(Start.Program.FramesAfterInput);
+        }
+
+        protected static void Touch(string name, string zone, string phase)
+        {
+            Start.Program.Touch(name, zone, phase);
+            Host.Frames(Start.Program.FramesAfterInput);
+        }
+
+        /// <summary>A new player's first launch through the profile and language menus.</summary>
+        protected void BootAsNewPlayer(string name)
+        {
+            Boot();
+            Type("PlayerNameInput", name);
+            Click("SaveProfileButton");
+            Click("English");
+        }
+
+        protected static string TextOf(string path)
+        {
+            return GameObject.Find(path).GetComponent<UnityEngine.UI.Text>().text;
+        }
+
         protected static bool Shown(string path)
         {
             return GameObject.Find(path) != null;
