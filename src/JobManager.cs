@@ -47,6 +47,7 @@ public class JobManager : MonoBehaviour
 
     private void Awake()
     {
+        instance = this;
     }
 
     public void TaskCompleted(bool donePerfectParking, VehicleProfiles connJobVehicleVPScript)

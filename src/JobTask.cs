@@ -120,6 +120,7 @@ public class JobTask : MonoBehaviour
 
     public string GetMyUniqueNameForThisPoint()
     {
-        return null;
+        // The point's object name is the key of its distances in TestCalculateDistances.
+        return gameObject.name;
     }
 }

@@ -28,7 +28,7 @@ public class MyAppControllerScript : MonoBehaviour
     public int[] activeLoadMyJobsArray = new int[8];
     public Transform activeOrNewJobtransform;
 
-    private int[] activeJobSeq;
+    private int[] activeJobSeq = new int[0];
     private bool serverJobsOpen;
 
     private void Awake()
@@ -43,6 +43,11 @@ public class MyAppControllerScript : MonoBehaviour
     public int[] GetActiveJobSeq()
     {
         return activeJobSeq;
+    }
+
+    public void SetActiveJobSeq(int[] newActiveJobSeq)
+    {
+        activeJobSeq = newActiveJobSeq;
     }
 
     public bool GetOrChangeServerJobsOpen()

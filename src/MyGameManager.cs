@@ -185,8 +185,8 @@ public class MyGameManager : MonoBehaviour
     private List<int[]> allRigidTrucksJobsList;
     private List<int[]> allQJobsList;
 
-    private int totJobsForAnyOwnedVehicleType;
-    private int totJobsForAnyQJobVehicleType;
+    private int totJobsForAnyOwnedVehicleType = 3;
+    private int totJobsForAnyQJobVehicleType = 2;
 
     private bool initialJobsListUpdateDone;
 
@@ -195,8 +195,8 @@ public class MyGameManager : MonoBehaviour
     public int[] allNormJobTrailersIndexesFromMainList;
 
     /// <summary>
-    /// NormalJobs is 0 and QuickJobs is 1. These are the same 0/1 values that the job methods read
-    /// from newJobValues[0] and selJobCategory.
+    /// NormalJobs is 0 and QuickJobs is 1, the values a job keeps at [0] and selJobCategory holds
+    /// (the job layout is in MyJobsOrganizer.MakeAJobWithRandomValues).
     /// </summary>
     public enum VehicleJobType { NormalJobs, QuickJobs }
 
@@ -555,6 +555,37 @@ public class MyGameManager : MonoBehaviour
     /// </summary>
     void UpdateAllJobsListInStart()
     {
+        //every owned trailer type keeps its jobs, and there are always quick jobs to take...
+        for (int t = 0; t < playerRecordFile.mLTrSingle.Count; t++)
+        {
+            if (!allSemiTruckTrailersJobsList.Exists(job => job[5] == playerRecordFile.mLTrSingle[t]))
+            {
+                allSemiTruckTrailersJobsList.AddRange(myJobsOrganizerScript.CreateJobsForAnyVehicleCategory(-1, playerRecordFile.mLTrSingle[t], totJobsForAnyOwnedVehicleType, false));
+            }
+        }
+
+        allSemiTruckTrailersJobsList.RemoveAll(job => job[1] == 0 && !playerRecordFile.mLTrSingle.Contains(job[5]));
+
+        if (!allQJobsList.Exists(job => job[1] == 0))
+        {
+            allQJobsList.AddRange(myJobsOrganizerScript.GetMixedQuickJobs(totJobsForAnyQJobVehicleType));
+        }
+
+        //each job has its place in the status tables of its list...
+        int[][][] allFreshJobsLists = GetAllFreshUpdatedJobsLists();
+
+        foreach (int[][] jobStatusTable in new int[][][] { playerRecordFile.numberOfTimesPlayedAndFinishedJob, playerRecordFile.jobStatusList,
+            playerRecordFile.itsComYearStatusList, playerRecordFile.itsDelTimeStatusList, playerRecordFile.delTimeCounterList })
+        {
+            for (int l = 0; l < jobStatusTable.Length; l++)
+            {
+                if (jobStatusTable[l].Length < allFreshJobsLists[l].Length)
+                {
+                    Array.Resize(ref jobStatusTable[l], allFreshJobsLists[l].Length);
+                }
+            }
+        }
+
         AddMixQjobsInToTheMainList();
 
         GetUpdatedNormJobsVehiclesLists();
@@ -564,6 +595,7 @@ public class MyGameManager : MonoBehaviour
         // trucks. The rigid call also passes mLTruck.
         SaveLoadSystem.SaveRecordForJobsList(allSemiTruckTrailersJobsList, 1, playerRecordFile.mLTrSingle, playerRecordFile.mLTrDouble, playerRecordFile.mLTrTriple);
         SaveLoadSystem.SaveRecordForJobsList(allRigidTrucksJobsList, 2, playerRecordFile.mLTruck, playerRecordFile.mLTrSingle, playerRecordFile.mLTrDouble, playerRecordFile.mLTrTriple);
+        SaveLoadSystem.SaveRecordForJobsList(allQJobsList, 3);
 
         initialJobsListUpdateDone = true;
     }
@@ -647,13 +679,17 @@ public class MyGameManager : MonoBehaviour
 
     /// <summary>
     /// The counters below are cleared whether or not the ad was watched to the end. The flag only
-    /// decides whether AddMixQjobsInToTheMainList runs first.
+    /// decides whether the quick jobs not taken are replaced by new ones, first.
     /// </summary>
     public void RefreshQJobsCategoryListAfterWatchingAds(bool watchedCompleteAd)
     {
         if (watchedCompleteAd)
         {
-            AddMixQjobsInToTheMainList();
+            allQJobsList.RemoveAll(job => job[1] == 0);
+
+            UpdateAllJobsListInStart();
+
+            selectJobsMenuScript.CreateAllJobTicketsFromFreshJobsLists();
         }
 
         for (int i = 0; i < playerRecordFile.visdForThisPackedAdSingle.Length; i++)
@@ -752,16 +788,19 @@ public class MyGameManager : MonoBehaviour
 
 
     /// <summary>
-    /// The record is written before loading starts. newJobValues[0] equal to QuickJobs (1) picks
-    /// the quick-job loader, and any other value picks the owned-vehicle loader.
+    /// The record is written before loading starts. newJobValues is the job's {list, index}; the
+    /// job's own category QuickJobs (1) picks the quick-job loader, and any other value picks the
+    /// owned-vehicle loader.
     /// </summary>
     public void LoadVehiclesForNewJobAndApplySettings(int[] newJobValues)
     {
         SaveSomeValuesBforTakingNewJob(newJobValues);   //this saves and its also part of reseting records for this next job system...
 
-        if (newJobValues[0] == (int)VehicleJobType.QuickJobs) { StartCoroutine(LoadQJobVehiclesForActiveJob(newJobValues)); }
+        int[] newJob = GetAllFreshUpdatedJobsLists()[newJobValues[0]][newJobValues[1]];
 
-        else { StartCoroutine(LoadOwnedVehiclesForActiveJob(newJobValues)); }
+        if (newJob[0] == (int)VehicleJobType.QuickJobs) { StartCoroutine(LoadQJobVehiclesForActiveJob(newJob)); }
+
+        else { StartCoroutine(LoadOwnedVehiclesForActiveJob(newJob)); }
     }
 
     /// <summary>
@@ -819,8 +858,8 @@ public class MyGameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Reads [1] as the truck count, [2] as the truck prefab index, [3] as the trailer count and
-    /// [4] as the trailer prefab index. Trucks are loaded before trailers, the reverse of the
+    /// Reads [1] as the truck count, [2] as the truck prefab index, [4] as the trailer count and
+    /// [5] as the trailer prefab index. Trucks are loaded before trailers, the reverse of the
     /// quick-job loader.
     /// </summary>
     IEnumerator LoadOwnedVehiclesForActiveJob(int[] selectedJobValues)
@@ -829,8 +868,8 @@ public class MyGameManager : MonoBehaviour
 
         int selectedNumTrucks = selectedJobValues[1];
         int selectedOrigTruckIndex = selectedJobValues[2];
-        int selectedNumTrailers = selectedJobValues[3];
-        int selectedOrigTrailerIndex = selectedJobValues[4];
+        int selectedNumTrailers = selectedJobValues[4];
+        int selectedOrigTrailerIndex = selectedJobValues[5];
 
         Debug.Log("loadingActually TrailervertsCount : " + selectedMultiTrailerTypeIndex);
 
@@ -1002,13 +1041,13 @@ public class MyGameManager : MonoBehaviour
 
     /// <summary>
     /// Order matters here. LoadSomeValuesAfterFinishingActiveJob zeroes the play count at the job's
-    /// own [0] and [1], so the increment has to come after it or it is wiped out.
+    /// list and index, so the increment has to come after it or it is wiped out.
     /// </summary>
     public void ResetActiveJobValuesRecordAndApplySettings(int selectedJobListIndex, int selectedJobIndex)
     {
         ResetSomeValuesInSelectedOrigJobArray(selectedJobListIndex, selectedJobIndex);
 
-        LoadSomeValuesAfterFinishingActiveJob(GetAllFreshUpdatedJobsLists()[selectedJobListIndex][selectedJobIndex]);
+        LoadSomeValuesAfterFinishingActiveJob(new int[] { selectedJobListIndex, selectedJobIndex });
 
         playerRecordFile.numberOfTimesPlayedAndFinishedJob[selectedJobListIndex][selectedJobIndex] += 1; //must add after...
 
@@ -1784,8 +1823,28 @@ public class MyGameManager : MonoBehaviour
         yield return null;
     }
 
+    /// <summary>
+    /// Ends the job in progress, if there is one: it is found in its list by its values, its
+    /// vehicles are released, and the record no longer holds it.
+    /// </summary>
     public void FinishActiveJobAndDoWhatIsRequiredToBeDone()
     {
+        int[] activeJobValues = playerRecordFile.activeJobValues;
+
+        if (activeJobValues == null)
+        {
+            return;
+        }
+
+        int activeJobListIndex = activeJobValues[0] == (int)VehicleJobType.QuickJobs ? 2 : 0;
+        int activeJobIndex = Array.FindIndex(GetAllFreshUpdatedJobsLists()[activeJobListIndex], job => System.Linq.Enumerable.SequenceEqual(job, activeJobValues));
+
+        playerRecordFile.activeJobValues = null;
+        ReleaseAllAddressables();
+
+        GetAllFreshUpdatedJobsLists()[activeJobListIndex][activeJobIndex][1] = 0;  //a quick job can be taken again too...
+
+        ResetActiveJobValuesRecordAndApplySettings(activeJobListIndex, activeJobIndex);
     }
 
     [Header("MyIAPManager :")]

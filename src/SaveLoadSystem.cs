@@ -116,8 +116,8 @@ public static class SaveLoadSystem
     }
 
     /// <summary>
-    /// List kind 1 is the semi-truck trailer jobs, kept in the record as the normal jobs; the
-    /// rigid-truck jobs (kind 2) have no place of their own in the record.
+    /// List kind 1 is the semi-truck trailer jobs, kept in the record as the normal jobs, and kind 3
+    /// the quick jobs; the rigid-truck jobs (kind 2) have no place of their own in the record.
     /// </summary>
     public static void SaveRecordForJobsList(List<int[]> MyJobsList, int MyJobsListKind, params List<int>[] MyJobTypesLists)
     {
@@ -126,6 +126,10 @@ public static class SaveLoadSystem
         if (MyJobsListKind == 1)
         {
             MyPlayerStatus.savedNormJobArraysListDone = new List<int[]>(MyJobsList);
+        }
+        else if (MyJobsListKind == 3)
+        {
+            MyPlayerStatus.savedQJobArraysListDone = new List<int[]>(MyJobsList);
         }
 
         SaveRecordForGame(MyPlayerStatus);

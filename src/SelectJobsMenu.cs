@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -106,6 +107,8 @@ public partial class SelectJobsMenu : MonoBehaviour
     private void OnEnable()
     {
         OpenNewJobsCategory(0);
+
+        ChangeCurrJobInProgressMsgStatus(myGameMangScript.playerRecordFile.activeJobValues != null);
     }
 
     private void Start()
@@ -131,6 +134,8 @@ public partial class SelectJobsMenu : MonoBehaviour
         cancelCurrJobButton.onClick.AddListener(() => ChangeJobTicketButtonStatusForActiveJob(true));
 
         CloseThisMenuButton.onClick.AddListener(CloseThisMenu);
+
+        CreateAllJobTicketsFromFreshJobsLists();
     }
 
     private void ShowAdForQJobListRefresh()
@@ -199,6 +204,8 @@ public partial class SelectJobsMenu : MonoBehaviour
     {
         DeSelectPrevSelectedJob();
 
+        selectedJobCategorySeq = activeJobCategorySeq;
+        selectedOwnedVehiclesJobTypeListSeq = activeOwnedVehiclesJobTypeListSeq;
         selectedJobTicketButton = newJobButton;
         selectedJobTicketButton.gameObject.layer = LayerMask.NameToLayer("BuildMenu");
         // The selected ticket is made non-interactable so it cannot be selected again while it is
@@ -241,7 +248,7 @@ public partial class SelectJobsMenu : MonoBehaviour
 
         // Outside screens 0 and 1 the ticket is left non-interactable.
         if ((MyAppControllerScript.instance.activeAppScreen == 0
-            && MyAppControllerScript.instance.GetActiveJobSeq() != GetCurrSelectedJobValuesArray())
+            && !MyAppControllerScript.instance.GetActiveJobSeq().SequenceEqual(GetCurrSelectedJobValuesArray()))
             || MyAppControllerScript.instance.activeAppScreen == 1)
         {
             ChangeJobTicketButtonStatusForSelectedJob(true);
@@ -378,6 +385,8 @@ public partial class SelectJobsMenu : MonoBehaviour
 
     private void AssignSelectedJobValuesToActiveJobValuesNow()
     {
+        MyAppControllerScript.instance.SetActiveJobSeq(GetCurrSelectedJobValuesArray());
+
         myJobsOrganizerScript.AssignSelectedCityToCityJobValuesToActiveJobValuesNow();
     }
 
@@ -500,6 +509,24 @@ public partial class SelectJobsMenu : MonoBehaviour
             NetworkInterfaceNew.OnlineInstance.isNowWorkingJumbleJobs = true;
             MyAppControllerScript.instance.isNowWorkingJumbleJob = true;
             MyAppControllerScript.instance.mapHubScriptArray[activeJobCityToCityRouteLineObj.GetComponent<MyCityToCityRouteLine>().StartCityScriptReference.SelfIndex].CityWorker.PlayWorkingAnim(true);
+        }
+    }
+
+    /// <summary>
+    /// The tickets are made anew from the game manager's job lists, one ticket holder for each list.
+    /// </summary>
+    public void CreateAllJobTicketsFromFreshJobsLists()
+    {
+        DeleteAllJobsForCloudLoad();
+
+        int[][][] allFreshJobsLists = myGameMangScript.GetAllFreshUpdatedJobsLists();
+
+        for (int l = 0; l < allFreshJobsLists.Length; l++)
+        {
+            if (allFreshJobsLists[l].Length > 0)
+            {
+                CreateSelectedVehicleTypeJobTicketsAndApplyValues(l, allFreshJobsLists[l]);
+            }
         }
     }
 

@@ -204,9 +204,10 @@ namespace Start
             wiring.Set("MyTutorialMenu.EditPlayerNameInpField", (c, f) => tutorialName);
             wiring.Set("CloseThisMenu.closeThisMenuButton", (c, f) => c.gameObject == tutorial ? closeTutorial : (object)c.transform.Find("CloseProfileButton").GetComponent<Button>());
 
-            Obj("AppController", null, "MyAppControllerScript");
+            Obj("AppController", null, "MyAppControllerScript", "NetworkInterfaceNew");
             Obj("Environment", null, "EnviorenmentalSettings", "VehiclesManager");
             Obj("Jobs", null, "JobManager", "MyJobsOrganizer", "TestCalculateDistances");
+            BuildJobsObjects(wiring, canvas);
             Obj("Navigation", null, "BoxCollider", "MyNavigationManager", "MyMinimapRoutes");
             Obj("MinimapCamera", null, "Camera", "MyMinimapCamera");
             Obj("Cameras", null, "MyCameraChanger");
@@ -252,6 +253,113 @@ namespace Start
             wiring.Set("MyGameManager.allShowPlayerCashTexts", (c, f) => cashTexts);
         }
 
+        /// <summary>The job points of three cities with their distances, the cargo, the city route lines, the game's
+        /// vehicles for the jobs, and the jobs menu with its ticket, opened by the Jobs button.</summary>
+        static void BuildJobsObjects(SceneWiring wiring, GameObject canvas)
+        {
+            // The prefabs sit under an inactive root, as assets do: not in the scene, made only by a copy.
+            GameObject prefabs = Obj("Prefabs", null);
+            prefabs.SetActive(false);
+
+            GameObject[] mapHubs = Enum.GetNames(typeof(MyGameManager.CityNames)).Select((city, i) => Obj(city + "Hub", prefabs.transform, "MapHub")).ToArray();
+            for (int i = 0; i < mapHubs.Length; i++)
+            {
+                var hub = (MapHub)mapHubs[i].GetComponent(typeof(MapHub));
+                hub.SelfIndex = i;
+                hub.CityModelRef.CityData.CityName = mapHubs[i].name.Replace("Hub", "");
+            }
+            wiring.Set("MyAppControllerScript.mapHubScriptArray", (c, f) => mapHubs.Select(h => h.GetComponent(typeof(MapHub))).Cast<MapHub>().ToArray());
+
+            // Job points: city, cargo it loads (none: a drop-off only), and the route distances between them in m.
+            GameObject points = Obj("JobPoints", null);
+            foreach (var (name, city, cargo) in new[] { ("MedfordDepot", MyGameManager.CityNames.Medford, new[] { 0, 1 }), ("PortlandPort", MyGameManager.CityNames.Portland, new[] { 1, 2 }),
+                ("PortlandMarket", MyGameManager.CityNames.Portland, new int[0]), ("SalemYard", MyGameManager.CityNames.Salem, new[] { 0, 2 }) })
+            {
+                var point = (JobTask)Obj(name, points.transform, "BoxCollider", "JobTask").GetComponent(typeof(JobTask));
+                point.thisPointCityName = city;
+                point.cargoTypeIndexesToUse = cargo;
+            }
+            wiring.Set("MyJobsOrganizer.allJobPointsHolder", (c, f) => points.transform);
+            wiring.Set("JobManager.allJobPointsHolder", (c, f) => points.transform);
+            wiring.Set("TestCalculateDistances.routeDistPoints1UniqueNames", (c, f) => new[] { "MedfordDepot", "MedfordDepot", "MedfordDepot", "PortlandPort", "PortlandMarket", "PortlandPort" });
+            wiring.Set("TestCalculateDistances.routeDistPoints2UniqueNames", (c, f) => new[] { "PortlandPort", "PortlandMarket", "SalemYard", "SalemYard", "SalemYard", "PortlandMarket" });
+            wiring.Set("TestCalculateDistances.allRouteDistances", (c, f) => new[] { 12000, 13500, 21000, 9000, 9800, 1500 });
+
+            string[] cargoNames = { "Logs", "Containers", "Fruit" };
+            wiring.Set("MyJobsOrganizer.allCargosMassInKgs", (c, f) => new[] { 18000f, 24000f, 9000f });
+            wiring.Set("MyJobsOrganizer.allCargoImageTextures", (c, f) => cargoNames.Select(n => new Texture2D(2, 2) { name = n }).ToArray());
+            int cities = mapHubs.Length;
+            GameObject[] routeLines = Enumerable.Range(0, cities * cities).Select(i => Obj("RouteLine" + i / cities + "to" + i % cities, prefabs.transform, "MyCityToCityRouteLine")).ToArray();
+            wiring.Set("MyJobsOrganizer.allCitiesRouteLinesObj", (c, f) => routeLines);
+
+            // The game's vehicles for the jobs: a semi truck, a box truck and two trailers.
+            VehicleProfiles Vehicle(string name, Action<VehicleProfiles> set)
+            {
+                GameObject vehicle = Obj(name, prefabs.transform, "Rigidbody", "VehicleProfiles");
+                var profile = (VehicleProfiles)vehicle.GetComponent(typeof(VehicleProfiles));
+                set(profile);
+                return profile;
+            }
+            VehicleProfiles[] trucks = { Vehicle("SemiTruck", v => v.truckType = MyGameManager.TruckType.SemiTruck), Vehicle("BoxTruck", v => v.truckType = MyGameManager.TruckType.BoxTruck) };
+            Obj("Semi_Truck_Cabin_Only", trucks[1].transform, "PELLANOR.VehiclePhysics2.Modules.Trailer.TrailerModule");
+            VehicleProfiles[] trailers = { Vehicle("FlatbedTrailer", v => v.trailerType = MyGameManager.TrailerType.FlatbedTrailerUnique), Vehicle("BoxTrailer", v => v.trailerType = MyGameManager.TrailerType.BoxTrailerSingle) };
+            foreach (VehicleProfiles trailer in trailers) trailer.vehicleType = MyGameManager.VehicleType.Trailer;
+            wiring.Set("MyGameManager.allTrucksVProfScripts", (c, f) => trucks);
+            wiring.Set("MyGameManager.allTrailersVProfScripts", (c, f) => trailers);
+            wiring.Set("MyGameManager.allTrucksPrefabsRefs", (c, f) => trucks.Select(v => new UnityEngine.AddressableAssets.AssetReference(v.gameObject)).ToArray());
+            wiring.Set("MyGameManager.allTrailersPrefabsRefs", (c, f) => trailers.Select(v => new UnityEngine.AddressableAssets.AssetReference(v.gameObject)).ToArray());
+
+            // The ticket: a button with the route line at child 0 (added when made), the cargo image and the job's texts.
+            GameObject ticket = Obj("JobTicket", prefabs.transform, "UnityEngine.UI.Button", "MyCaseToCityJobTicket", "MyJoblistMenuTicketUIScript", "JobTicket");
+            RawImage cargoImage = SceneWiring.Child<RawImage>(ticket.transform, "CargoImage");
+            Transform info = SceneWiring.Child<Transform>(ticket.transform, "Info");
+            Text[] infoTexts = new[] { "Cities", "Distance", "Mass", "Reward" }.Select(n => Label(info, n, "")).ToArray();
+            wiring.Set("JobTicket.thisTicketRawImageObj", (c, f) => cargoImage);
+            wiring.Set("JobTicket.allInfoTexts", (c, f) => infoTexts);
+            wiring.Set("SelectJobsMenu.jobTicketPrefabObj", (c, f) => ticket.transform);
+
+            // The menu: a tab and a list of tickets for each job list (trailer jobs, truck jobs, quick jobs), each list
+            // holding a place for normal and for quick jobs; take, cancel, refresh and close; the job-in-progress message.
+            Transform menu = canvas.transform.Find("SelectJobsMenu");
+            Label(menu, "Title", "Jobs");
+            string[] categories = { "TrailerJobs", "TruckJobs", "QuickJobs" };
+            Button[] tabs = categories.Select(n => ButtonWithLabel(menu, n + "Tab", n)).ToArray();
+            GameObject[] lists = categories.Select(n => Obj(n + "List", menu)).ToArray();
+            for (int i = 0; i < lists.Length; i++) Label(lists[i].transform, "Text", categoryTexts[i]);
+            Transform[] holders = categories.Select(n => SceneWiring.Child<Transform>(menu, n + "Tickets")).ToArray();
+            foreach (Transform holder in holders)
+            {
+                SceneWiring.Child<Transform>(holder, "NormalJobs");
+                SceneWiring.Child<Transform>(holder, "QuickJobs");
+            }
+            foreach (GameObject list in lists) list.SetActive(false);
+            Button take = ButtonWithLabel(menu, "TakeJobButton", "Take Job");
+            Button cancel = ButtonWithLabel(menu, "CancelJobButton", "Cancel");
+            Button refresh = ButtonWithLabel(menu, "RefreshQuickJobsButton", "Refresh Quick Jobs");
+            Button close = ButtonWithLabel(menu, "CloseJobsButton", "Close");
+            GameObject inProgress = Obj("JobInProgressMsg", menu);
+            Label(inProgress.transform, "Text", "A job is in progress.");
+            Button inProgressOK = ButtonWithLabel(inProgress.transform, "JobInProgressOKButton", "OK");
+            Button inProgressCancel = ButtonWithLabel(inProgress.transform, "JobInProgressCancelButton", "Back");
+            inProgress.SetActive(false);
+            wiring.Set("SelectJobsMenu.JobsCategoryButtons", (c, f) => tabs);
+            wiring.Set("SelectJobsMenu.JobsCategoryMenus", (c, f) => lists);
+            wiring.Set("SelectJobsMenu.jobsListTicketHolders", (c, f) => holders);
+            wiring.Set("SelectJobsMenu.takeSelectedJobButton", (c, f) => take);
+            wiring.Set("SelectJobsMenu.cancelCurrJobButton", (c, f) => cancel);
+            wiring.Set("SelectJobsMenu.refreshQJobsListButton", (c, f) => refresh);
+            wiring.Set("SelectJobsMenu.CloseThisMenuButton", (c, f) => close);
+            wiring.Set("SelectJobsMenu.currJobInProgressMsg", (c, f) => inProgress);
+            wiring.Set("SelectJobsMenu.currJobInProgressOKButton", (c, f) => inProgressOK);
+            wiring.Set("SelectJobsMenu.currJobInProgressCancelButton", (c, f) => inProgressCancel);
+            ButtonWithLabel(canvas.transform, "JobsButton", "Jobs").onClick.AddListener(() => menu.gameObject.SetActive(true));
+
+            // The pause menu's button that ends the job in progress.
+            Button cancelActiveJob = ButtonWithLabel(canvas.transform.Find("PauseMenu"), "CancelActiveJobButton", "Cancel Active Job");
+            wiring.Set("PauseMenu.cancelactiveJobButton", (c, f) => cancelActiveJob);
+        }
+
+        static readonly string[] categoryTexts = { "Jobs for your trailers", "Jobs for your trucks", "Quick jobs with the game's vehicles" };
         static readonly string[] tutorialSlideTexts = { "Welcome, driver! What is your name?", "Drive with the wheel and the pedals.", "Deliver the cargo to earn cash and XP." };
 
         // The garage's menus by their index in CustomizationSceneManager.allMenus, and the scripts on them.
