@@ -35,8 +35,11 @@ public class MapHub : MonoBehaviour
     [Serializable]
     public class CityWorkerAnims
     {
+        public bool isWorking;   //the worker's working animation plays while this is true
+
         public void PlayWorkingAnim(bool newStatus)
         {
+            isWorking = newStatus;
         }
     }
 }
