@@ -5,6 +5,8 @@ public class AccurateParkingTrigger : MonoBehaviour
 {
 	private void Start()
 	{
+		thisParkingCheckBounds = ThisAccuParkingColl.bounds;
+		ParkingMarkerMat.color = Color.red;
 	}
 
 	/// <summary>
@@ -12,22 +14,33 @@ public class AccurateParkingTrigger : MonoBehaviour
 	/// </summary>
 	private void OnTriggerStay(Collider other)
 	{
+		// The job vehicle's own parking collider, or an extra trailer's, stopped inside the mark.
+		bool itsTheJobVehicle = (other.attachedRigidbody != null && other.attachedRigidbody.GetComponent<VehicleController>() == JobVehicleVCScript)
+			|| System.Array.IndexOf(xtraTrailersParkingColl, other) != -1;
+
+		if (itsTheJobVehicle && WholeVehicleIsInsideParkMark(other) && other.attachedRigidbody.velocity.magnitude < 0.5f)
+		{
+			ParkingMarkerMat.color = Color.green;
+			FinishThisTaskNow();
+		}
 	}
 
 	/// <summary>
-	/// This always returns false.
+	/// Both corners of the vehicle's parking collider lie inside the mark.
 	/// </summary>
 	private bool WholeVehicleIsInsideParkMark(Collider other)
 	{
-		return default(bool);
+		return thisParkingCheckBounds.Contains(other.bounds.min) && thisParkingCheckBounds.Contains(other.bounds.max);
 	}
 
 	private void OnTriggerExit(Collider other)
 	{
+		ParkingMarkerMat.color = Color.red;
 	}
 
 	public void FinishThisTaskNow()
 	{
+		parentTaskScript.FinishTaskWhileParkingPerfect();
 	}
 
 	[SerializeField]

@@ -3,8 +3,24 @@ using UnityEngine;
 
 public class DeliveryBayCheck : MonoBehaviour
 {
+	/// <summary>
+	/// The bay's place in the record is its garage and its order among the garage's bays. Its record
+	/// string is "taken*bayType*driver*names": taken is 1 while a vehicle stands in the bay, driver
+	/// 1 while the driver does, and names the parked names joined by ',' (0 for none).
+	/// </summary>
 	private void Awake()
 	{
+		thisDelBayNamesRecord = new List<string>();
+		ThisBayIndex = transform.GetSiblingIndex();
+
+		string[] thisBayInfo = MyGameManager.instance.playerRecordFile.delBaysInfoListFromOrig[thisBayGarageindex][ThisBayIndex].Split('*');
+
+		if (thisBayInfo[3] != "0")
+		{
+			thisDelBayNamesRecord.AddRange(thisBayInfo[3].Split(','));
+		}
+
+		gotDriver = thisBayInfo[2] == "1";
 	}
 
 	/// <summary>
@@ -12,22 +28,65 @@ public class DeliveryBayCheck : MonoBehaviour
 	/// </summary>
 	private void OnTriggerEnter(Collider other)
 	{
+		VehicleProfiles vehicleProfScript = other.attachedRigidbody != null ? other.attachedRigidbody.GetComponent<VehicleProfiles>() : null;
+		MyTruckDriver driverScript = other.GetComponentInParent<MyTruckDriver>();
+
+		if (vehicleProfScript != null)
+		{
+			AddVehicleOrDriverToRecord(vehicleProfScript.SaveLoadName);
+		}
+		else if (driverScript != null)
+		{
+			gotDriver = true;
+			AddVehicleOrDriverToRecord(driverScript.DriverName);
+		}
 	}
 
 	private void OnTriggerExit(Collider other)
 	{
+		VehicleProfiles vehicleProfScript = other.attachedRigidbody != null ? other.attachedRigidbody.GetComponent<VehicleProfiles>() : null;
+		MyTruckDriver driverScript = other.GetComponentInParent<MyTruckDriver>();
+
+		if (vehicleProfScript != null)
+		{
+			RemoveVehicleOrDriverFromRecord(vehicleProfScript.SaveLoadName);
+		}
+		else if (driverScript != null)
+		{
+			gotDriver = false;
+			RemoveVehicleOrDriverFromRecord(driverScript.DriverName);
+		}
 	}
 
 	public void AddVehicleOrDriverToRecord(string nameToAdd)
 	{
+		if (!thisDelBayNamesRecord.Contains(nameToAdd))
+		{
+			thisDelBayNamesRecord.Add(nameToAdd);
+		}
+
+		SaveTheUpdatedRecord();
 	}
 
 	public void RemoveVehicleOrDriverFromRecord(string nameToRemove)
 	{
+		thisDelBayNamesRecord.Remove(nameToRemove);
+
+		SaveTheUpdatedRecord();
 	}
 
 	private void SaveTheUpdatedRecord()
 	{
+		PlayerStatus playerRecordFile = MyGameManager.instance.playerRecordFile;
+		string[] thisBayInfo = playerRecordFile.delBaysInfoListFromOrig[thisBayGarageindex][ThisBayIndex].Split('*');
+
+		// The driver's name is one of the names; the bay is taken when a vehicle's is too.
+		bool gotVehicle = thisDelBayNamesRecord.Count > (gotDriver ? 1 : 0);
+
+		playerRecordFile.delBaysInfoListFromOrig[thisBayGarageindex][ThisBayIndex] = (gotVehicle ? "1" : "0") + "*" + thisBayInfo[1] + "*" + (gotDriver ? "1" : "0") + "*"
+			+ (thisDelBayNamesRecord.Count > 0 ? string.Join(",", thisDelBayNamesRecord) : "0");
+
+		SaveLoadSystem.SaveRecordForGame(playerRecordFile);
 	}
 
 	public int thisBayGarageindex;

@@ -33,10 +33,16 @@ public partial class JobCompletedMenu : MonoBehaviour
     void Awake()
     {
         instance = this;
+        // Set here, since the purchased bonus in OnEnable runs before Start on the first enable.
+        myGameMangScript = MyGameManager.instance;
+        // CalculateRewards moves one level up through SetNextXpLevel before it counts, so it starts
+        // one below the saved level (a new player's first job reaches level 1).
+        CurrXPLevel = Mathf.Max(0, PlayerPrefs.GetInt("PlayerXPLevel") - 1);
     }
     void Start()
     {
-        myGameMangScript = MyGameManager.instance;
+        GetBonusCashXPButton.onClick.AddListener(ShowAd);
+        continueToCustomizationSceneButton.onClick.AddListener(ContinueToCustomizationScene);
     }
     void ProceedToCustomizationScene()
     {
@@ -267,6 +273,7 @@ public partial class JobCompletedMenu : MonoBehaviour
 
     public void RewardThePlayer(bool watchedFullAd)
     {
+        bonusCashXPGiven = watchedFullAd;
         // The coroutine runs only up to its first wait here. AssignToPlayerPrefs and ShowResult
         // run before the bonus count-up ends.
         if(watchedFullAd) 

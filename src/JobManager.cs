@@ -21,6 +21,10 @@ public class JobManager : MonoBehaviour
 
     private int currTaskSeq;
 
+    private int currJobPerfectParkingsCount;
+
+    private int perfectParkingRewardForEachTask = 100;
+
     /// <summary>
     /// Private, but SerializeField lets Unity keep the reference assigned in the Inspector.
     /// </summary>
@@ -48,38 +52,107 @@ public class JobManager : MonoBehaviour
     private void Awake()
     {
         instance = this;
+
+        // Every job point waits, off, until a job makes it its current task.
+        AllTaskScripts = allJobPointsHolder.GetComponentsInChildren<JobTask>(true);
+        for (int i = 0; i < AllTaskScripts.Length; i++)
+        {
+            AllTaskScripts[i].gameObject.SetActive(false);
+        }
+
+        parkPerfectButton.onClick.AddListener(SelectPerfectParking);
+        parkNormalButton.onClick.AddListener(SelectNormalParking);
+        quicklyFinishTaskButton.onClick.AddListener(FinishTaskWhileParkingPerfect);
+
+        parkingQueryMsg.SetActive(false);
     }
 
+    /// <summary>
+    /// After the pick-up comes the drop-off; after the drop-off the job is done: the completed
+    /// screen gets the job's cash and XP, the perfect parkings and the reward for each, and the
+    /// record lets the job go.
+    /// </summary>
     public void TaskCompleted(bool donePerfectParking, VehicleProfiles connJobVehicleVPScript)
     {
+        if (donePerfectParking)
+        {
+            currJobPerfectParkingsCount++;
+        }
+
+        currTaskSeq++;
+
+        if (currTaskSeq < GetCurrJobTaskScripts(activeJobValues).Length)
+        {
+            AssignNewJobValuesToTaskScripts();
+        }
+        else
+        {
+            JobCompMenuScript.gameObject.SetActive(true);
+            JobCompMenuScript.AssignValues(new int[] { activeJobValues[11], activeJobValues[12], currJobPerfectParkingsCount, perfectParkingRewardForEachTask });
+
+            MyGameManager.instance.FinishActiveJobAndDoWhatIsRequiredToBeDone();
+        }
     }
 
+    /// <summary>
+    /// The job's values are in the layout of MyJobsOrganizer.MakeAJobWithRandomValues; its vehicle
+    /// is connJobVehicle, set before the job starts; a quick job's vehicle waits at the pick-up.
+    /// The cargo is off until the pick-up.
+    /// </summary>
     public void StartActiveJob(int[] newJobValues)
     {
+        activeJobValues = newJobValues;
+        currTaskSeq = 0;
+        currJobPerfectParkingsCount = 0;
+
+        if (activeJobValues[0] == (int)MyGameManager.VehicleJobType.QuickJobs)
+        {
+            connJobVehicle.position = GetCurrJobTaskScripts(activeJobValues)[0].quickJobPosPoint.position;
+        }
+
+        AssignNewJobValuesToTaskScripts();
+        CheckAndSortCargoItems(false);
     }
 
     private void AssignNewJobValuesToTaskScripts()
     {
+        JobTask[] currJobTaskScripts = GetCurrJobTaskScripts(activeJobValues);
+
+        for (int i = 0; i < currJobTaskScripts.Length; i++)
+        {
+            currJobTaskScripts[i].TaskType = i;
+            currJobTaskScripts[i].cargoTypeIndex = activeJobValues[8];
+            currJobTaskScripts[i].TotalCargoMassInKgs = activeJobValues[9];
+            currJobTaskScripts[i].parkingQueryMsg = parkingQueryMsg;
+            currJobTaskScripts[i].quicklyFinishTaskButtonObj = quicklyFinishTaskButton.gameObject;
+
+            // Only the current task's point is out.
+            currJobTaskScripts[i].gameObject.SetActive(i == currTaskSeq);
+        }
     }
 
     private JobTask[] GetCurrJobTaskScripts(int[] currJobValues)
     {
-        return null;
+        return new JobTask[] { AllTaskScripts[currJobValues[6]], AllTaskScripts[currJobValues[7]] };
     }
 
     private void CheckAndSortCargoItems(bool loadingCargo)
     {
+        GetCurrJobTaskScripts(activeJobValues)[0].LoadOrUnloadCargoQuickly(connJobVehicle, loadingCargo);
     }
 
     private void SelectPerfectParking()
     {
+        GetCurrJobTaskScripts(activeJobValues)[currTaskSeq].SelectPerfectParking();
     }
 
     private void SelectNormalParking()
     {
+        GetCurrJobTaskScripts(activeJobValues)[currTaskSeq].SelectNormalParking();
     }
 
     private void FinishTaskWhileParkingPerfect()
     {
+        GetCurrJobTaskScripts(activeJobValues)[currTaskSeq].FinishTaskWhileParkingPerfect();
     }
 }

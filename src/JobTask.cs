@@ -53,6 +53,8 @@ public class JobTask : MonoBehaviour
 
     private void Awake()
     {
+        ParentJobScript = JobManager.instance;
+        taskFlagObj = transform.Find("TaskFlag").gameObject;
     }
 
     private void Start()
@@ -64,14 +66,30 @@ public class JobTask : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
+        ResetAllValues();
+
+        taskFlagObj.SetActive(true);
+        ThisTaskCollider.enabled = true;
     }
 
     private void GetJobVehicleValues(Transform MyJobVehicle)
     {
+        JobVehicle = MyJobVehicle;
+        JobVehicleProfScript = MyJobVehicle.GetComponent<VehicleProfiles>();
+
+        childAccuParkingScript.JobVehicleVCScript = MyJobVehicle.GetComponent<PELLANOR.VehiclePhysics2.VehicleController>();
+        childAccuParkingScript.xtraTrailersParkingColl = JobVehicleProfScript.myXtraTrailersScript != null ? JobVehicleProfScript.myXtraTrailersScript.xtraTrailersParkingColl : new Collider[0];
     }
 
     private void ResetAllValues()
     {
+        donePerfectParking = false;
+        JobVehicle = null;
+
+        childAccuParkingObj.SetActive(false);
+        cargoAnimMsgObj.SetActive(false);
+        parkingQueryMsg.SetActive(false);
+        quicklyFinishTaskButtonObj.SetActive(false);
     }
 
     /// <summary>
@@ -79,43 +97,108 @@ public class JobTask : MonoBehaviour
     /// </summary>
     private void OnTriggerEnter(Collider other)
     {
+        // Only the job's own vehicle counts, by the rigidbody its collider belongs to.
+        if (other.attachedRigidbody != null && other.attachedRigidbody.transform == ParentJobScript.connJobVehicle)
+        {
+            GetJobVehicleValues(ParentJobScript.connJobVehicle);
+            JobVehicleIsHere();
+        }
     }
 
     private void JobVehicleIsHere()
     {
+        parkingQueryMsg.SetActive(true);
+        ThisTaskCollider.enabled = false;
     }
 
     public void SelectPerfectParking()
     {
+        donePerfectParking = true;
+
+        parkingQueryMsg.SetActive(false);
+        childAccuParkingObj.SetActive(true);
+        quicklyFinishTaskButtonObj.SetActive(true);
     }
 
     public void SelectNormalParking()
     {
+        donePerfectParking = false;
+
+        parkingQueryMsg.SetActive(false);
+        TaskCompleted();
     }
 
+    /// <summary>
+    /// The cargo is loaded or unloaded, the point is hidden, and the job goes on to its next task.
+    /// </summary>
     public void TaskCompleted()
     {
+        SetCargoObjects();
+
+        quicklyFinishTaskButtonObj.SetActive(false);
+        childAccuParkingObj.SetActive(false);
+        taskFlagObj.SetActive(false);
+        gameObject.SetActive(false);
+
+        ParentJobScript.TaskCompleted(donePerfectParking, JobVehicleProfScript);
     }
 
     public void FinishTaskWhileParkingPerfect()
     {
+        TaskCompleted();
     }
 
     private void SetCargoObjects()
     {
+        cargoAnimMsgObj.SetActive(true);
+
+        // The pick-up task (0) loads the cargo, the drop-off task unloads it.
+        LoadOrUnloadCargoQuickly(JobVehicle, TaskType == 0);
     }
 
     public void LoadOrUnloadCargoQuickly(Transform VehicleToCheck, bool loadingTheCargo)
     {
+        MyFunc1(VehicleToCheck, loadingTheCargo);
+
+        // The extra trailers behind the first one carry the same cargo.
+        Transform connTrailer = VehicleToCheck.GetComponent<VehicleProfiles>().ConnectedTrailer;
+        MyXtraTrailers myXtraTrailersScript = connTrailer != null ? connTrailer.GetComponent<MyXtraTrailers>() : null;
+
+        if (myXtraTrailersScript != null)
+        {
+            for (int i = 0; i < myXtraTrailersScript.xtraTrailersT.Length; i++)
+            {
+                MyFunc1(myXtraTrailersScript.xtraTrailersT[i], loadingTheCargo);
+            }
+        }
     }
 
+    /// <summary>
+    /// The cargo rides on the connected trailer, or on the vehicle itself when it has none; its
+    /// "CargoHolder" child holds one object for each cargo type.
+    /// </summary>
     private Transform GetConnCargoObj(Transform vehicleToCheck)
     {
-        return null;
+        VehicleProfiles vehicleProfScript = vehicleToCheck.GetComponent<VehicleProfiles>();
+        Transform cargoCarrier = vehicleProfScript != null && vehicleProfScript.ConnectedTrailer != null ? vehicleProfScript.ConnectedTrailer : vehicleToCheck;
+
+        return cargoCarrier.Find("CargoHolder");
     }
 
     private void MyFunc1(Transform selectedVehicle, bool loadingCargo)
     {
+        Transform cargoHolder = GetConnCargoObj(selectedVehicle);
+
+        // A tractor with no trailer has no cargo bed.
+        if (cargoHolder == null)
+        {
+            return;
+        }
+
+        for (int i = 0; i < cargoHolder.childCount; i++)
+        {
+            cargoHolder.GetChild(i).gameObject.SetActive(loadingCargo && i == cargoTypeIndex);
+        }
     }
 
     public string GetMyUniqueNameForThisPoint()

@@ -796,11 +796,20 @@ public class MyGameManager : MonoBehaviour
     {
         SaveSomeValuesBforTakingNewJob(newJobValues);   //this saves and its also part of reseting records for this next job system...
 
-        int[] newJob = GetAllFreshUpdatedJobsLists()[newJobValues[0]][newJobValues[1]];
+        StartCoroutine(LoadJobVehiclesAndStartTheJob(GetAllFreshUpdatedJobsLists()[newJobValues[0]][newJobValues[1]]));
+    }
 
-        if (newJob[0] == (int)VehicleJobType.QuickJobs) { StartCoroutine(LoadQJobVehiclesForActiveJob(newJob)); }
+    /// <summary>
+    /// The job starts once its vehicles are made, with its truck as the job's vehicle.
+    /// </summary>
+    IEnumerator LoadJobVehiclesAndStartTheJob(int[] newJob)
+    {
+        if (newJob[0] == (int)VehicleJobType.QuickJobs) { yield return StartCoroutine(LoadQJobVehiclesForActiveJob(newJob)); }
 
-        else { StartCoroutine(LoadOwnedVehiclesForActiveJob(newJob)); }
+        else { yield return StartCoroutine(LoadOwnedVehiclesForActiveJob(newJob)); }
+
+        JobManager.instance.connJobVehicle = actualInstantiatedTrucks[actualInstantiatedTrucks.Count - 1].transform;
+        JobManager.instance.StartActiveJob(newJob);
     }
 
     /// <summary>

@@ -217,8 +217,6 @@ public class MyJobsOrganizer : MonoBehaviour
 
 		MyGameManager.instance.playerRecordFile.activeJobValues = (int[])selectedJobValues.Clone();
 		MyGameManager.instance.SavePlayerCashAndFile();
-
-		JobManager.instance.StartActiveJob(selectedJobValues);
 	}
 
 	public void DeleteCurrActiveJobOnRefreshOrOnJobCancel(bool needSceneChangeCheck)

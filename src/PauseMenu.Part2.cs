@@ -15,15 +15,15 @@ public partial class PauseMenu
     }
 
     /// <summary>
-    /// The bracket JobCompletedMenu sets next for the level the player has reached: after level L
-    /// it ends at 2500 + 500 × (L + 1) and starts at 2000 + 500 × L, so each bracket spans 1000 XP.
-    /// XP below the bracket's start shows as no progress.
+    /// The bracket JobCompletedMenu.SetNextXpLevel sets for the level the player has reached:
+    /// level L ends at 2500 + 500 × L and starts at 2000 + 500 × (L - 1), from level 1 on. XP
+    /// below the bracket's start shows as no progress.
     /// </summary>
     void UpdateNextXPLevelStuff()
     {
         CurrXPLevel = PlayerPrefs.GetInt("PlayerXPLevel");
-        TargetXPLevelEndPoint = 2500 + (500 * (CurrXPLevel + 1));
-        XPLevelIncreament = 2000 + (500 * CurrXPLevel);
+        TargetXPLevelEndPoint = 2500 + (500 * CurrXPLevel);
+        XPLevelIncreament = 2000 + (500 * Mathf.Max(0, CurrXPLevel - 1));
         CurrProgressInTargetXPLevel = Mathf.Max(0, PlayerPrefs.GetInt("PlayerXP") - XPLevelIncreament);
     }
 

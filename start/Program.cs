@@ -118,17 +118,19 @@ namespace Start
         }
 
         /// <summary>Delivers a trigger contact, as the physics engine does when an object enters or leaves a zone: the
-        /// colliders of the two objects named, phase Enter or Exit.</summary>
+        /// colliders of the two objects named (on the object or its children), phase Enter or Exit; an object that
+        /// enters also stays for a physics step.</summary>
         public static void Touch(string name, string zone, string phase)
         {
             Collider a = ColliderOf(name), b = ColliderOf(zone);
             Host.Trigger(a, b, phase);
+            if (phase == "Enter") Host.Trigger(a, b, "Stay");
         }
 
         static Collider ColliderOf(string name)
         {
             GameObject g = Host.AllObjects().FirstOrDefault(o => o.name == name && o.activeInHierarchy);
-            Collider c = g != null ? g.GetComponent<Collider>() : null;
+            Collider c = g != null ? g.GetComponentInChildren<Collider>() : null;
             if (c == null) throw new ArgumentException("no active object with a collider '" + name + "'");
             return c;
         }

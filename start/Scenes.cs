@@ -278,7 +278,17 @@ namespace Start
                 var point = (JobTask)Obj(name, points.transform, "BoxCollider", "JobTask").GetComponent(typeof(JobTask));
                 point.thisPointCityName = city;
                 point.cargoTypeIndexesToUse = cargo;
+                Obj("TaskFlag", point.transform);
+                SceneWiring.Child<Transform>(point.transform, "QuickJobPosPoint").localPosition = new Vector3(0f, 0f, -20f);
+                Obj("ParkingMarker", point.transform, "BoxCollider", "AccurateParkingTrigger").transform.localScale = new Vector3(4f, 4f, 14f);
             }
+            // A task's point, its trigger and its parking marker with its own trigger.
+            wiring.Set("JobTask.ThisTaskCollider", (c, f) => c.GetComponent<BoxCollider>());
+            wiring.Set("JobTask.quickJobPosPoint", (c, f) => c.transform.Find("QuickJobPosPoint"));
+            wiring.Set("JobTask.childAccuParkingObj", (c, f) => c.transform.Find("ParkingMarker").gameObject);
+            wiring.Set("JobTask.childAccuParkingScript", (c, f) => c.transform.Find("ParkingMarker").GetComponent(typeof(AccurateParkingTrigger)));
+            wiring.Set("AccurateParkingTrigger.parentTaskScript", (c, f) => c.transform.parent.GetComponent(typeof(JobTask)));
+            wiring.Set("AccurateParkingTrigger.ThisAccuParkingColl", (c, f) => c.GetComponent<BoxCollider>());
             wiring.Set("MyJobsOrganizer.allJobPointsHolder", (c, f) => points.transform);
             wiring.Set("JobManager.allJobPointsHolder", (c, f) => points.transform);
             wiring.Set("TestCalculateDistances.routeDistPoints1UniqueNames", (c, f) => new[] { "MedfordDepot", "MedfordDepot", "MedfordDepot", "PortlandPort", "PortlandMarket", "PortlandPort" });
@@ -293,10 +303,19 @@ namespace Start
             wiring.Set("MyJobsOrganizer.allCitiesRouteLinesObj", (c, f) => routeLines);
 
             // The game's vehicles for the jobs: a semi truck, a box truck and two trailers.
+            // Each has its parking collider, which the job points and bays detect; all but the semi truck have a cargo
+            // holder with one object a cargo.
             VehicleProfiles Vehicle(string name, Action<VehicleProfiles> set)
             {
                 GameObject vehicle = Obj(name, prefabs.transform, "Rigidbody", "VehicleProfiles");
+                Obj("--> ParkingTrigCollObj", vehicle.transform, "BoxCollider");
+                if (name != "SemiTruck")
+                {
+                    GameObject cargoHolder = Obj("CargoHolder", vehicle.transform);
+                    foreach (string cargoName in cargoNames) Obj(cargoName, cargoHolder.transform);
+                }
                 var profile = (VehicleProfiles)vehicle.GetComponent(typeof(VehicleProfiles));
+                profile.SaveLoadName = name;
                 set(profile);
                 return profile;
             }
@@ -304,6 +323,7 @@ namespace Start
             Obj("Semi_Truck_Cabin_Only", trucks[1].transform, "PELLANOR.VehiclePhysics2.Modules.Trailer.TrailerModule");
             VehicleProfiles[] trailers = { Vehicle("FlatbedTrailer", v => v.trailerType = MyGameManager.TrailerType.FlatbedTrailerUnique), Vehicle("BoxTrailer", v => v.trailerType = MyGameManager.TrailerType.BoxTrailerSingle) };
             foreach (VehicleProfiles trailer in trailers) trailer.vehicleType = MyGameManager.VehicleType.Trailer;
+            wiring.Set("VehicleProfiles.ConnectedTrailer", (c, f) => null);
             wiring.Set("MyGameManager.allTrucksVProfScripts", (c, f) => trucks);
             wiring.Set("MyGameManager.allTrailersVProfScripts", (c, f) => trailers);
             wiring.Set("MyGameManager.allTrucksPrefabsRefs", (c, f) => trucks.Select(v => new UnityEngine.AddressableAssets.AssetReference(v.gameObject)).ToArray());
@@ -353,6 +373,41 @@ namespace Start
             wiring.Set("SelectJobsMenu.currJobInProgressOKButton", (c, f) => inProgressOK);
             wiring.Set("SelectJobsMenu.currJobInProgressCancelButton", (c, f) => inProgressCancel);
             ButtonWithLabel(canvas.transform, "JobsButton", "Jobs").onClick.AddListener(() => menu.gameObject.SetActive(true));
+
+            // Running a job: the parking question, the quick finish, the cargo message; the job-completed screen.
+            GameObject parkingQuery = Obj("ParkingQueryMsg", canvas.transform);
+            Label(parkingQuery.transform, "Text", "Park here?");
+            wiring.Set("JobManager.parkNormalButton", (c, f) => ButtonWithLabel(parkingQuery.transform, "NormalParkingButton", "Normal Parking"));
+            wiring.Set("JobManager.parkPerfectButton", (c, f) => ButtonWithLabel(parkingQuery.transform, "PerfectParkingButton", "Perfect Parking"));
+            wiring.Set("JobManager.parkingQueryMsg", (c, f) => parkingQuery);
+            wiring.Set("JobManager.quicklyFinishTaskButton", (c, f) => ButtonWithLabel(canvas.transform, "FinishParkingButton", "Finish Parking"));
+            GameObject cargoMsg = Obj("CargoMsg", canvas.transform);
+            Label(cargoMsg.transform, "Text", "Cargo handled");
+            cargoMsg.SetActive(false);
+            wiring.Set("JobTask.cargoAnimMsgObj", (c, f) => cargoMsg);
+            Transform completed = canvas.transform.Find("JobCompletedMenu");
+            Label(completed, "Title", "Job Completed");
+            foreach (string text in new[] { "CurrJobCashText", "CurrJobXPText", "CurrJobParkingRewardXPText", "TotalCashText", "CurrXPLevelText", "TargetXPLevelEndPointText", "CurrProgressInTargetXPLevelText" })
+            {
+                Text shown = Label(completed, text, "");
+                wiring.Set("JobCompletedMenu." + text, (c, f) => shown);
+            }
+            GameObject bonusMenu = Obj("BonusCashXPMenu", completed);
+            Label(bonusMenu.transform, "Text", "Double your cash and XP with an ad");
+            Button bonus = ButtonWithLabel(bonusMenu.transform, "GetBonusButton", "Get Bonus");
+            Button continueButton = ButtonWithLabel(completed, "ContinueButton", "Continue");
+            wiring.Set("JobCompletedMenu.BonusCashXPMenu", (c, f) => bonusMenu);
+            wiring.Set("JobCompletedMenu.GetBonusCashXPButton", (c, f) => bonus);
+            wiring.Set("JobCompletedMenu.continueToCustomizationSceneButton", (c, f) => continueButton);
+
+            // A garage with a truck bay and a trailer bay, each recording what stands in it.
+            GameObject garage = Obj("Garage0", null);
+            GameObject bays = Obj("DelBays", garage.transform);
+            foreach (var (name, type) in new[] { ("TruckBay", MyGameManager.VehicleType.Truck), ("TrailerBay", MyGameManager.VehicleType.Trailer) })
+                ((DelBayType)Obj(name, bays.transform, "BoxCollider", "DelBayType", "DeliveryBayCheck").GetComponent(typeof(DelBayType))).bayUsedFor = type;
+            wiring.Set("MyGameManager.allGaragesDelBayPointsHolders", (c, f) => new[] { bays.transform });
+            wiring.Set("MyGameManager.allGaragesDriverDefPosRotPoints", (c, f) => new[] { garage.transform });
+            wiring.Set("MyGameManager.allGaragesSceneIndexes", (c, f) => new[] { LevelScene });
 
             // The pause menu's button that ends the job in progress.
             Button cancelActiveJob = ButtonWithLabel(canvas.transform.Find("PauseMenu"), "CancelActiveJobButton", "Cancel Active Job");

@@ -1,0 +1,104 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class JobRunTests : GameTest
+    {
+        /// <summary>Takes the first quick job of the box truck, whose cargo rides on the truck itself.</summary>
+        static int[] TakeABoxTruckJob()
+        {
+            Click("Jobs");
+            int[][] quickJobs = MyGameManager.instance.GetAllFreshUpdatedJobsLists()[2];
+            int jobIndex = Array.FindIndex(quickJobs, job => job[2] == 1);
+            GameObject.Find("Canvas/SelectJobsMenu/QuickJobsTickets/QuickJobs").GetComponentsInChildren<Button>()[jobIndex].onClick.Invoke();
+            Click("TakeJobButton");
+            Click("CloseJobsButton");
+            return quickJobs[jobIndex];
+        }
+
+        static string PointName(int pointIndex)
+        {
+            return GameObject.Find("JobPoints").GetComponentsInChildren<JobTask>(true)[pointIndex].name;
+        }
+
+        [Fact]
+        public void TheJobsTruckLoadsAtThePickUpParkingNormallyAndUnloadsAtTheDropOffParkedPerfectlyInsideTheMark()
+        {
+            BootAsNewPlayer("Ana");
+            int[] job = TakeABoxTruckJob();
+            GameObject truck = GameObject.Find("BoxTruck(Clone)");
+            GameObject cargo = truck.transform.Find("CargoHolder").GetChild(job[8]).gameObject;
+
+            Touch("BoxTruck(Clone)", PointName(job[6]), "Enter");
+            Assert.True(Shown("Canvas/ParkingQueryMsg"));
+            Click("NormalParkingButton");
+            Assert.True(cargo.activeSelf);
+            Assert.False(Shown("JobPoints/" + PointName(job[6])));
+
+            Touch("BoxTruck(Clone)", PointName(job[7]), "Enter");
+            Click("PerfectParkingButton");
+            Assert.True(Shown("Canvas/FinishParkingButton"));
+            Touch("BoxTruck(Clone)", "ParkingMarker", "Exit");
+            Assert.False(Shown("Canvas/JobCompletedMenu"));
+            truck.transform.position = GameObject.Find("ParkingMarker").transform.position;
+            Touch("BoxTruck(Clone)", "ParkingMarker", "Enter");
+
+            Assert.True(Shown("Canvas/JobCompletedMenu"));
+            Assert.False(cargo.activeSelf);
+            Assert.Equal(job[11].ToString(), TextOf("Canvas/JobCompletedMenu/CurrJobCashText").TrimStart('$'));
+            Assert.Null(SaveLoadSystem.LoadPlayerStatus().activeJobValues);
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void TheCompletedJobsCashAndXPAreKeptOnContinueAndTheBonusDoublesThem()
+        {
+            BootAsNewPlayer("Ana");
+            int[] job = TakeABoxTruckJob();
+            Touch("BoxTruck(Clone)", PointName(job[6]), "Enter");
+            Click("NormalParkingButton");
+            Touch("BoxTruck(Clone)", PointName(job[7]), "Enter");
+            Click("PerfectParkingButton");
+            Click("FinishParkingButton");
+            Host.Frames(300);
+
+            Click("ContinueButton");
+            Assert.Equal("GarageArea", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            Assert.Equal(job[11] + 100, SaveLoadSystem.LoadPlayerStatus().playerCash);
+            Assert.Equal(job[12] + 100, PlayerPrefs.GetInt("PlayerXP"));
+            Assert.Equal(1, PlayerPrefs.GetInt("PlayerXPLevel"));
+
+            Boot();
+            job = TakeABoxTruckJob();
+            Touch("BoxTruck(Clone)", PointName(job[6]), "Enter");
+            Click("NormalParkingButton");
+            Touch("BoxTruck(Clone)", PointName(job[7]), "Enter");
+            Click("NormalParkingButton");
+            int cashBefore = MyGameManager.instance.playerCash;
+            Click("GetBonusButton");
+            Assert.Equal(cashBefore + 2 * job[11], SaveLoadSystem.LoadPlayerStatus().playerCash);
+            Assert.Equal(1, PlayerPrefs.GetInt("PlayerXPLevel"));
+        }
+
+        [Fact]
+        public void AVehicleInABayIsInTheBayRecordAfterARestartAndTheBayIsNoLongerOfferedAsEmpty()
+        {
+            BootAsNewPlayer("Ana");
+            TakeABoxTruckJob();
+            Assert.Equal(0, MyGameManager.instance.CheckIfThereIsAtLeastOneReqdTypeEmptyDelBayInSelectedGarage(0, 0));
+
+            Touch("BoxTruck(Clone)", "TruckBay", "Enter");
+            Touch("Driver", "TruckBay", "Enter");
+
+            Boot();
+            Assert.Equal("1*0*1*BoxTruck,", SaveLoadSystem.LoadPlayerStatus().delBaysInfoListFromOrig[0][0].Substring(0, 15));
+            Assert.Equal(-1, MyGameManager.instance.CheckIfThereIsAtLeastOneReqdTypeEmptyDelBayInSelectedGarage(0, 0));
+            Touch("Driver", "TruckBay", "Exit");
+            Assert.Equal("1*0*0*BoxTruck", MyGameManager.instance.playerRecordFile.delBaysInfoListFromOrig[0][0]);
+        }
+    }
+}
