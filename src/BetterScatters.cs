@@ -7,12 +7,21 @@ public class BetterScatters : MonoBehaviour
 {
     public static BetterScatters instance;
 
+    [SerializeField]
+    private ParticleSystem fogScatterParticles;
+
     private void Awake()
     {
         instance = this;
     }
 
+    /// <summary>
+    /// The fog scatter is played at the given point, spread as wide as its intensity.
+    /// </summary>
     public void PlayFogScatter(Vector3 scatterPos, float scatterIntensity)
     {
+        fogScatterParticles.transform.position = scatterPos;
+        fogScatterParticles.transform.localScale = Vector3.one * scatterIntensity;
+        fogScatterParticles.Play();
     }
 }

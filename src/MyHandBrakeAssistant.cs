@@ -7,6 +7,8 @@ public class MyHandBrakeAssistant : MonoBehaviour
 {
     public static MyHandBrakeAssistant instance;
 
+    public int HandBrakeAssistentLevel;
+
     private void Awake()
     {
         instance = this;
@@ -14,5 +16,6 @@ public class MyHandBrakeAssistant : MonoBehaviour
 
     public void IncreaseHandBrakeAssistentLevel()
     {
+        HandBrakeAssistentLevel++;
     }
 }

@@ -90,10 +90,17 @@ public class MyTrainCrossing : MonoBehaviour
         ReqdBarrierOperateSpeed = (fullyOpenAxisValue - fullyCloseAxisValue) / BarrierOperateDuration;
     }
 
+    void Start()
+    {
+        BringTheTrain();
+    }
+
     void OnTriggerExit(Collider other)
     {
         if (other.tag == "Train")
         {
+            // The train has gone by, so the lights stop swinging.
+            trainIsComing = false;
             OpenTheBarriers();
         }
     }
@@ -236,9 +243,22 @@ public class MyTrainCrossing : MonoBehaviour
     }
 
 
+    /// <summary>
+    /// Picks a train and a route, puts the train at the route's start and sends it to its end, and
+    /// closes the barriers until the train has left the crossing.
+    /// </summary>
     void BringTheTrain()
     {
-        myBarrierCoroutine = StartCoroutine(RotateThisDoorOrBarrier(false));
+        selectedTrain = AllTrains[Random.Range(0, AllTrains.Length)];
+        int selectedRoute = Random.Range(0, RoutesStartWayPoints.Length);
+        selectedRoutePos[0] = RoutesStartWayPoints[selectedRoute].position;
+        selectedRoutePos[1] = RoutesEndWayPoints[selectedRoute].position;
+        selectedTrain.position = selectedRoutePos[0];
+        selectedTrain.GetComponent<MyTrainScript>().targetPos = selectedRoutePos[1];
+        selectedTrain.gameObject.SetActive(true);   //its OnEnable starts the motion
+
+        trainIsComing = true;
+        CloseTheBarriers();
     }
 
     void OpenTheBarriers()

@@ -38,7 +38,7 @@ public class MyTrainScript : MonoBehaviour
     void OnEnable()
     {
         MovingSound.Stop();
-        StartCoroutine(MoveTheTrain());
+        myMoveTrainCoroutine = StartCoroutine(MoveTheTrain());
     }
 
     void OnDisable()
@@ -50,10 +50,10 @@ public class MyTrainScript : MonoBehaviour
     {
         MovingSound.Play();
         float gap = 0;
-        while (gap < 1)
+        while (thisTrainT.position != targetPos)
         {
-            // Speed rises linearly. For example, selectedSpeed 20 and PickUpSpeedTime 4 give 10
-            // after 2 s.
+            // Speed rises linearly, then holds at selectedSpeed. For example, selectedSpeed 20 and
+            // PickUpSpeedTime 4 give 10 after 2 s.
             gap += Time.deltaTime / PickUpSpeedTime;
             currSpeed = Mathf.Lerp(0f, selectedSpeed, gap);
             // MoveTowards never carries the train past targetPos.

@@ -26,7 +26,8 @@ public partial class RainManager : MonoBehaviour
     private GameObject NormalRoadsObj;
     private float NormRainOrFogProcessSpeed;
     private bool itsRainingAtTheMoment;
-    private float RainOrFogCountDownTimer;
+    [SerializeField]
+    private float RainOrFogCountDownTimer;      //the countdown starts from the value the scene gives it
     private bool itsFoggyAtTheMoment;
     [Header("Others Items")]
     [SerializeField]
@@ -44,6 +45,7 @@ public partial class RainManager : MonoBehaviour
     [SerializeField]
     private AudioClip[] ThunderSoundClips;
     private Coroutine myThunderCoroutine;
+    private Coroutine myCloudsCoroutine, myFogCoroutine, myEmissionCoroutine, mySunCoroutine;
     private float ThunderTimer;
     private const byte k_MaxByteForOverexposedColor = 191;
 
@@ -99,14 +101,14 @@ public partial class RainManager : MonoBehaviour
     {
         itsRainingAtTheMoment = true;
         itsFoggyAtTheMoment = false;
-        StartCoroutine(ChangeClouds(2f, true));
-        StartCoroutine(DoFogSettings(0f)); //to disable if its foggy
-        StartCoroutine(SetRainEffectEmmission(true));
+        myCloudsCoroutine = RestartEffect(myCloudsCoroutine, ChangeClouds(2f, true));
+        myFogCoroutine = RestartEffect(myFogCoroutine, DoFogSettings(0f)); //to disable if its foggy
+        myEmissionCoroutine = RestartEffect(myEmissionCoroutine, SetRainEffectEmmission(true));
         Light temp = RainingEffectSystem.lights.light;
         temp.enabled = true;
         temp = null;
         StartCoroutine(SetRainSoundVolume(true));
-        StartCoroutine(SunSettingsForRain(true));
+        mySunCoroutine = RestartEffect(mySunCoroutine, SunSettingsForRain(true));
         StartCoroutine(ChangeWetRoads(1f));
 
         // Stopping the previous loop first keeps only one thunder loop per rain.
@@ -125,13 +127,13 @@ public partial class RainManager : MonoBehaviour
     public void StopTheRain()
     {
         itsRainingAtTheMoment = false;
-        StartCoroutine(ChangeClouds(0f, true));
-        StartCoroutine(SetRainEffectEmmission(false));
+        myCloudsCoroutine = RestartEffect(myCloudsCoroutine, ChangeClouds(0f, true));
+        myEmissionCoroutine = RestartEffect(myEmissionCoroutine, SetRainEffectEmmission(false));
         Light temp = RainingEffectSystem.lights.light;
         temp.enabled = false;
         temp = null;
         StartCoroutine(SetRainSoundVolume(false));
-        StartCoroutine(SunSettingsForRain(false));
+        mySunCoroutine = RestartEffect(mySunCoroutine, SunSettingsForRain(false));
         StartCoroutine(ChangeWetRoads(0.52f));
 
         //stop thunder stuff
@@ -152,8 +154,8 @@ public partial class RainManager : MonoBehaviour
     {
         itsFoggyAtTheMoment = true;
         itsRainingAtTheMoment = false;
-        StartCoroutine(DoFogSettings(0.7f));
-        StartCoroutine(SetRainEffectEmmission(false));
+        myFogCoroutine = RestartEffect(myFogCoroutine, DoFogSettings(0.7f));
+        myEmissionCoroutine = RestartEffect(myEmissionCoroutine, SetRainEffectEmmission(false));
         StartCoroutine(ChangeWetRoads(0.52f)); //to disable if its raining
         Light temp = RainingEffectSystem.lights.light;
         temp.enabled = false;
@@ -163,7 +165,19 @@ public partial class RainManager : MonoBehaviour
     public void StopTheFog()
     {
         itsFoggyAtTheMoment = false;
-        StartCoroutine(DoFogSettings(0f));
+        myFogCoroutine = RestartEffect(myFogCoroutine, DoFogSettings(0f));
+    }
+
+    /// <summary>
+    /// Stops the effect's earlier run before starting the new one, as the thunder loop is stopped,
+    /// so two runs never pull the same value toward different targets. A lerp by a fraction can end
+    /// one step short of its target, where that run goes on for ever.
+    /// </summary>
+    Coroutine RestartEffect(Coroutine earlierRun, IEnumerator newRun)
+    {
+        if (earlierRun != null)
+            StopCoroutine(earlierRun);
+        return StartCoroutine(newRun);
     }
 
     /// <summary>

@@ -12,7 +12,12 @@ public class TountchController_InGameInUseForHighwayMap : MonoBehaviour
         instance = this;
     }
 
+    /// <summary>
+    /// The player's vehicle keeps no speed left from the highway while the next city loads.
+    /// </summary>
     public void TollStationVelocityReduction()
     {
+        Rigidbody vehicleRB = MyReferencesManager.instance.ThisVehicleController.GetComponent<Rigidbody>();
+        vehicleRB.velocity = Vector3.zero;
     }
 }

@@ -8,7 +8,7 @@ namespace Start
     /// <summary>
     /// Plays Unity's part: loads the first scene, runs the frames and reads typed commands from standard input, one a
     /// line, until its end: click NAME, type NAME TEXT, select NAME OPTION, enter NAME ZONE, leave NAME ZONE, frames N,
-    /// screen, log, quit. NAME is an object's name or the label of a button. The data folder is the one that GAME_DATA_DIR names (else ./data).
+    /// look [NAME], screen, log, quit. NAME is an object's name or the label of a button. The data folder is the one that GAME_DATA_DIR names (else ./data).
     /// </summary>
     public static class Program
     {
@@ -73,6 +73,9 @@ namespace Start
                 case "frames":
                     Host.Frames(int.Parse(parts[1]));
                     break;
+                case "look":
+                    Console.Write(ScreenText.Look(parts.Length > 1 ? string.Join(" ", parts.Skip(1)) : ""));
+                    break;
                 case "screen":
                     Console.Write(ScreenText.Render());
                     break;
@@ -80,7 +83,7 @@ namespace Start
                     foreach (string l in Host.Log) Console.WriteLine(l);
                     break;
                 default:
-                    Console.WriteLine("commands: click NAME | type NAME TEXT | select NAME OPTION | enter NAME ZONE | leave NAME ZONE | frames N | screen | log | quit");
+                    Console.WriteLine("commands: click NAME | type NAME TEXT | select NAME OPTION | enter NAME ZONE | leave NAME ZONE | frames N | look [NAME] | screen | log | quit");
                     break;
             }
         }

@@ -225,6 +225,127 @@ namespace Start
             wiring.Set("MyTruckDriver.DriverJoysticksObj", (c, f) => joysticks);
             wiring.Set("MyTruckDriver.MoveDriverJoystick", (c, f) => moveJoystick.GetComponent(f.FieldType));
             wiring.Set("MyTruckDriver.RotateDriverJoystick", (c, f) => rotateJoystick.GetComponent(f.FieldType));
+            BuildWorldObjects(wiring, canvas);
+        }
+
+        /// <summary>The world along the road: the weather, a railway crossing and its train, an animal by the road, a weight
+        /// station, a toll station, a tunnel, and a truck that stands for the player's vehicle where these check for one.</summary>
+        static void BuildWorldObjects(SceneWiring wiring, GameObject canvas)
+        {
+            // The sky as the scene's lighting settings hold it: clear, the sun at noon of the game clock.
+            RenderSettings.sun = Obj("Sun", null, "Light").GetComponent<Light>();
+            RenderSettings.fog = false;
+            RenderSettings.fogDensity = 0.01f;
+            RenderSettings.reflectionIntensity = 1f;
+            Obj("_DynamicDayNightSystem", null, "DynamicDayAndNightSystem", "NormalDayAndNightSystem").GetComponent<NormalDayAndNightSystem>().GameSecs = 43200f;
+            wiring.Set("DynamicDayAndNightSystem.lightIntensity", (c, f) => new AnimationCurve(new Keyframe(0f, 0.1f), new Keyframe(12f, 1f), new Keyframe(24f, 0.1f)));
+            wiring.Set("DynamicDayAndNightSystem.reflectionIntensityMultiplier", (c, f) => new AnimationCurve(new Keyframe(0f, 0.5f), new Keyframe(12f, 1f), new Keyframe(24f, 0.5f)));
+            // The weather: its countdown's start value, the rain with its light, the fog scatter of the thunder.
+            GameObject weather = Obj("Weather", null, "RainManager", "BetterScatters");
+            var rain = SceneWiring.Child<ParticleSystem>(weather.transform, "Rain");
+            var rainLights = rain.lights;
+            rainLights.light = SceneWiring.Child<Light>(rain.transform, "RainLight");
+            rain.Stop();
+            wiring.Set("RainManager.RainingEffectSystem", (c, f) => rain);
+            wiring.Set("RainManager.RainOrFogCountDownTimer", (c, f) => 1f);
+
+            // The railway crossing: a pair of barriers that turn on Z, the second from 0 (open) to 90 (closed), the first
+            // mirroring it from 89; and a train sent along its route, a control collider and a stop collider aimed at it.
+            GameObject train = Obj("Train", null, "Rigidbody", "BoxCollider", "MyTrainScript");
+            train.tag = "Train";
+            train.SetActive(false);
+            wiring.Set("MyTrainScript.thisTrainT", (c, f) => train.transform);
+            wiring.Set("MyTrainScript.thisTrainRB", (c, f) => train.GetComponent<Rigidbody>());
+            wiring.Set("MyTrainScript.selectedSpeed", (c, f) => 20f);
+            wiring.Set("MyTrainScript.PickUpSpeedTime", (c, f) => 4f);
+            wiring.Set("MyTrainScript.emergencyStopTime", (c, f) => 2f);
+            GameObject crossing = Obj("RailwayCrossing", null, "BoxCollider", "MyTrainCrossing");
+            crossing.transform.position = new Vector3(0f, 0f, 60f);
+            crossing.GetComponent<MyTrainCrossing>().operationAxis = MyTrainCrossing.OperationAxiss.Z;
+            Transform[] crossingBarriers = { SceneWiring.Child<Transform>(crossing.transform, "CrossingBarrier0"), SceneWiring.Child<Transform>(crossing.transform, "CrossingBarrier1") };
+            crossingBarriers[0].localEulerAngles = new Vector3(0f, 0f, 89f);
+            Transform warningLights = SceneWiring.Child<Transform>(crossing.transform, "WarningLights");
+            Transform routeStart = Obj("TrainRouteStart", null).transform, routeEnd = Obj("TrainRouteEnd", null).transform;
+            routeStart.position = new Vector3(-100f, 0f, 60f);
+            routeEnd.position = new Vector3(100f, 0f, 60f);
+            wiring.Set("MyTrainCrossing.connBarriers", (c, f) => crossingBarriers);
+            wiring.Set("MyTrainCrossing.fullyCloseAxisValue", (c, f) => 90f);
+            wiring.Set("MyTrainCrossing.BarrierOperateDuration", (c, f) => 0.5f);
+            wiring.Set("MyTrainCrossing.WarningLightsObj", (c, f) => warningLights.gameObject);
+            wiring.Set("MyTrainCrossing.AllTrains", (c, f) => new[] { train.transform });
+            wiring.Set("MyTrainCrossing.RoutesStartWayPoints", (c, f) => new[] { routeStart });
+            wiring.Set("MyTrainCrossing.RoutesEndWayPoints", (c, f) => new[] { routeEnd });
+            Obj("TrainControl", null, "BoxCollider").tag = "Control";
+            GameObject trainStop = Obj("TrainStopCollider", null, "BoxCollider", "StopVehicleTwo");
+            trainStop.tag = "StopCollider";
+            wiring.Set("StopVehicleTwo.vehicleToStop", (c, f) => train);
+
+            // The player's vehicle where these check for one: a running truck on the player's layer (6).
+            GameObject truck = Obj("StandInTruck", null, "Rigidbody", "BoxCollider", "PELLANOR.VehiclePhysics2.VehicleController", "VehiclesManager", "SettingVehicleCountIntegrated");
+            truck.tag = "PlayerVehicle";
+            truck.layer = 6;
+            truck.transform.position = new Vector3(0f, 0f, -50f);
+            truck.GetComponent<VehiclesManager>().vehicleOnAndRunning = true;
+            truck.GetComponent<SettingVehicleCountIntegrated>().VehiclesCount = 10;
+            var truckController = truck.GetComponent<PELLANOR.VehiclePhysics2.VehicleController>();
+            var references = GameObject.Find("SceneReferences").GetComponent<MyReferencesManager>();
+            references.ThisVehicleController = references.TruckController = truckController;
+            references.AssigningReferences.LocalcamerasAt3ndPerson = references.AssigningReferences.drivingTruck = true;
+            Obj("TouchControls", null, "TouchController", "TountchController_InGameInUseForHighwayMap", "MyHandBrakeAssistant");
+            wiring.Set("TouchController.currentVehicle", (c, f) => truck);
+            Obj("NewCitySound", null, "NewCitySoundTriggers");
+
+            // A cow by the road: it flees to its last side point, walks the side points, crosses on the road points.
+            GameObject cow = Obj("Cow", null, "Rigidbody", "BoxCollider", "MyRoadAnimals");
+            cow.transform.position = new Vector3(0f, 0f, -2f);
+            var cowModel = SceneWiring.Child<Animator>(cow.transform, "CowModel");
+            Transform cowPoints = Obj("CowWayPoints", null).transform;
+            Transform[] sidePoints = { SceneWiring.Child<Transform>(cowPoints, "Side0"), SceneWiring.Child<Transform>(cowPoints, "Side1") };
+            Transform[] roadPoints = { SceneWiring.Child<Transform>(cowPoints, "Road0"), SceneWiring.Child<Transform>(cowPoints, "Road1") };
+            sidePoints[0].position = new Vector3(2f, 0f, -6f);
+            sidePoints[1].position = new Vector3(4f, 0f, -8f);
+            roadPoints[0].position = new Vector3(4f, 0f, 0f);
+            roadPoints[1].position = new Vector3(4f, 0f, 10f);
+            wiring.Set("MyRoadAnimals.cattlesRB", (c, f) => cow.GetComponent<Rigidbody>());
+            wiring.Set("MyRoadAnimals.cattlesT", (c, f) => cow.transform);
+            wiring.Set("MyRoadAnimals.cattlesAnimators", (c, f) => cowModel);
+            wiring.Set("MyRoadAnimals.onSideWayPoints", (c, f) => sidePoints);
+            wiring.Set("MyRoadAnimals.onRoadWayPoints", (c, f) => roadPoints);
+            wiring.Set("MyRoadAnimals.runningSpeed", (c, f) => 6f);
+            wiring.Set("MyRoadAnimals.walkingSpeed", (c, f) => 2f);
+
+            // The stations at the city's entry load the next city, which here is the level scene again. The weight
+            // station's barrier swings on Y to 180, the toll station's on Z to 90; at the toll station the booth's
+            // barrier opens for the vehicle and charges the toll.
+            GameObject loading = Obj("LoadingScreen", canvas.transform);
+            Label(loading.transform, "Text", "Loading...");
+            loading.SetActive(false);
+            GameObject tollMessage = Obj("TollChargesMsg", canvas.transform);
+            Label(tollMessage.transform, "Text", "Toll paid");
+            tollMessage.SetActive(false);
+            GameObject weightStation = Obj("WeightStation", null, "BoxCollider", "MyNewCityStartBarriers");
+            weightStation.GetComponent<MyNewCityStartBarriers>().operationAxis = MyNewCityStartBarriers.OperationAxiss.Y;
+            GameObject tollStation = Obj("TollStation", null, "BoxCollider", "MyNewCityStartBarriers", "MyOperateDoorsBarriers");
+            tollStation.GetComponent<MyNewCityStartBarriers>().thisPointType = MyNewCityStartBarriers.ThisPointType.TollStation_GotBarriers;
+            tollStation.GetComponent<MyNewCityStartBarriers>().operationAxis = MyNewCityStartBarriers.OperationAxiss.Z;
+            Transform tollStationBarrier = SceneWiring.Child<Transform>(tollStation.transform, "TollStationBarrier");
+            tollStationBarrier.localEulerAngles = new Vector3(0f, 0f, 90f);
+            Transform tollBoothBarrier = SceneWiring.Child<Transform>(tollStation.transform, "TollBoothBarrier");
+            Transform weightStationBarrier = SceneWiring.Child<Transform>(weightStation.transform, "WeightStationBarrier");
+            wiring.Set("MyNewCityStartBarriers.loadingMsg", (c, f) => loading);
+            wiring.Set("MyNewCityStartBarriers.ThisDoorOrBarrier", (c, f) => c.gameObject == tollStation ? tollStationBarrier : weightStationBarrier);
+            wiring.Set("MyNewCityStartBarriers.fullyOpenAxisValue", (c, f) => c.gameObject == tollStation ? 90f : 180f);
+            wiring.Set("MyNewCityStartBarriers.DoorOperateDuration", (c, f) => 2f);
+            tollStation.GetComponent<MyOperateDoorsBarriers>().operationType = MyOperateDoorsBarriers.OperationTypes.Rotation;
+            tollStation.GetComponent<MyOperateDoorsBarriers>().operationAxis = MyOperateDoorsBarriers.OperationAxiss.Z;
+            wiring.Set("MyOperateDoorsBarriers.ThisDoorOrBarrier", (c, f) => tollBoothBarrier);
+            wiring.Set("MyOperateDoorsBarriers.fullyOpenAxisValue", (c, f) => 90f);
+            wiring.Set("MyOperateDoorsBarriers.DoorOperateDuration", (c, f) => 1f);
+            wiring.Set("MyOperateDoorsBarriers.itsATollBarrier", (c, f) => true);
+            wiring.Set("MyOperateDoorsBarriers.TollChargesMsgObj", (c, f) => tollMessage);
+
+            // A tunnel on the road, which draws the shadows near only.
+            Obj("Tunnel", null, "BoxCollider", "MyTunnelTrigger");
         }
 
         /// <summary>The garage: the customization scene manager, its camera and the menus it links, closed until opened.</summary>

@@ -12,14 +12,14 @@ namespace UnityEngine
         public bool applyRootMotion;
         public readonly Dictionary<string, int> integers = new Dictionary<string, int>();
         /// <summary>Each state loops over stateLength seconds (scaled time). A changed parameter starts a transition of
-        /// transitionLength; when it ends, the new state begins at normalizedTime 0, as Unity reports it.</summary>
+        /// transitionLength, again if one is under way; when it ends, the new state begins at normalizedTime 0, as Unity reports it.</summary>
         public float stateLength = 1f, transitionLength = 0.25f;
         float stateStart, transitionEnd = -1f;
         public void SetInteger(string name, int value)
         {
             integers.TryGetValue(name, out int old);
             integers[name] = value;
-            if (old != value && transitionEnd < 0f) transitionEnd = Time.time + transitionLength;
+            if (old != value) transitionEnd = Time.time + transitionLength;
         }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {

@@ -1,0 +1,199 @@
+using PELLANOR.VehiclePhysics2;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The world along the road: weather, the railway crossing, the animals, the stations and the tunnel.</summary>
+    public class WorldTests : GameTest
+    {
+        static Transform Find(string path) { return GameObject.Find(path).transform; }
+
+        static float Turned(string path, int axis) { return Find(path).localEulerAngles[axis]; }
+
+        [Fact]
+        public void TheWeatherCountdownRunsFromItsStartValueAndThenTurnsTheClearSkyToFog()
+        {
+            Boot();
+            Host.Frames(200);
+            Assert.False(RenderSettings.fog);
+
+            for (int i = 0; i < 40 && !RenderSettings.fog; i++) Host.Frames(50);
+            Host.Frames(50);
+            Assert.True(RenderSettings.fog);
+            Assert.Equal(0.7f, RenderSettings.fogDensity, 3);
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void RainWetsTheRoadsAndBringsThunderWithASoundAndStoppingItClearsThemAgain()
+        {
+            Boot();
+            var rain = GameObject.Find("Weather/Rain").GetComponent<ParticleSystem>();
+            var thunderSound = GameObject.Find("Weather/ThunderSound").GetComponent<AudioSource>();
+            // Once the countdown is over, the rain goes on until it is stopped.
+            for (int i = 0; i < 40 && !RenderSettings.fog; i++) Host.Frames(50);
+            Host.Frames(200);
+            RainManager.instance.StartTheRain();
+            Host.Frames(100);
+            Assert.False(RenderSettings.fog);
+            Assert.True(rain.isPlaying);
+            Assert.Equal(30f, rain.emission.rateOverTime.constantMax, 3);
+            Assert.True(rain.lights.light.enabled);
+            Assert.Equal(1f, RainManager.instance.RainingEffectSound.volume);
+
+            for (int i = 0; i < 2000 && !thunderSound.isPlaying; i++) Host.Frames(10);
+            Assert.True(thunderSound.isPlaying && thunderSound.enabled);
+            Assert.NotNull(thunderSound.clip);
+
+            RainManager.instance.StopTheRain();
+            Host.Frames(200);
+            Assert.False(rain.isPlaying);
+            Assert.False(rain.lights.light.enabled);
+            Assert.False(thunderSound.enabled);
+            Assert.Equal(0f, RainManager.instance.RainingEffectSound.volume);
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void TheCrossingClosesItsBarriersForTheTrainItSendsAndOpensThemWhenTheTrainHasGoneBy()
+        {
+            Boot();
+            Host.Frames(30);
+            Assert.Equal(90f, Turned("RailwayCrossing/CrossingBarrier1", 2), 1);
+            Assert.Equal(359f, Turned("RailwayCrossing/CrossingBarrier0", 2), 1);
+            Assert.True(Find("RailwayCrossing/WarningSound").GetComponent<AudioSource>().isPlaying);
+            Assert.InRange(Find("Train").position.x, -99f, 0f);
+
+            Touch("Train", "RailwayCrossing", "Enter");
+            Touch("Train", "RailwayCrossing", "Exit");
+            Host.Frames(30);
+            Assert.Equal(0f, Mathf.DeltaAngle(0f, Turned("RailwayCrossing/CrossingBarrier1", 2)), 1);
+            Assert.Equal(89f, Turned("RailwayCrossing/CrossingBarrier0", 2), 1);
+            Host.Frames(60);
+            Assert.False(Find("RailwayCrossing/WarningSound").GetComponent<AudioSource>().isPlaying);
+
+            Host.Frames(500);
+            Assert.Equal(new Vector3(100f, 0f, 60f), Find("Train").position);
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void TheTrainBrakesAtAControlColliderAndHoldsWhileAStopColliderAimedAtItOverlaps()
+        {
+            Boot();
+            Host.Frames(200);
+            Touch("Train", "TrainStopCollider", "Enter");
+            Host.Frames(150);
+            float heldAt = Find("Train").position.x;
+            Host.Frames(50);
+            Assert.Equal(heldAt, Find("Train").position.x);
+
+            Touch("Train", "TrainStopCollider", "Exit");
+            Host.Frames(100);
+            Assert.True(Find("Train").position.x > heldAt);
+            Touch("Train", "TrainControl", "Enter");
+            Host.Frames(150);
+            float stoppedAt = Find("Train").position.x;
+            Host.Frames(50);
+            Assert.Equal(stoppedAt, Find("Train").position.x);
+            Assert.True(stoppedAt < 100f);
+            Assert.True(Find("Train/emergencyBrakeSound").GetComponent<AudioSource>().isPlaying);
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void AnAnimalFleesFromThePlayersVehicleCrossesTheRoadAndIsPutBackHiddenButIgnoresOtherLayers()
+        {
+            Boot();
+            Touch("Driver", "Cow", "Enter");
+            Assert.Equal(new Vector3(0f, 0f, -2f), Find("Cow").position);
+
+            Touch("StandInTruck", "Cow", "Enter");
+            bool fled = false, crossed = false;
+            for (int i = 0; i < 1000 && GameObject.Find("Cow") != null; i++)
+            {
+                fled |= Find("Cow").position == new Vector3(4f, 0f, -8f);
+                crossed |= fled && Find("Cow").position == new Vector3(4f, 0f, 10f);
+                Host.Frames(1);
+            }
+            Assert.True(crossed);
+            Assert.Null(GameObject.Find("Cow"));
+            var cow = ((MyRoadAnimals)Object.FindObjectsOfType<MyRoadAnimals>(true)[0]).transform;
+            Assert.Equal(new Vector3(0f, 0f, -2f), cow.position);
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void AtTheTollStationTheTollIsChargedAndStoppingThereLoadsTheNextCity()
+        {
+            BootAsNewPlayer("Ana");
+            MyGameManager.instance.AddRemoveCash(1000);
+            var truck = GameObject.Find("StandInTruck").GetComponent<VehicleController>();
+            truck.input.Throttle = 1f;
+            Host.Frames(20);
+            truck.input.Throttle = 0f;
+
+            Touch("StandInTruck", "TollStation", "Enter");
+            Assert.True(Shown("Canvas/TollChargesMsg"));
+            Assert.Equal(950, SaveLoadSystem.LoadPlayerStatus().playerCash);
+            truck.input.Brakes = 1f;
+            Host.Frames(50);
+            Assert.True(truck == null);
+            Assert.Equal(LevelSceneBuildIndex, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
+            Assert.False(Shown("Canvas/TollChargesMsg"));
+            Assert.Equal(950, MyGameManager.instance.playerCash);
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void OnlyAMovingVehicleStartsTheTollStationsWaitWhileTheWeightStationLoadsTheNextCityForAnyRunningOne()
+        {
+            Boot();
+            var truck = GameObject.Find("StandInTruck").GetComponent<VehicleController>();
+            Touch("StandInTruck", "TollStation", "Enter");
+            Host.Frames(100);
+            Assert.True(truck != null);
+
+            Touch("StandInTruck", "WeightStation", "Enter");
+            Host.Frames(95);
+            Assert.True(truck != null);
+            Assert.Equal(180f, Turned("WeightStation/WeightStationBarrier", 1), 1);
+            Host.Frames(5);
+            Assert.True(truck == null);
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void TheTollBoothBarrierClosesOnlyWhenTheLastOfThePlayerAndTheVehiclesHasLeft()
+        {
+            Boot();
+            Touch("Driver", "TollStation", "Enter");
+            Touch("StandInTruck", "TollStation", "Enter");
+            Host.Frames(50);
+            Touch("Driver", "TollStation", "Exit");
+            Host.Frames(60);
+            Assert.Equal(90f, Turned("TollStation/TollBoothBarrier", 2), 1);
+            Assert.Equal(-50, MyGameManager.instance.playerCash);
+
+            Touch("StandInTruck", "TollStation", "Exit");
+            Host.Frames(60);
+            Assert.Equal(0f, Turned("TollStation/TollBoothBarrier", 2), 1);
+            Assert.False(Shown("Canvas/TollChargesMsg"));
+        }
+
+        [Fact]
+        public void InsideATunnelTheShadowsAreDrawnNearOnlyAndOutsideAsFarAsBefore()
+        {
+            Boot();
+            QualitySettings.shadowDistance = 85f;
+            Touch("StandInTruck", "Tunnel", "Enter");
+            Assert.Equal(20f, QualitySettings.shadowDistance);
+            Touch("StandInTruck", "Tunnel", "Exit");
+            Assert.Equal(85f, QualitySettings.shadowDistance);
+            Assert.Empty(Host.Errors);
+        }
+
+        const int LevelSceneBuildIndex = 0;
+    }
+}
