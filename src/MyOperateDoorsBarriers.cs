@@ -71,7 +71,7 @@ public class MyOperateDoorsBarriers : MonoBehaviour
 		currAxisValue = fullyCloseAxisValue;
 		if (itsATollBarrier)
 		{
-			TollChargeForThis = 50;
+			TollChargeForThis = 50;		//charged each time the barrier opens
 		}
 	}
 

@@ -87,7 +87,7 @@ public class MyRoadAnimals : MonoBehaviour
 		currAnimState = 0;
 		cattlesAnimators.SetInteger("animState", currAnimState);
 		cattlesAnimators.applyRootMotion = true;
-		StartCoroutine(WalkToDiffPosition());
+		myWakingRoutine = StartCoroutine(WalkToDiffPosition());
 	}
 
 	 IEnumerator WalkToDiffPosition()

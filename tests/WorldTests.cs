@@ -125,6 +125,24 @@ namespace Tests
         }
 
         [Fact]
+        public void AnAnimalTouchedAgainWhileWalkingBackFleesAgainAndThenCrossesAsBefore()
+        {
+            Boot();
+            Touch("StandInTruck", "Cow", "Enter");
+            Host.Frames(150);
+            Touch("StandInTruck", "Cow", "Enter");
+            bool fledAgain = false, crossed = false;
+            for (int i = 0; i < 1000 && GameObject.Find("Cow") != null; i++)
+            {
+                fledAgain |= Find("Cow").position == new Vector3(4f, 0f, -8f);
+                crossed |= fledAgain && Find("Cow").position == new Vector3(4f, 0f, 10f);
+                Host.Frames(1);
+            }
+            Assert.True(crossed);
+            Assert.Null(GameObject.Find("Cow"));
+        }
+
+        [Fact]
         public void AtTheTollStationTheTollIsChargedAndStoppingThereLoadsTheNextCity()
         {
             BootAsNewPlayer("Ana");
