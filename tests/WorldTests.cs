@@ -140,6 +140,7 @@ namespace Tests
             }
             Assert.True(crossed);
             Assert.Null(GameObject.Find("Cow"));
+            Assert.Empty(Host.Errors);
         }
 
         [Fact]
@@ -198,6 +199,7 @@ namespace Tests
             Host.Frames(60);
             Assert.Equal(0f, Turned("TollStation/TollBoothBarrier", 2), 1);
             Assert.False(Shown("Canvas/TollChargesMsg"));
+            Assert.Empty(Host.Errors);
         }
 
         [Fact]
