@@ -220,6 +220,8 @@ public class CustomizationSceneManager : MonoBehaviour
     //update player account stats and profile pic
     public void UpdatePlayerProfileStats()
     {
+        CurrXPLevel = PlayerPrefs.GetInt("PlayerXPLevel");
+
         //start by calculating the target xp level endpoint and player's progreess in that
         TargetXPLevelEndPoint = ((int)((((float)CurrXPLevel + 1f) / 10f) * 100f));
         // The end point works out to (level + 1) × 10. Level 4 gives 50, so the increment is 5.
@@ -230,7 +232,8 @@ public class CustomizationSceneManager : MonoBehaviour
         CurrXPLevelText.text = CurrXPLevel.ToString();
         TargetXPLevelEndPointText.text = TargetXPLevelEndPoint.ToString();
         CurrProgressInTargetXPLevelText.text = CurrProgressInTargetXPLevel.ToString() + "%";
-        // The clamp keeps fillAmount in the 0..1 range.
+        // The bar shows the same progress. The clamp keeps fillAmount in the 0..1 range.
+        TargetXpLevel = CurrProgressInTargetXPLevel;
         TargetXpLevel = Mathf.Clamp(TargetXpLevel, 0, 100);
         PlayerXPBar.fillAmount = ((float)TargetXpLevel / 100f);
 
@@ -310,6 +313,44 @@ public class CustomizationSceneManager : MonoBehaviour
         UpdatePlayerProfileStats();
 
         CheckAppPlatform();
+
+        ///// Adding Button Listeners /////
+        for (int i = 0; i < allMenusButtons.Length; i++)
+        {
+            // A copy per pass, so each button opens its own menu.
+            int menuIndex = i;
+            allMenusButtons[i].onClick.AddListener(() => OpenNewMenu(menuIndex));
+        }
+        for (int i = 0; i < closeActiveMenuButts.Length; i++)
+        {
+            closeActiveMenuButts[i].onClick.AddListener(CloseActiveMenu);
+        }
+        nextPrvVehicleListButts[0].onClick.AddListener(() => OperateVehiclesList(0));
+        nextPrvVehicleListButts[1].onClick.AddListener(() => OperateVehiclesList(1));
+        for (int i = 0; i < ownedVehiclesListButtons.Length; i++)
+        {
+            Transform ownedVehicleButton = ownedVehiclesListButtons[i].transform;
+            ownedVehiclesListButtons[i].onClick.AddListener(() => LoadSelectedOwnedVehicleData(ownedVehicleButton));
+        }
+        buyVehicleMenuButts[0].onClick.AddListener(BuySelectedVehicle);
+        buyVehicleMenuButts[1].onClick.AddListener(ConfirmVehiclePurchase);
+        for (int i = 0; i < buyVehicleConfirmMenuSelectGarageButts.Length; i++)
+        {
+            int garageIndex = i;
+            buyVehicleConfirmMenuSelectGarageButts[i].onClick.AddListener(() => SelectConnGarageForVehiclePurchase(garageIndex));
+        }
+        sellVehicleMenuButts[0].onClick.AddListener(() => SellOwnedVehicle(false));
+        sellVehicleMenuButts[1].onClick.AddListener(ConfirmVehicleSale);
+        sellVehicleMenuButts[2].onClick.AddListener(ShowAdForXtraSellValue);
+        sellVehicleMenuButts[3].onClick.AddListener(ConfirmVehicleSale);
+        sellVehicleMenuButts[4].onClick.AddListener(CloseSellVehicleMenu);
+        sellVehicleMenuButts[5].onClick.AddListener(GetNormalSellValue);
+        openBuyAssettMenuButt.onClick.AddListener(OpenBuyAssettMenu);
+        openSelectJobsMenuButton.onClick.AddListener(OpenJobsMenu);
+        openCloudSaveLoadMenuButton.onClick.AddListener(OpenCloudSaveLoadMenu);
+        openPlayerProfMenuButton.onClick.AddListener(OpenPlayerProfileMenu);
+        rateTheAppButton.onClick.AddListener(OpenAppRatingPage);
+        ///// Adding Button Listeners /////
     }
 
     private void OpenAppRatingPage()
@@ -347,6 +388,26 @@ public class CustomizationSceneManager : MonoBehaviour
 
     private void Update()
     {
+        // The phone's back key comes to Unity as Escape.
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            myGameMangScript.androidHardwareBackButtPressed = true;
+        }
+
+        if (myGameMangScript.androidHardwareBackButtPressed)
+        {
+            // An open mini menu is closed first, and the press ends there.
+            GameObject currMiniMenu = GetCurrOpenedMiniMenu();
+            if (currMiniMenu != null)
+            {
+                myGameMangScript.androidHardwareBackButtPressed = false;
+                currMiniMenu.SetActive(false);
+            }
+            else
+            {
+                DoAndroidBackKeyWork();
+            }
+        }
     }
 
     /// <summary>
@@ -568,6 +629,9 @@ public class CustomizationSceneManager : MonoBehaviour
 
         //sort out the vehicles that can be sold at this moment
         myGameMangScript.FindVehiclesThatArentConnectedAllGas();
+
+        //list the owned vehicles of the active type
+        RefreshOwnedVehicleList(activeOwnedVehicleListTypeIndex);
 
         //hide and show player stuff icon depending on current job config
         myGameMangScript.ShowHidePlayerStuffRelatedToCurrentJobSetting();
@@ -822,6 +886,9 @@ public class CustomizationSceneManager : MonoBehaviour
                 {
                     ownedVehiclesListButtons[i].gameObject.SetActive(true);
                 }
+                // SetActiveJobOwnedTypeButtColor marks button 0 or 1 as the active type, but here each
+                // button is one vehicle, so every shown one can be clicked.
+                ownedVehiclesListButtons[i].interactable = true;
 
                 //change some butt details as per the job link tags
                 GameObject thisButtContentObjInChild = ownedVehiclesListButtons[i].GetComponent<MyOwnedVehicleButton>().buttonContent;
@@ -966,11 +1033,11 @@ public class CustomizationSceneManager : MonoBehaviour
         //to chassis cab if was set, before loading or unloading something
         DoCameraSettings(-1);
 
+        //unload prevois vehicle, before its index is replaced
+        DisablePreviousVehicle();
+
         //begin chanigng the actual current display vehicle list stuff
         currVehicleToDisplayIndex = newVehicleIndexInCurrList;
-
-        //unload prevois vehicle
-        DisablePreviousVehicle();
 
         //load new one now
         EnableNextVehicle();
@@ -1073,7 +1140,8 @@ public class CustomizationSceneManager : MonoBehaviour
     private void DisablePreviousVehicle()
     {
         //for items that are bought or in use, for bought ones do nothing
-        if (currVehiclesInstantiatedList[currVehicleToDisplayIndex] != null)
+        // A new list from AssignNewListToSelector can be shorter than the old index; its slots are all empty.
+        if (currVehicleToDisplayIndex < currVehiclesInstantiatedList.Length && currVehiclesInstantiatedList[currVehicleToDisplayIndex] != null)
         {
             bool boughtStatus = myGameMangScript.allPlayerVehicleBoughtStatus[currVehiclesOrigIndexesList[currVehicleToDisplayIndex]];
 
@@ -1515,6 +1583,8 @@ public class CustomizationSceneManager : MonoBehaviour
             {
                 if (i == selectedGarageIndex)
                 {
+                    // The chosen garage is the one ConfirmVehiclePurchase parks the vehicle in.
+                    vehiclePurchaseConnGarageIndex = selectedGarageIndex;
                     buyVehicleConfirmMenuSelectGarageButtsOutlines[i].SetActive(true);
                     buyVehicleConfirmMenuSelectGarageButtsTexts[i].color = enabledColor;
                     sceneCamObj.parent.position = myGameMangScript.vehicleCategoryScenePositions[myGameMangScript.GetRequiredGaragePositionsIndex(selectedGarageIndex)].transform.position;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
+using System.Collections.Generic;
 using DG.Tweening;
 
 /// <summary>
@@ -48,6 +49,14 @@ public class MyBuyVehiclesMenu : MonoBehaviour
     //NOTE: To make all this data available through out the game, it must be saved/read to/from the customer save file. See CustomerDataSerialize.cs code.
 
 
+
+    private void OnEnable()
+    {
+        // Shows again what OnDisable hid, with the last opened section.
+        buyVehiclesMainMenu.SetActive(true);
+        universalButtsObj.SetActive(true);
+        OpenNewBuyVehiclesMenu(activeBuyVehiclesMenuIndex);
+    }
 
     private void OnDisable()
     {
@@ -98,6 +107,17 @@ public class MyBuyVehiclesMenu : MonoBehaviour
             int NewIndex = i;
             trailersModelVariantButts[i].onClick.AddListener(() => { ShowNewTrailerModelVariant(NewIndex); });
         }
+        for (int i = 0; i < allBuyVehiclesMenuButts.Length; i++)
+        {
+            int NewIndex = i;
+            allBuyVehiclesMenuButts[i].onClick.AddListener(() => { OpenNewBuyVehiclesMenu(NewIndex); });
+        }
+        for (int i = 0; i < trucksTypeButts.Length; i++)
+        {
+            int NewIndex = i;
+            trucksTypeButts[i].onClick.AddListener(() => { OpenTrucksTypeList(NewIndex); });
+        }
+        closeCurrSectionMenuButt.onClick.AddListener(ExitThisMenu);
     }
 
     private void Start()
@@ -229,6 +249,9 @@ public class MyBuyVehiclesMenu : MonoBehaviour
 
         semiTrucksModelVariantButts[currSemiTruckModelVariantOnDisplayIndex].interactable = true; //Enabling the truck brand previously being shown on screen.
         currSemiTruckModelVariantOnDisplayIndex = newModelVarientIndex;
+
+        // Semi trucks are their map numbers plus 50, counted in the trucks (showroom list 0).
+        ShowListInShowroom(newSemiTrucksIndexesLists[newModelVarientIndex], 50, 0);
     }
 
 
@@ -292,6 +315,36 @@ public class MyBuyVehiclesMenu : MonoBehaviour
 
         trailersModelVariantButts[currTrailerModelVariantOnDisplayIndex].interactable = true;
         currTrailerModelVariantOnDisplayIndex = newModelVarientIndex;
+
+        // Trailers are their map numbers plus 32, counted in the semi trailers (showroom list 1).
+        ShowListInShowroom(trailersIndexesLists[newModelVarientIndex], 32, 1);
+    }
+
+    /// <summary>
+    /// Hands a brand's list to the showroom in the global vehicle indexes: the map number (a list's number less
+    /// mapNumberBase) counts from the start of the showroom list's block (trucks, or semi trailers). Only the
+    /// vehicles of that block the garage holds a prefab of go; a brand with none of them leaves the showroom as it is.
+    /// </summary>
+    private void ShowListInShowroom(int[] brandIndexesList, int mapNumberBase, int showroomListType)
+    {
+        int blockStart = showroomListType == 0 ? 0 : MyGameManager.trucksTotalLenght;
+        int blockLength = showroomListType == 0 ? MyGameManager.trucksTotalLenght : MyGameManager.semiTrailersTotalLenght;
+
+        List<int> showroomList = new List<int>();
+        for (int i = 0; i < brandIndexesList.Length; i++)
+        {
+            int mapNumber = brandIndexesList[i] - mapNumberBase;
+            if (mapNumber >= 0 && mapNumber < blockLength && MyGameManager.instance.GetVehicleProfile(blockStart + mapNumber) != null)
+            {
+                showroomList.Add(blockStart + mapNumber);
+            }
+        }
+
+        if (showroomList.Count > 0)
+        {
+            customizationManagerScript.UnloadPreviousVehiclesList();
+            customizationManagerScript.AssignNewListToSelector(showroomList.ToArray(), showroomListType, false);
+        }
     }
 
 

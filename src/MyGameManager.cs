@@ -1687,27 +1687,147 @@ public class MyGameManager : MonoBehaviour
         PlayerPrefs.SetInt("PlayerXP", PlayerPrefs.GetInt("PlayerXP") + xpToAdd);
     }
 
-    public void SaveMyGameDataAssettsOnly() { SavePlayerCashAndFile(); }
+    /// <summary>
+    /// The record, and the file of every vehicle the player owns.
+    /// </summary>
+    public void SaveMyGameDataAssettsOnly()
+    {
+        for (int i = 0; i < vehiclesTotalLenght; i++)
+        {
+            if (allPlayerVehicleBoughtStatus[i])
+            {
+                SaveLoadSystem.SaveVehicleFile(allVehicleStatusVariables[i]);
+            }
+        }
+
+        SavePlayerCashAndFile();
+    }
+
     public void SaveNewGameDataValues() { SavePlayerCashAndFile(); }
     public IEnumerator ControlAppRateRequestStatusRoutine() { yield break; }
-    public bool GetVehicleParkedStatus(int vehicleOrigIndex) { return true; }
+
+    /// <summary>
+    /// A vehicle is parked while a delivery bay of one of the garages holds its name (field 3).
+    /// </summary>
+    public bool GetVehicleParkedStatus(int vehicleOrigIndex)
+    {
+        for (int g = 0; g < playerRecordFile.delBaysInfoListFromOrig.Length; g++)
+        {
+            for (int b = 0; b < playerRecordFile.delBaysInfoListFromOrig[g].Length; b++)
+            {
+                if (playerRecordFile.delBaysInfoListFromOrig[g][b].Split(char.Parse("*"))[3] == allVehicleStatusVariables[vehicleOrigIndex].saveLoadName)
+                {
+                    return true;
+                }
+            }
+        }
+
+        return false;
+    }
+
     public bool GetOwnedVehicleInJobDealStatus(int vehicleOrigIndex) { return false; }
-    public int ListTypeIndexToListType(int vehicleTypeIndex) { return vehicleTypeIndex; }
-    public int FindEmptyDelBayInTruckGarage(int delBayType) { return -1; }   //-1 is no empty bay
+
+    /// <summary>
+    /// The owned vehicles list a vehicle type goes in: trucks (type 1) in list 1, all trailers in list 2.
+    /// </summary>
+    public int ListTypeIndexToListType(int vehicleTypeIndex)
+    {
+        return vehicleTypeIndex == 1 ? 1 : 2;
+    }
+
+    /// <summary>
+    /// The first garage with an empty delivery bay of the type, -1 if there is none.
+    /// </summary>
+    public int FindEmptyDelBayInTruckGarage(int delBayType)
+    {
+        for (int g = 0; g < playerRecordFile.delBaysInfoListFromOrig.Length; g++)
+        {
+            if (CheckIfThereIsAtLeastOneReqdTypeEmptyDelBayInSelectedGarage(g, delBayType) != -1)
+            {
+                return g;
+            }
+        }
+
+        return -1;
+    }
+
     public int GetEmptyDeliveryBayIndex(int selectedGarageIndex) { return -1; }
     public int GetRequiredGaragePositionsIndex(int selectedGarageIndex) { return selectedGarageIndex; }
     public int GetPositionChildIndexForCam(int posIndex) { return posIndex; }
     public int GetIndexOfRandomOwnedGarage() { return 0; }
     public int CurrentFreeModeVehicleToSpawnSelection() { return VehiclesToSpawnPrefabIndex; }
     public void AssignEmptyDeliveryBayPositionAndRotationForVehicles(int selectedGarageIndex, int vehicleOrigIndex, params string[] vehicleSaveLoadNames) { }
-    public void AssignEmptyDelBayPosRotToNewVehicle(int selectedGarageIndex, int firstListStart, int secondListStart, int listLength) { }
+
+    /// <summary>
+    /// A bought vehicle of the list's block (secondListStart, listLength) that the record does not hold yet
+    /// joins it, connected to the garage, and takes an empty bay of its type there if one is left.
+    /// </summary>
+    public void AssignEmptyDelBayPosRotToNewVehicle(int selectedGarageIndex, int firstListStart, int secondListStart, int listLength)
+    {
+        for (int i = secondListStart; i < secondListStart + listLength; i++)
+        {
+            if (allPlayerVehicleBoughtStatus[i] && GetVehicleRecordIndex(i) == -1)
+            {
+                VehicleProfiles thisVehicleProfile = GetVehicleProfile(i);
+
+                if (i < trucksTotalLenght)
+                {
+                    GetAllTrucksRecord();
+                    AddValuesToTrucksRecord(i, (int)thisVehicleProfile.truckType, SceneManager.GetActiveScene().buildIndex, selectedGarageIndex, 0);
+                    SaveAllTrucksRecord();
+                }
+                else
+                {
+                    GetAllTrailersRecord();
+                    AddValuesToTrailersRecord(i - trucksTotalLenght, (int)thisVehicleProfile.trailerType, SceneManager.GetActiveScene().buildIndex, selectedGarageIndex);
+                    SaveAllTrailersRecord();
+                }
+
+                int bayType = (int)thisVehicleProfile.vehicleType;
+                int bayIndex = selectedGarageIndex == -1 ? -1 : CheckIfThereIsAtLeastOneReqdTypeEmptyDelBayInSelectedGarage(selectedGarageIndex, bayType);
+
+                if (bayIndex != -1)
+                {
+                    playerRecordFile.delBaysInfoListFromOrig[selectedGarageIndex][bayIndex] = "1*" + bayType + "*" + i + "*" + allVehicleStatusVariables[i].saveLoadName;
+                }
+            }
+        }
+    }
+
     public void LoadOwnedVehiclesJobRequirements(bool vehicleIsOwned, int listType, int vehicleOrigIndex) { }
     public void LoadOwnedVehiclesJobDealToPlayOn(int jobTypeIndex, bool newStatus) { }
     public void SetSellingOrRandomPoints(int vehicleOrigIndex) { }
     public void SetSellingOrRandomPointsFromSavedData(int vehicleOrigIndex) { }
     public void IncrementVehicleTypeOwnedCap(int listType) { }
-    public void IncrementOwnedTotal(int vehicleOrigIndex) { }
-    public void SetCurrAfterSellPositionsForVehicleList(int vehicleOrigIndex) { }
+    public void IncrementOwnedTotal(int vehicleOrigIndex)
+    {
+        allPlayerVehicleBoughtStatus[vehicleOrigIndex] = true;
+    }
+
+    /// <summary>
+    /// The sold vehicle leaves the record and its bay, and its file is removed.
+    /// </summary>
+    public void SetCurrAfterSellPositionsForVehicleList(int vehicleOrigIndex)
+    {
+        int recordIndex = GetVehicleRecordIndex(vehicleOrigIndex);
+
+        if (vehicleOrigIndex < trucksTotalLenght)
+        {
+            GetAllTrucksRecord();
+            RemoveValuesFromTrucksRecord(recordIndex);
+            SaveAllTrucksRecord();
+        }
+        else
+        {
+            GetAllTrailersRecord();
+            RemoveValuesFromTrailersRecord(recordIndex);
+            SaveAllTrailersRecord();
+        }
+
+        CheckAndEmptyTheDelBayIfReqd(allVehicleStatusVariables[vehicleOrigIndex].saveLoadName);
+        SaveLoadSystem.DeleteVehicleFile(allVehicleStatusVariables[vehicleOrigIndex].saveLoadName);
+    }
+
     public void DisconnectTrailerManually(int trailerSlotIndex) { }
     public void SetBothAreConnTheseTavcKillTheseRightAway(bool newStatus) { }
     public void ChangeCompareWithUssedDropDownMenuStatus(bool newStatus) { }
@@ -1720,11 +1840,43 @@ public class MyGameManager : MonoBehaviour
     public void PlayClick2AudClip() { }
     public void PlayClick3AudClip() { }
     public void PlayClick4AudClip() { }
-    public void ResetFromLoadingScreen() { }
+
+    /// <summary>
+    /// Every vehicle's status by its global index: the vehicle's file where the player keeps one, else a new
+    /// status from its prefab's profile (a blank one where the scene has no such prefab).
+    /// </summary>
+    public void ResetFromLoadingScreen()
+    {
+        allVehicleStatusVariables = new VehicleStatus[vehiclesTotalLenght];
+
+        for (int i = 0; i < vehiclesTotalLenght; i++)
+        {
+            VehicleProfiles thisVehicleProfile = GetVehicleProfile(i);
+            allVehicleStatusVariables[i] = thisVehicleProfile == null ? null : SaveLoadSystem.LoadVehicleFile(thisVehicleProfile.name);
+
+            if (allVehicleStatusVariables[i] == null)
+            {
+                allVehicleStatusVariables[i] = ScriptableObject.CreateInstance<VehicleStatus>();
+
+                if (thisVehicleProfile != null)
+                {
+                    allVehicleStatusVariables[i].saveLoadName = thisVehicleProfile.name;
+                    allVehicleStatusVariables[i].playerBuyPrice = thisVehicleProfile.VehiclePriceAsNew;
+                    allVehicleStatusVariables[i].vehicleTypeIndex = thisVehicleProfile.thisVehicleType;
+                    allVehicleStatusVariables[i].vehicleName = allVehicleNamesSaleInfo[i];
+                }
+            }
+        }
+    }
+
     public void MainInitialWorkForCustomizationScene() { }
     public void NotFreeModeSoNoActiveJobIndexVariable() { }
     public void ResetSomeThingsFromSaveLoad() { }
-    public void LoadSaveFilesForCurrSavedGarage() { }
+    public void LoadSaveFilesForCurrSavedGarage()
+    {
+        ResetAllPlayerVehicleBoughtStatus();
+    }
+
     public void FindVehiclesThatArentConnectedAllGas() { }
     public void ShowHidePlayerStuffRelatedToCurrentJobSetting() { }
     public void ShowPlayerCashStatsOnCurrVehicle() { }
@@ -1734,7 +1886,18 @@ public class MyGameManager : MonoBehaviour
     public void SetRandVehicleFreeMode() { }
     public void ShowQuitConfirmMenu() { }
     public void PlayerCustomBackButtonFunctionalityUsed() { }
-    public void ResetAllPlayerVehicleBoughtStatus() { }
+
+    /// <summary>
+    /// The bought status again from the record's owned trucks and trailers.
+    /// </summary>
+    public void ResetAllPlayerVehicleBoughtStatus()
+    {
+        for (int i = 0; i < vehiclesTotalLenght; i++)
+        {
+            allPlayerVehicleBoughtStatus[i] = GetVehicleRecordIndex(i) != -1;
+        }
+    }
+
     public void DisconnectAllMainTrailersWhenChangingOwnedVehicleType() { }
     public void TurnOffCanBuyAtOnceCapIfHit() { }
     public void SetSimplerCanConnPossibilityStatusTrueForAllConnAre() { }
@@ -1760,6 +1923,27 @@ public class MyGameManager : MonoBehaviour
     public void SaveFlagTruckDetails() { }
     public void BuySkinMakerShop() { }
     public void ResetQNGATGDArrays() { }
+
+    /// <summary>
+    /// The prefab profile of a vehicle by its global index (trucks first, then the trailers), null where the
+    /// scene holds no such prefab.
+    /// </summary>
+    public VehicleProfiles GetVehicleProfile(int vehicleOrigIndex)
+    {
+        VehicleProfiles[] thisListProfiles = vehicleOrigIndex < trucksTotalLenght ? allTrucksVProfScripts : allTrailersVProfScripts;
+        int indexInList = vehicleOrigIndex < trucksTotalLenght ? vehicleOrigIndex : vehicleOrigIndex - trucksTotalLenght;
+
+        return indexInList >= 0 && indexInList < thisListProfiles.Length ? thisListProfiles[indexInList] : null;
+    }
+
+    /// <summary>
+    /// Where the record's owned trucks or trailers hold the vehicle, -1 if the player does not own it.
+    /// </summary>
+    int GetVehicleRecordIndex(int vehicleOrigIndex)
+    {
+        return vehicleOrigIndex < trucksTotalLenght ? playerRecordFile.allOrigTrucksIndexes.IndexOf(vehicleOrigIndex)
+            : playerRecordFile.allOrigTrailersIndexes.IndexOf(vehicleOrigIndex - trucksTotalLenght);
+    }
 
     [Header("EmergencyFuelMenu :")]
     public int emergencyFuelPrice;

@@ -7,8 +7,8 @@ namespace Start
 {
     /// <summary>
     /// Plays Unity's part: loads the first scene, runs the frames and reads typed commands from standard input, one a
-    /// line, until its end: click NAME, type NAME TEXT, select NAME OPTION, enter NAME ZONE, leave NAME ZONE, frames N,
-    /// screen, log, quit. NAME is an object's name or the label of a button. The data folder is the one that GAME_DATA_DIR names (else ./data).
+    /// line, until its end: click NAME, type NAME TEXT, select NAME OPTION, enter NAME ZONE, leave NAME ZONE, back,
+    /// drag X Y, pinch D, frames N, screen, log, quit. NAME is an object's name or the label of a button. The data folder is the one that GAME_DATA_DIR names (else ./data).
     /// </summary>
     public static class Program
     {
@@ -70,6 +70,19 @@ namespace Start
                     Host.Frames(FramesAfterInput);
                     Console.Write(ScreenText.Render());
                     break;
+                case "back":
+                    Back();
+                    Host.Frames(FramesAfterInput);
+                    Console.Write(ScreenText.Render());
+                    break;
+                case "drag":
+                case "pinch":
+                    if (command == "drag") Drag(float.Parse(parts[1]), float.Parse(parts[2]));
+                    else Pinch(float.Parse(parts[1]));
+                    Host.Frames(FramesAfterInput);
+                    foreach (Camera camera in UnityEngine.Object.FindObjectsOfType<Camera>())
+                        Console.WriteLine("camera " + camera.name + ": position " + Show(camera.transform.position) + ", rotation " + Show(camera.transform.eulerAngles));
+                    break;
                 case "frames":
                     Host.Frames(int.Parse(parts[1]));
                     break;
@@ -80,7 +93,7 @@ namespace Start
                     foreach (string l in Host.Log) Console.WriteLine(l);
                     break;
                 default:
-                    Console.WriteLine("commands: click NAME | type NAME TEXT | select NAME OPTION | enter NAME ZONE | leave NAME ZONE | frames N | screen | log | quit");
+                    Console.WriteLine("commands: click NAME | type NAME TEXT | select NAME OPTION | enter NAME ZONE | leave NAME ZONE | back | drag X Y | pinch D | frames N | screen | log | quit");
                     break;
             }
         }
@@ -132,6 +145,44 @@ namespace Start
             if (c == null) throw new ArgumentException("no active object with a collider '" + name + "'");
             return c;
         }
+
+        /// <summary>The phone's back key: down for one frame, as Unity reports it (Escape).</summary>
+        public static void Back()
+        {
+            Input.HostKeysDown.Add(KeyCode.Escape);
+            Host.Frame();
+            Input.HostKeysDown.Clear();
+        }
+
+        /// <summary>One finger on the middle of the screen, moved by (X, Y) pixels over a frame, then lifted.</summary>
+        public static void Drag(float x, float y)
+        {
+            Vector2 from = new Vector2(960f, 540f), to = from + new Vector2(x, y);
+            Touches(new Touch { fingerId = 0, position = from, phase = TouchPhase.Began });
+            Touches(new Touch { fingerId = 0, position = to, deltaPosition = to - from, phase = TouchPhase.Moved });
+            Touches(new Touch { fingerId = 0, position = to, phase = TouchPhase.Ended });
+            Input.HostTouches.Clear();
+        }
+
+        /// <summary>Two fingers 200 pixels apart that spread by D pixels (closer when D is negative) over a frame, then lift.</summary>
+        public static void Pinch(float d)
+        {
+            Vector2 middle = new Vector2(960f, 540f), half = new Vector2(100f, 0f), spread = new Vector2(d / 2f, 0f);
+            Touches(new Touch { fingerId = 0, position = middle - half, phase = TouchPhase.Began }, new Touch { fingerId = 1, position = middle + half, phase = TouchPhase.Began });
+            Touches(new Touch { fingerId = 0, position = middle - half - spread, deltaPosition = -spread, phase = TouchPhase.Moved },
+                new Touch { fingerId = 1, position = middle + half + spread, deltaPosition = spread, phase = TouchPhase.Moved });
+            Input.HostTouches.Clear();
+        }
+
+        /// <summary>Runs a frame with these touches on the screen.</summary>
+        static void Touches(params Touch[] touches)
+        {
+            Input.HostTouches.Clear();
+            Input.HostTouches.AddRange(touches);
+            Host.Frame();
+        }
+
+        static string Show(Vector3 v) { return "(" + v.x.ToString("F1") + ", " + v.y.ToString("F1") + ", " + v.z.ToString("F1") + ")"; }
 
         /// <summary>Types into an active input field, as the on-screen keyboard does: the text, then the end of the edit.</summary>
         public static void Type(string name, string text)

@@ -1,5 +1,5 @@
 // Stand-in for Unity's engine components and device services: cameras, lights, particles, canvases and joints hold
-// what is set on them; Screen is a phone's (1920x1080, 60 Hz); Input has no touches unless the host adds them.
+// what is set on them; Screen is a phone's (1920x1080, 60 Hz); Input has no touches or keys unless the host adds them.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -97,5 +97,10 @@ namespace UnityEngine
         public static readonly List<Touch> HostTouches = new List<Touch>();
         public static int touchCount { get { return HostTouches.Count; } }
         public static Touch[] touches { get { return HostTouches.ToArray(); } }
+        /// <summary>The keys pressed down this frame: none unless the host adds them (the phone's back key is Escape).</summary>
+        public static readonly List<KeyCode> HostKeysDown = new List<KeyCode>();
+        public static bool GetKeyDown(KeyCode key) { return HostKeysDown.Contains(key); }
     }
+
+    public enum KeyCode { Escape }
 }
