@@ -1728,11 +1728,12 @@ public class MyGameManager : MonoBehaviour
     public bool GetOwnedVehicleInJobDealStatus(int vehicleOrigIndex) { return false; }
 
     /// <summary>
-    /// The owned vehicles list a vehicle type goes in: trucks (type 1) in list 1, all trailers in list 2.
+    /// The owned vehicles list a vehicle type goes in, by the job kinds of SaveRecordForJobsList: 1 for the
+    /// semi-truck trailer jobs' trucks and semi trailers (types 1 to 3), 2 for the rigid ones (type 4).
     /// </summary>
     public int ListTypeIndexToListType(int vehicleTypeIndex)
     {
-        return vehicleTypeIndex == 1 ? 1 : 2;
+        return vehicleTypeIndex == 4 ? 2 : 1;
     }
 
     /// <summary>
@@ -1799,6 +1800,7 @@ public class MyGameManager : MonoBehaviour
     public void SetSellingOrRandomPoints(int vehicleOrigIndex) { }
     public void SetSellingOrRandomPointsFromSavedData(int vehicleOrigIndex) { }
     public void IncrementVehicleTypeOwnedCap(int listType) { }
+
     public void IncrementOwnedTotal(int vehicleOrigIndex)
     {
         allPlayerVehicleBoughtStatus[vehicleOrigIndex] = true;

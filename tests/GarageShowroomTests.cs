@@ -94,6 +94,11 @@ namespace Tests
         {
             BootInGarage(50000);
             ShowVolvos();
+            // The back key closes the confirm first, and leaves the menu under it open.
+            Click("BuyVehicleButton");
+            Back();
+            Assert.False(Shown("Canvas/BuyVehicleConfirmMenu"));
+            Assert.True(Shown("Canvas/BuyVehiclesMenu"));
             BuyTheShownVehicle();
 
             Assert.Equal("$10000", TextOf("Canvas/MainMenu/PlayerCashText"));
