@@ -5,8 +5,8 @@ public class DeliveryBayCheck : MonoBehaviour
 {
 	/// <summary>
 	/// The bay's place in the record is its garage and its order among the garage's bays. Its record
-	/// string is "taken*bayType*driver*names": taken is 1 while a vehicle stands in the bay, driver
-	/// 1 while the driver does, and names the parked names joined by ',' (0 for none).
+	/// string is "taken*bayType*vehicleIndex*names": taken is 1 while a vehicle stands in the bay, and
+	/// names are the names of the vehicles and the driver in it, joined by ',' (0 for none).
 	/// </summary>
 	private void Awake()
 	{
@@ -20,7 +20,8 @@ public class DeliveryBayCheck : MonoBehaviour
 			thisDelBayNamesRecord.AddRange(thisBayInfo[3].Split(','));
 		}
 
-		gotDriver = thisBayInfo[2] == "1";
+		MyTruckDriver myDriverScript = FindObjectOfType<MyTruckDriver>();
+		gotDriver = myDriverScript != null && thisDelBayNamesRecord.Contains(myDriverScript.DriverName);
 	}
 
 	/// <summary>
@@ -83,7 +84,7 @@ public class DeliveryBayCheck : MonoBehaviour
 		// The driver's name is one of the names; the bay is taken when a vehicle's is too.
 		bool gotVehicle = thisDelBayNamesRecord.Count > (gotDriver ? 1 : 0);
 
-		playerRecordFile.delBaysInfoListFromOrig[thisBayGarageindex][ThisBayIndex] = (gotVehicle ? "1" : "0") + "*" + thisBayInfo[1] + "*" + (gotDriver ? "1" : "0") + "*"
+		playerRecordFile.delBaysInfoListFromOrig[thisBayGarageindex][ThisBayIndex] = (gotVehicle ? "1" : "0") + "*" + thisBayInfo[1] + "*" + thisBayInfo[2] + "*"
 			+ (thisDelBayNamesRecord.Count > 0 ? string.Join(",", thisDelBayNamesRecord) : "0");
 
 		SaveLoadSystem.SaveRecordForGame(playerRecordFile);

@@ -89,16 +89,16 @@ namespace Tests
         {
             BootAsNewPlayer("Ana");
             TakeABoxTruckJob();
-            Assert.Equal(0, MyGameManager.instance.CheckIfThereIsAtLeastOneReqdTypeEmptyDelBayInSelectedGarage(0, 0));
+            Assert.Equal(1, MyGameManager.instance.CheckIfThereIsAtLeastOneReqdTypeEmptyDelBayInSelectedGarage(0, 0));
 
-            Touch("BoxTruck(Clone)", "TruckBay", "Enter");
-            Touch("Driver", "TruckBay", "Enter");
+            Touch("BoxTruck(Clone)", "Garage0Bay1", "Enter");
+            Touch("Driver", "Garage0Bay1", "Enter");
 
             Boot();
-            Assert.Equal("1*0*1*BoxTruck,", SaveLoadSystem.LoadPlayerStatus().delBaysInfoListFromOrig[0][0].Substring(0, 15));
-            Assert.Equal(-1, MyGameManager.instance.CheckIfThereIsAtLeastOneReqdTypeEmptyDelBayInSelectedGarage(0, 0));
-            Touch("Driver", "TruckBay", "Exit");
-            Assert.Equal("1*0*0*BoxTruck", MyGameManager.instance.playerRecordFile.delBaysInfoListFromOrig[0][0]);
+            Assert.Equal("1*0*0*BoxTruck,Driver", SaveLoadSystem.LoadPlayerStatus().delBaysInfoListFromOrig[0][1]);
+            Assert.Equal(0, MyGameManager.instance.CheckIfThereIsAtLeastOneReqdTypeEmptyDelBayInSelectedGarage(0, 0));
+            Touch("Driver", "Garage0Bay1", "Exit");
+            Assert.Equal("1*0*0*BoxTruck", MyGameManager.instance.playerRecordFile.delBaysInfoListFromOrig[0][1]);
         }
     }
 }
