@@ -63,6 +63,10 @@ namespace Tests
             Assert.Equal(512, photo.texture.height);
             Assert.Equal("Level-0", TextOf("Canvas/PauseMenu/CurrXPLevelText"));
             Assert.Equal("300", TextOf("Canvas/PauseMenu/CurrProgressInTargetXPLevelText"));
+
+            Click("Garage");
+            Assert.Equal("Ana", TextOf("Canvas/MainMenu/ProfilePanel/PlayerNameText"));
+            Assert.Equal(512, GameObject.Find("Canvas/MainMenu/ProfilePanel/ProfilePhoto").GetComponent<RawImage>().texture.height);
             Assert.Empty(Host.Errors);
         }
     }
