@@ -78,34 +78,87 @@ public class MyDashGUIs : MonoBehaviour
 
     private void Awake()
     {
+        myVehicleInputContScript = MyVehicleInputController.instance;
     }
 
     private void Start()
     {
+        // The first Update shows the display as the engine stands.
+        FirstTime = true;
     }
 
     private void Update()
     {
+        // Only the dash of the truck being driven follows the controller.
+        if (myVehicleInputContScript.GetReqdActiveVehicle(0) != ThisVehicleScript.transform)
+        {
+            return;
+        }
+
+        bool engineIsRunning = ThisVehicleScript.powertrain.engine.IsRunning;
+        if (FirstTime || engineIsRunning != DefaultDashDisplay.activeSelf)
+        {
+            FirstTime = false;
+            if (engineIsRunning)
+            {
+                EngineStarted();
+            }
+            else
+            {
+                EngineStopped();
+            }
+        }
+
+        float speed = Mathf.Abs(myVehicleInputContScript.GetCurrVehicleSpeed());
+        if (digitalGearGauge) digitalGearGauge.stringValue = myVehicleInputContScript.GetCurrGearName();
+        if (analogRpmGauge) analogRpmGauge.Value = myVehicleInputContScript.GetCurrEngineRPM();
+        if (spliceRpmGauge) spliceRpmGauge.FillAmountPercentage = myVehicleInputContScript.GetCurrEngineRPMPercent();
+        if (analogSpeedGauge) analogSpeedGauge.Value = speed;
+        if (digitalSpeedGauge) digitalSpeedGauge.numericalValue = speed;
+        if (analogFuelGauge) analogFuelGauge.Value = myVehicleInputContScript.GetCurrFuelPercent();
+        if (digitalFuelGauge) digitalFuelGauge.numericalValue = myVehicleInputContScript.GetCurrFuellevel();
+        if (spliceFuelGauge) spliceFuelGauge.FillAmountPercentage = myVehicleInputContScript.GetCurrFuelPercent();
+        if (analogEngineTempGauge) analogEngineTempGauge.Value = myVehicleInputContScript.GetCurrEngineTemp();
+        if (digitalEngTempGauge) digitalEngTempGauge.numericalValue = myVehicleInputContScript.GetCurrEngineTemp();
+        if (spliceEngTempGauge) spliceEngTempGauge.FillAmountPercentage = myVehicleInputContScript.GetCurrEngineTempPercent();
     }
 
     private void EngineStarted()
     {
+        DefaultDashDisplay.SetActive(true);
+        currVFScript.ChangeDashGUIMatsTextures(true);
     }
 
     private void EngineStopped()
     {
+        DefaultDashDisplay.SetActive(false);
+        currVFScript.ChangeDashGUIMatsTextures(false);
     }
 
     private void OnEnable()
     {
+        warningLightsCoroutine = StartCoroutine(CheckWarningLights());
     }
 
     private void OnDisable()
     {
+        StopCoroutine(warningLightsCoroutine);
     }
 
     private IEnumerator CheckWarningLights()
     {
-        return null;
+        while (true)
+        {
+            // The dash's lamps follow the on-screen ones, and the temperature lamp takes the gauge's colour.
+            if (myVehicleInputContScript.GetReqdActiveVehicle(0) == ThisVehicleScript.transform)
+            {
+                for (int i = 0; i < allDashWarnLights.Length; i++)
+                {
+                    allDashWarnLights[i].SetActive(myVehicleInputContScript.allOnScreenWarnLights[i].activeSelf);
+                }
+                HighEngTempLightImg.color = myVehicleInputContScript.GetEngineTempGuageColour();
+            }
+            yield return VForestConstants.GetMyWait(0.5f);
+        }
     }
 }

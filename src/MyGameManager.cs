@@ -297,6 +297,8 @@ public class MyGameManager : MonoBehaviour
         ShowNewProfilePhoto();
 
         CheckAppPlatform();
+
+        ResetFromLoadingScreen();   //every vehicle's status, as the scene's vehicles read it on their Awake...
     }
 
     /// <summary>
@@ -1720,7 +1722,36 @@ public class MyGameManager : MonoBehaviour
     public void PlayClick2AudClip() { }
     public void PlayClick3AudClip() { }
     public void PlayClick4AudClip() { }
-    public void ResetFromLoadingScreen() { }
+    /// <summary>
+    /// Every vehicle's status by its global index (trucks, then trailers): the vehicle's file where the player keeps
+    /// one, else a new status from its prefab's profile; none where the scene holds no such prefab.
+    /// </summary>
+    public void ResetFromLoadingScreen()
+    {
+        allVehicleStatusVariables = new VehicleStatus[vehiclesTotalLenght];
+
+        for (int i = 0; i < vehiclesTotalLenght; i++)
+        {
+            VehicleProfiles[] thisListProfiles = i < trucksTotalLenght ? allTrucksVProfScripts : allTrailersVProfScripts;
+            int indexInList = i < trucksTotalLenght ? i : i - trucksTotalLenght;
+
+            if (indexInList >= thisListProfiles.Length)
+            {
+                continue;
+            }
+
+            allVehicleStatusVariables[i] = SaveLoadSystem.LoadVehicleFile(thisListProfiles[indexInList].name);
+
+            if (allVehicleStatusVariables[i] == null)
+            {
+                allVehicleStatusVariables[i] = ScriptableObject.CreateInstance<VehicleStatus>();
+                allVehicleStatusVariables[i].saveLoadName = thisListProfiles[indexInList].name;
+                allVehicleStatusVariables[i].playerBuyPrice = thisListProfiles[indexInList].VehiclePriceAsNew;
+                allVehicleStatusVariables[i].vehicleTypeIndex = thisListProfiles[indexInList].thisVehicleType;
+                allVehicleStatusVariables[i].vehicleName = allVehicleNamesSaleInfo[i];
+            }
+        }
+    }
     public void MainInitialWorkForCustomizationScene() { }
     public void NotFreeModeSoNoActiveJobIndexVariable() { }
     public void ResetSomeThingsFromSaveLoad() { }

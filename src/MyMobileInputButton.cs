@@ -48,30 +48,58 @@ public class MyMobileInputButton : Button, IPointerDownHandler, IEventSystemHand
 	[Address(RVA = "0x1BE2390", Offset = "0x1BDE390", VA = "0x1BE2390")]
 	private void LateUpdate()
 	{
+		// A click is seen by the other scripts' Update of the frame that follows it, and only then.
+		hasBeenClicked = false;
 	}
 
 	[Token(Token = "0x60004DB")]
 	[Address(RVA = "0x1BE2394", Offset = "0x1BDE394", VA = "0x1BE2394", Slot = "32")]
 	public override void OnPointerDown(PointerEventData eventData)
 	{
+		base.OnPointerDown(eventData);
+		isPressed = true;
+		hasBeenClicked = true;
+		MyTouchPos = eventData.position;
 	}
 
 	[Token(Token = "0x60004DC")]
 	[Address(RVA = "0x1BE23D4", Offset = "0x1BDE3D4", VA = "0x1BE23D4", Slot = "6")]
 	protected override void Start()
 	{
+		base.Start();
+		// The pedal's fill is the first image among the children, this button's own left out.
+		foreach (Image childImage in GetComponentsInChildren<Image>(true))
+		{
+			if (childImage.gameObject != gameObject)
+			{
+				PedalFillColorImage = childImage;
+				break;
+			}
+		}
+		MyScreenResolutionSetting();
 	}
 
 	[Token(Token = "0x60004DD")]
 	[Address(RVA = "0x1BE2474", Offset = "0x1BDE474", VA = "0x1BE2474")]
 	public void MyScreenResolutionSetting()
 	{
+		// The pedal is down all the way with the finger a third of the screen up, at any resolution.
+		myFactorValue = Screen.height / 1080f;
+		fMaxY = 360f * myFactorValue;
 	}
 
 	[Token(Token = "0x60004DE")]
 	[Address(RVA = "0x1BE2514", Offset = "0x1BDE514", VA = "0x1BE2514")]
 	private void Update()
 	{
+		if (isPressed)
+		{
+			PedalValue = Mathf.Clamp01(MyTouchPos.y / fMaxY);
+		}
+		if (PedalFillColorImage != null)
+		{
+			PedalFillColorImage.fillAmount = PedalValue;
+		}
 	}
 
 	/// <summary>
@@ -82,12 +110,16 @@ public class MyMobileInputButton : Button, IPointerDownHandler, IEventSystemHand
 	[Address(RVA = "0x1BE25C8", Offset = "0x1BDE5C8", VA = "0x1BE25C8", Slot = "43")]
 	public void OnDrag(PointerEventData eventData)
 	{
+		MyTouchPos = eventData.position;
 	}
 
 	[Token(Token = "0x60004E0")]
 	[Address(RVA = "0x1BE25E8", Offset = "0x1BDE5E8", VA = "0x1BE25E8", Slot = "33")]
 	public override void OnPointerUp(PointerEventData eventData)
 	{
+		base.OnPointerUp(eventData);
+		isPressed = false;
+		PedalValue = 0f;
 	}
 
 	/// <summary>
@@ -98,5 +130,8 @@ public class MyMobileInputButton : Button, IPointerDownHandler, IEventSystemHand
 	[Address(RVA = "0x1BE2604", Offset = "0x1BDE604", VA = "0x1BE2604", Slot = "35")]
 	public override void OnPointerExit(PointerEventData eventData)
 	{
+		base.OnPointerExit(eventData);
+		isPressed = false;
+		PedalValue = 0f;
 	}
 }

@@ -16,9 +16,11 @@ public class MySpliceGuage : MonoBehaviour
 
     private void Awake()
     {
+        ThisSpliceGuage = GetComponent<Image>();
     }
 
     private void Update()
     {
+        ThisSpliceGuage.fillAmount = FillAmountPercentage * MaxFillAmount;
     }
 }

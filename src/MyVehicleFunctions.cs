@@ -160,9 +160,10 @@ public class MyVehicleFunctions : MonoBehaviour
         myTruckRecordFile = Instantiate(MyGameManager.allVehicleStatusVariables[GetComponent<VehicleProfiles>().ThisVehicleOrigArrayIndex]);
         LoadVehicleStatus();
         handBrakeLeverSound = handBrakeLever.GetComponent<AudioSource>();
-        // Twelve slots, left null until filled. SetMyLights needs its slot filled, and OnDestroy
-        // skips null slots.
-        myVehicleLights = new GameObject[12][];
+        // Twelve slots, in the order of the light arrays above; slot 11 holds both blinker sides
+        // for the hazard lights. SetMyLights switches a whole slot, and OnDestroy skips null slots.
+        myVehicleLights = new GameObject[][] { reverseLights, brakeLights, tailLights, leftBlinkerLights, rightBlinkersLights, highBeamFlashLights,
+            normalBeamLights, lowBeamLights, fogLights, beaconLights, cabinLights, GetAllBlinkersForHazardLightArray() };
         parentVCScript = GetComponent<VehicleController>();
         parentVPScript = GetComponent<VehicleProfiles>();
         AttachmentsScript = GetComponent<MyVehicleActiveAttachments>();
@@ -228,6 +229,21 @@ public class MyVehicleFunctions : MonoBehaviour
             }
         }
         Destroy(myTruckRecordFile);
+    }
+    private void OnTriggerEnter(Collider other)
+    {
+        // The driver on foot at this truck's door zone may enter it.
+        if (other.tag == "player" && other is CapsuleCollider)
+        {
+            MyVehicleInputController.instance.ChangeEnterVehicleButtStatus(true, transform);
+        }
+    }
+    private void OnTriggerExit(Collider other)
+    {
+        if (other.tag == "player" && other is CapsuleCollider)
+        {
+            MyVehicleInputController.instance.ChangeEnterVehicleButtStatus(false, transform);
+        }
     }
     private void LoadVehicleStatus()
     {
@@ -593,6 +609,12 @@ public class MyVehicleFunctions : MonoBehaviour
         // limit gives 0.
         return new float[] { Mathf.InverseLerp(SeatMaxBackwardPos, SeatMaxForwardPos, LocalPosArray[0]), Mathf.InverseLerp(SeatMaxUpPos, SeatMaxDownPos, LocalPosArray[1]) };
     }
+    public void SetDriverSeatPos(float[] seatPosFractions)
+    {
+        // The inverse of GetDriverSeatPos: x from backward to forward, y from the up limit down.
+        MyDriverSeat.localPosition = new Vector3(Mathf.Lerp(SeatMaxBackwardPos, SeatMaxForwardPos, seatPosFractions[0]),
+            Mathf.Lerp(SeatMaxUpPos, SeatMaxDownPos, seatPosFractions[1]), MyDriverSeat.localPosition.z);
+    }
     private float[] GetFloatArray(Vector3 MyNewVector3)
     {
         return new float[] {MyNewVector3.x, MyNewVector3.y, MyNewVector3.z};
@@ -768,15 +790,7 @@ public class MyVehicleFunctions : MonoBehaviour
                 dashUIGuagesLightMats[i] = Resources.Load<Material>("Dash_Light_Mats/Truck_Interior_UI");
                 continue;
             }
-            int ind = int.Parse("0" + Regex.Replace(i.ToString(), "[^0-9]+", string.Empty));
-            if (ind == 0 && i.ToString().Contains("0"))
-            {
-                dashUIGuagesLightMats[i] = Resources.Load<Material>("Dash_Light_Mats/" + "DLM_" + i);
-            }
-            else if (ind == 1 && i.ToString().Contains("1"))
-            {
-                dashUIGuagesLightMats[i] = Resources.Load<Material>("Dash_Light_Mats/" + "DLM_" + i);
-            }
+            dashUIGuagesLightMats[i] = Resources.Load<Material>("Dash_Light_Mats/" + "DLM_" + i);
         }
     }
     private GameObject[] GetAllBlinkersForHazardLightArray()

@@ -227,77 +227,123 @@ public class MyVehicleInputController : MonoBehaviour
         yield return null;
     }
 
-    public float Steering { get { return new float(); } }
-    public float Throttle { get { return new float(); } }
+    /// <summary>
+    /// The controls as the player holds them: the selected steering control (or the keyboard when
+    /// testing), past the dead zone and scaled by the sensitivity.
+    /// </summary>
+    public float Steering
+    {
+        get
+        {
+            float rawSteering = testingOnKeyboard || currSteeringControlIndex == 3 ? Input.GetAxis("Horizontal")
+                : currSteeringControlIndex == 0 ? steeringWheelScript.GetClampedValue()
+                : currSteeringControlIndex == 1 ? newSteerButtsValue
+                : currSteeringControlIndex == 2 ? Input.acceleration.x
+                : steeringJoyStickScript.inputVector.x;
+            return Mathf.Abs(rawSteering) < deadzone ? 0f : Mathf.Clamp(rawSteering * steeringSensitivitySliderValue, -1f, 1f);
+        }
+    }
+    /// <summary>
+    /// The on-screen pedals, or the keyboard's up and down; a forced brake locks the throttle.
+    /// </summary>
+    public float Throttle { get { return !ThrottleIsUnlocked ? 0f : testingOnKeyboard || currPedalsControlIndex != 0 ? Mathf.Clamp01(Input.GetAxis("Vertical")) : allMobileInputButtons[0].PedalValue; } }
 
-    public float Brakes { get { return new float(); } }
-    public float Handbrake { get { return new float(); } }
-    public float InputSwappedThrottle { get { return new float(); } }
-    public float InputSwappedBrakes { get { return new float(); } }
-    public bool Horn { get { return new bool(); } }
+    public float Brakes { get { return !ThrottleIsUnlocked ? 1f : testingOnKeyboard || currPedalsControlIndex != 0 ? Mathf.Clamp01(-Input.GetAxis("Vertical")) : allMobileInputButtons[1].PedalValue; } }
+    public float Handbrake { get { return allFuncStatus[2]; } }
+    /// <summary>
+    /// The pedals by the way the truck goes: in reverse the brake pedal is the one that holds
+    /// it back from going forward, so the two change places.
+    /// </summary>
+    public float InputSwappedThrottle { get { return currTransmissionScript != null && currTransmissionScript.Gear < 0 ? Brakes : Throttle; } }
+    public float InputSwappedBrakes { get { return currTransmissionScript != null && currTransmissionScript.Gear < 0 ? Throttle : Brakes; } }
+    public bool Horn { get { return allMobileInputButtons[8].isPressed; } }
 
+    /// <summary>
+    /// 0 the truck, 1 its trailer; null when there is none.
+    /// </summary>
     public Transform GetReqdActiveVehicle(int vehicleTypeIndex)
     {
-        return null;
+        return vehicleTypeIndex == 0 ? currTruckT : currTrailerT;
     }
     public int GetReqdActiveVehicleOrigIndex(int vehicleTypeIndex)
     {
-        return new int();
+        return vehicleTypeIndex == 0 ? currTruckOrigIndex : currTrailerVProfScript != null ? currTrailerVProfScript.ThisVehicleOrigArrayIndex : -1;
     }
     public MyVehicleActiveParts GetActivePartScript()
     {
-        return null;
+        return currTruckAVPScript;
     }
 
+    /// <summary>
+    /// km/h, negative in reverse.
+    /// </summary>
     public float GetCurrVehicleSpeed()
     {
-        return new float();
+        return currTruckVCScript.Speed * 3.6f;
     }
 
     public string GetCurrGearName() 
     {
-        return null;
+        return currTransmissionScript.Gear < 0 ? "R" : currTransmissionScript.Gear == 0 ? "N" : currTransmissionScript.Gear.ToString();
     }
 
+    /// <summary>
+    /// Litres in the tank.
+    /// </summary>
     public float GetCurrFuellevel() 
     {
-        return new float();
+        return currFuelSystem.amount;
     }
     public float GetCurrFuelPercent()
     {
-        return new float();
+        return currFuelSystem.FuelPct;
     }
     public float GetCurrEngineRPM()
     {
-        return new float();
+        return currEngineScript.RPM;
     }
     public float GetCurrEngineRPMPercent() 
     {
-        return new float();
+        return currEngineScript.RPM / currEngineScript.revLimiterRPM;
     }
+
+    /// <summary>
+    /// Degrees C: the engine warms toward 80, and up to 120 at the rev limiter, while it runs, and
+    /// cools toward 20 when it is off.
+    /// </summary>
+    float currEngineTemp = 20f;
     public float GetCurrEngineTemp()
     {
-        return new float();
+        return currEngineTemp;
     }
 
     public float GetCurrEngineTempPercent()
     {
-        return new float();
+        return Mathf.InverseLerp(20f, 130f, currEngineTemp);
     }
 
+    /// <summary>
+    /// From the first colour when cold to the last when hot.
+    /// </summary>
     public Color32 GetEngineTempGuageColour()  
     {
-        return new Color32();
+        return Color32.Lerp(engineTempGuageColours[0], engineTempGuageColours[engineTempGuageColours.Length - 1], GetCurrEngineTempPercent());
     }
 
+    /// <summary>
+    /// True when the engine is hot enough for its warning light.
+    /// </summary>
     private bool GetCurrEngineTempStatus()
     {
-        return new bool();
+        return GetCurrEngineTempPercent() > 0.85f;
     }
 
+    /// <summary>
+    /// True when the tank is low enough for its warning light.
+    /// </summary>
     private bool GetCurrFuelStatus()
     {
-        return new bool();
+        return GetCurrFuelPercent() < 0.15f;
     }
 
 
@@ -306,12 +352,37 @@ public class MyVehicleInputController : MonoBehaviour
     /// </summary>
     private void Awake()
     {
+        instance = this;
+        CheckAppPlatform();
 
+        allFuncStatus = new int[allFunctionButtons.Length];
+        allVehicleLightsStatus = new int[allVehicleLightsButtons.Length];
+        mechFuncPrefix = "MechFunc";
+
+        // A button's own colour shows a function that is on, its disabled colour one that is off.
+        enabledColor = allFunctionButtons[0].image.color;
+        disabledColor = allFunctionButtons[0].colors.disabledColor;
+
+        // Indexes in allMobileInputButtons: gear up and down for the manual gearbox, drive and
+        // reverse for the automatic one, in the order of the settings' transmission types.
+        manTransGearButtIndexes = new int[] { 4, 5 };
+        autoTransGearButtIndexes = new int[] { 6, 7 };
+        bothTransmissionGearButtIndexes = new int[][] { autoTransGearButtIndexes, manTransGearButtIndexes };
+
+        // Speeds are km/h; 1 shows them in km/h and counts the mileage in km.
+        myMilageConvertfactor = 1f;
+        exitVehicleSpeedThreshold = MyGameManager.instance.MinSpeedRequiredToEnterExitVehicle;
+        deadzone = 0.05f;
+        ThrottleIsUnlocked = true;
+
+        // -1 on foot, 0 in the driving seat, 1 in the sleep cab.
+        driverCurrPosStatus = -1;
     }
 
     private void CheckAppPlatform()
     {
-
+        itsUnityEditorOrAndroid = Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.WindowsEditor
+            || Application.platform == RuntimePlatform.OSXEditor || Application.platform == RuntimePlatform.LinuxEditor;
     }
 
     /// <summary>
@@ -319,7 +390,37 @@ public class MyVehicleInputController : MonoBehaviour
     /// </summary>
     private void Start()
     {
+        for (int i = 0; i < allFunctionButtons.Length; i++)
+        {
+            // A copy of the loop index for each listener.
+            int newFuncIndex = i;
+            allFunctionButtons[i].onClick.AddListener(delegate { OperateMechFunctions(newFuncIndex); });
+        }
 
+        for (int i = 0; i < allVehicleLightsButtons.Length; i++)
+        {
+            int newLightIndex = i;
+            allVehicleLightsButtons[i].onClick.AddListener(delegate { OperateLights(newLightIndex); });
+        }
+
+        // The control settings the player kept. The settings menu reads the transmission choices
+        // from its own dropdowns, so they show the kept ones before it opens.
+        SelectSteeringType(PlayerPrefs.GetInt("SteeringControlType"));
+        SelectPedalsType(PlayerPrefs.GetInt("PedalsControlType"));
+        ChangeSteeringSensitivity(PlayerPrefs.GetFloat("SteeringSensitivity", 1f));
+        settingsMenuScript.TransmissionTypes.value = PlayerPrefs.GetInt("TransmissionType");
+        settingsMenuScript.autoTranssGearSkipOptions.value = PlayerPrefs.GetInt("AutoTransGearSkip");
+        ChangeTransmissionType();
+
+        // On foot: no driving controls, and the door and sleep cab buttons wait for a truck.
+        ChangeVehicleControlsStatus(false);
+        allFunctionButtons[14].gameObject.SetActive(false);
+        allFunctionButtons[15].gameObject.SetActive(false);
+
+        StartCoroutine(CheckWarningLights());
+
+        // A truck set active for the start before this Start.
+        GetSetNewVehicle();
     }
 
     /// <summary>
@@ -332,26 +433,170 @@ public class MyVehicleInputController : MonoBehaviour
     /// </summary>
     private void Update()
     {
+        if (currTruckVCScript == null)
+        {
+            return;
+        }
 
+        currEngineTemp = Mathf.MoveTowards(currEngineTemp, currEngineScript.IsRunning ? 80f + 40f * GetCurrEngineRPMPercent() : 20f, Time.deltaTime);
+        currTruckSavedRecordFile.dashDisplayMilage += Mathf.Abs(GetCurrVehicleSpeed()) * myMilageConvertfactor * Time.deltaTime / 3600f;
+
+        // Out of the driving seat nobody works the pedals.
+        if (driverCurrPosStatus != 0)
+        {
+            currTruckVCScript.input.Throttle = 0f;
+            currTruckVCScript.input.Brakes = 0f;
+            return;
+        }
+
+        if (currSteeringControlIndex == 1)
+        {
+            // The tap buttons turn the wheel over half a second, and it comes back when let go.
+            newSteerButtsValue = Mathf.MoveTowards(newSteerButtsValue, allMobileInputButtons[3].isPressed ? 1f : allMobileInputButtons[2].isPressed ? -1f : 0f, Time.deltaTime * 2f);
+        }
+
+        if (currGearMode == 1)
+        {
+            if (allMobileInputButtons[manTransGearButtIndexes[0]].hasBeenClicked)
+            {
+                currTruckVCScript.input.ShiftUp = true;
+                gearUpChangeSound.Play();
+            }
+            if (allMobileInputButtons[manTransGearButtIndexes[1]].hasBeenClicked)
+            {
+                currTruckVCScript.input.ShiftDown = true;
+                gearDownChangeSound.Play();
+            }
+        }
+        else if (Mathf.Abs(GetCurrVehicleSpeed()) < 1f)
+        {
+            // The automatic changes between drive and reverse only when the truck is almost still.
+            if (allMobileInputButtons[autoTransGearButtIndexes[0]].hasBeenClicked && currTransmissionScript.Gear < 0)
+            {
+                currTransmissionScript.ShiftInto(0);
+                gearUpChangeSound.Play();
+                ChangeGearButtonsColour();
+            }
+            if (allMobileInputButtons[autoTransGearButtIndexes[1]].hasBeenClicked && currTransmissionScript.Gear >= 0)
+            {
+                currTransmissionScript.ShiftInto(-1);
+                gearDownChangeSound.Play();
+                ChangeGearButtonsColour();
+            }
+        }
+
+        // The brake lets the cruise control go.
+        if (allFuncStatus[4] == 1 && Brakes > 0f)
+        {
+            MechFunc4(0);
+        }
+
+        currTruckVCScript.input.Steering = Steering;
+        currTruckVCScript.input.Throttle = Throttle;
+        currTruckVCScript.input.Brakes = Brakes;
+        currTruckVCScript.input.Handbrake = Handbrake;
+        currTruckVCScript.input.Horn = Horn;
+
+        CheckAllGauges();
+        CheckAbsAndTcsActivations();
+        CheckEngineBrakeRBDrag();
+        CheckNormalBrakeLights(Brakes > 0f);
+        CheckHighBeamFlash(allMobileInputButtons[9].isPressed);
+        currTruckVFScript.SetMyLights(0, currTransmissionScript.Gear < 0);
+        CheckExitAndDetachTrButtons();
     }
 
+    /// <summary>
+    /// A function button's click. Functions 0 to 5 and 14 take values; the others are called by
+    /// name, and 6 to 8 have none.
+    /// </summary>
     private void OperateMechFunctions(int funcIndex)
     {
-
+        switch (funcIndex)
+        {
+            case 0: MechFunc0(); break;
+            case 1: MechFunc1(allFuncStatus[1] == 1 ? 0 : 1); break;
+            case 2: MechFunc2(); break;
+            case 3: MechFunc3(); break;
+            case 4: MechFunc4(); break;
+            case 5: MechFunc5(); break;
+            case 14: MechFunc14(true, driverCurrPosStatus == -1 ? 0 : -1); break;
+            default: Invoke(mechFuncPrefix + funcIndex, 0f); break;
+        }
     }
 
+    /// <summary>
+    /// newStatus 2 switches the light over, 0 and 1 set it. 0 head lights (and the tail lights),
+    /// 1 high beam, 2 fog, 3 beacon, 4 cabin light, 5 left and 6 right indicator, 7 hazard lights.
+    /// </summary>
     private void OperateLights(int lightIndex, int newStatus = 2)
     {
+        allVehicleLightsStatus[lightIndex] = newStatus == 2 ? 1 - allVehicleLightsStatus[lightIndex] : newStatus;
+        bool lightIsOn = allVehicleLightsStatus[lightIndex] == 1;
 
+        switch (lightIndex)
+        {
+            case 0:
+                currTruckVFScript.SetMyLights(6, lightIsOn);
+                currTruckVFScript.SetMyLights(2, lightIsOn);
+                break;
+            case 1:
+                currTruckVFScript.SetMyLights(5, lightIsOn);
+                break;
+            case 2:
+                currTruckVFScript.SetMyLights(8, lightIsOn);
+                break;
+            case 3:
+                currTruckVFScript.SetMyLights(9, lightIsOn);
+                break;
+            case 4:
+                currTruckVFScript.SetMyLights(10, lightIsOn);
+                break;
+            default:
+                // One indicator at a time; the truck's blinker routines flash the lamps.
+                DisEngageIndicators();
+                if (lightIsOn)
+                {
+                    int blinkerIndex = lightIndex - 5;
+                    allVehicleLightsStatus[lightIndex] = 1;
+                    currTruckVFScript.currBlinkersStatus[blinkerIndex] = true;
+                    currTruckVFScript.gameObject.SendMessage(new[] { "OnLeftIndicatorActive", "OnRightIndicatorActive", "OnHazardLightActive" }[blinkerIndex], null);
+                    currTruckVFScript.StartCoroutine(new[] { "PlayLeftBlinkers", "PlayRightBlinkers", "PlayBothBlinkers" }[blinkerIndex]);
+                }
+                break;
+        }
+
+        allVehicleLightsButtons[lightIndex].image.color = lightIsOn ? enabledColor : disabledColor;
     }
     
+    /// <summary>
+    /// 0 wheel, 1 tap buttons, 2 tilt, 3 keyboard, 4 mouse (on the on-screen joystick), the
+    /// settings' order.
+    /// </summary>
     public void SelectSteeringType(int newSteeringTypeIndex)
     {
+        currSteeringControlIndex = newSteeringTypeIndex;
+        PlayerPrefs.SetInt("SteeringControlType", newSteeringTypeIndex);
 
+        for (int i = 0; i < SteeringControls.Length; i++)
+        {
+            SteeringControls[i].SetActive(i == newSteeringTypeIndex);
+        }
+        newSteerButtsValue = 0f;
     }
 
+    /// <summary>
+    /// 0 on-screen pedals, 1 keyboard, 2 keyboard and mouse, the settings' order.
+    /// </summary>
     public void SelectPedalsType(int NewPedalsType)
     {
+        currPedalsControlIndex = NewPedalsType;
+        PlayerPrefs.SetInt("PedalsControlType", NewPedalsType);
+
+        for (int i = 0; i < PaddleSlidersGO.Length; i++)
+        {
+            PaddleSlidersGO[i].SetActive(i == NewPedalsType);
+        }
     }
 
     private void ActiveVehicleOutOfFuel() 
@@ -374,51 +619,112 @@ public class MyVehicleInputController : MonoBehaviour
 
     }
 
+    /// <summary>
+    /// Wipers: off, slow and fast in turn; the button takes the colour of the speed.
+    /// </summary>
     private void MechFunc0(bool increamentSpeed = true) 
     {
-
+        allFuncStatus[0] = (allFuncStatus[0] + (increamentSpeed ? 1 : VipersButtonColours.Length - 1)) % VipersButtonColours.Length;
+        currTruckVFScript.SetVipersSpeed(allFuncStatus[0]);
+        allFunctionButtons[0].image.color = VipersButtonColours[allFuncStatus[0]];
     }
 
+    /// <summary>
+    /// The engine: 1 on, 0 off.
+    /// </summary>
     private void MechFunc1(int newStatus = 1, bool needStarterSound = true) 
     {
+        allFuncStatus[1] = newStatus;
+        if (newStatus == 1)
+        {
+            EngineSwitchedOn();
+        }
+        else
+        {
+            EngineSwitchedOff();
+        }
+        allFunctionButtons[1].image.color = newStatus == 1 ? enabledColor : disabledColor;
     }
 
+    /// <summary>
+    /// The running engine keeps the low beams on.
+    /// </summary>
     private void EngineSwitchedOn()
     {
-	 
+        currEngineScript.StartEngine();
+        currTruckVFScript.SetMyLights(7, true);
     }
 
     private void EngineSwitchedOff()
     {
-
+        currEngineScript.StopEngine();
+        currTruckVFScript.SetMyLights(7, false);
     }
 
+    /// <summary>
+    /// The hand brake; newStatus 2 switches it over, 0 and 1 set it.
+    /// </summary>
     private void MechFunc2(int newStatus = 2) 
     {
+        allFuncStatus[2] = newStatus == 2 ? 1 - allFuncStatus[2] : newStatus;
+        currTruckVFScript.SetHandBrakeLeverStatus(allFuncStatus[2]);
+        allFunctionButtons[2].image.color = allFuncStatus[2] == 1 ? enabledColor : disabledColor;
     }
     
+    /// <summary>
+    /// The tag lift, up or down.
+    /// </summary>
     private void MechFunc3(int newStatus = 2) 
     {
+        allFuncStatus[3] = newStatus == 2 ? 1 - allFuncStatus[3] : newStatus;
+        currTruckVFScript.SetTagLift(allFuncStatus[3] == 1);
+        allFunctionButtons[3].image.color = allFuncStatus[3] == 1 ? enabledColor : disabledColor;
     }
     
+    /// <summary>
+    /// Cruise control holds the speed the truck had when it was set.
+    /// </summary>
     private void MechFunc4(int newStatus = 2) 
     {
+        allFuncStatus[4] = newStatus == 2 ? 1 - allFuncStatus[4] : newStatus;
+        currCruiseControlSystem.setSpeed = allFuncStatus[4] == 1 ? Mathf.Abs(currTruckVCScript.Speed) : 0f;
+        allFunctionButtons[4].image.color = allFuncStatus[4] == 1 ? enabledColor : disabledColor;
     }
 
+    /// <summary>
+    /// The engine brake, worked by CheckEngineBrakeRBDrag while it is on.
+    /// </summary>
     private void MechFunc5(int newStatus = 2) 
     {
+        allFuncStatus[5] = newStatus == 2 ? 1 - allFuncStatus[5] : newStatus;
+        allFunctionButtons[5].image.color = allFuncStatus[5] == 1 ? enabledColor : disabledColor;
     }
     
+    /// <summary>
+    /// The next camera.
+    /// </summary>
     public void MechFunc9() 
     {
+        currCamChangerScript.DisableAllCameras(driverCurrPosStatus);
+        currCamChangerScript.EnableNextOrSelectedCamera();
     }
 
+    /// <summary>
+    /// The full-screen navigation map.
+    /// </summary>
     private void MechFunc10() 
     {
+        myNaviMangScript.ShowFullScreenNavigation();
     }
 
+    /// <summary>
+    /// The truck's secondary (mirror) cameras, on or off.
+    /// </summary>
     private void MechFunc11()
     {
+        allFuncStatus[11] = 1 - allFuncStatus[11];
+        currTruckVFScript.ChangeAllSecondaryCamsObjStatus(allFuncStatus[11] == 1);
+        allFunctionButtons[11].image.color = allFuncStatus[11] == 1 ? enabledColor : disabledColor;
     }
 
     private void MechFunc12()
@@ -431,13 +737,33 @@ public class MyVehicleInputController : MonoBehaviour
 
     }
 
+    /// <summary>
+    /// Where the driver goes: -1 out of the truck, 0 into the driving seat, 1 into the sleep cab.
+    /// </summary>
     public void MechFunc14(bool needDoorSound, int driverNewPosStatus)
     {
+        if (driverNewPosStatus == -1)
+        {
+            ExitTheVehicle();
+        }
+        else if (driverCurrPosStatus == -1)
+        {
+            EnterTheVehicle(needDoorSound, driverNewPosStatus);
+        }
+        else
+        {
+            driverCurrPosStatus = driverNewPosStatus;
+            MyGameManager.instance.playerRecordFile.driverCurrPosStatus = driverCurrPosStatus;
+            StartCoroutine(CheckDriverPosition());
+        }
     }
 
+    /// <summary>
+    /// From the driving seat to the sleep cab and back.
+    /// </summary>
     private void MechFunc15() 
     {
-
+        MechFunc14(false, driverCurrPosStatus == 1 ? 0 : 1);
     }
 
     private void MechFunc16() 
@@ -477,98 +803,329 @@ public class MyVehicleInputController : MonoBehaviour
     /// <summary>
     /// Coroutine. It only advances when started with StartCoroutine, and it stops if this
     /// GameObject is deactivated or destroyed.
+    /// The cab the driver is in, once the truck's saved settings are on.
     /// </summary>
     private IEnumerator CheckDriverPosition() 
     {
-        yield return null;
+        while (!truckIsReadyToDrive)
+        {
+            yield return null;
+        }
+
+        if (driverCurrPosStatus == 1)
+        {
+            ApplySleepCabSettings();
+        }
+        else if (driverCurrPosStatus == 0)
+        {
+            ApplyDriveCabSettings();
+        }
     }
 
+    /// <summary>
+    /// The automatic's drive and reverse buttons light up with the way the gear points.
+    /// </summary>
     private void ChangeGearButtonsColour()
     {
+        allMobileInputButtons[autoTransGearButtIndexes[0]].image.color = currTransmissionScript.Gear >= 0 ? enabledColor : disabledColor;
+        allMobileInputButtons[autoTransGearButtIndexes[1]].image.color = currTransmissionScript.Gear < 0 ? enabledColor : disabledColor;
     }
 
+    /// <summary>
+    /// The truck's state is saved as the driver leaves it; the driver stands at its exit point.
+    /// </summary>
     public void ExitTheVehicle()
     {
+        SaveCurrVehiclesStatus();
+
+        driverCurrPosStatus = -1;
+        MyGameManager.instance.playerRecordFile.driverCurrPosStatus = driverCurrPosStatus;
+
+        ChangeVehicleControlsStatus(false);
+        currTruckSleepCabDriverObj.SetActive(false);
+        allFunctionButtons[15].gameObject.SetActive(false);
+        currCamChangerScript.DisableAllCameras(driverCurrPosStatus);
+
+        truckDriverScript.transform.SetPositionAndRotation(currTruckExitPoint.position, currTruckExitPoint.rotation);
+        myDriver.gameObject.SetActive(true);
+        truckDriverScript.enabled = true;
+        truckDriverScript.DriverJoysticksObj.SetActive(true);
+        openTeleportDriverMenuButtonObj.SetActive(true);
+
+        TruckDoorSound.Play();
+        currTruckVProfScript.DriverHasLeft();
     }
 
+    /// <summary>
+    /// The truck stops being the active one: its state saved, its lights and warnings off.
+    /// </summary>
     public void ReleaseCurrVehicle()
     {
-       
+        SaveCurrVehiclesStatus();
+        SwitchOffAnyAllLights();
+        ResetWarningLights();
+
+        currTruckVCScript.input.Throttle = 0f;
+        currTruckVCScript.input.Brakes = 0f;
+        currTruckT = null;
+        currTruckVCScript = null;
     }
 
     private void ResetWarningLights() 
     {
-       
+        for (int i = 0; i < allOnScreenWarnLights.Length; i++)
+        {
+            allOnScreenWarnLights[i].SetActive(false);
+        }
     }
 
     private void SwitchOffAnyAllLights() 
     {
+        DisEngageIndicators();
+        currTruckVFScript.SwitchOffAllLights();
     }
 
     /// <summary>
     /// Coroutine. It only advances when started with StartCoroutine, and it stops if this
     /// GameObject is deactivated or destroyed.
+    /// Low fuel (0) and a hot engine (1), twice a second.
     /// </summary>
     private IEnumerator CheckWarningLights() 
     {
-        yield return null;
+        while (true)
+        {
+            yield return VForestConstants.GetMyWait(0.5f);
+
+            if (currTruckVCScript == null)
+            {
+                continue;
+            }
+
+            allOnScreenWarnLights[0].SetActive(GetCurrFuelStatus());
+            allOnScreenWarnLights[1].SetActive(GetCurrEngineTempStatus());
+        }
     }
 
+    /// <summary>
+    /// The truck in newTruckToDrive becomes the active one: its parts, the trailer it tows and
+    /// its saved settings.
+    /// </summary>
     private void GetSetNewVehicle()
     {
+        currTruckT = newTruckToDrive;
+
+        if (currTruckT == null)
+        {
+            return;
+        }
+
+        currTruckVCScript = currTruckT.GetComponent<VehicleController>();
+        currTruckRB = currTruckT.GetComponent<Rigidbody>();
+        currTruckVProfScript = currTruckT.GetComponent<VehicleProfiles>();
+        currTruckVFScript = currTruckT.GetComponent<MyVehicleFunctions>();
+        currTruckAVPScript = currTruckT.GetComponent<MyVehicleActiveParts>();
+        currTruckDirtMangScript = currTruckT.GetComponent<MyVehicleDirtManager>();
+        currTruckExitPoint = currTruckT.Find("--> DriverExitPoint");
+        currTransmissionScript = currTruckVCScript.powertrain.transmission;
+        currEngineScript = currTruckVCScript.powertrain.engine;
+        currCamChangerScript = currTruckT.GetComponentInChildren<MyCameraChanger>(true);
+        currEngineBrakeSoundScript = (EngineBrakeComponent)currTruckVCScript.soundComponents.Find(s => s is EngineBrakeComponent);
+        currTruckHitchSystem = currTruckVCScript.GetModule<TrailerHitchModule>(true);
+        currCruiseControlSystem = currTruckVCScript.GetModule<CruiseControlModule>(true);
+        currFuelSystem = currTruckVCScript.GetModule<FuelModule>(true);
+        currTruckSleepCabDriverObj = currTruckT.GetComponentInChildren<MyCabinDriver>(true).gameObject;
+        currTruckFlagsScripts = currTruckT.GetComponentsInChildren<UnluckAnimatedMesh>(true);
+        currTruckBrakeLights = currTruckVFScript.myVehicleLights[1];
+        currVehicleHighBeamFlashLights = currTruckVFScript.myVehicleLights[5];
+        currTruckSavedRecordFile = currTruckVFScript.GetTruckRecordFile();
+        currTruckOrigIndex = currTruckVProfScript.ThisVehicleOrigArrayIndex;
+
+        DefaultRBDrag = currTruckRB.drag;
+        EngineBreakRBDrag = DefaultRBDrag + 0.05f;
+        truckIsReadyToDrive = false;
+
+        GetSetTrailerValues();
+        ChangeTransmissionType();
+
+        StartCoroutine(ApplySavedSettings());
+        StartCoroutine(ApplyActiveVehicleSoundGroupToAllExtAudiosInScene());
     }
 
     /// <summary>
     /// Coroutine. It only advances when started with StartCoroutine, and it stops if this
     /// GameObject is deactivated or destroyed.
+    /// The functions, lights, fuel, window and seat that the truck's file keeps; a truck with no
+    /// saved state starts with everything off.
     /// </summary>
     private IEnumerator ApplySavedSettings()
     {
+        // The truck's own Start runs first.
         yield return null;
+
+        bool stateIsSaved = currTruckSavedRecordFile.mechFuncStatus != null && currTruckSavedRecordFile.mechFuncStatus.Length == allFuncStatus.Length;
+        int[] savedFuncStatus = stateIsSaved ? currTruckSavedRecordFile.mechFuncStatus : new int[allFuncStatus.Length];
+        int[] savedLightsStatus = stateIsSaved ? currTruckSavedRecordFile.lightsFuncStatus : new int[allVehicleLightsStatus.Length];
+
+        allFuncStatus = new int[allFunctionButtons.Length];
+        while (allFuncStatus[0] != savedFuncStatus[0])
+        {
+            MechFunc0();
+        }
+        allFunctionButtons[0].image.color = VipersButtonColours[allFuncStatus[0]];
+        MechFunc1(savedFuncStatus[1], false);
+        MechFunc2(savedFuncStatus[2]);
+        MechFunc3(savedFuncStatus[3]);
+        MechFunc4(savedFuncStatus[4]);
+        MechFunc5(savedFuncStatus[5]);
+
+        for (int i = 0; i < allVehicleLightsStatus.Length; i++)
+        {
+            OperateLights(i, savedLightsStatus[i]);
+        }
+
+        if (stateIsSaved)
+        {
+            currFuelSystem.amount = currTruckSavedRecordFile.fuelLevel;
+            currTruckVFScript.OperateCabWindow(currTruckSavedRecordFile.cabWindowYPos > 0f ? 1 : 2);
+            currTruckVFScript.SetDriverSeatPos(currTruckSavedRecordFile.driverSeatPos);
+        }
+
+        truckIsReadyToDrive = true;
     }
     
+    /// <summary>
+    /// The driver gets into the truck whose door he is at, into the driving seat (0) or the
+    /// sleep cab (1).
+    /// </summary>
     private void EnterTheVehicle(bool needDoorSound = true, int driverNewPosStatus = 0)
     {
+        if (newTruckToDrive != currTruckT)
+        {
+            if (currTruckT != null)
+            {
+                ReleaseCurrVehicle();
+            }
+            GetSetNewVehicle();
+        }
+
+        if (needDoorSound)
+        {
+            TruckDoorSound.Play();
+        }
+
+        driverCurrPosStatus = driverNewPosStatus;
+        MyGameManager.instance.playerRecordFile.driverCurrPosStatus = driverCurrPosStatus;
+
+        myDriver.gameObject.SetActive(false);
+        truckDriverScript.enabled = false;
+        truckDriverScript.DriverJoysticksObj.SetActive(false);
+        openTeleportDriverMenuButtonObj.SetActive(false);
+        allFunctionButtons[15].gameObject.SetActive(true);
+
+        currTruckVProfScript.DriverHasArrived();
+        StartCoroutine(CheckDriverPosition());
     }
 
     /// <summary>
     /// Coroutine. It only advances when started with StartCoroutine, and it stops if this
     /// GameObject is deactivated or destroyed.
+    /// The scene's other sounds go through the active truck's engine sound mixer group.
     /// </summary>
     private IEnumerator ApplyActiveVehicleSoundGroupToAllExtAudiosInScene()
     {
         yield return null;
+
+        UnityEngine.Audio.AudioMixerGroup truckMixerGroup = currTruckT.GetComponentInChildren<SoldaTec.RealisticEngineSound>(true).audioMixGroup;
+        for (int i = 0; i < xtraAudioSourcesFromScene.Length; i++)
+        {
+            xtraAudioSourcesFromScene[i].outputAudioMixerGroup = truckMixerGroup;
+        }
     }
 
+    /// <summary>
+    /// The driver walks about the sleep cab with the joysticks; the driving controls are away.
+    /// </summary>
     private void ApplySleepCabSettings() 
     {
-
+        ChangeVehicleControlsStatus(false);
+        currCamChangerScript.DisableAllCameras(driverCurrPosStatus);
+        currTruckSleepCabDriverObj.SetActive(true);
+        truckDriverScript.DriverJoysticksObj.SetActive(true);
     }
 
     private void ApplyDriveCabSettings() 
     {
+        currTruckSleepCabDriverObj.SetActive(false);
+        truckDriverScript.DriverJoysticksObj.SetActive(false);
+        ChangeVehicleControlsStatus(true);
+        currCamChangerScript.DisableAllCameras(driverCurrPosStatus);
+        currCamChangerScript.EnableNextOrSelectedCamera(currCamChangerScript.currentCameraIndex);
     }
 
+    /// <summary>
+    /// The settings' transmission type: 0 automatic, 1 manual; each has its own gear buttons.
+    /// </summary>
     public void ChangeTransmissionType()
     {
+        currGearMode = settingsMenuScript.TransmissionTypes.value;
+        PlayerPrefs.SetInt("TransmissionType", currGearMode);
+
+        for (int m = 0; m < bothTransmissionGearButtIndexes.Length; m++)
+        {
+            for (int b = 0; b < bothTransmissionGearButtIndexes[m].Length; b++)
+            {
+                allMobileInputButtons[bothTransmissionGearButtIndexes[m][b]].gameObject.SetActive(m == currGearMode);
+            }
+        }
+
+        ChangeAutoTransmissionGearSkipStatus();
     }
 
+    /// <summary>
+    /// The automatic skips gears (option 0) or takes them one by one (option 1); the truck's
+    /// gearbox takes the type of both settings.
+    /// </summary>
     public void ChangeAutoTransmissionGearSkipStatus()
     {
+        PlayerPrefs.SetInt("AutoTransGearSkip", settingsMenuScript.autoTranssGearSkipOptions.value);
+
+        if (currTransmissionScript == null)
+        {
+            return;
+        }
+
+        currTransmissionScript.transmissionType = currGearMode == 1 ? TransmissionComponent.TransmissionType.Manual
+            : settingsMenuScript.autoTranssGearSkipOptions.value == 0 ? TransmissionComponent.TransmissionType.Automatic : TransmissionComponent.TransmissionType.AutomaticSequential;
+        ChangeGearButtonsColour();
     }
 
+    /// <summary>
+    /// All indicators and hazard lights off.
+    /// </summary>
     public void DisEngageIndicators()
     {
+        currTruckVFScript.blinkersActive = new bool[3];
+        currTruckVFScript.gameObject.SendMessage("OnIndicatorsDisEngaged", null);
 
+        for (int i = 5; i < allVehicleLightsStatus.Length; i++)
+        {
+            allVehicleLightsStatus[i] = 0;
+            allVehicleLightsButtons[i].image.color = disabledColor;
+        }
     }
 
     public void ChangeVehicleControlsStatus(bool newStatus)
     {
+        SteeringControlsObj.SetActive(newStatus);
+        ButtonsControlsObj.SetActive(newStatus);
     }
 
+    /// <summary>
+    /// A forced brake holds the truck whatever the pedals say, and locks the throttle.
+    /// </summary>
     public void ChangeActiveTruckBrakeStatus(bool newBrakeStatus)
     {
-
+        ThrottleIsUnlocked = !newBrakeStatus;
     }
 
     public void ChangeRainStatus(bool newStatus)
@@ -576,14 +1133,28 @@ public class MyVehicleInputController : MonoBehaviour
 
     }
 
+    /// <summary>
+    /// A truck's door zone shows the door button to the driver on foot, and hides it when he
+    /// walks away.
+    /// </summary>
     public void ChangeEnterVehicleButtStatus(bool newButtontatus, Transform truckToEnter)
     {
-        
+        if (driverCurrPosStatus != -1)
+        {
+            return;
+        }
+
+        newTruckToDrive = newButtontatus ? truckToEnter : currTruckT;
+        allFunctionButtons[14].gameObject.SetActive(newButtontatus);
     }
 
+    /// <summary>
+    /// The truck the scene starts with, the driver not in it.
+    /// </summary>
     public void SetActiveVehicleForStartWithoutDriver(Transform truckToActivate)
     {
-
+        newTruckToDrive = truckToActivate;
+        GetSetNewVehicle();
     }
 
     public void SupplyNearbyTrailerToConnect(TrailerModule trailerToConnect)
@@ -603,8 +1174,27 @@ public class MyVehicleInputController : MonoBehaviour
     {
     }
 
+    /// <summary>
+    /// The trailer the truck tows, if any.
+    /// </summary>
     private void GetSetTrailerValues()
     {
+        currTruckTrailerAttached = currTruckHitchSystem != null && currTruckHitchSystem.attachedTrailer != null;
+        currTrailerSystem = currTruckTrailerAttached ? currTruckHitchSystem.attachedTrailer : null;
+        currTrailerT = currTruckTrailerAttached ? currTrailerSystem.vc.transform : null;
+
+        if (!currTruckTrailerAttached)
+        {
+            currTrailerVProfScript = null;
+            return;
+        }
+
+        currTrailerVProfScript = currTrailerT.GetComponent<VehicleProfiles>();
+        currTrailerVFScript = currTrailerT.GetComponentInChildren<MyTrailerFunctions>(true);
+        currTrailerAVPScript = currTrailerT.GetComponent<MyVehicleActiveParts>();
+        currTrailerDirtMangScript = currTrailerT.GetComponent<MyVehicleDirtManager>();
+        currTrailerStandCablesScript = currTrailerT.GetComponentInChildren<MyTrailerStandAndCables>(true);
+        currTrailerSavedRecordFile = currTrailerVFScript.GetTrailerRecordFile();
     }
 
     /// <summary>
@@ -618,22 +1208,41 @@ public class MyVehicleInputController : MonoBehaviour
 
     public void ChangeSteeringSensitivity(float myNewValue) 
     {
+        steeringSensitivitySliderValue = myNewValue;
+        PlayerPrefs.SetFloat("SteeringSensitivity", myNewValue);
     }
 
     private void CheckAllGauges()
     {
+        digitalGearGauge.stringValue = GetCurrGearName();
+        digitalSpeedGauge.numericalValue = Mathf.Abs(GetCurrVehicleSpeed()) * myMilageConvertfactor;
+        analogRPMGauge.Value = GetCurrEngineRPM();
+        myFuelGauge.fillAmount = GetCurrFuelPercent();
+        myEngineTempGuage.fillAmount = GetCurrEngineTempPercent();
+        myEngineTempGuage.color = GetEngineTempGuageColour();
     }
 
     private void CheckIndicators()
     {
     }
 
+    /// <summary>
+    /// Warning lights 2 (ABS) and 3 (TCS) while the truck's systems work.
+    /// </summary>
     private void CheckAbsAndTcsActivations()
     {
+        allOnScreenWarnLights[2].SetActive(currTruckVCScript.absActive);
+        allOnScreenWarnLights[3].SetActive(currTruckVCScript.tcsActive);
     }
 
+    /// <summary>
+    /// The engine brake holds the truck back while it rolls in gear off the throttle.
+    /// </summary>
     private void CheckEngineBrakeRBDrag()     
     {
+        bool engineIsBraking = allFuncStatus[5] == 1 && currEngineScript.IsRunning && Throttle == 0f && currTransmissionScript.Gear != 0 && Mathf.Abs(GetCurrVehicleSpeed()) > 5f;
+        currTruckRB.drag = engineIsBraking ? EngineBreakRBDrag : DefaultRBDrag;
+        currEngineBrakeSoundScript.CanPlaySound = engineIsBraking;
     }
 
     /// <summary>
@@ -643,14 +1252,44 @@ public class MyVehicleInputController : MonoBehaviour
     float EngineBreakRBDrag;
     private void CheckNormalBrakeLights(bool newStatus)
     {
+        if (newStatus == brakeLightsWasOn)
+        {
+            return;
+        }
+
+        brakeLightsWasOn = newStatus;
+        for (int i = 0; i < currTruckBrakeLights.Length; i++)
+        {
+            currTruckBrakeLights[i].SetActive(newStatus);
+        }
     }
 
+    /// <summary>
+    /// The high beams flash while the flash button is held, then go back to the high beam
+    /// switch.
+    /// </summary>
     private void CheckHighBeamFlash(bool newStatus)
     {
+        if (newStatus == highBeamFlashWasOn)
+        {
+            return;
+        }
+
+        highBeamFlashWasOn = newStatus;
+        for (int i = 0; i < currVehicleHighBeamFlashLights.Length; i++)
+        {
+            currVehicleHighBeamFlashLights[i].SetActive(newStatus || allVehicleLightsStatus[1] == 1);
+        }
     }
 
+    /// <summary>
+    /// The driver can leave the driving seat only below the exit speed.
+    /// </summary>
     private void CheckExitAndDetachTrButtons()
     {
+        bool slowEnoughToLeaveSeat = Mathf.Abs(GetCurrVehicleSpeed()) < exitVehicleSpeedThreshold;
+        allFunctionButtons[14].interactable = slowEnoughToLeaveSeat;
+        allFunctionButtons[15].interactable = slowEnoughToLeaveSeat;
     }
 
     private void CheckFlagMovement()
@@ -662,9 +1301,18 @@ public class MyVehicleInputController : MonoBehaviour
     {
     }
 
+    /// <summary>
+    /// Functions, lights, fuel, window and seat into the truck's file (the mileage is counted
+    /// into it as the truck goes).
+    /// </summary>
     public void SaveCurrVehiclesStatus()
     {
-        
+        currTruckSavedRecordFile.mechFuncStatus = (int[])allFuncStatus.Clone();
+        currTruckSavedRecordFile.lightsFuncStatus = (int[])allVehicleLightsStatus.Clone();
+        currTruckSavedRecordFile.fuelLevel = GetCurrFuellevel();
+        currTruckSavedRecordFile.cabWindowYPos = currTruckVFScript.GetCabWindowYPos();
+        currTruckSavedRecordFile.driverSeatPos = currTruckVFScript.GetDriverSeatPos();
+        SaveLoadSystem.SaveVehicleFile(currTruckSavedRecordFile);
     }
 
     private void TakeScreenshot()

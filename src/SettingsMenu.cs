@@ -417,6 +417,11 @@ public class SettingsMenu : MonoBehaviour
         // runs. The language is therefore applied only by the explicit call there.
         SelectedLanguage.value = (int)LangaugesManager.instance.SelectedLanguage;
 
+        // The vehicle controls show the choices the player kept (MyVehicleInputController keeps them).
+        SteeringControls.value = PlayerPrefs.GetInt("SteeringControlType");
+        PaddleControls.value = PlayerPrefs.GetInt("PedalsControlType");
+        steeringSensitivitySlider.value = PlayerPrefs.GetFloat("SteeringSensitivity", 1f);
+
         StartCoroutine(InitialSetup());
     }
 

@@ -7,8 +7,8 @@ namespace Start
 {
     /// <summary>
     /// Plays Unity's part: loads the first scene, runs the frames and reads typed commands from standard input, one a
-    /// line, until its end: click NAME, type NAME TEXT, select NAME OPTION, enter NAME ZONE, leave NAME ZONE, frames N,
-    /// screen, log, quit. NAME is an object's name or the label of a button. The data folder is the one that GAME_DATA_DIR names (else ./data).
+    /// line, until its end: click NAME, type NAME TEXT, select NAME OPTION, enter NAME ZONE, leave NAME ZONE, press NAME,
+    /// release NAME, frames N, screen, log, quit. NAME is an object's name or the label of a button. The data folder is the one that GAME_DATA_DIR names (else ./data).
     /// </summary>
     public static class Program
     {
@@ -70,6 +70,12 @@ namespace Start
                     Host.Frames(FramesAfterInput);
                     Console.Write(ScreenText.Render());
                     break;
+                case "press":
+                case "release":
+                    Press(string.Join(" ", parts.Skip(1)), command == "press");
+                    Host.Frames(FramesAfterInput);
+                    Console.Write(ScreenText.Render());
+                    break;
                 case "frames":
                     Host.Frames(int.Parse(parts[1]));
                     break;
@@ -80,7 +86,7 @@ namespace Start
                     foreach (string l in Host.Log) Console.WriteLine(l);
                     break;
                 default:
-                    Console.WriteLine("commands: click NAME | type NAME TEXT | select NAME OPTION | enter NAME ZONE | leave NAME ZONE | frames N | screen | log | quit");
+                    Console.WriteLine("commands: click NAME | type NAME TEXT | select NAME OPTION | enter NAME ZONE | leave NAME ZONE | press NAME | release NAME | frames N | screen | log | quit");
                     break;
             }
         }
@@ -106,6 +112,17 @@ namespace Start
             if (button == null) throw new ArgumentException("no active button '" + name + "'");
             if (!button.interactable) { Console.WriteLine("'" + name + "' is not interactable"); return; }
             button.onClick.Invoke();
+        }
+
+        /// <summary>Puts a finger down on an active button, pedal or wheel and keeps it there until release, as a touch
+        /// does; the finger is at the top of the screen, so a pedal goes down all the way.</summary>
+        public static void Press(string name, bool down)
+        {
+            GameObject g = FindButton(name)?.gameObject ?? Host.AllObjects().FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+            if (g == null) throw new ArgumentException("no active object '" + name + "'");
+            var finger = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current) { position = new Vector2(Screen.width / 2f, Screen.height) };
+            if (down) foreach (var h in g.GetComponents<UnityEngine.EventSystems.IPointerDownHandler>()) h.OnPointerDown(finger);
+            else foreach (var h in g.GetComponents<UnityEngine.EventSystems.IPointerUpHandler>()) h.OnPointerUp(finger);
         }
 
         /// <summary>Chooses an option of an active dropdown, by its text or its index; the dropdown's event fires.</summary>

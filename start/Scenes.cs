@@ -225,6 +225,193 @@ namespace Start
             wiring.Set("MyTruckDriver.DriverJoysticksObj", (c, f) => joysticks);
             wiring.Set("MyTruckDriver.MoveDriverJoystick", (c, f) => moveJoystick.GetComponent(f.FieldType));
             wiring.Set("MyTruckDriver.RotateDriverJoystick", (c, f) => rotateJoystick.GetComponent(f.FieldType));
+            BuildDrivingObjects(wiring, canvas);
+        }
+
+        /// <summary>A button drawn in a colour of its own, the colour of a function that is on.</summary>
+        static T HudButton<T>(Transform parent, string name, string label) where T : Button
+        {
+            var button = SceneWiring.Child<T>(parent, name);
+            Label(button.transform, "Text", label);
+            button.image = button.gameObject.AddComponent<Image>();
+            button.image.color = new Color(0.35f, 0.85f, 0.35f);
+            return button;
+        }
+
+        static Image Gauge(Transform parent, string name)
+        {
+            var gauge = SceneWiring.Child<Image>(parent, name);
+            gauge.type = Image.Type.Filled;
+            return gauge;
+        }
+
+        static Dropdown SettingsDropdown(Transform parent, string name, params string[] options)
+        {
+            var dropdown = SceneWiring.Child<Dropdown>(parent, name);
+            dropdown.options = options.Select(o => new Dropdown.OptionData(o)).ToList();
+            return dropdown;
+        }
+
+        /// <summary>
+        /// The level scene's truck, as its prefab holds it, and the driving HUD: the door and sleep cab buttons, the
+        /// steering controls, the pedals, the gear, function and light buttons, the gauges and the warning lights; and
+        /// the settings menu's vehicle controls. The truck's door zone shows the door button to the driver on foot.
+        /// </summary>
+        static void BuildDrivingObjects(SceneWiring wiring, GameObject canvas)
+        {
+            GameObject truck = Obj("SemiTruck_PeterBilt579", null, "Rigidbody", "PELLANOR.VehiclePhysics2.VehicleController", "VehicleProfiles",
+                "MyVehicleActiveAttachments", "MyVehicleActiveParts", "MyVehicleFunctions", "PELLANOR.VehiclePhysics2.Modules.Fuel.FuelModule",
+                "PELLANOR.VehiclePhysics2.Modules.CruiseControl.CruiseControlModule");
+            truck.transform.position = new Vector3(20f, 0f, 10f);
+            var vc = truck.GetComponent<PELLANOR.VehiclePhysics2.VehicleController>();
+            vc.powertrain.engine.runOnStart = false;
+            vc.soundComponents.Add(new PELLANOR.VehiclePhysics2.Sound.SoundComponents.EngineBrakeComponent());
+            var fuel = truck.GetComponent<PELLANOR.VehiclePhysics2.Modules.Fuel.FuelModule>();
+            fuel.capacity = fuel.amount = 100f;
+            fuel.idleUse = 0.01f;
+            fuel.fullThrottleUse = 0.5f;
+            truck.GetComponent<VehicleProfiles>().SaveLoadName = truck.name;
+            wiring.Set("MyGameManager.allTrucksVProfScripts", (c, f) => new[] { truck.GetComponent<VehicleProfiles>() });
+            wiring.Set("MyGameManager.allTrailersVProfScripts", (c, f) => new VehicleProfiles[0]);
+            wiring.Set("MyGameManager.allVehicleNamesSaleInfo", (c, f) => new[] { "PeterBilt 579" });
+            wiring.Set("MyGameManager.MinSpeedRequiredToEnterExitVehicle", (c, f) => 5f);
+            wiring.Set("MyVehicleActiveAttachments.WinchObj", (c, f) => null);
+
+            // Its children in the prefab's order: the engine sound sits at the path 7/5/3 that MyVehicleFunctions reads.
+            Obj("Semi_Truck_Cabin_Only", truck.transform, "PELLANOR.VehiclePhysics2.Modules.Trailer.TrailerHitchModule");
+            Transform headLights = Obj("--> HeadLights", truck.transform).transform, tailLights = Obj("--> TailLights", truck.transform).transform;
+            GameObject cameras = Obj("MyMainCamerasList", truck.transform, "MyCameraChanger");
+            Camera[] truckCams = Enumerable.Range(0, 10).Select(i => SceneWiring.Child<Camera>(cameras.transform, i == 9 ? "Cabin_Cam" : "Cam" + i)).ToArray();
+            foreach (Camera cam in truckCams) cam.gameObject.SetActive(false);
+            Obj("--> DriverExitPoint", truck.transform).transform.localPosition = new Vector3(-2f, 0f, 1f);
+            Obj("DriverDoorZone", truck.transform, "BoxCollider").GetComponent<BoxCollider>().isTrigger = true;
+            Transform cabin = Obj("Cabin", truck.transform).transform;
+            Transform engineSound = Obj("--> EngineSoundController", truck.transform).transform;
+            for (int i = 0; i < 6; i++) Obj("Sound" + i, engineSound);
+            for (int i = 0; i < 4; i++) Obj("Sound5_" + i, engineSound.GetChild(5));
+            engineSound.GetChild(5).GetChild(3).gameObject.AddComponent<SoldaTec.RealisticEngineSound>().audioMixGroup =
+                new UnityEngine.Audio.AudioMixerGroup { audioMixer = new UnityEngine.Audio.AudioMixer() };
+            Obj("VehiclePhysics", truck.transform);
+            wiring.Set("MyCameraChanger.parentVCScript", (c, f) => c.transform.parent == truck.transform ? vc : SceneWiring.Make(f.FieldType, c.transform, f.Name, null));
+            wiring.Set("MyCameraChanger.MyCameras", (c, f) => c.transform.parent == truck.transform ? truckCams : SceneWiring.Make(f.FieldType, c.transform, f.Name, null));
+            wiring.Set("MyCameraChanger.InteriorItemsObj", (c, f) => c.transform.parent == truck.transform ? cabin.gameObject : SceneWiring.Make(f.FieldType, c.transform, f.Name, null));
+
+            // The lamps, off until switched on: one of each kind, with the parts that MyVehicleFunctions reads on them.
+            foreach (var (field, parent, parts) in new[] { ("reverseLights", tailLights, new[] { "Light", "AudioSource" }), ("brakeLights", tailLights, new[] { "Light" }),
+                ("tailLights", tailLights, new[] { "AudioLowPassFilter" }), ("leftBlinkerLights", headLights, new string[0]), ("rightBlinkersLights", headLights, new string[0]),
+                ("highBeamFlashLights", headLights, new string[0]), ("normalBeamLights", headLights, new string[0]), ("lowBeamLights", headLights, new string[0]),
+                ("fogLights", headLights, new string[0]), ("beaconLights", headLights, new string[0]), ("cabinLights", cabin, new[] { "AudioLowPassFilter" }) })
+            {
+                GameObject lamp = Obj(field.Substring(0, 1).ToUpper() + field.Substring(1, field.Length - 2), parent, parts);
+                lamp.SetActive(false);
+                wiring.Set("MyVehicleFunctions." + field, (c, f) => new[] { lamp });
+            }
+            // The cab: hand brake and wiper levers, the tag lift, the window and seat limits, the dash lights' materials.
+            GameObject handBrakeLever = Obj("HandBrakeLever", cabin, "AudioSource");
+            GameObject wipersLever = Obj("WipersLever", cabin);
+            Obj("Knob", wipersLever.transform);
+            GameObject tagLift = Obj("TagLift", truck.transform);
+            wiring.Set("MyVehicleFunctions.handBrakeLever", (c, f) => handBrakeLever.transform);
+            wiring.Set("MyVehicleFunctions.handBrakeLeverPos", (c, f) => new[] { new Vector3(-30f, 0f, 0f), Vector3.zero });
+            wiring.Set("MyVehicleFunctions.MyWipersLever", (c, f) => wipersLever.transform);
+            wiring.Set("MyVehicleFunctions.myWiperSpeeds", (c, f) => new[] { 2f, 1.5f, 3f });
+            wiring.Set("MyVehicleFunctions.TagLiftUser", (c, f) => true);
+            wiring.Set("MyVehicleFunctions.MyTagLift", (c, f) => tagLift.transform);
+            wiring.Set("MyVehicleFunctions.TagLiftMaxUpPos", (c, f) => 0.3f);
+            wiring.Set("MyVehicleFunctions.MyWindowMaxUpPos", (c, f) => 0.4f);
+            foreach (var (field, value) in new[] { ("SeatMaxUpPos", 0.1f), ("SeatMaxDownPos", -0.1f), ("SeatMaxForwardPos", 0.1f), ("SeatMaxBackwardPos", -0.1f) })
+                wiring.Set("MyVehicleFunctions." + field, (c, f) => value);
+            Resources.Registered["Dash_Light_Mats/Truck_Interior_UI"] = new Material((Shader)null);
+            for (int i = 1; i < 24; i++) Resources.Registered["Dash_Light_Mats/DLM_" + i] = new Material((Shader)null);
+
+            // The sleep cab's walking driver, away until the driver goes there.
+            Obj("SleepCabDriver", cabin, "Rigidbody", "MyCabinDriver").SetActive(false);
+
+            // The in-cab dash: its display, on while the engine runs, with the gear, speed and splice gauges; its lamps.
+            GameObject dash = Obj("DashBoard", cabin, "MyDashGUIs");
+            GameObject dashDisplay = Obj("DashDisplay", dash.transform);
+            dashDisplay.SetActive(false);
+            var dashGear = SceneWiring.Child<PELLANOR.VehiclePhysics2.VehicleGUI.DigitalGauge>(dashDisplay.transform, "DashGearGauge");
+            var dashSpeed = SceneWiring.Child<PELLANOR.VehiclePhysics2.VehicleGUI.DigitalGauge>(dashDisplay.transform, "DashSpeedGauge");
+            var splices = new[] { "DashRpmGauge", "DashFuelGauge", "DashEngineTempGauge" }.Select(n => Gauge(dashDisplay.transform, n).gameObject.AddComponent<MySpliceGuage>()).ToArray();
+            GameObject[] dashLamps = new[] { "DashLowFuelLight", "DashEngineHotLight", "DashABSLight", "DashTCSLight" }.Select(n => Obj(n, dash.transform)).ToArray();
+            foreach (GameObject lamp in dashLamps) lamp.SetActive(false);
+            wiring.Set("MyDashGUIs.ThisVehicleScript", (c, f) => vc);
+            wiring.Set("MyDashGUIs.DefaultDashDisplay", (c, f) => dashDisplay);
+            wiring.Set("MyDashGUIs.allDashWarnLights", (c, f) => dashLamps);
+            wiring.Set("MyDashGUIs.digitalGearGauge", (c, f) => dashGear);
+            wiring.Set("MyDashGUIs.digitalSpeedGauge", (c, f) => dashSpeed);
+            wiring.Set("MyDashGUIs.spliceRpmGauge", (c, f) => splices[0]);
+            wiring.Set("MyDashGUIs.spliceFuelGauge", (c, f) => splices[1]);
+            wiring.Set("MyDashGUIs.spliceEngTempGauge", (c, f) => splices[2]);
+            wiring.Set("MySpliceGuage.MaxFillAmount", (c, f) => 1f);
+
+            // The driver's body, hidden while he drives.
+            Transform driverBody = Obj("DriverBody", GameObject.Find("Driver").transform).transform;
+            wiring.Set("MyVehicleInputController.myDriver", (c, f) => driverBody);
+
+            // The HUD. The door and sleep cab buttons stand apart from the driving controls, which show only in the seat.
+            GameObject hud = Obj("DrivingHUD", canvas.transform);
+            var functionButtons = new Button[23];
+            var functionNames = new[] { "Wipers", "Engine", "Handbrake", "TagLift", "CruiseControl", "EngineBrake", null, null, null, "Camera", null, "MirrorCams",
+                null, null, "Enter / Exit", "Sleep Cab" };
+            functionButtons[14] = HudButton<Button>(hud.transform, "DoorButton", functionNames[14]);
+            functionButtons[15] = HudButton<Button>(hud.transform, "SleepCabButton", functionNames[15]);
+            GameObject steering = Obj("SteeringControls", hud.transform);
+            GameObject buttons = Obj("DrivingButtons", hud.transform);
+            GameObject[] steeringTypes = new[] { "WheelSteering", "TapSteering", "TiltSteering", "KeyboardSteering", "MouseSteering" }.Select(n => Obj(n, steering.transform)).ToArray();
+            Obj("SteeringWheel", steeringTypes[0].transform, "MySteeringWheel");
+            GameObject steeringJoystick = Obj("SteeringJoystick", steeringTypes[4].transform, "MyJoystick");
+            GameObject[] pedalsTypes = new[] { "OnScreenPedals", "KeyboardPedals", "KeyboardAndMousePedals" }.Select(n => Obj(n, buttons.transform)).ToArray();
+            var holdButtons = new[] { ("ThrottlePedal", "Throttle", pedalsTypes[0].transform), ("BrakePedal", "Brake", pedalsTypes[0].transform),
+                ("SteerLeftButton", "Left", steeringTypes[1].transform), ("SteerRightButton", "Right", steeringTypes[1].transform), ("GearUpButton", "Gear +", buttons.transform),
+                ("GearDownButton", "Gear -", buttons.transform), ("DriveButton", "D", buttons.transform), ("ReverseButton", "R", buttons.transform),
+                ("HornButton", "Horn", buttons.transform), ("FlashButton", "Flash", buttons.transform) }
+                .Select(b => HudButton<MyMobileInputButton>(b.Item3, b.Item1, b.Item2)).ToArray();
+            Gauge(holdButtons[0].transform, "Fill").fillAmount = 0f;
+            Gauge(holdButtons[1].transform, "Fill").fillAmount = 0f;
+            for (int i = 0; i < functionButtons.Length; i++)
+                if (functionButtons[i] == null)
+                    functionButtons[i] = i < functionNames.Length && functionNames[i] != null ? HudButton<Button>(buttons.transform, functionNames[i] + "Button", functionNames[i])
+                        : (Button)SceneWiring.Placeholder(typeof(Button), buttons.transform, "MechFunc" + i);
+            Button[] lightButtons = new[] { "HeadLights", "HighBeam", "FogLights", "Beacon", "CabinLight", "LeftIndicator", "RightIndicator", "Hazard" }
+                .Select(n => HudButton<Button>(buttons.transform, n + "Button", n)).ToArray();
+            var gearGauge = SceneWiring.Child<PELLANOR.VehiclePhysics2.VehicleGUI.DigitalGauge>(buttons.transform, "GearGauge");
+            var speedGauge = SceneWiring.Child<PELLANOR.VehiclePhysics2.VehicleGUI.DigitalGauge>(buttons.transform, "SpeedGauge");
+            var rpmGauge = SceneWiring.Child<PELLANOR.VehiclePhysics2.VehicleGUI.AnalogGauge>(buttons.transform, "RPMGauge");
+            Image fuelGauge = Gauge(buttons.transform, "FuelGauge"), engineTempGauge = Gauge(buttons.transform, "EngineTempGauge");
+            GameObject[] warnLights = new[] { "LOW FUEL", "ENGINE HOT", "ABS", "TCS" }.Select(n => Label(buttons.transform, n.Replace(" ", "") + "Warning", n).gameObject).ToArray();
+            foreach (GameObject lamp in warnLights) lamp.SetActive(false);
+
+            wiring.Set("MyVehicleInputController.allFunctionButtons", (c, f) => functionButtons);
+            wiring.Set("MyVehicleInputController.allVehicleLightsButtons", (c, f) => lightButtons);
+            wiring.Set("MyVehicleInputController.allMobileInputButtons", (c, f) => holdButtons);
+            wiring.Set("MyVehicleInputController.SteeringControls", (c, f) => steeringTypes);
+            wiring.Set("MyVehicleInputController.PaddleSlidersGO", (c, f) => pedalsTypes);
+            wiring.Set("MyVehicleInputController.steeringJoyStickScript", (c, f) => steeringJoystick.GetComponent<MyJoystick>());
+            wiring.Set("MyVehicleInputController.SteeringControlsObj", (c, f) => steering);
+            wiring.Set("MyVehicleInputController.ButtonsControlsObj", (c, f) => buttons);
+            wiring.Set("MyVehicleInputController.digitalGearGauge", (c, f) => gearGauge);
+            wiring.Set("MyVehicleInputController.digitalSpeedGauge", (c, f) => speedGauge);
+            wiring.Set("MyVehicleInputController.analogRPMGauge", (c, f) => rpmGauge);
+            wiring.Set("MyVehicleInputController.myFuelGauge", (c, f) => fuelGauge);
+            wiring.Set("MyVehicleInputController.myEngineTempGuage", (c, f) => engineTempGauge);
+            wiring.Set("MyVehicleInputController.allOnScreenWarnLights", (c, f) => warnLights);
+            wiring.Set("MyVehicleInputController.engineTempGuageColours", (c, f) => new Color32[] { new Color32(60, 120, 255, 255), new Color32(60, 200, 60, 255), new Color32(230, 40, 40, 255) });
+            wiring.Set("MyVehicleInputController.VipersButtonColours", (c, f) => new Color32[] { ColorBlock.defaultColorBlock.disabledColor, new Color32(120, 200, 255, 255), new Color32(40, 110, 255, 255) });
+
+            // The settings menu's vehicle controls, in the options' order that the handlers take.
+            Transform settings = canvas.transform.Find("SettingsMenu");
+            var steeringControls = SettingsDropdown(settings, "SteeringControls", "Touch", "Tap", "Tilt", "Keyboard", "Mouse");
+            var pedalsControls = SettingsDropdown(settings, "PaddleControls", "On-Screen", "Keyboard", "Keyboard and Mouse");
+            var transmissionTypes = SettingsDropdown(settings, "TransmissionTypes", "Auto", "Manual");
+            var gearSkip = SettingsDropdown(settings, "AutoTransGearSkip", "Skip Gears", "One By One");
+            var sensitivity = SceneWiring.Child<Slider>(settings, "SteeringSensitivity");
+            wiring.Set("SettingsMenu.SteeringControls", (c, f) => steeringControls);
+            wiring.Set("SettingsMenu.PaddleControls", (c, f) => pedalsControls);
+            wiring.Set("SettingsMenu.TransmissionTypes", (c, f) => transmissionTypes);
+            wiring.Set("SettingsMenu.autoTranssGearSkipOptions", (c, f) => gearSkip);
+            wiring.Set("SettingsMenu.steeringSensitivitySlider", (c, f) => sensitivity);
         }
 
         /// <summary>The garage: the customization scene manager, its camera and the menus it links, closed until opened.</summary>

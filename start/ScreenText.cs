@@ -8,7 +8,8 @@ namespace Start
 {
     /// <summary>
     /// The screen as text: every active object that shows something, under the path of the menu that holds it.
-    /// Texts in quotes, buttons in brackets (with "(off)" when not interactable), input fields in angle brackets.
+    /// Texts in quotes, buttons in brackets (with "(off)" when not interactable, "(dim)" when drawn in their disabled
+    /// colour, as a function that is off), input fields in angle brackets, gauges and filled images with their value.
     /// </summary>
     public static class ScreenText
     {
@@ -49,8 +50,15 @@ namespace Start
             {
                 var label = t.GetComponentInChildren<Text>();
                 string name = label != null && label.text.Length > 0 ? label.text : t.name;
-                return "[" + name + "]" + (button.interactable ? "" : " (off)") + (name != t.name ? "  (" + t.name + ")" : "");
+                bool dim = button.image != null && ((Color32)button.image.color).Equals((Color32)button.colors.disabledColor);
+                return "[" + name + "]" + (button.interactable ? "" : " (off)") + (dim ? " (dim)" : "") + (name != t.name ? "  (" + t.name + ")" : "");
             }
+            var digital = t.GetComponent<PELLANOR.VehiclePhysics2.VehicleGUI.DigitalGauge>();
+            if (digital != null) return t.name + ": " + (string.IsNullOrEmpty(digital.stringValue) ? digital.numericalValue.ToString("0") : digital.stringValue);
+            var analog = t.GetComponent<PELLANOR.VehiclePhysics2.VehicleGUI.AnalogGauge>();
+            if (analog != null) return t.name + ": " + analog.Value.ToString("0");
+            var image = t.GetComponent<Image>();
+            if (image != null && image.type == Image.Type.Filled) return t.name + ": " + (image.fillAmount * 100f).ToString("0.#") + "%";
             var input = t.GetComponent<InputField>();
             if (input != null) return "<" + t.name + ": " + input.text + ">";
             var toggle = t.GetComponent<Toggle>();

@@ -1,6 +1,7 @@
 // Stand-in for PELLANOR.VehiclePhysics2's VehicleController: holds its modules, powertrain and input, and in
 // FixedUpdate turns the input it is given into speed, engine rpm, gear and fuel use, simply (one body along its
-// forward axis, no wheels). A hitched trailer takes the speed of the vehicle that tows it.
+// forward axis, no wheels; the rigidbody's drag holds it back). A hitched trailer takes the speed of the vehicle that
+// tows it.
 using System.Collections.Generic;
 using PELLANOR.Common.Vehicles;
 using PELLANOR.VehiclePhysics2.Cameras;
@@ -42,6 +43,9 @@ namespace PELLANOR.VehiclePhysics2
         public float CurrentTrailerTilt;
         public bool CamShakeIsEnabled;
         public float mass = 9000f, wheelRadius = 0.5f, wheelbase = 5f, maxSteerAngle = 35f, brakeDeceleration = 8f;
+        /// <summary>ABS works while a hard brake would lock the wheels at speed, TCS while full throttle in first gear
+        /// would spin them from rest.</summary>
+        public bool absActive, tcsActive;
 
         public float CurrentPaintMaterialFinishOpacity;
         public int SavedRecordsNumberIndex;
@@ -130,10 +134,12 @@ namespace PELLANOR.VehiclePhysics2
                 float m = rb != null && rb.mass > 1f ? rb.mass : mass;
                 float drive = engine.RPM < engine.revLimiterRPM ? throttle * engine.maxTorque * ratio / wheelRadius : 0f;
                 float resist = 3.84f * speed * speed + 0.01f * m * 9.81f;
-                speed += (drive - Mathf.Sign(speed) * resist) / m * dt;
+                speed += (drive - Mathf.Sign(speed) * resist) / m * dt - speed * (rb != null ? rb.drag : 0f) * dt;
                 float stop = (Mathf.Clamp01(input.Brakes) * brakeDeceleration + Mathf.Clamp01(input.Handbrake) * 5f) * dt;
                 if (speed * before <= 0f && drive == 0f) speed = 0f;
                 speed = Mathf.Abs(speed) <= stop ? 0f : speed - Mathf.Sign(speed) * stop;
+                absActive = input.Brakes > 0.5f && Mathf.Abs(speed) > 2f;
+                tcsActive = throttle > 0.5f && gearbox.Gear == 1 && Mathf.Abs(speed) < 2f;
 
                 if (fuel != null && engine.IsRunning)
                     fuel.amount = Mathf.Max(0f, fuel.amount - (fuel.idleUse + fuel.fullThrottleUse * throttle * engine.RPM / engine.revLimiterRPM) * fuel.consumptionMultiplier * dt);

@@ -97,5 +97,9 @@ namespace UnityEngine
         public static readonly List<Touch> HostTouches = new List<Touch>();
         public static int touchCount { get { return HostTouches.Count; } }
         public static Touch[] touches { get { return HostTouches.ToArray(); } }
+        /// <summary>The keyboard's axes and the phone's tilt: at rest unless the host sets them.</summary>
+        public static readonly Dictionary<string, float> HostAxes = new Dictionary<string, float>();
+        public static float GetAxis(string axisName) { return HostAxes.TryGetValue(axisName, out float v) ? v : 0f; }
+        public static Vector3 acceleration;
     }
 }

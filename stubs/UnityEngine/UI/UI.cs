@@ -18,6 +18,8 @@ namespace UnityEngine.UI
     public class Image : MaskableGraphic
     {
         float fill = 1f;
+        public enum Type { Simple, Sliced, Tiled, Filled }
+        public Type type;
         public Sprite sprite;
         public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
     }
