@@ -251,8 +251,8 @@ public class MyVehicleInputController : MonoBehaviour
     public float Brakes { get { return !ThrottleIsUnlocked ? 1f : testingOnKeyboard || currPedalsControlIndex != 0 ? Mathf.Clamp01(-Input.GetAxis("Vertical")) : allMobileInputButtons[1].PedalValue; } }
     public float Handbrake { get { return allFuncStatus[2]; } }
     /// <summary>
-    /// The pedals by the way the truck goes: in reverse the brake pedal is the one that holds
-    /// it back from going forward, so the two change places.
+    /// The pedals as PELLANOR's swap-in-reverse has them: in reverse the throttle and the brake
+    /// change places.
     /// </summary>
     public float InputSwappedThrottle { get { return currTransmissionScript != null && currTransmissionScript.Gear < 0 ? Brakes : Throttle; } }
     public float InputSwappedBrakes { get { return currTransmissionScript != null && currTransmissionScript.Gear < 0 ? Throttle : Brakes; } }
@@ -933,7 +933,7 @@ public class MyVehicleInputController : MonoBehaviour
         currTruckHitchSystem = currTruckVCScript.GetModule<TrailerHitchModule>(true);
         currCruiseControlSystem = currTruckVCScript.GetModule<CruiseControlModule>(true);
         currFuelSystem = currTruckVCScript.GetModule<FuelModule>(true);
-        currTruckSleepCabDriverObj = currTruckT.GetComponentInChildren<MyCabinDriver>(true).gameObject;
+        currTruckSleepCabDriverObj = currTruckT.Find("--> SleepCabDriver").gameObject;
         currTruckFlagsScripts = currTruckT.GetComponentsInChildren<UnluckAnimatedMesh>(true);
         currTruckBrakeLights = currTruckVFScript.myVehicleLights[1];
         currVehicleHighBeamFlashLights = currTruckVFScript.myVehicleLights[5];
@@ -977,6 +977,8 @@ public class MyVehicleInputController : MonoBehaviour
         MechFunc3(savedFuncStatus[3]);
         MechFunc4(savedFuncStatus[4]);
         MechFunc5(savedFuncStatus[5]);
+        allFuncStatus[11] = 1 - savedFuncStatus[11];
+        MechFunc11();
 
         for (int i = 0; i < allVehicleLightsStatus.Length; i++)
         {
@@ -986,7 +988,7 @@ public class MyVehicleInputController : MonoBehaviour
         if (stateIsSaved)
         {
             currFuelSystem.amount = currTruckSavedRecordFile.fuelLevel;
-            currTruckVFScript.OperateCabWindow(currTruckSavedRecordFile.cabWindowYPos > 0f ? 1 : 2);
+            currTruckVFScript.OperateCabWindow(currTruckSavedRecordFile.cabWindowYPos != 0f ? 1 : 2);
             currTruckVFScript.SetDriverSeatPos(currTruckSavedRecordFile.driverSeatPos);
         }
 
@@ -1035,7 +1037,7 @@ public class MyVehicleInputController : MonoBehaviour
     {
         yield return null;
 
-        UnityEngine.Audio.AudioMixerGroup truckMixerGroup = currTruckT.GetComponentInChildren<SoldaTec.RealisticEngineSound>(true).audioMixGroup;
+        AudioMixerGroup truckMixerGroup = currTruckT.GetComponentInChildren<SoldaTec.RealisticEngineSound>(true).audioMixGroup;
         for (int i = 0; i < xtraAudioSourcesFromScene.Length; i++)
         {
             xtraAudioSourcesFromScene[i].outputAudioMixerGroup = truckMixerGroup;

@@ -292,6 +292,8 @@ namespace Start
             engineSound.GetChild(5).GetChild(3).gameObject.AddComponent<SoldaTec.RealisticEngineSound>().audioMixGroup =
                 new UnityEngine.Audio.AudioMixerGroup { audioMixer = new UnityEngine.Audio.AudioMixer() };
             Obj("VehiclePhysics", truck.transform);
+            // The driver in the sleep cab, away until he goes there.
+            Obj("--> SleepCabDriver", truck.transform).SetActive(false);
             wiring.Set("MyCameraChanger.parentVCScript", (c, f) => c.transform.parent == truck.transform ? vc : SceneWiring.Make(f.FieldType, c.transform, f.Name, null));
             wiring.Set("MyCameraChanger.MyCameras", (c, f) => c.transform.parent == truck.transform ? truckCams : SceneWiring.Make(f.FieldType, c.transform, f.Name, null));
             wiring.Set("MyCameraChanger.InteriorItemsObj", (c, f) => c.transform.parent == truck.transform ? cabin.gameObject : SceneWiring.Make(f.FieldType, c.transform, f.Name, null));
@@ -324,8 +326,6 @@ namespace Start
             Resources.Registered["Dash_Light_Mats/Truck_Interior_UI"] = new Material((Shader)null);
             for (int i = 1; i < 24; i++) Resources.Registered["Dash_Light_Mats/DLM_" + i] = new Material((Shader)null);
 
-            // The sleep cab's walking driver, away until the driver goes there.
-            Obj("SleepCabDriver", cabin, "Rigidbody", "MyCabinDriver").SetActive(false);
 
             // The in-cab dash: its display, on while the engine runs, with the gear, speed and splice gauges; its lamps.
             GameObject dash = Obj("DashBoard", cabin, "MyDashGUIs");
