@@ -58,6 +58,48 @@ namespace Tests
         }
 
         [Fact]
+        public void TheDoorButtonShowsOnlyAtTheDoorToTheDriverOnFootAndStaysWhileHeDrives()
+        {
+            Boot();
+            Touch("Driver", "DriverDoorZone", "Enter");
+            Touch("Driver", "DriverDoorZone", "Exit");
+            Assert.False(Shown("Canvas/DrivingHUD/DoorButton"));
+            GameObject.Find("Driver").tag = "Untagged";
+            Touch("Driver", "DriverDoorZone", "Enter");
+            Assert.False(Shown("Canvas/DrivingHUD/DoorButton"));
+
+            GameObject.Find("Driver").tag = "player";
+            Touch("Driver", "DriverDoorZone", "Enter");
+            Click("DoorButton");
+            Touch("Driver", "DriverDoorZone", "Exit");
+            Assert.True(Shown("Canvas/DrivingHUD/DoorButton"));
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void TheBrakeLetsTheCruiseControlGoAndTheEngineBrakeHoldsTheRollingTruckBack()
+        {
+            BootAndEnterTheTruck();
+            Click("Engine");
+            Press("ThrottlePedal", 60);
+            float setSpeed = TruckVC.Speed;
+            Click("CruiseControl");
+            Host.Frames(50);
+            Assert.True(setSpeed > 5f && TruckVC.Speed >= setSpeed - 0.05f);
+            Press("BrakePedal", 2);
+            Assert.True(Dim("CruiseControlButton"));
+
+            float rolling = TruckVC.Speed;
+            Host.Frames(50);
+            float freeRollLoss = rolling - TruckVC.Speed;
+            Click("EngineBrake");
+            float before = TruckVC.Speed;
+            Host.Frames(50);
+            Assert.True(before - TruckVC.Speed > freeRollLoss * 1.2f);
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
         public void ThePedalsDriveTheTruckThroughTheGearsAndTheTapButtonsSteerIt()
         {
             BootAndEnterTheTruck();
@@ -140,6 +182,9 @@ namespace Tests
             Click("Pause");
             Click("Settings");
             Select("SteeringControls", "Tap");
+            Select("PaddleControls", "Keyboard");
+            Select("AutoTransGearSkip", "One By One");
+            Assert.Equal(PELLANOR.VehiclePhysics2.Powertrain.TransmissionComponent.TransmissionType.AutomaticSequential, TruckVC.powertrain.transmission.transmissionType);
             Select("TransmissionTypes", "Manual");
             Assert.True(Shown("Canvas/DrivingHUD/SteeringControls/TapSteering"));
             Assert.False(Shown("Canvas/DrivingHUD/SteeringControls/WheelSteering"));
@@ -150,6 +195,7 @@ namespace Tests
             Touch("Driver", "DriverDoorZone", "Enter");
             Click("DoorButton");
             Assert.True(Shown("Canvas/DrivingHUD/SteeringControls/TapSteering"));
+            Assert.False(Shown("Canvas/DrivingHUD/DrivingButtons/OnScreenPedals"));
             Assert.True(Shown("Canvas/DrivingHUD/DrivingButtons/GearUpButton"));
             Assert.Equal(PELLANOR.VehiclePhysics2.Powertrain.TransmissionComponent.TransmissionType.Manual, TruckVC.powertrain.transmission.transmissionType);
             Click("Pause");
