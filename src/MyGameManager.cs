@@ -1724,7 +1724,7 @@ public class MyGameManager : MonoBehaviour
     public void PlayClick4AudClip() { }
     /// <summary>
     /// Every vehicle's status by its global index (trucks, then trailers): the vehicle's file where the player keeps
-    /// one, else a new status from its prefab's profile; none where the scene holds no such prefab.
+    /// one, else a new status from its prefab's profile (a blank one where the scene holds no such prefab).
     /// </summary>
     public void ResetFromLoadingScreen()
     {
@@ -1734,21 +1734,21 @@ public class MyGameManager : MonoBehaviour
         {
             VehicleProfiles[] thisListProfiles = i < trucksTotalLenght ? allTrucksVProfScripts : allTrailersVProfScripts;
             int indexInList = i < trucksTotalLenght ? i : i - trucksTotalLenght;
+            VehicleProfiles thisVehicleProfile = indexInList < thisListProfiles.Length ? thisListProfiles[indexInList] : null;
 
-            if (indexInList >= thisListProfiles.Length)
-            {
-                continue;
-            }
-
-            allVehicleStatusVariables[i] = SaveLoadSystem.LoadVehicleFile(thisListProfiles[indexInList].name);
+            allVehicleStatusVariables[i] = thisVehicleProfile == null ? null : SaveLoadSystem.LoadVehicleFile(thisVehicleProfile.name);
 
             if (allVehicleStatusVariables[i] == null)
             {
                 allVehicleStatusVariables[i] = ScriptableObject.CreateInstance<VehicleStatus>();
-                allVehicleStatusVariables[i].saveLoadName = thisListProfiles[indexInList].name;
-                allVehicleStatusVariables[i].playerBuyPrice = thisListProfiles[indexInList].VehiclePriceAsNew;
-                allVehicleStatusVariables[i].vehicleTypeIndex = thisListProfiles[indexInList].thisVehicleType;
-                allVehicleStatusVariables[i].vehicleName = allVehicleNamesSaleInfo[i];
+
+                if (thisVehicleProfile != null)
+                {
+                    allVehicleStatusVariables[i].saveLoadName = thisVehicleProfile.name;
+                    allVehicleStatusVariables[i].playerBuyPrice = thisVehicleProfile.VehiclePriceAsNew;
+                    allVehicleStatusVariables[i].vehicleTypeIndex = thisVehicleProfile.thisVehicleType;
+                    allVehicleStatusVariables[i].vehicleName = allVehicleNamesSaleInfo[i];
+                }
             }
         }
     }
