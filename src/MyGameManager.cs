@@ -297,6 +297,8 @@ public class MyGameManager : MonoBehaviour
         ShowNewProfilePhoto();
 
         CheckAppPlatform();
+
+        ResetFromLoadingScreen();   //every vehicle's status, as the scene's vehicles read it on their Awake...
     }
 
     /// <summary>

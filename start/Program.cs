@@ -7,8 +7,8 @@ namespace Start
 {
     /// <summary>
     /// Plays Unity's part: loads the first scene, runs the frames and reads typed commands from standard input, one a
-    /// line, until its end: click NAME, type NAME TEXT, select NAME OPTION, enter NAME ZONE, leave NAME ZONE, back,
-    /// drag X Y, pinch D, frames N, look [NAME], screen, log, quit. NAME is an object's name or the label of a button. The data folder is the one that GAME_DATA_DIR names (else ./data).
+    /// line, until its end: click NAME, type NAME TEXT, select NAME OPTION, enter NAME ZONE, leave NAME ZONE, press NAME,
+    /// release NAME, back, drag X Y, pinch D, frames N, look [NAME], screen, log, quit. NAME is an object's name or the label of a button. The data folder is the one that GAME_DATA_DIR names (else ./data).
     /// </summary>
     public static class Program
     {
@@ -83,6 +83,12 @@ namespace Start
                     foreach (Camera camera in UnityEngine.Object.FindObjectsOfType<Camera>())
                         Console.WriteLine("camera " + camera.name + ": position " + Show(camera.transform.position) + ", rotation " + Show(camera.transform.eulerAngles));
                     break;
+                case "press":
+                case "release":
+                    Press(string.Join(" ", parts.Skip(1)), command == "press");
+                    Host.Frames(FramesAfterInput);
+                    Console.Write(ScreenText.Render());
+                    break;
                 case "frames":
                     Host.Frames(int.Parse(parts[1]));
                     break;
@@ -96,7 +102,7 @@ namespace Start
                     foreach (string l in Host.Log) Console.WriteLine(l);
                     break;
                 default:
-                    Console.WriteLine("commands: click NAME | type NAME TEXT | select NAME OPTION | enter NAME ZONE | leave NAME ZONE | back | drag X Y | pinch D | frames N | look [NAME] | screen | log | quit");
+                    Console.WriteLine("commands: click NAME | type NAME TEXT | select NAME OPTION | enter NAME ZONE | leave NAME ZONE | press NAME | release NAME | back | drag X Y | pinch D | frames N | look [NAME] | screen | log | quit");
                     break;
             }
         }
@@ -124,6 +130,17 @@ namespace Start
             button.onClick.Invoke();
         }
 
+        /// <summary>Puts a finger down on an active button, pedal or wheel and keeps it there until release, as a touch
+        /// does; the finger is at the top of the screen, so a pedal goes down all the way.</summary>
+        public static void Press(string name, bool down)
+        {
+            GameObject g = FindButton(name)?.gameObject ?? Host.AllObjects().FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+            if (g == null) throw new ArgumentException("no active object '" + name + "'");
+            var finger = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current) { position = new Vector2(Screen.width / 2f, Screen.height) };
+            if (down) foreach (var h in g.GetComponents<UnityEngine.EventSystems.IPointerDownHandler>()) h.OnPointerDown(finger);
+            else foreach (var h in g.GetComponents<UnityEngine.EventSystems.IPointerUpHandler>()) h.OnPointerUp(finger);
+        }
+
         /// <summary>Chooses an option of an active dropdown, by its text or its index; the dropdown's event fires.</summary>
         public static void Select(string name, string option)
         {
@@ -134,8 +151,8 @@ namespace Start
         }
 
         /// <summary>Delivers a trigger contact, as the physics engine does when an object enters or leaves a zone: the
-        /// colliders of the two objects named (on the object or its children), phase Enter or Exit; an object that
-        /// enters also stays for a physics step.</summary>
+        /// colliders of the two objects named (by name or by path, on the object or its children), phase Enter or Exit;
+        /// an object that enters also stays for a physics step.</summary>
         public static void Touch(string name, string zone, string phase)
         {
             Collider a = ColliderOf(name), b = ColliderOf(zone);
@@ -145,7 +162,7 @@ namespace Start
 
         static Collider ColliderOf(string name)
         {
-            GameObject g = Host.AllObjects().FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+            GameObject g = name.Contains("/") ? GameObject.Find(name) : Host.AllObjects().FirstOrDefault(o => o.name == name && o.activeInHierarchy);
             Collider c = g != null ? g.GetComponentInChildren<Collider>() : null;
             if (c == null) throw new ArgumentException("no active object with a collider '" + name + "'");
             return c;

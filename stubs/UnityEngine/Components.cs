@@ -100,6 +100,10 @@ namespace UnityEngine
         /// <summary>The keys pressed down this frame: none unless the host adds them (the phone's back key is Escape).</summary>
         public static readonly List<KeyCode> HostKeysDown = new List<KeyCode>();
         public static bool GetKeyDown(KeyCode key) { return HostKeysDown.Contains(key); }
+        /// <summary>The keyboard's axes and the phone's tilt: at rest unless the host sets them.</summary>
+        public static readonly Dictionary<string, float> HostAxes = new Dictionary<string, float>();
+        public static float GetAxis(string axisName) { return HostAxes.TryGetValue(axisName, out float v) ? v : 0f; }
+        public static Vector3 acceleration;
     }
 
     public enum KeyCode { Escape }
