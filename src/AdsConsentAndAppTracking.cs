@@ -33,5 +33,6 @@ public class AdsConsentAndAppTracking : MonoBehaviour
 
     void jk()
     {
+        FindObjectOfType<MyAdsManager>().OpenPrivacyPolicyUrlPage();
     }
 }

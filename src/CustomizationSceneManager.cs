@@ -298,6 +298,8 @@ public class CustomizationSceneManager : MonoBehaviour
 
         //set a constant rate the app link
         rateTheAppAddress = "https://play.google.com/store/apps/details?id=com.example.truckgame";
+
+        openCloudSaveLoadMenuButton.onClick.AddListener(OpenCloudSaveLoadMenu);
     }
 
     //Some work on second frame
@@ -1702,7 +1704,7 @@ public class CustomizationSceneManager : MonoBehaviour
         {
             if (myGameMangScript.rewardVideo.CanShowAd())
             {
-                myGameMangScript.rewardVideo.Show();
+                myGameMangScript.rewardVideo.RequestingAd(7);
             }
         }
     }
@@ -1981,7 +1983,7 @@ public class CustomizationSceneManager : MonoBehaviour
         {
             if (myGameMangScript.rewardVideo.CanShowAd())
             {
-                myGameMangScript.rewardVideo.Show();
+                myGameMangScript.rewardVideo.RequestingAd(8);
             }
         }
     }
@@ -2035,7 +2037,7 @@ public class CustomizationSceneManager : MonoBehaviour
         {
             if (myGameMangScript.rewardVideo.CanShowAd())
             {
-                myGameMangScript.rewardVideo.Show();
+                myGameMangScript.rewardVideo.RequestingAd(10);
             }
         }
     }

@@ -35,12 +35,25 @@ public class LeaderboardManager : MonoBehaviour
 
     private void Awake()
     {
+        Instance = this;
     }
 
 
 
     public void LoadLeaderboard(string leaderboardID, Action<List<LeaderboardEntry>> callback)
-    {    }
+    {
+        onLeaderboardLoaded = callback;
+
+        // Only an iOS build has the native Game Center side; elsewhere there are no entries.
+        if (Application.platform == RuntimePlatform.IPhonePlayer)
+        {
+            LoadTopLeaderboardScores(leaderboardID);
+        }
+        else
+        {
+            onLeaderboardLoaded?.Invoke(new List<LeaderboardEntry>());
+        }
+    }
 
     /// <summary>
     /// Native script reaches this by name with one string argument, so renaming it breaks that
@@ -48,5 +61,8 @@ public class LeaderboardManager : MonoBehaviour
     /// </summary>
     public void OnNativeLeaderboardDataReceived(string payloadJson)
     {
+        LeaderboardWrapper wrapper = JsonUtility.FromJson<LeaderboardWrapper>(payloadJson);
+
+        onLeaderboardLoaded?.Invoke(wrapper.entries ?? new List<LeaderboardEntry>());
     }
 }

@@ -38,6 +38,7 @@ public class MyAppControllerScript : MonoBehaviour
 
     public void ShowAnyAvaiableReWardedAd()
     {
+        myGameMangScript.myAdsMangScript.RequestingAd(6);   //the quick jobs refresh, MyGameManager.RefreshQJobsCategoryListAfterWatchingAds
     }
 
     public int[] GetActiveJobSeq()

@@ -36,35 +36,54 @@ public class MyCloudSaveManager : MonoBehaviour
 
 
     public void SubmitTestScoreToLeaderBoard()
-    {    }
+    {
+        long testScore;
+
+        //only a number is a score, anything else typed is not submitted...
+        if (long.TryParse(submitTestScoreInputField.text, out testScore))
+        {
+            myGoogleCloudMangscript.SubmitScoreToLeaderBoard(testScore);
+        }
+    }
 
     private void Awake()
     {
+        instance = this;
+
+        CheckAppPlatform();
+
+        showDefLeaderBoardUIButton.onClick.AddListener(ShowDefaultLeaderboardUI);
+        submitTestScoreButton.onClick.AddListener(SubmitTestScoreToLeaderBoard);
     }
 
     void CheckAppPlatform()
-    {}
+    {
+        bool itsApple = Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.OSXPlayer;
+
+        myGoogleCloudMangObj.SetActive(!itsApple);
+        myAppleCloudMangObj.SetActive(itsApple);
+    }
 
     public void OpenTheCloudSaveLoadMenu()
     {
-    
-    
+        myGoogleCloudMangscript.OpenCloudSaveloadMenu();
     }
 
+    //the XP total that JobCompletedMenu keeps
     public void SubmitScoreToLeaderBoard()
     {
-       
+        myGoogleCloudMangscript.SubmitScoreToLeaderBoard(PlayerPrefs.GetInt("PlayerXP"));
     }
 
 
     public void ShowDefaultLeaderboardUI()
     {
-    
+        myGoogleCloudMangscript.ShowDefaultLeaderboardUI();
     }
 
     public void GetUpdatedXPScores()
     {
-        
+        StartCoroutine(GetLeaderBoardData());
     }
 
 
@@ -72,13 +91,17 @@ public class MyCloudSaveManager : MonoBehaviour
     //!!!============= get all leaderboards data for custom UI ============!!!//
     IEnumerator GetLeaderBoardData()
     {
-    
+        // Waits until the platform has the top ten. The body only runs when started with
+        // StartCoroutine; a direct call just returns an enumerator.
+        yield return myGoogleCloudMangscript.GetLeaderBoardData();
 
+        for (int i = 0; i < customLBUIUserIDsTexts.Length; i++)
+        {
+            bool hasThisRank = i < myGoogleCloudMangscript.top10PlayersUserNames.Count;
 
-
-        // Waits one frame. The body only runs when started with StartCoroutine; a direct call just
-        // returns an enumerator.
-        yield return null;
+            customLBUIUserIDsTexts[i].text = hasThisRank ? myGoogleCloudMangscript.top10PlayersUserNames[i] : "";
+            customLBUIXPScoreTexts[i].text = hasThisRank ? myGoogleCloudMangscript.top10PlayersXpScores[i] : "";
+        }
     }
 
     //!!!============= get all leaderboards data for custom UI ============!!!//

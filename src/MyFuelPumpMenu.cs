@@ -129,7 +129,7 @@ public class MyFuelPumpMenu : MonoBehaviour
 
 	private void ShowAd ()
 	{
-		MyGameManager.instance.myAdsMangScript.RequestingAd(3);    //Normal Full Fuel Earning
+		MyGameManager.instance.myAdsMangScript.RequestingAd(4);    //Normal Full Fuel Earning ShowAd4
 	}    //ShowAd
 
 	//This Gets Called From MyAdsManager - When Driver Watches Ad And Get Rewarded - forNormFuel

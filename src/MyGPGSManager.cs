@@ -52,7 +52,15 @@ public class MyGPGSManager : MonoBehaviour
 
     public void Start()
     {
-      
+        myGoogleLeaderBoardID = GPGSIds.leaderboard_truck_simulator_big_rigs;
+
+        PlayGamesPlatform.Activate();
+        PlayGamesPlatform.Instance.Authenticate(ProcessAuthentication);
+
+        closeCloudMenuButton.onClick.AddListener(CloseCloudSaveloadMenu);
+        saveOnCloudButton.onClick.AddListener(SaveToCloud);
+        loadFromCloudButton.onClick.AddListener(LoadFromCloud);
+        signInButton.onClick.AddListener(SignInManually);
     }
 
 
@@ -60,37 +68,61 @@ public class MyGPGSManager : MonoBehaviour
     //Start the Authentication
     internal void ProcessAuthentication(SignInStatus status)
     {
-       
+        if (status != SignInStatus.Success)
+        {
+            Debug.LogWarning("Sign in to Google Play Games failed : " + status);
+        }
+
+        PlayerAuthenticationButtsSettings();
     }
 
 
 
     public void OpenCloudSaveloadMenu()
     {
+        cloudMenuObj.SetActive(true);
 
-      
+        successTextObj.SetActive(false);
+        failedTextObj.SetActive(false);
+        statusText.text = "";
+
+        PlayerAuthenticationButtsSettings();
     }
 
     void CloseCloudSaveloadMenu()
     {
-      
+        cloudMenuObj.SetActive(false);
     }
 
     void SignInManually()
     {
-      
+        PlayGamesPlatform.Instance.ManuallyAuthenticate(ProcessAuthentication);
     }
 
     void CheckInternetAndDoWork(bool savingToCloud)
     {
-      
+        isSaving = savingToCloud;
+
+        if (Application.internetReachability == NetworkReachability.NotReachable)
+        {
+            ShowResult(false);
+            statusText.text = "No internet connection! Connect to the internet and try again.";
+        }
+        else
+        {
+            StartCoroutine(OpenSavedGame());
+        }
     }
 
 
     IEnumerator OpenSavedGame()
     {
-    
+        SaveOrLoadAttemptStartedSettings();
+
+        // The started texts show for a frame before the saved game is opened.
         yield return null;
+
+        PlayGamesPlatform.Instance.SavedGame.OpenWithAutomaticConflictResolution(cloudFileSaveName, DataSource.ReadCacheOrNetwork, ConflictResolutionStrategy.UseLongestPlaytime, OnSavedGameOpened);
     }
 
 
@@ -100,7 +132,19 @@ public class MyGPGSManager : MonoBehaviour
     /// </summary>
     public void OnSavedGameOpened(SavedGameRequestStatus status, ISavedGameMetadata game)
     {
-      
+        if (status != SavedGameRequestStatus.Success)
+        {
+            ShowResult(false);
+        }
+        else if (isSaving)
+        {
+            SavedGameMetadataUpdate updatedMetadata = new SavedGameMetadataUpdate.Builder().Build();
+            PlayGamesPlatform.Instance.SavedGame.CommitUpdate(game, updatedMetadata, SaveLoadSystem.GetByteArrayFromClass(), OnSavedGameWritten);
+        }
+        else
+        {
+            PlayGamesPlatform.Instance.SavedGame.ReadBinaryData(game, OnSavedGameLoaded);
+        }
     }
 
 
@@ -112,47 +156,66 @@ public class MyGPGSManager : MonoBehaviour
     /// </summary>
     void OnSavedGameLoaded(SavedGameRequestStatus status, byte[] data)
     {
-      
+        //a cloud file that was never saved reads as empty...
+        bool loaded = status == SavedGameRequestStatus.Success && data != null && data.Length > 0;
 
+        ShowResult(loaded);
+
+        if (loaded)
+        {
+            SaveLoadSystem.ConvertByteArrayToDiskAndReloadScene(data);
+        }
     }
 
     void OnSavedGameWritten(SavedGameRequestStatus status, ISavedGameMetadata game)
     {
-      
+        ShowResult(status == SavedGameRequestStatus.Success);
     }
 
 
     public void SaveToCloud()
     {
-       
+        CheckInternetAndDoWork(true);
     }
 
 
     public void LoadFromCloud()
     {
-        
+        CheckInternetAndDoWork(false);
     }
 
 
     void PlayerAuthenticationButtsSettings()
     {
-       
+        bool signedIn = PlayGamesPlatform.Instance.IsAuthenticated();
+
+        saveLoadGameButtsObj.SetActive(signedIn);
+        signInButton.gameObject.SetActive(!signedIn);
     }
 
     void SaveOrLoadAttemptStartedSettings()
     {
-        
+        saveLoadGameButtsObj.SetActive(false);
+        successTextObj.SetActive(false);
+        failedTextObj.SetActive(false);
+
+        statusText.text = isSaving ? "Saving your game to the cloud..." : "Loading your game from the cloud...";
     }
 
     void SaveOrLoadAttemptFailedSettings()
     {
-      
+        saveLoadGameButtsObj.SetActive(true);
+        failedTextObj.SetActive(true);
 
+        statusText.text = isSaving ? "Your game could not be saved to the cloud." : "No saved game could be loaded from the cloud.";
     }
 
     void SaveOrLoadAttemptSuccessSettings()
     {
-       
+        saveLoadGameButtsObj.SetActive(true);
+        successTextObj.SetActive(true);
+
+        statusText.text = isSaving ? "Your game is saved to the cloud." : "Your game is loaded from the cloud.";
     }
 
 
@@ -160,7 +223,10 @@ public class MyGPGSManager : MonoBehaviour
     //This is to Submit the "XP Score" to the "XP Leaderboard"
     public void SubmitScoreToLeaderBoard(long XPScoreToSubmit)
     {
-       
+        Social.ReportScore(XPScoreToSubmit, myGoogleLeaderBoardID, (bool success) =>
+        {
+            Debug.Log(success ? "XP score submitted to the leaderboard : " + XPScoreToSubmit : "XP score not submitted, the player is not signed in");
+        });
     }
 
 
@@ -168,7 +234,7 @@ public class MyGPGSManager : MonoBehaviour
     //Use this function on your Leaderboard UI button
     public void ShowDefaultLeaderboardUI()
     {
-       
+        PlayGamesPlatform.Instance.ShowLeaderboardUI(myGoogleLeaderBoardID);
     }
 
 
@@ -179,9 +245,45 @@ public class MyGPGSManager : MonoBehaviour
 
     public IEnumerator GetLeaderBoardData()
     {
-     
-        // Waits one frame. Start this with StartCoroutine, since calling it directly runs nothing.
-        yield return null;
+        bool allDataLoaded = false;
+
+        PlayGamesPlatform.Instance.LoadScores(myGoogleLeaderBoardID, LeaderboardStart.TopScores, 10, LeaderboardCollection.Public, LeaderboardTimeSpan.AllTime, (LeaderboardScoreData data) =>
+        {
+            top10PlayersUserNames.Clear();
+            top10PlayersXpScores.Clear();
+
+            if (!data.Valid)
+            {
+                allDataLoaded = true;
+                return;
+            }
+
+            string[] userIDs = new string[data.Scores.Length];
+            for (int i = 0; i < data.Scores.Length; i++)
+            {
+                userIDs[i] = data.Scores[i].userID;
+                top10PlayersXpScores.Add(ConvertLongToInt(data.Scores[i].value).ToString());
+            }
+
+            PlayGamesPlatform.Instance.LoadUsers(userIDs, (IUserProfile[] profiles) =>
+            {
+                //the names in the order of the scores, an unknown player keeps his id...
+                for (int i = 0; i < userIDs.Length; i++)
+                {
+                    string userName = userIDs[i];
+                    foreach (IUserProfile profile in profiles)
+                    {
+                        if (profile.id == userIDs[i]) userName = profile.userName;
+                    }
+                    top10PlayersUserNames.Add(userName);
+                }
+
+                allDataLoaded = true;
+            });
+        });
+
+        // Waits until the scores and the names are in. Start this with StartCoroutine, since calling it directly runs nothing.
+        yield return new WaitUntil(() => allDataLoaded);
     }
 
     /// <summary>
@@ -189,7 +291,12 @@ public class MyGPGSManager : MonoBehaviour
     /// </summary>
     int ConvertLongToInt(long? value)
     {
-        return 0;
+        if (value == null)
+        {
+            return 0;
+        }
+
+        return (int)System.Math.Clamp(value.Value, int.MinValue, int.MaxValue);
     }
 
   
@@ -199,6 +306,13 @@ public class MyGPGSManager : MonoBehaviour
 
     void ShowResult(bool success)
     {
-   
+        if (success)
+        {
+            SaveOrLoadAttemptSuccessSettings();
+        }
+        else
+        {
+            SaveOrLoadAttemptFailedSettings();
+        }
     }
 }

@@ -30,6 +30,15 @@ public partial class MyIAPManager : MonoBehaviour, IDetailedStoreListener
 
 	void Start()
 	{
+		// The shop's buttons: each bundle, restore, the free cash ad and close.
+		for (int k = 0; k < buyCashBundleButtons.Length; k++)
+		{
+			int cashBundleSeq = k;
+			buyCashBundleButtons[k].onClick.AddListener(() => AddIAPCashBundle(cashBundleSeq));
+		}
+		restorePurchasesButt.onClick.AddListener(() => RestorePurchases(true));
+		freeCashButton.onClick.AddListener(ShowAd);
+		closeCashMenuButton.onClick.AddListener(() => ChangeIAPCashMenuStatus(false));
 
 		// If we haven't set up the Unity Purchasing reference
 		if (m_StoreController == null)
@@ -53,7 +62,7 @@ public partial class MyIAPManager : MonoBehaviour, IDetailedStoreListener
 		// Create a builder, first passing in a suite of Unity provided stores.
 		var builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
 		// Add a product to sell / restore by way of its identifier, associating the general identifier with its store-specific identifiers.
-		internal_AddIAPs();
+		internal_AddIAPs(builder);
 		// Continue adding the non-consumable product.
 		UnityPurchasing.Initialize(this, builder);
 	}
@@ -80,11 +89,15 @@ public partial class MyIAPManager : MonoBehaviour, IDetailedStoreListener
 			if (String.Equals(args.purchasedProduct.definition.id, CashBundleIDs[k], StringComparison.Ordinal) && args.purchasedProduct.receipt != null)
 			{
 				MyGameManager.myGameManagerinstance.AddRemoveCash(CashBundleValue[k]);
+				MyGameManager.myGameManagerinstance.SavePlayerCashAndFile();
 				SoundManager.instance.PlaySound(10, -1, 1f, 1f);
 				UpdatePurchasedProduct(CashBundleIDs[k]);
 				StartCoroutine("UpdateRestorePurchasesProgressText", 0);
 			}
 		}
+
+		// The purchase is over, so the next one can be started.
+		MyMonetizationManager.instance.currentlyRunningAdAction = -1;
 
 		// A consumable product has been purchased by this user.
 		// Return a flag indicating whether this product has completely been received, or if the application needs 
@@ -151,6 +164,9 @@ public partial class MyIAPManager : MonoBehaviour, IDetailedStoreListener
 	{
 		// A product purchase attempt did not succeed. Check failureReason for more detail. 
 		// Consider showing UI to the user to explain why your product purchase failed, and a way to progress.
+		MyMonetizationManager.instance.currentlyRunningAdAction = -1;
+		restorePurchasesMenuObj.SetActive(true);
+		StartCoroutine("UpdateRestorePurchasesProgressText", 3); // The failed text.
 	}
 	public void RestorePurchases(bool showProgressText)
 	{
@@ -161,6 +177,7 @@ public partial class MyIAPManager : MonoBehaviour, IDetailedStoreListener
 			return;
 		}
 
+		restorePurchasesMenuObj.SetActive(showProgressText);
 		StartCoroutine("UpdateRestorePurchasesProgressText", 0);
 		showAppleRestorePurchasesProgress = true;
 
@@ -243,6 +260,7 @@ public partial class MyIAPManager : MonoBehaviour, IDetailedStoreListener
 			// This if works if the current powerup was clicked on gems, also if the player watched the full ad and didnt press to skip it.
 
 			MyGameManager.myGameManagerinstance.AddRemoveCash(MyGameManager.myGameManagerinstance.notWatchingIAPCashBundleCashAd); //  the comments here and the ones in the mymonetizationmanager.cs at line 300ff explains it better.
+			MyGameManager.myGameManagerinstance.SavePlayerCashAndFile();
 
 			SoundManager.instance.PlaySound(10, -1, 1f, 1f);
 		}
@@ -257,12 +275,13 @@ public partial class MyIAPManager : MonoBehaviour, IDetailedStoreListener
 	{
 		if (MyMonetizationManager.instance.currentlyRunningAdAction == -1)
 		{
-			BuyCashBundle(cashBundleToAddSeq);
 			MyMonetizationManager.instance.currentlyRunningAdAction = 15;
+			BuyCashBundle(cashBundleToAddSeq);
 		}
 	}
 	public void OnPurchaseFailed(UnityEngine.Purchasing.Product product, UnityEngine.Purchasing.Extension.PurchaseFailureDescription failureDescription)
 	{
+		OnPurchaseFailed(product, failureDescription.reason);
 	}
 	public void ChangeIAPCashMenuStatus(bool newStatus)
 	{

@@ -205,8 +205,7 @@ public partial class PauseMenu : MonoBehaviour
         {
             // Sub-menus are found by their position among this object's children, counted from the
             // end, so reordering or adding children changes which menu opens: childCount - 4 is
-            // cloud save/load, - 5 is profile, - 6 is IAP cash; the buy-asset menu is the fixed
-            // index 4.
+            // cloud save/load, - 5 is profile; the buy-asset menu is the fixed index 4.
             this.transform.GetChild(this.transform.childCount - 4).gameObject.SetActive(true); // We Wanna Open Cloud Save & Load Page
         }
         else
@@ -223,7 +222,7 @@ public partial class PauseMenu : MonoBehaviour
     void OpenIAPCashMenu()
     {
         this.gameObject.SetActive(false);
-        this.transform.GetChild(this.transform.childCount - 6).gameObject.SetActive(true); // We Wanna Open IAP Cash OR Upgrade Menu
+        MyGameManager.instance.IAPMangMenuScript.ChangeIAPCashMenuStatus(true); // We Wanna Open IAP Cash OR Upgrade Menu
     }
     void OpenBuyAssettMenu()
     {

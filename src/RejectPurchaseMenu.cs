@@ -5,14 +5,23 @@ public class RejectPurchaseMenu : MonoBehaviour
 {
 	private void Start()
 	{
+		CloseThisMenuButton.onClick.AddListener(Closethismenu);
+
+		if (GetCashButton != null)
+		{
+			GetCashButton.onClick.AddListener(OpenIAPCashMenu);
+		}
 	}
 
 	private void OpenIAPCashMenu()
 	{
+		Closethismenu();
+		MyGameManager.instance.IAPMangMenuScript.ChangeIAPCashMenuStatus(true);
 	}
 
 	private void Closethismenu()
 	{
+		gameObject.SetActive(false);
 	}
 
 	[SerializeField]

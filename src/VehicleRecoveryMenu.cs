@@ -85,6 +85,7 @@ public class VehicleRecoveryMenu : MonoBehaviour
 
     private void ShowAd()
     {
+        MyGameManager.instance.myAdsMangScript.RequestingAd(3);
     }
 
     public void RewardThePlayer(bool watchedFullAd)

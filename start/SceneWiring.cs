@@ -23,6 +23,10 @@ namespace Start
         /// <summary>Sets one field ("Class.field") by hand; the value is made when the field is wired.</summary>
         public void Set(string classAndField, Func<Component, FieldInfo, object> make) { overrides[classAndField] = make; }
 
+        readonly List<Action> afterWiring = new List<Action>();
+        /// <summary>Runs once every field is wired, for what counts the placeholders in (a child counted from the end).</summary>
+        public void AfterWiring(Action action) { afterWiring.Add(action); }
+
         public static IEnumerable<FieldInfo> SerializedFields(Type type)
         {
             for (Type t = type; t != null && t.Assembly == GameAssembly; t = t.BaseType)
@@ -36,6 +40,7 @@ namespace Start
         {
             var components = Host.AllObjects().SelectMany(g => g.GetComponents<MonoBehaviour>()).Where(c => c.GetType().Assembly == GameAssembly).ToList();
             foreach (var c in components) Wire(c, components);
+            foreach (var action in afterWiring) action();
         }
 
         void Wire(Component c, List<MonoBehaviour> scene)

@@ -75,8 +75,6 @@ namespace Start
             Obj("MonetizationManager", general.transform, "MyMonetizationManager");
             Obj("SoundManager", general.transform, "SoundManager", "DynamicSoundController");
             Obj("IAPManager", general.transform, "MyIAPManager");
-            GameObject cloudSave = Obj("CloudSaveManager", general.transform, "MyCloudSaveManager");
-            Obj("GoogleCloudManager", cloudSave.transform, "MyGPGSManager");
             Obj("LanguagesManager", general.transform, "LangaugesManager", "AvailLanguagesManager");
 
             // The scene's own holders that the menus reach through their instance.
@@ -93,7 +91,7 @@ namespace Start
             var languageDropdown = SceneWiring.Child<Dropdown>(settingsMenu.transform, "LanguageDropdown");
             languageDropdown.options = languageNames.Select(n => new Dropdown.OptionData(n)).ToList();
             var closeSettings = ButtonWithLabel(settingsMenu.transform, "CloseSettingsButton", "Close");
-            Obj("SignInMenu", settingsMenu.transform, "UserSignInMenu");
+            Obj("SignInMenu", Obj("SettingsMenu", general.transform).transform, "UserSignInMenu");
             settingsMenu.SetActive(false);
             var volume = SceneWiring.Child<UnityEngine.Rendering.Volume>(settingsMenu.transform, "PostProcessVolume");
             volume.profile.Add<UnityEngine.Rendering.Universal.Bloom>();
@@ -141,6 +139,7 @@ namespace Start
             wiring.Set("PlayerProfileMenu.SavePlayerNameAndPhotoButt", (c, f) => saveProfile);
             wiring.Set("PlayerProfileMenu.EditPlayerProfPhotoButt", (c, f) => photoButton);
             wiring.Set("PlayerProfileMenu.profilePhotoRawImageObj", (c, f) => photo);
+            BuildShopAndAdsObjects(wiring, general, canvas);
             return canvas;
         }
 
@@ -225,6 +224,7 @@ namespace Start
             wiring.Set("MyTruckDriver.DriverJoysticksObj", (c, f) => joysticks);
             wiring.Set("MyTruckDriver.MoveDriverJoystick", (c, f) => moveJoystick.GetComponent(f.FieldType));
             wiring.Set("MyTruckDriver.RotateDriverJoystick", (c, f) => rotateJoystick.GetComponent(f.FieldType));
+            BuildPauseMenuCloudAndShop(wiring, canvas.transform.Find("PauseMenu"));
         }
 
         /// <summary>The garage: the customization scene manager, its camera and the menus it links, closed until opened.</summary>
@@ -250,6 +250,133 @@ namespace Start
             wiring.Set("CustomizationSceneManager.allMenus", (c, f) => menus);
             wiring.Set("CustomizationSceneManager.allShowPlayerCashTexts", (c, f) => cashTexts);
             wiring.Set("MyGameManager.allShowPlayerCashTexts", (c, f) => cashTexts);
+            BuildGarageCloudMenuAndRejectPurchase(wiring, canvas, mainMenu);
+        }
+
+        static readonly string[] cashBundleIDs = { "cash_bundle_1", "cash_bundle_2", "cash_bundle_3", "cash_bundle_4", "cash_bundle_5", "cash_bundle_6", "cash_bundle_7", "cash_bundle_8" };
+        static readonly string[] cashBundleLabels = { "5000 Cash", "12000 Cash", "30000 Cash", "75000 Cash", "200000 Cash", "500000 Cash", "1200000 Cash", "3000000 Cash" };
+        static readonly string[] cashBundlePrices = { "$0.99", "$1.99", "$4.99", "$9.99", "$19.99", "$49.99", "$99.99", "$199.99" };
+
+        /// <summary>The cash shop under the kept IAP manager (its fields found from the manager, so that the kept one keeps
+        /// its own in a later scene), the bundles' prices at the store, the free cash of an ad, and the ads consent menu.</summary>
+        static void BuildShopAndAdsObjects(SceneWiring wiring, GameObject general, GameObject canvas)
+        {
+            for (int k = 0; k < cashBundleIDs.Length; k++) UnityEngine.Purchasing.UnityPurchasing.Prices[cashBundleIDs[k]] = cashBundlePrices[k];
+            GameObject shop = Obj("IAPCashMenu", general.transform.Find("IAPManager"));
+            Label(shop.transform, "Title", "Cash Shop");
+            for (int k = 0; k < cashBundleIDs.Length; k++)
+            {
+                Transform bundle = SceneWiring.Child<Transform>(shop.transform, "Bundle" + k);
+                ButtonWithLabel(bundle, "BuyCashBundle" + k, cashBundleLabels[k]);
+                Label(bundle, "Price", "");
+            }
+            ButtonWithLabel(shop.transform, "FreeCashButton", "Free Cash (Ad)");
+            ButtonWithLabel(shop.transform, "RestorePurchasesButton", "Restore Purchases");
+            GameObject restoreTexts = Obj("RestoreProgress", shop.transform);
+            foreach (string text in new[] { "Please wait...", "Your purchases are restored.", "", "Failed! Nothing was bought.", "" })
+                Label(restoreTexts.transform, "ProgressText" + restoreTexts.transform.childCount, text);
+            restoreTexts.SetActive(false);
+            ButtonWithLabel(shop.transform, "CloseCashShopButton", "Close Shop");
+            shop.SetActive(false);
+            Transform Shop(Component c) { return c.transform.Find("IAPCashMenu"); }
+            wiring.Set("MyIAPManager.iapCashMenu", (c, f) => Shop(c).gameObject);
+            wiring.Set("MyIAPManager.buyCashBundleButtons", (c, f) => cashBundleIDs.Select((id, k) => Shop(c).Find("Bundle" + k + "/BuyCashBundle" + k).GetComponent<Button>()).ToArray());
+            wiring.Set("MyIAPManager.buyCashBundleButtonsPriceTexts", (c, f) => cashBundleIDs.Select((id, k) => Shop(c).Find("Bundle" + k + "/Price").GetComponent<Text>()).ToArray());
+            wiring.Set("MyIAPManager.freeCashButton", (c, f) => Shop(c).Find("FreeCashButton").GetComponent<Button>());
+            wiring.Set("MyIAPManager.restorePurchasesButt", (c, f) => Shop(c).Find("RestorePurchasesButton").GetComponent<Button>());
+            wiring.Set("MyIAPManager.restorePurchasesMenuObj", (c, f) => Shop(c).Find("RestoreProgress").gameObject);
+            wiring.Set("MyIAPManager.restorePurchasesMenuTextsObjs", (c, f) => Shop(c).Find("RestoreProgress").Cast<Transform>().Select(t => t.gameObject).ToArray());
+            wiring.Set("MyIAPManager.closeCashMenuButton", (c, f) => Shop(c).Find("CloseCashShopButton").GetComponent<Button>());
+            wiring.Set("MyGameManager.notWatchingIAPCashBundleCashAd", (c, f) => 1000);
+
+            // The ads consent menu, which MyAdsManager opens while no consent is kept.
+            GameObject consent = Obj("AdsConsentMenu", canvas.transform, "AdsConsentAndAppTracking");
+            Label(consent.transform, "Text", "Ads give you free fuel, cash and more. Allow ads that use your data?");
+            Button allow = ButtonWithLabel(consent.transform, "AllowAdsButton", "Allow Ads");
+            Button privacy = ButtonWithLabel(consent.transform, "PrivacyPolicyButton", "Privacy Policy");
+            consent.SetActive(false);
+            wiring.Set("AdsConsentAndAppTracking.permissionGrantedButton", (c, f) => allow);
+            wiring.Set("AdsConsentAndAppTracking.privayPolicyButton", (c, f) => privacy);
+            wiring.Set("MyAdsManager.adsConsentMenuObj", (c, f) => consent);
+        }
+
+        /// <summary>The cloud save menu with the XP leaderboard, its Google and Apple managers (CheckAppPlatform turns one
+        /// on), closed until opened, and the button that opens it.</summary>
+        static GameObject BuildCloudMenu(SceneWiring wiring, Transform parent, Transform buttonParent, string openButtonField)
+        {
+            GameObject menu = Obj("CloudSaveLoadMenu", parent, "MyCloudSaveManager");
+            Label(menu.transform, "Title", "Cloud Save");
+            GameObject google = Obj("GoogleCloudManager", menu.transform, "MyGPGSManager");
+            GameObject apple = Obj("AppleCloudManager", menu.transform, "MyIosGCCManager");
+            google.SetActive(false);
+            apple.SetActive(false);
+            GameObject saveLoadButtons = Obj("SaveLoadButtons", menu.transform);
+            Button save = ButtonWithLabel(saveLoadButtons.transform, "SaveToCloudButton", "Save to Cloud");
+            Button load = ButtonWithLabel(saveLoadButtons.transform, "LoadFromCloudButton", "Load from Cloud");
+            Button signIn = ButtonWithLabel(menu.transform, "SignInButton", "Sign In");
+            GameObject success = Label(menu.transform, "SuccessText", "Success!").gameObject;
+            GameObject failed = Label(menu.transform, "FailedText", "Failed!").gameObject;
+            success.SetActive(false);
+            failed.SetActive(false);
+            Text status = Label(menu.transform, "StatusText", "");
+            Button close = ButtonWithLabel(menu.transform, "CloseCloudMenuButton", "Close Cloud");
+            wiring.Set("MyGPGSManager.cloudMenuObj", (c, f) => menu);
+            wiring.Set("MyGPGSManager.saveLoadGameButtsObj", (c, f) => saveLoadButtons);
+            wiring.Set("MyGPGSManager.saveOnCloudButton", (c, f) => save);
+            wiring.Set("MyGPGSManager.loadFromCloudButton", (c, f) => load);
+            wiring.Set("MyGPGSManager.signInButton", (c, f) => signIn);
+            wiring.Set("MyGPGSManager.successTextObj", (c, f) => success);
+            wiring.Set("MyGPGSManager.failedTextObj", (c, f) => failed);
+            wiring.Set("MyGPGSManager.statusText", (c, f) => status);
+            wiring.Set("MyGPGSManager.closeCloudMenuButton", (c, f) => close);
+
+            // The XP leaderboard: the default UI, the player's XP or a test score submitted, the top ten shown (the two
+            // public buttons wired as the scene's OnClick lists hold them).
+            Transform board = SceneWiring.Child<Transform>(menu.transform, "Leaderboard");
+            Button showBoard = ButtonWithLabel(board, "ShowLeaderboardButton", "Leaderboard");
+            var cloud = (MyCloudSaveManager)menu.GetComponent(typeof(MyCloudSaveManager));
+            ButtonWithLabel(board, "SubmitXPButton", "Submit XP").onClick.AddListener(cloud.SubmitScoreToLeaderBoard);
+            ButtonWithLabel(board, "TopTenButton", "Top 10").onClick.AddListener(cloud.GetUpdatedXPScores);
+            var testScore = SceneWiring.Child<InputField>(board, "TestScoreInput");
+            testScore.textComponent = Label(testScore.transform, "Text", "");
+            Button submitTest = ButtonWithLabel(board, "SubmitTestScoreButton", "Submit Test Score");
+            Transform[] ranks = Enumerable.Range(1, 10).Select(r => SceneWiring.Child<Transform>(board, "Rank" + r)).ToArray();
+            Text[] names = ranks.Select(r => Label(r, "Name", "")).ToArray();
+            Text[] scores = ranks.Select(r => Label(r, "XP", "")).ToArray();
+            wiring.Set("MyCloudSaveManager.myGoogleCloudMangObj", (c, f) => google);
+            wiring.Set("MyCloudSaveManager.myAppleCloudMangObj", (c, f) => apple);
+            wiring.Set("MyCloudSaveManager.showDefLeaderBoardUIButton", (c, f) => showBoard);
+            wiring.Set("MyCloudSaveManager.customLBUIUserIDsTexts", (c, f) => names);
+            wiring.Set("MyCloudSaveManager.customLBUIXPScoreTexts", (c, f) => scores);
+            wiring.Set("MyCloudSaveManager.submitTestScoreInputField", (c, f) => testScore);
+            wiring.Set("MyCloudSaveManager.submitTestScoreButton", (c, f) => submitTest);
+            menu.SetActive(false);
+
+            Button open = ButtonWithLabel(buttonParent, "CloudSaveButton", "Cloud Save");
+            wiring.Set(openButtonField, (c, f) => open);
+            return menu;
+        }
+
+        /// <summary>The pause menu's cash shop and cloud save buttons, and the cloud menu as its child.</summary>
+        static void BuildPauseMenuCloudAndShop(SceneWiring wiring, Transform pauseMenu)
+        {
+            Button shop = ButtonWithLabel(pauseMenu, "BuyCashButton", "Cash Shop");
+            wiring.Set("PauseMenu.BuyCashBundleButton", (c, f) => shop);
+            GameObject cloudMenu = BuildCloudMenu(wiring, pauseMenu, pauseMenu, "PauseMenu.openCloudSaveLoadMenuButton");
+            // The pause menu opens it as its fourth child from the end, the wiring's placeholders counted.
+            wiring.AfterWiring(() => cloudMenu.transform.SetSiblingIndex(pauseMenu.childCount - 4));
+        }
+
+        /// <summary>The garage's cloud menu, opened from its main menu, and the reject-purchase popup's two buttons.</summary>
+        static void BuildGarageCloudMenuAndRejectPurchase(SceneWiring wiring, GameObject canvas, GameObject mainMenu)
+        {
+            BuildCloudMenu(wiring, canvas.transform, mainMenu.transform, "CustomizationSceneManager.openCloudSaveLoadMenuButton");
+            Transform reject = canvas.transform.Find("RejectPurchaseMenu");
+            Label(reject, "Text", "Not enough cash!");
+            Button getCash = ButtonWithLabel(reject, "GetCashButton", "Get Cash");
+            Button closeReject = ButtonWithLabel(reject, "CloseRejectButton", "Close");
+            wiring.Set("RejectPurchaseMenu.GetCashButton", (c, f) => getCash);
+            wiring.Set("RejectPurchaseMenu.CloseThisMenuButton", (c, f) => closeReject);
         }
 
         static readonly string[] tutorialSlideTexts = { "Welcome, driver! What is your name?", "Drive with the wheel and the pedals.", "Deliver the cargo to earn cash and XP." };

@@ -19,8 +19,12 @@ namespace GooglePlayGames
         readonly LocalSavedGameClient savedGames = new LocalSavedGameClient();
         public ISavedGameClient SavedGame { get { return savedGames; } }
 
+        /// <summary>Makes this platform the one that Social reports scores to.</summary>
+        public static PlayGamesPlatform Activate() { Social.Active = Instance; return Instance; }
+
         public bool IsAuthenticated() { return localUser.authenticated; }
         public void Authenticate(Action<SignInStatus> callback) { localUser.Authenticate(ok => callback?.Invoke(SignInStatus.Success)); }
+        public void ManuallyAuthenticate(Action<SignInStatus> callback) { Authenticate(callback); }
         public void ShowLeaderboardUI(string leaderboardId) { Debug.Log("Leaderboard UI shown: " + leaderboardId); }
 
         public void LoadScores(string leaderboardId, LeaderboardStart start, int rowCount, LeaderboardCollection collection, LeaderboardTimeSpan timeSpan, Action<LeaderboardScoreData> callback)

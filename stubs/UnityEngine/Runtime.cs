@@ -53,7 +53,8 @@ namespace UnityEngine
         }
         /// <summary>A setting, with the phone's value as the default.</summary>
         public static RuntimePlatform platform = RuntimePlatform.Android;
-        public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        /// <summary>No internet when GAME_OFFLINE is set, as a phone with no connection.</summary>
+        public static NetworkReachability internetReachability = Environment.GetEnvironmentVariable("GAME_OFFLINE") != null ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
         public static string version = "1.0";
         public static string identifier = "com.game.truck";
 
