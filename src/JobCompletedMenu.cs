@@ -37,7 +37,6 @@ public partial class JobCompletedMenu : MonoBehaviour
     void Start()
     {
         myGameMangScript = MyGameManager.instance;
-        GetBonusCashXPButton.onClick.AddListener(() => myGameMangScript.myAdsMangScript.RequestingAd(5));   //the ad's end comes back to RewardThePlayer
     }
     void ProceedToCustomizationScene()
     {

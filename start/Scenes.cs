@@ -175,6 +175,7 @@ namespace Start
             Button settingsButton = ButtonWithLabel(pauseMenu, "SettingsMenuButton", "Settings");
             wiring.Set("PauseMenu.SettingsMenuButton", (c, f) => settingsButton);
             wiring.Set("PauseMenu.SettingsMenu", (c, f) => canvas.transform.Find("SettingsMenu").gameObject);
+            BuildPauseMenuCloudAndShop(wiring, pauseMenu);
 
             // The tutorial: its slides, the next button, the name field with its save button, and the done button,
             // wired to the menu's handlers as the scene's OnClick lists hold them; its close button hides it.
@@ -224,7 +225,6 @@ namespace Start
             wiring.Set("MyTruckDriver.DriverJoysticksObj", (c, f) => joysticks);
             wiring.Set("MyTruckDriver.MoveDriverJoystick", (c, f) => moveJoystick.GetComponent(f.FieldType));
             wiring.Set("MyTruckDriver.RotateDriverJoystick", (c, f) => rotateJoystick.GetComponent(f.FieldType));
-            BuildPauseMenuCloudAndShop(wiring, canvas.transform.Find("PauseMenu"));
         }
 
         /// <summary>The garage: the customization scene manager, its camera and the menus it links, closed until opened.</summary>
@@ -244,14 +244,23 @@ namespace Start
                 "MyTrucksIntAttachsMenu", "MyTrailersExtAttachsMenu", "BuySkinMakerMsgMenu", "RejectCustomizationMenu", "RejectPurchaseMenu", "VehicleDamageReport" })
                 Obj(menu, canvas.transform, menu).SetActive(false);
             Obj("SkinMakerManager", null, "SkinMakerManager");
+            BuildGarageCloudMenuAndRejectPurchase(wiring, canvas, mainMenu);
 
             wiring.Set("CustomizationSceneManager.mainMenuObj", (c, f) => mainMenu);
             wiring.Set("CustomizationSceneManager.allMenusButtons", (c, f) => menuButtons);
             wiring.Set("CustomizationSceneManager.allMenus", (c, f) => menus);
             wiring.Set("CustomizationSceneManager.allShowPlayerCashTexts", (c, f) => cashTexts);
             wiring.Set("MyGameManager.allShowPlayerCashTexts", (c, f) => cashTexts);
-            BuildGarageCloudMenuAndRejectPurchase(wiring, canvas, mainMenu);
         }
+
+        static readonly string[] tutorialSlideTexts = { "Welcome, driver! What is your name?", "Drive with the wheel and the pedals.", "Deliver the cargo to earn cash and XP." };
+
+        // The garage's menus by their index in CustomizationSceneManager.allMenus, and the scripts on them.
+        static readonly string[] garageMenuNames = { "OwnedVehiclesMenu", "BuyVehiclesMenu", "TrailersMenu", "PartsMenu", "PaintMenu", "AttachmentsMenu", "JobsMenu", "BuyAssettsMenu", "ReportMenu" };
+        static readonly System.Collections.Generic.Dictionary<string, string[]> garageMenuScripts = new System.Collections.Generic.Dictionary<string, string[]>
+        {
+            { "BuyVehiclesMenu", new[] { "MyBuyVehiclesMenu" } }, { "BuyAssettsMenu", new[] { "BuyAssettsMenu" } },
+        };
 
         static readonly string[] cashBundleIDs = { "cash_bundle_1", "cash_bundle_2", "cash_bundle_3", "cash_bundle_4", "cash_bundle_5", "cash_bundle_6", "cash_bundle_7", "cash_bundle_8" };
         static readonly string[] cashBundleLabels = { "5000 Cash", "12000 Cash", "30000 Cash", "75000 Cash", "200000 Cash", "500000 Cash", "1200000 Cash", "3000000 Cash" };
@@ -378,14 +387,5 @@ namespace Start
             wiring.Set("RejectPurchaseMenu.GetCashButton", (c, f) => getCash);
             wiring.Set("RejectPurchaseMenu.CloseThisMenuButton", (c, f) => closeReject);
         }
-
-        static readonly string[] tutorialSlideTexts = { "Welcome, driver! What is your name?", "Drive with the wheel and the pedals.", "Deliver the cargo to earn cash and XP." };
-
-        // The garage's menus by their index in CustomizationSceneManager.allMenus, and the scripts on them.
-        static readonly string[] garageMenuNames = { "OwnedVehiclesMenu", "BuyVehiclesMenu", "TrailersMenu", "PartsMenu", "PaintMenu", "AttachmentsMenu", "JobsMenu", "BuyAssettsMenu", "ReportMenu" };
-        static readonly System.Collections.Generic.Dictionary<string, string[]> garageMenuScripts = new System.Collections.Generic.Dictionary<string, string[]>
-        {
-            { "BuyVehiclesMenu", new[] { "MyBuyVehiclesMenu" } }, { "BuyAssettsMenu", new[] { "BuyAssettsMenu" } },
-        };
     }
 }
