@@ -298,8 +298,6 @@ public class CustomizationSceneManager : MonoBehaviour
 
         //set a constant rate the app link
         rateTheAppAddress = "https://play.google.com/store/apps/details?id=com.example.truckgame";
-
-        openCloudSaveLoadMenuButton.onClick.AddListener(OpenCloudSaveLoadMenu);
     }
 
     //Some work on second frame

@@ -244,7 +244,7 @@ namespace Start
                 "MyTrucksIntAttachsMenu", "MyTrailersExtAttachsMenu", "BuySkinMakerMsgMenu", "RejectCustomizationMenu", "RejectPurchaseMenu", "VehicleDamageReport" })
                 Obj(menu, canvas.transform, menu).SetActive(false);
             Obj("SkinMakerManager", null, "SkinMakerManager");
-            BuildGarageCloudMenuAndRejectPurchase(wiring, canvas, mainMenu);
+            BuildGarageCloudMenuAndRejectPurchase(wiring, canvas);
 
             wiring.Set("CustomizationSceneManager.mainMenuObj", (c, f) => mainMenu);
             wiring.Set("CustomizationSceneManager.allMenusButtons", (c, f) => menuButtons);
@@ -310,8 +310,8 @@ namespace Start
         }
 
         /// <summary>The cloud save menu with the XP leaderboard, its Google and Apple managers (CheckAppPlatform turns one
-        /// on), closed until opened, and the button that opens it.</summary>
-        static GameObject BuildCloudMenu(SceneWiring wiring, Transform parent, Transform buttonParent, string openButtonField)
+        /// on), closed until opened.</summary>
+        static GameObject BuildCloudMenu(SceneWiring wiring, Transform parent)
         {
             GameObject menu = Obj("CloudSaveLoadMenu", parent, "MyCloudSaveManager");
             Label(menu.transform, "Title", "Cloud Save");
@@ -360,9 +360,6 @@ namespace Start
             wiring.Set("MyCloudSaveManager.submitTestScoreInputField", (c, f) => testScore);
             wiring.Set("MyCloudSaveManager.submitTestScoreButton", (c, f) => submitTest);
             menu.SetActive(false);
-
-            Button open = ButtonWithLabel(buttonParent, "CloudSaveButton", "Cloud Save");
-            wiring.Set(openButtonField, (c, f) => open);
             return menu;
         }
 
@@ -371,15 +368,18 @@ namespace Start
         {
             Button shop = ButtonWithLabel(pauseMenu, "BuyCashButton", "Cash Shop");
             wiring.Set("PauseMenu.BuyCashBundleButton", (c, f) => shop);
-            GameObject cloudMenu = BuildCloudMenu(wiring, pauseMenu, pauseMenu, "PauseMenu.openCloudSaveLoadMenuButton");
+            Button cloud = ButtonWithLabel(pauseMenu, "CloudSaveButton", "Cloud Save");
+            wiring.Set("PauseMenu.openCloudSaveLoadMenuButton", (c, f) => cloud);
+            GameObject cloudMenu = BuildCloudMenu(wiring, pauseMenu);
             // The pause menu opens it as its fourth child from the end, the wiring's placeholders counted.
             wiring.AfterWiring(() => cloudMenu.transform.SetSiblingIndex(pauseMenu.childCount - 4));
         }
 
-        /// <summary>The garage's cloud menu, opened from its main menu, and the reject-purchase popup's two buttons.</summary>
-        static void BuildGarageCloudMenuAndRejectPurchase(SceneWiring wiring, GameObject canvas, GameObject mainMenu)
+        /// <summary>The garage's cloud menu (its profile panel's cloud button opens it) and the reject-purchase popup's
+        /// two buttons.</summary>
+        static void BuildGarageCloudMenuAndRejectPurchase(SceneWiring wiring, GameObject canvas)
         {
-            BuildCloudMenu(wiring, canvas.transform, mainMenu.transform, "CustomizationSceneManager.openCloudSaveLoadMenuButton");
+            BuildCloudMenu(wiring, canvas.transform);
             Transform reject = canvas.transform.Find("RejectPurchaseMenu");
             Label(reject, "Text", "Not enough cash!");
             Button getCash = ButtonWithLabel(reject, "GetCashButton", "Get Cash");

@@ -109,6 +109,8 @@ namespace Tests
             Assert.Equal(1000, SaveLoadSystem.LoadPlayerStatus().playerCash);
             Assert.Equal(3, MyGameManager.instance.playerRecordFile.qVisdForThisPackedAdSingle);
 
+            GameObject.Find("Canvas").transform.Find("SelectJobsMenu").gameObject.SetActive(true);
+            Host.Frames(2);
             MyAppControllerScript.instance.ShowAnyAvaiableReWardedAd();   // the jobs menu's quick-jobs refresh
             Assert.Equal(0, MyGameManager.instance.playerRecordFile.qVisdForThisPackedAdSingle);
             Assert.Equal(1000, MyGameManager.instance.playerRecordFile.playerCash);
