@@ -1772,7 +1772,7 @@ public class CustomizationSceneManager : MonoBehaviour
         {
             if (myGameMangScript.rewardVideo.CanShowAd())
             {
-                myGameMangScript.rewardVideo.Show();
+                myGameMangScript.rewardVideo.RequestingAd(7);
             }
         }
     }
@@ -2051,7 +2051,7 @@ public class CustomizationSceneManager : MonoBehaviour
         {
             if (myGameMangScript.rewardVideo.CanShowAd())
             {
-                myGameMangScript.rewardVideo.Show();
+                myGameMangScript.rewardVideo.RequestingAd(8);
             }
         }
     }
@@ -2105,7 +2105,7 @@ public class CustomizationSceneManager : MonoBehaviour
         {
             if (myGameMangScript.rewardVideo.CanShowAd())
             {
-                myGameMangScript.rewardVideo.Show();
+                myGameMangScript.rewardVideo.RequestingAd(10);
             }
         }
     }
