@@ -41,7 +41,7 @@ public partial class JobCompletedMenu : MonoBehaviour
     }
     void Start()
     {
-        GetBonusCashXPButton.onClick.AddListener(ShowAd);
+        GetBonusCashXPButton.onClick.AddListener(() => myGameMangScript.myAdsMangScript.RequestingAd(5));   //the bonus is the rewarded ad's
         continueToCustomizationSceneButton.onClick.AddListener(ContinueToCustomizationScene);
     }
     void ProceedToCustomizationScene()

@@ -73,6 +73,7 @@ namespace Tests
             Assert.Equal(1, PlayerPrefs.GetInt("PlayerXPLevel"));
 
             Boot();
+            Click("AllowAdsButton");
             job = TakeABoxTruckJob();
             Touch("BoxTruck(Clone)", PointName(job[6]), "Enter");
             Click("NormalParkingButton");
