@@ -1250,10 +1250,10 @@ public class CustomizationSceneManager : MonoBehaviour
             currVehiclesInstantiatedList[currVehicleToDisplayIndex].GetComponent<JobVehiclesExtraSettings>().DisableExtraLightsAndTrailerAndFuelCovers();
         }
 
-        //show current vehicle, status and cleanliness on script
+        //show current vehicle, status and cleanliness on script (its file first, for what it shows on enabling)
         currOnDisplayVehicle = currVehiclesInstantiatedList[currVehicleToDisplayIndex];
-        currVehiclesInstantiatedList[currVehicleToDisplayIndex].SetActive(true);
         currOnDisplayVehicleFile = MyGameManager.allVehicleStatusVariables[thisDisplayVehicleOrigIndex];
+        currVehiclesInstantiatedList[currVehicleToDisplayIndex].SetActive(true);
 
         //for rand vehicle case cuz its like no template like script setup for other vehicles stuff, hence execept for rand vehicle, asisgn orig index value inside of it here
         if (currOnDisplayVehicleFile.thisVehicleRelatedOrigIndex != -1)

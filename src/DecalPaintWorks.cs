@@ -67,6 +67,9 @@ public class DecalPaintWorks : MonoBehaviour
   // Start Function
   private void Start() {
 
+     // Get All The Decal Colours From The Game Manager's Normal Colours
+     DecalColours = MyGameManager.instance.NormalColours;
+
      // Check For Radius Slider's Value Change
      RadiusSlider.onValueChanged.AddListener(delegate { ResizeMyDecal(); });
 
@@ -112,7 +115,15 @@ public class DecalPaintWorks : MonoBehaviour
   // Apply My Decal Function
   private void ApplyMyDecal() {
 
+     // Check If A Decal Is Being Shown
+     if (ThisBrush.activeSelf) {
 
+     // Paint The Decal Once Where It Is Shown
+     ThisBrushHitScript.HitNow();
+
+     // Reset This Brush
+     ResetBrush();
+     }
   }
 
   // Set Decal Brush Function

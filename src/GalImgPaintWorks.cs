@@ -181,7 +181,15 @@ public class GalImgPaintWorks : MonoBehaviour
   // Apply My Gallery Image Function
   private void ApplyMyGalImg() {
 
+     // Check If A Gallery Image Is Being Shown
+     if (ThisBrush.activeSelf) {
 
+     // Paint The Gallery Image Once Where It Is Shown
+     ThisBrushHitScript.HitNow();
+
+     // Reset This Brush
+     ResetBrush();
+     }
   }
 
   // Set Gallery Image Brush Function
@@ -251,6 +259,9 @@ public class GalImgPaintWorks : MonoBehaviour
 
                  // Create Texture From The Selected Path Within The Largest Size Allowed
                  Texture2D MainGalImg = NativeGallery.LoadImageAtPath(path, maxSize, false, false, true);
+
+                 // Keep It As The Picked Image, For Importing As A Whole Skin
+                 imageToSave = MainGalImg;
 
                  // Convert Texture To Sprite
                  Sprite MyGalImage = Sprite.Create(MainGalImg, new Rect(0.0f, 0.0f, MainGalImg.width, MainGalImg.height), new Vector2(0.5f, 0.5f), 50.0f);

@@ -54,6 +54,9 @@ public class NormColPaintWorks : MonoBehaviour
   // Start Function
   private void Start() {
 
+     // Get All The Normal Colours From The Game Manager
+     NormalColours = MyGameManager.instance.NormalColours;
+
      // Highlight The Default Colour Button
      ColorBlock colourBlock = ColourButtons[0].colors;
      // Button 0 starts tinted because CurrColourIndex starts at 0, so the first SetUpBrush call
@@ -108,8 +111,9 @@ public class NormColPaintWorks : MonoBehaviour
      colourBlock.colorMultiplier = 2;
      ColourButtons[CurrColourIndex].colors = colourBlock;
 
-     // Set This Paint Sphere Script's Tool To Paint
+     // Set This Paint Sphere Script's Tool To Paint, With The New Colour
      ThisBrushScript.Tool = CwPaintSphere.ToolType.Paint;
+     ThisBrushScript.Color = NormalColours[CurrColourIndex];
 
      // Enable This Brush
      ThisBrush.SetActive(true);

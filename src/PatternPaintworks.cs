@@ -37,6 +37,9 @@ public class PatternPaintworks : MonoBehaviour
 
             SetPatternBrush(0);
         }
+
+        ThisBrushScript.Radius = RadiusSlider.value;
+        ThisBrushScript.Opacity = OpacitySlider.value;
     }
 
     private void OnDisable()
@@ -96,6 +99,8 @@ public class PatternPaintworks : MonoBehaviour
                 PlayerPrefs.Save();
 
                 ButtonsOutlines[temp].enabled = true;
+
+                ThisBrush.SetActive(true);
             }
             else
             {
@@ -112,6 +117,7 @@ public class PatternPaintworks : MonoBehaviour
         }
 
         ThisBrushScript.Texture = null;
+        ThisBrush.SetActive(false);
 
         CurrPatternIndex = -1;
 

@@ -8,7 +8,7 @@ namespace Start
     /// <summary>
     /// Plays Unity's part: loads the first scene, runs the frames and reads typed commands from standard input, one a
     /// line, until its end: click NAME, type NAME TEXT, select NAME OPTION, enter NAME ZONE, leave NAME ZONE, back,
-    /// drag X Y, pinch D, frames N, look [NAME], screen, log, quit. NAME is an object's name or the label of a button. The data folder is the one that GAME_DATA_DIR names (else ./data).
+    /// drag X Y, pinch D, tap X Y, slide NAME VALUE, frames N, look [NAME], screen, log, quit. NAME is an object's name or the label of a button. The data folder is the one that GAME_DATA_DIR names (else ./data).
     /// </summary>
     public static class Program
     {
@@ -83,6 +83,13 @@ namespace Start
                     foreach (Camera camera in UnityEngine.Object.FindObjectsOfType<Camera>())
                         Console.WriteLine("camera " + camera.name + ": position " + Show(camera.transform.position) + ", rotation " + Show(camera.transform.eulerAngles));
                     break;
+                case "tap":
+                case "slide":
+                    if (command == "tap") Tap(float.Parse(parts[1]), float.Parse(parts[2]));
+                    else Slide(parts[1], float.Parse(parts[2]));
+                    Host.Frames(FramesAfterInput);
+                    Console.Write(ScreenText.Render());
+                    break;
                 case "frames":
                     Host.Frames(int.Parse(parts[1]));
                     break;
@@ -96,7 +103,7 @@ namespace Start
                     foreach (string l in Host.Log) Console.WriteLine(l);
                     break;
                 default:
-                    Console.WriteLine("commands: click NAME | type NAME TEXT | select NAME OPTION | enter NAME ZONE | leave NAME ZONE | back | drag X Y | pinch D | frames N | look [NAME] | screen | log | quit");
+                    Console.WriteLine("commands: click NAME | type NAME TEXT | select NAME OPTION | enter NAME ZONE | leave NAME ZONE | back | drag X Y | pinch D | tap X Y | slide NAME VALUE | frames N | look [NAME] | screen | log | quit");
                     break;
             }
         }
@@ -177,6 +184,32 @@ namespace Start
             Touches(new Touch { fingerId = 0, position = middle - half - spread, deltaPosition = -spread, phase = TouchPhase.Moved },
                 new Touch { fingerId = 1, position = middle + half + spread, deltaPosition = spread, phase = TouchPhase.Moved });
             Input.HostTouches.Clear();
+        }
+
+        /// <summary>One finger on (X, Y) for a frame, then lifted: the area under it (an EventTrigger's rectangle) is pressed,
+        /// and the paint brushes paint there.</summary>
+        public static void Tap(float x, float y)
+        {
+            Vector2 point = new Vector2(x, y);
+            Input.HostTouches.Clear();
+            Input.HostTouches.Add(new Touch { fingerId = 0, position = point, phase = TouchPhase.Began });
+            foreach (var area in UnityEngine.Object.FindObjectsOfType<UnityEngine.EventSystems.EventTrigger>())
+            {
+                RectTransform rect = area.GetComponent<RectTransform>();
+                if (rect != null && rect.rect.Contains(rect.InverseTransformPoint(point)))
+                    area.OnPointerDown(new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current) { position = point });
+            }
+            Host.Frame();
+            Touches(new Touch { fingerId = 0, position = point, phase = TouchPhase.Ended });
+            Input.HostTouches.Clear();
+        }
+
+        /// <summary>Moves an active slider to the value; its event fires.</summary>
+        public static void Slide(string name, float value)
+        {
+            Slider slider = UnityEngine.Object.FindObjectsOfType<Slider>().FirstOrDefault(s => s.name == name);
+            if (slider == null) throw new ArgumentException("no active slider '" + name + "'");
+            slider.value = value;
         }
 
         /// <summary>Runs a frame with these touches on the screen.</summary>

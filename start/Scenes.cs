@@ -364,10 +364,9 @@ namespace Start
             Button[] menuButtons = garageMenuNames.Select(n => ButtonWithLabel(mainMenu.transform, n + "Button", n)).ToArray();
             GameObject[] menus = garageMenuNames.Select(n => Obj(n, canvas.transform, garageMenuScripts.TryGetValue(n, out string[] scripts) ? scripts : new string[0])).ToArray();
             foreach (GameObject menu in menus) menu.SetActive(false);
-            foreach (string menu in new[] { "SkinMakerMenu", "MyPartsMenuManager", "MyRimsAttachsMenuManager", "MyTrucksExtAttachsMenu",
+            foreach (string menu in new[] { "MyPartsMenuManager", "MyRimsAttachsMenuManager", "MyTrucksExtAttachsMenu",
                 "MyTrucksIntAttachsMenu", "MyTrailersExtAttachsMenu", "BuySkinMakerMsgMenu", "RejectCustomizationMenu", "RejectPurchaseMenu", "VehicleDamageReport" })
                 Obj(menu, canvas.transform, menu).SetActive(false);
-            Obj("SkinMakerManager", null, "SkinMakerManager");
 
             wiring.Set("CustomizationSceneManager.mainMenuObj", (c, f) => mainMenu);
             wiring.Set("CustomizationSceneManager.allMenusButtons", (c, f) => menuButtons);
@@ -375,6 +374,242 @@ namespace Start
             wiring.Set("CustomizationSceneManager.allShowPlayerCashTexts", (c, f) => cashTexts);
             wiring.Set("MyGameManager.allShowPlayerCashTexts", (c, f) => cashTexts);
             BuildGarageShowroom(wiring, canvas, mainMenu, menus);
+            BuildPaintShop(wiring, canvas, menus);
+        }
+
+        static readonly (string name, Color32 colour)[] paintColours =
+        {
+            ("Red", new Color32(200, 30, 30, 255)), ("Yellow", new Color32(240, 200, 20, 255)), ("Green", new Color32(30, 160, 60, 255)),
+            ("Blue", new Color32(30, 80, 200, 255)), ("Black", new Color32(20, 20, 20, 255)), ("White", new Color32(250, 250, 250, 255)),
+        };
+
+        /// <summary>A texture of this size whose pixels the function gives.</summary>
+        static Texture2D Picture(string name, int width, int height, Func<int, int, Color> pixel)
+        {
+            var picture = new Texture2D(width, height) { name = name };
+            for (int y = 0; y < height; y++) for (int x = 0; x < width; x++) picture.SetPixel(x, y, pixel(x, y));
+            return picture;
+        }
+
+        /// <summary>Buttons of these labels, each with its image and outline, under a new object.</summary>
+        static Button[] Buttons(Transform parent, string name, params string[] labels)
+        {
+            Transform row = Obj(name, parent).transform;
+            return labels.Select(l =>
+            {
+                Button button = ButtonWithLabel(row, l.Replace(" ", "") + "Button", l);
+                button.targetGraphic = button.gameObject.AddComponent<Image>();
+                button.gameObject.AddComponent<Outline>().enabled = false;
+                return button;
+            }).ToArray();
+        }
+
+        static Slider Slider(Transform parent, string name, float min, float max, float value)
+        {
+            var slider = SceneWiring.Child<Slider>(parent, name);
+            slider.maxValue = max;
+            slider.minValue = min;
+            slider.value = value;
+            return slider;
+        }
+
+        /// <summary>A brush of the paint shop: an object, off until a brush is chosen, with its hit on the screen and its paint.</summary>
+        static T Brush<T>(Transform panel, string name, Action<T> settings) where T : Component
+        {
+            GameObject brush = Obj(name, panel, "PaintIn3D.CwHitScreen", typeof(T).FullName);
+            settings(brush.GetComponent<T>());
+            brush.SetActive(false);
+            return brush.GetComponent<T>();
+        }
+
+        /// <summary>The paint shop (the paint menu, SkinMakerMenu) with its five brush panels, the paintable body and
+        /// skin store of each vehicle, and the colour picker of the attachment menus, closed until one opens it.</summary>
+        static void BuildPaintShop(SceneWiring wiring, GameObject canvas, GameObject[] menus)
+        {
+            // Each vehicle's body shows its skin, a painted copy of its own texture; the skin store sits on the vehicle.
+            foreach (VehicleProfiles vehicle in Host.AllObjects().Select(g => g.GetComponent<VehicleProfiles>()).Where(p => p != null).ToArray())
+            {
+                GameObject body = vehicle.transform.Find("Body").gameObject;
+                body.AddComponent<MeshRenderer>().sharedMaterials = new[] { new Material((Shader)null) { name = "Body", mainTexture = Picture(vehicle.name + "Skin", 256, 256, (x, y) => new Color(0.8f, 0.8f, 0.8f)) } };
+                body.AddComponent<PaintCore.CwPaintableTexture>().Texture = body.GetComponent<MeshRenderer>().sharedMaterials[0].mainTexture;
+                if (vehicle.GetComponent<MyVehicleActiveAttachments>() == null) vehicle.gameObject.AddComponent<MyVehicleActiveAttachments>();
+                vehicle.gameObject.AddComponent<SkinMakerManager>().TankName = vehicle.name;
+            }
+            wiring.Set("SkinMakerManager.VehiclePaintableScript", (c, f) => c.GetComponentInChildren<PaintCore.CwPaintableTexture>(true));
+            wiring.Set("SkinMakerManager.VehiclePaintsScript", (c, f) => c.GetComponent<MyVehicleActiveAttachments>());
+            wiring.Set("MyGameManager.NormalColours", (c, f) => paintColours.Select(p => p.colour).ToArray());
+            wiring.Set("CustomizationSceneManager.myGalleryImages", (c, f) => new Texture2D[0]);
+            string[] colourNames = paintColours.Select(p => p.name).ToArray();
+
+            // The paint menu: its tabs and their panels, the mirror and camera buttons, save, clear, import and export.
+            Transform paintMenu = menus[4].transform;
+            paintMenu.gameObject.AddComponent<SkinMakerMenu>();
+            string[] tabs = { "Colours", "Patterns", "Decals", "Texts", "Gallery" };
+            Button[] tabButtons = Buttons(paintMenu, "Tabs", tabs);
+            GameObject[] panels = tabs.Select(t => { GameObject panel = Obj(t + "Panel", paintMenu); panel.SetActive(false); return panel; }).ToArray();
+            Button[] mixButtons = Buttons(paintMenu, "PaintButtons", "Mirror", "Rotate Camera", "Save Skin", "Clear Skin", "Import Export");
+            GameObject impExpMenu = Obj("ImportExportMenu", paintMenu);
+            Button[] impExpButtons = Buttons(impExpMenu.transform, "Buttons", "Import Skin", "Export Skin", "Close Import Export");
+            impExpMenu.SetActive(false);
+            Text progressMessage = Label(paintMenu, "ProgressMessage", "");
+            progressMessage.gameObject.SetActive(false);
+            wiring.Set("SkinMakerMenu.PaintWorksMenuButtons", (c, f) => tabButtons);
+            wiring.Set("SkinMakerMenu.PaintWorksMenus", (c, f) => panels);
+            wiring.Set("SkinMakerMenu.MirrorButton", (c, f) => mixButtons[0]);
+            wiring.Set("SkinMakerMenu.MyCamRotationButt", (c, f) => mixButtons[1]);
+            wiring.Set("SkinMakerMenu.SaveTextureButton", (c, f) => mixButtons[2]);
+            wiring.Set("SkinMakerMenu.ClearTextureButton", (c, f) => mixButtons[3]);
+            wiring.Set("SkinMakerMenu.openImpExpSkinMenuButton", (c, f) => mixButtons[4]);
+            wiring.Set("SkinMakerMenu.openImpExpSkinMenuObj", (c, f) => impExpMenu);
+            wiring.Set("SkinMakerMenu.importTextureButton", (c, f) => impExpButtons[0]);
+            wiring.Set("SkinMakerMenu.exportTextureButton", (c, f) => impExpButtons[1]);
+            wiring.Set("SkinMakerMenu.closeImpExpSkinMenuButton", (c, f) => impExpButtons[2]);
+            wiring.Set("SkinMakerMenu.showProgressMsgTxt", (c, f) => progressMessage);
+
+            // Colours: a button a colour, the brush's size (screen pixels) and opacity.
+            Transform colours = panels[0].transform;
+            colours.gameObject.AddComponent<NormColPaintWorks>();
+            Button[] colourButtons = Buttons(colours, "ColourButtons", colourNames);
+            Slider colourSize = Slider(colours, "BrushSize", 10f, 300f, 60f), colourOpacity = Slider(colours, "BrushOpacity", 0f, 1f, 1f);
+            var colourBrush = Brush<PaintIn3D.CwPaintSphere>(colours, "ColourBrush", b => b.Radius = 60f);
+            wiring.Set("NormColPaintWorks.ColourButtons", (c, f) => colourButtons);
+            wiring.Set("NormColPaintWorks.ButtonsOutlines", (c, f) => colourButtons.Select(b => b.GetComponent<Outline>()).ToArray());
+            wiring.Set("NormColPaintWorks.RadiusSlider", (c, f) => colourSize);
+            wiring.Set("NormColPaintWorks.OpacitySlider", (c, f) => colourOpacity);
+            wiring.Set("NormColPaintWorks.ThisBrush", (c, f) => colourBrush.gameObject);
+            wiring.Set("NormColPaintWorks.ThisBrushScript", (c, f) => colourBrush);
+
+            // Patterns: stripes and checks, painted by a round brush.
+            Transform patterns = panels[1].transform;
+            patterns.gameObject.AddComponent<PatternPaintworks>();
+            Texture2D[] patternPictures = { Picture("Stripes", 16, 16, (x, y) => y % 8 < 4 ? Color.black : Color.clear), Picture("Checks", 16, 16, (x, y) => (x / 8 + y / 8) % 2 == 0 ? Color.black : Color.white) };
+            Button[] patternButtons = Buttons(patterns, "PatternButtons", "Stripes", "Checks");
+            Slider patternSize = Slider(patterns, "PatternSize", 0f, 100f, 50f), patternOpacity = Slider(patterns, "PatternOpacity", 0f, 100f, 50f);
+            var patternBrush = Brush<PaintIn3D.CwPaintSphere>(patterns, "PatternBrush", b => { });
+            wiring.Set("PatternPaintworks.AllPatterns", (c, f) => patternPictures);
+            wiring.Set("PatternPaintworks.PatternsButtons", (c, f) => patternButtons);
+            wiring.Set("PatternPaintworks.ButtonsOutlines", (c, f) => patternButtons.Select(b => b.GetComponent<Outline>()).ToArray());
+            wiring.Set("PatternPaintworks.RadiusSlider", (c, f) => patternSize);
+            wiring.Set("PatternPaintworks.OpacitySlider", (c, f) => patternOpacity);
+            wiring.Set("PatternPaintworks.ThisBrush", (c, f) => patternBrush.gameObject);
+            wiring.Set("PatternPaintworks.ThisBrushScript", (c, f) => patternBrush);
+
+            // Decals, texts and gallery images: a graphic shown at the middle of the screen, sized and turned, then applied.
+            Transform decals = panels[2].transform;
+            decals.gameObject.AddComponent<DecalPaintWorks>();
+            Texture2D[] decalPictures = { Picture("Circle", 64, 64, (x, y) => (x - 31.5f) * (x - 31.5f) + (y - 31.5f) * (y - 31.5f) < 32 * 32 ? Color.white : Color.clear),
+                Picture("Triangle", 64, 64, (x, y) => Math.Abs(x - 31.5f) < (64 - y) / 2f ? Color.white : Color.clear) };
+            Button[] decalButtons = Buttons(decals, "DecalButtons", "Circle", "Triangle"), decalColourButtons = Buttons(decals, "DecalColourButtons", colourNames);
+            Slider decalSize = Slider(decals, "DecalSize", 20f, 800f, 200f), decalAngle = Slider(decals, "DecalAngle", 0f, 360f, 0f);
+            Button applyDecal = ButtonWithLabel(decals, "ApplyDecalButton", "Apply Decal");
+            var decalBrush = Brush<PaintIn3D.CwPaintDecal>(decals, "DecalBrush", b => b.Scale = 200f);
+            wiring.Set("DecalPaintWorks.AllDecals", (c, f) => decalPictures);
+            wiring.Set("DecalPaintWorks.DecalsButtons", (c, f) => decalButtons);
+            wiring.Set("DecalPaintWorks.DecalsButtonsOutlines", (c, f) => decalButtons.Select(b => b.GetComponent<Outline>()).ToArray());
+            wiring.Set("DecalPaintWorks.DecalColoursButtons", (c, f) => decalColourButtons);
+            wiring.Set("DecalPaintWorks.DecalColButtsOutlines", (c, f) => decalColourButtons.Select(b => b.GetComponent<Outline>()).ToArray());
+            wiring.Set("DecalPaintWorks.RadiusSlider", (c, f) => decalSize);
+            wiring.Set("DecalPaintWorks.AngleSlider", (c, f) => decalAngle);
+            wiring.Set("DecalPaintWorks.DecalsApplyButton", (c, f) => applyDecal);
+            wiring.Set("DecalPaintWorks.ThisBrush", (c, f) => decalBrush.gameObject);
+            wiring.Set("DecalPaintWorks.ThisBrushDecalScript", (c, f) => decalBrush);
+            wiring.Set("DecalPaintWorks.ThisBrushHitScript", (c, f) => decalBrush.GetComponent<PaintIn3D.CwHitScreen>());
+
+            Transform texts = panels[3].transform;
+            texts.gameObject.AddComponent<TextPaintWorks>();
+            Font[] fonts = { new Font { name = "Arial" }, new Font { name = "Impact" } };
+            Button[] fontButtons = Buttons(texts, "FontButtons", "Arial", "Impact"), styleButtons = Buttons(texts, "StyleButtons", "Normal", "Bold", "Italic", "Bold Italic");
+            Button[] textColourButtons = Buttons(texts, "TextColourButtons", colourNames);
+            var textInput = SceneWiring.Child<InputField>(texts, "TextInput");
+            textInput.textComponent = Label(textInput.transform, "Text", "");
+            Text shownText = Label(texts, "DisplayText", "");
+            shownText.font = fonts[0];
+            shownText.fontSize = 28;
+            Slider textSize = Slider(texts, "TextSize", 20f, 800f, 300f), textAngle = Slider(texts, "TextAngle", 0f, 360f, 0f);
+            Button applyText = ButtonWithLabel(texts, "ApplyTextButton", "Apply Text");
+            var textBrush = Brush<PaintIn3D.CwPaintDecal>(texts, "TextBrush", b => b.Scale = 300f);
+            fontButtons[0].GetComponent<Outline>().enabled = styleButtons[0].GetComponent<Outline>().enabled = textColourButtons[0].GetComponent<Outline>().enabled = true;
+            wiring.Set("TextPaintWorks.FontTypes", (c, f) => fonts);
+            wiring.Set("TextPaintWorks.FontTypeButtons", (c, f) => fontButtons);
+            wiring.Set("TextPaintWorks.FontTypeButtonsOutlines", (c, f) => fontButtons.Select(b => b.GetComponent<Outline>()).ToArray());
+            wiring.Set("TextPaintWorks.FontStyleButtons", (c, f) => styleButtons);
+            wiring.Set("TextPaintWorks.FontStyleButtonsOutlines", (c, f) => styleButtons.Select(b => b.GetComponent<Outline>()).ToArray());
+            wiring.Set("TextPaintWorks.TextColoursButtons", (c, f) => textColourButtons);
+            wiring.Set("TextPaintWorks.TextColButtsOutlines", (c, f) => textColourButtons.Select(b => b.GetComponent<Outline>()).ToArray());
+            wiring.Set("TextPaintWorks.DisplayTextInpField", (c, f) => textInput);
+            wiring.Set("TextPaintWorks.DisplayText", (c, f) => shownText);
+            wiring.Set("TextPaintWorks.DisplayTextGO", (c, f) => shownText.gameObject);
+            wiring.Set("TextPaintWorks.RadiusSlider", (c, f) => textSize);
+            wiring.Set("TextPaintWorks.AngleSlider", (c, f) => textAngle);
+            wiring.Set("TextPaintWorks.TextApplyButton", (c, f) => applyText);
+            wiring.Set("TextPaintWorks.ThisBrush", (c, f) => textBrush.gameObject);
+            wiring.Set("TextPaintWorks.ThisBrushDecalScript", (c, f) => textBrush);
+            wiring.Set("TextPaintWorks.ThisBrushHitScript", (c, f) => textBrush.GetComponent<PaintIn3D.CwHitScreen>());
+
+            Transform gallery = panels[4].transform;
+            gallery.gameObject.AddComponent<GalImgPaintWorks>();
+            Button[] slots = Buttons(gallery, "Slots", Enumerable.Range(1, 16).Select(i => "Slot " + i).ToArray());
+            Slider imageSize = Slider(gallery, "ImageSize", 20f, 800f, 200f), imageAngle = Slider(gallery, "ImageAngle", 0f, 360f, 0f);
+            Button applyImage = ButtonWithLabel(gallery, "ApplyImageButton", "Apply Image");
+            var imageBrush = Brush<PaintIn3D.CwPaintDecal>(gallery, "GalleryBrush", b => b.Scale = 200f);
+            wiring.Set("GalImgPaintWorks.GalImgsButtons", (c, f) => slots);
+            wiring.Set("GalImgPaintWorks.GalImgsButtsOutlines", (c, f) => slots.Select(b => b.GetComponent<Outline>()).ToArray());
+            wiring.Set("GalImgPaintWorks.GalImgButtsImages", (c, f) => slots.Select(b => b.image).ToArray());
+            wiring.Set("GalImgPaintWorks.RadiusSlider", (c, f) => imageSize);
+            wiring.Set("GalImgPaintWorks.AngleSlider", (c, f) => imageAngle);
+            wiring.Set("GalImgPaintWorks.GalImgApplyButton", (c, f) => applyImage);
+            wiring.Set("GalImgPaintWorks.ThisBrush", (c, f) => imageBrush.gameObject);
+            wiring.Set("GalImgPaintWorks.ThisBrushDecalScript", (c, f) => imageBrush);
+            wiring.Set("GalImgPaintWorks.ThisBrushHitScript", (c, f) => imageBrush.GetComponent<PaintIn3D.CwHitScreen>());
+
+            // The colour picker: the saturation and value square (400 pixels from 760, 340 on the screen; a finger on it
+            // picks), the hue, a row of quick colours a colour type, gloss and smoothness, apply and cancel, and the
+            // paid colour's confirm; the attachment menus open it.
+            GameObject picker = Obj("ColourPicker", canvas.transform, "MyColourPicker");
+            GameObject square = Obj("ColourSquare", picker.transform);
+            var squareArea = square.AddComponent<RectTransform>();
+            squareArea.position = new Vector3(760f, 340f, 0f);
+            squareArea.sizeDelta = new Vector2(400f, 400f);
+            squareArea.pivot = Vector2.zero;
+            Label(square.transform, "Title", "Saturation across, value up");
+            var squareTouch = square.AddComponent<UnityEngine.EventSystems.EventTrigger>();
+            foreach (var touch in new[] { UnityEngine.EventSystems.EventTriggerType.PointerDown, UnityEngine.EventSystems.EventTriggerType.Drag })
+            {
+                var entry = new UnityEngine.EventSystems.EventTrigger.Entry { eventID = touch };
+                entry.callback.AddListener(d => picker.GetComponent<MyColourPicker>().SetChooser());
+                squareTouch.triggers.Add(entry);
+            }
+            RectTransform indicator = Obj("Indicator", square.transform).AddComponent<RectTransform>();
+            Slider hue = Slider(picker.transform, "Hue", 0f, 1f, 0f);
+            GameObject[] quickRows = new[] { "Body", "Chasis", "Attachments", "Lights" }.Select(n =>
+            {
+                Button[] quick = Buttons(picker.transform, n + "QuickColours", "Quick 1", "Quick 2", "Quick 3", "Quick 4", "Quick 5");
+                for (int i = 0; i < quick.Length; i++) quick[i].image.color = paintColours[i].colour;
+                return quick[0].transform.parent.gameObject;
+            }).ToArray();
+            GameObject glossAndSmoothness = Obj("GlossAndSmoothness", picker.transform);
+            Slider gloss = Slider(glossAndSmoothness.transform, "Gloss", 0f, 1f, 0f), smoothness = Slider(glossAndSmoothness.transform, "Smoothness", 0f, 1f, 0f);
+            Button[] doneCancel = Buttons(picker.transform, "PickerButtons", "Apply Colour", "Cancel Colour");
+            GameObject confirm = Obj("ColourPurchaseConfirm", picker.transform);
+            Label(confirm.transform, "Title", "Pay for this colour?");
+            Button[] confirmButtons = Buttons(confirm.transform, "Buttons", "Pay", "Don't Pay");
+            confirm.SetActive(false);
+            picker.SetActive(false);
+            wiring.Set("MyColourPicker.dragableColourSquareRect", (c, f) => square);
+            wiring.Set("MyColourPicker.positionIndicator", (c, f) => indicator);
+            wiring.Set("MyColourPicker.mainComponent", (c, f) => hue);
+            wiring.Set("MyColourPicker.quickColButtsObjs", (c, f) => quickRows);
+            wiring.Set("MyColourPicker.slidersParentObj", (c, f) => glossAndSmoothness);
+            wiring.Set("MyColourPicker.glossEffectSlider", (c, f) => gloss);
+            wiring.Set("MyColourPicker.smoothnessEffectSlider", (c, f) => smoothness);
+            wiring.Set("MyColourPicker.doneButton", (c, f) => doneCancel[0]);
+            wiring.Set("MyColourPicker.cancelButton", (c, f) => doneCancel[1]);
+            wiring.Set("MyColourPicker.confirmColChangePurchaseObj", (c, f) => confirm);
+            wiring.Set("MyColourPicker.confirmColChangePurchaseButt", (c, f) => confirmButtons[0]);
+            wiring.Set("MyColourPicker.cancelColChangePurchaseButt", (c, f) => confirmButtons[1]);
+            wiring.Set("MyColourPicker.rejectPurchaseMenu", (c, f) => canvas.transform.Find("RejectPurchaseMenu").gameObject);
+            foreach (string menu in new[] { "MyRimsAttachsMenuManager", "MyTrucksExtAttachsMenu", "MyTrucksIntAttachsMenu", "MyTrailersExtAttachsMenu" })
+                wiring.Set(menu + ".attachmentsColourMenu", (c, f) => picker);
         }
 
         /// <summary>The two garages' delivery bays, two for trucks and two for trailers each, which a new player's

@@ -1,5 +1,5 @@
-// Stand-in for Paint in 3D (namespaces PaintIn3D and PaintCore): the brushes, the hit points and the paint settings
-// hold what is set on them; nothing is painted.
+// Stand-in for Paint in 3D (namespaces PaintIn3D and PaintCore): the dirt brushes and the paint settings hold what is
+// set on them; the paint shop's brushes are in CwPainting.cs.
 using UnityEngine;
 
 namespace PaintIn3D
@@ -24,23 +24,6 @@ namespace PaintIn3D
         public static readonly Paint CutBlendMode = new Paint();
     }
 
-    public class CwPaintSphere : MonoBehaviour
-    {
-        public enum ToolType { Paint }
-        public float Radius = 1f, Opacity = 1f;
-        public Texture Texture;
-        public ToolType Tool;
-    }
-
-    public class CwPaintDecal : MonoBehaviour
-    {
-        public float Scale = 1f, Angle;
-        public Texture Graphic;
-        public Color Color = Color.white;
-    }
-
-    public class CwHitScreen : MonoBehaviour { public Vector2 Position; }
-
     public class Config
     {
         public static Config Current { get; } = new Config();
@@ -48,9 +31,4 @@ namespace PaintIn3D
         public Paint BlendMode;
         public int MaxPaints;
     }
-}
-
-namespace PaintCore
-{
-    public class CwPaintableTexture : MonoBehaviour { }
 }

@@ -97,6 +97,8 @@ namespace UnityEngine
         public static readonly List<Touch> HostTouches = new List<Touch>();
         public static int touchCount { get { return HostTouches.Count; } }
         public static Touch[] touches { get { return HostTouches.ToArray(); } }
+        /// <summary>On a phone, where the first finger is.</summary>
+        public static Vector3 mousePosition { get { return HostTouches.Count > 0 ? (Vector3)HostTouches[0].position : Vector3.zero; } }
         /// <summary>The keys pressed down this frame: none unless the host adds them (the phone's back key is Escape).</summary>
         public static readonly List<KeyCode> HostKeysDown = new List<KeyCode>();
         public static bool GetKeyDown(KeyCode key) { return HostKeysDown.Contains(key); }

@@ -35,8 +35,6 @@ namespace UnityEngine
         public void GetWorldPose(out Vector3 pos, out Quaternion quat) { pos = transform.position; quat = transform.rotation; }
     }
 
-    public class Font : Object { }
-
     public enum FogMode { Linear = 1, Exponential = 2, ExponentialSquared = 3 }
 
     public static class RenderSettings

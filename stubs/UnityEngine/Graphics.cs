@@ -35,6 +35,7 @@ namespace UnityEngine
         public Material(Material source) { shader = source.shader; name = source.name; foreach (var kv in source.props) props[kv.Key] = kv.Value; keywords.UnionWith(source.keywords); }
 
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
         T Get<T>(string key, T def) { return props.TryGetValue(key, out object v) && v is T t ? t : def; }
         static string Id(int id) { return "#" + id; }
@@ -96,6 +97,7 @@ namespace UnityEngine
     }
 
     public class MeshRenderer : Renderer { }
+    public class MeshFilter : Component { public Mesh sharedMesh; }
     public class LineRenderer : Renderer
     {
         Vector3[] points = new Vector3[0];

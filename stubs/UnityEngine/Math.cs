@@ -475,5 +475,6 @@ namespace UnityEngine
         public Vector2 max { get { return new Vector2(xMax, yMax); } }
         public bool Contains(Vector2 p) { return p.x >= x && p.x < xMax && p.y >= y && p.y < yMax; }
         public bool Contains(Vector3 p) { return Contains((Vector2)p); }
+        public static Vector2 PointToNormalized(Rect r, Vector2 p) { return new Vector2(Mathf.Clamp01((p.x - r.x) / r.width), Mathf.Clamp01((p.y - r.y) / r.height)); }
     }
 }

@@ -30,6 +30,8 @@ namespace UnityEngine.UI
     {
         string value = "";
         public int fontSize = 14;
+        public Font font;
+        public FontStyle fontStyle;
         public virtual string text { get { return value; } set { this.value = value ?? ""; } }
     }
 
@@ -134,6 +136,7 @@ namespace UnityEngine.UI
         [SerializeField] float m_MinValue, m_MaxValue = 1f, m_Value;
         [SerializeField] bool m_WholeNumbers;
         public SliderEvent onValueChanged { get { return Own(this, ref m_OnValueChanged); } set { m_OnValueChanged = value; value.owner = this; } }
+        public float minValue { get { return m_MinValue; } set { if (m_MinValue != value) { m_MinValue = value; Set(m_Value, true); } } }
         public float maxValue { get { return m_MaxValue; } set { if (m_MaxValue != value) { m_MaxValue = value; Set(m_Value, true); } } }
         public virtual float value { get { return m_Value; } set { Set(value, true); } }
 
