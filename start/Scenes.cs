@@ -427,7 +427,7 @@ namespace Start
         static void BuildPaintShop(SceneWiring wiring, GameObject canvas, GameObject[] menus)
         {
             // Each vehicle's body shows its skin, a painted copy of its own texture; the skin store sits on the vehicle.
-            foreach (VehicleProfiles vehicle in Host.AllObjects().Select(g => g.GetComponent<VehicleProfiles>()).Where(p => p != null).ToArray())
+            foreach (VehicleProfiles vehicle in Host.AllObjects().Where(g => garageVehicles.Any(v => v.saveName == g.name)).Select(g => g.GetComponent<VehicleProfiles>()).ToArray())
             {
                 GameObject body = vehicle.transform.Find("Body").gameObject;
                 body.AddComponent<MeshRenderer>().sharedMaterials = new[] { new Material((Shader)null) { name = "Body", mainTexture = Picture(vehicle.name + "Skin", 256, 256, (x, y) => new Color(0.8f, 0.8f, 0.8f)) } };
@@ -589,6 +589,7 @@ namespace Start
             }).ToArray();
             GameObject glossAndSmoothness = Obj("GlossAndSmoothness", picker.transform);
             Slider gloss = Slider(glossAndSmoothness.transform, "Gloss", 0f, 1f, 0f), smoothness = Slider(glossAndSmoothness.transform, "Smoothness", 0f, 1f, 0f);
+            Button[] showcase = Buttons(picker.transform, "ColoursShowcase", "Material 1", "Material 2", "Material 3");
             Button[] doneCancel = Buttons(picker.transform, "PickerButtons", "Apply Colour", "Cancel Colour");
             GameObject confirm = Obj("ColourPurchaseConfirm", picker.transform);
             Label(confirm.transform, "Title", "Pay for this colour?");
@@ -602,6 +603,7 @@ namespace Start
             wiring.Set("MyColourPicker.slidersParentObj", (c, f) => glossAndSmoothness);
             wiring.Set("MyColourPicker.glossEffectSlider", (c, f) => gloss);
             wiring.Set("MyColourPicker.smoothnessEffectSlider", (c, f) => smoothness);
+            wiring.Set("MyColourPicker.coloursShowcaseButts", (c, f) => showcase);
             wiring.Set("MyColourPicker.doneButton", (c, f) => doneCancel[0]);
             wiring.Set("MyColourPicker.cancelButton", (c, f) => doneCancel[1]);
             wiring.Set("MyColourPicker.confirmColChangePurchaseObj", (c, f) => confirm);
