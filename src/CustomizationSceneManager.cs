@@ -146,6 +146,7 @@ public class CustomizationSceneManager : MonoBehaviour
     private GameObject cleanVehicleMsgMenuObj;
     [SerializeField]
     private Button[] cleanVehicleMsgButtons;
+    [SerializeField]
     private int cleanVehiclePrice;
 
     public Text[] allShowPlayerCashTexts;
@@ -153,6 +154,7 @@ public class CustomizationSceneManager : MonoBehaviour
     private bool itsUnityEditorOrAndroid;
     [SerializeField]
     private GameObject[] allMiniMenusToClose;
+    [SerializeField]
     private GameObject iAPMangMenuToClose;
 
     [SerializeField]
@@ -350,6 +352,25 @@ public class CustomizationSceneManager : MonoBehaviour
         openCloudSaveLoadMenuButton.onClick.AddListener(OpenCloudSaveLoadMenu);
         openPlayerProfMenuButton.onClick.AddListener(OpenPlayerProfileMenu);
         rateTheAppButton.onClick.AddListener(OpenAppRatingPage);
+        // The buy menu, opened to choose the truck for the owned-vehicle jobs: an owned truck shown there is chosen.
+        selectReqdTruckForOwnedVehiclesJobButton.onClick.AddListener(() => { buyVehiclesMenuScript.buyVehiclesMenuOpensTruckSelect = true; OpenNewMenu(1); });
+        activeJobVehicleMsgButts[0].onClick.AddListener(CloseActiveJobVehicleMsg);
+        activeJobVehicleMsgButts[1].onClick.AddListener(CloseActiveJobVehicleMsg);
+        activeJobVehicleMsgButts[2].onClick.AddListener(CancelActiveJobAndProceed);
+        reportMenuButts[0].onClick.AddListener(BuyVehicleReport);
+        reportMenuButts[1].onClick.AddListener(ShowAdForVehicleReport);
+        reportMenuButts[2].onClick.AddListener(() => ChangeVehicleReportMenuStatus(false));
+        // cleanVehicleMsgButtons: 0 the ad, in the not-enough-cash message; 1 open, 2 buy, 3 close the clean menu
+        cleanVehicleMsgButtons[0].onClick.AddListener(FreeCleanTheVehicle);
+        cleanVehicleMsgButtons[1].onClick.AddListener(() => ChangeCleanVehicleMenuStatus(true));
+        cleanVehicleMsgButtons[2].onClick.AddListener(BuyCleanTheVehicle);
+        cleanVehicleMsgButtons[3].onClick.AddListener(() => ChangeCleanVehicleMenuStatus(false));
+        someMixButts[0].onClick.AddListener(PerformChecksBeforeGoingToFreeMode);
+        for (int i = 0; i < selectGarageFreeModeButts.Length; i++)
+        {
+            int garageIndex = i;
+            selectGarageFreeModeButts[i].onClick.AddListener(() => SelectGarageIndexForFreeModeAndLoadNewScene(garageIndex));
+        }
         ///// Adding Button Listeners /////
     }
 
@@ -992,7 +1013,7 @@ public class CustomizationSceneManager : MonoBehaviour
         myGameMangScript.activeSelectedOwnedVehicleJobTypeCompareIndex = rigidTruckTypeIndex;
 
         //if plays clicks on same tvehicle currently jo the same vehicle being used in the current job, dont do anything
-        if (myGameMangScript.activeSelectedOwnedVehicleJobTypeIndex == rigidTruckTypeIndex)
+        if (myGameMangScript.activeOwnedVehicleJobTruckTypeIndex == rigidTruckTypeIndex)
         {
             myGameMangScript.PlayClick2AudClip();
             return;
@@ -1006,7 +1027,8 @@ public class CustomizationSceneManager : MonoBehaviour
         }
         else
         {
-            buyVehicleConfirmMenuObj.SetActive(true);
+            // The job in progress runs with another truck: it can be cancelled first (CancelActiveJobAndProceed).
+            activeJobVehicleMsg.SetActive(true);
         }
 
         myGameMangScript.PlayClick3AudClip();
@@ -2029,6 +2051,7 @@ public class CustomizationSceneManager : MonoBehaviour
         {
             myGameMangScript.playerCash -= 3000;
             myGameMangScript.IncrePlayerXP(50);
+            myGameMangScript.SavePlayerCashAndFile();
             ShowVehicleReport();
         }
         else
@@ -2131,6 +2154,7 @@ public class CustomizationSceneManager : MonoBehaviour
         currVehiclesInstantiatedList[currVehicleToDisplayIndex].GetComponentInChildren<MyVehicleDirtManager>().CleanTheVehicle();
         // A zero dirt value means a later sale of this vehicle takes no dirt deduction.
         currOnDisplayVehicleFile.dirtOpacityValue = 0;
+        myGameMangScript.SaveMyGameDataAssettsOnly();
 
         ChangeCleanVehicleMenuStatus(false);
         cleanVehicleMsgButtons[0].transform.parent.gameObject.SetActive(false);

@@ -1773,7 +1773,13 @@ public class MyGameManager : MonoBehaviour
         return false;
     }
 
-    public bool GetOwnedVehicleInJobDealStatus(int vehicleOrigIndex) { return false; }
+    /// <summary>
+    /// A vehicle is in the deal of the owned-vehicle jobs that are to be taken with it: their truck, or their trailer.
+    /// </summary>
+    public bool GetOwnedVehicleInJobDealStatus(int vehicleOrigIndex)
+    {
+        return allSemiTruckTrailersJobsList.Exists(job => job[2] == vehicleOrigIndex || (job[5] != -1 && job[5] + trucksTotalLenght == vehicleOrigIndex));
+    }
 
     /// <summary>
     /// The owned vehicles list a vehicle type goes in, by the job kinds of SaveRecordForJobsList: 1 for the
@@ -1803,7 +1809,22 @@ public class MyGameManager : MonoBehaviour
     public int GetEmptyDeliveryBayIndex(int selectedGarageIndex) { return -1; }
     public int GetRequiredGaragePositionsIndex(int selectedGarageIndex) { return selectedGarageIndex; }
     public int GetPositionChildIndexForCam(int posIndex) { return posIndex; }
-    public int GetIndexOfRandomOwnedGarage() { return 0; }
+    /// <summary>
+    /// One of the garages the player owns (row 4 of assettTypesIDOwnedStatus), at random.
+    /// </summary>
+    public int GetIndexOfRandomOwnedGarage()
+    {
+        List<int> ownedGaragesIndexes = new List<int>();
+        for (int g = 0; g < playerRecordFile.assettTypesIDOwnedStatus[4].Length; g++)
+        {
+            if (playerRecordFile.assettTypesIDOwnedStatus[4][g] == 1)
+            {
+                ownedGaragesIndexes.Add(g);
+            }
+        }
+
+        return ownedGaragesIndexes[UnityEngine.Random.Range(0, ownedGaragesIndexes.Count)];
+    }
     public int CurrentFreeModeVehicleToSpawnSelection() { return VehiclesToSpawnPrefabIndex; }
     public void AssignEmptyDeliveryBayPositionAndRotationForVehicles(int selectedGarageIndex, int vehicleOrigIndex, params string[] vehicleSaveLoadNames) { }
 
@@ -1844,7 +1865,22 @@ public class MyGameManager : MonoBehaviour
     }
 
     public void LoadOwnedVehiclesJobRequirements(bool vehicleIsOwned, int listType, int vehicleOrigIndex) { }
-    public void LoadOwnedVehiclesJobDealToPlayOn(int jobTypeIndex, bool newStatus) { }
+    /// <summary>
+    /// The owned-vehicle jobs not taken yet are to be taken with this truck (a job keeps its truck at [2]), and the
+    /// record keeps them so.
+    /// </summary>
+    public void LoadOwnedVehiclesJobDealToPlayOn(int jobTypeIndex, bool newStatus)
+    {
+        foreach (int[] job in allSemiTruckTrailersJobsList)
+        {
+            if (job[1] == 0)
+            {
+                job[2] = jobTypeIndex;
+            }
+        }
+
+        SaveLoadSystem.SaveRecordForJobsList(allSemiTruckTrailersJobsList, 1, playerRecordFile.mLTrSingle, playerRecordFile.mLTrDouble, playerRecordFile.mLTrTriple);
+    }
     public void SetSellingOrRandomPoints(int vehicleOrigIndex) { }
     public void SetSellingOrRandomPointsFromSavedData(int vehicleOrigIndex) { }
     public void IncrementVehicleTypeOwnedCap(int listType) { }
@@ -1882,7 +1918,16 @@ public class MyGameManager : MonoBehaviour
     public void SetBothAreConnTheseTavcKillTheseRightAway(bool newStatus) { }
     public void ChangeCompareWithUssedDropDownMenuStatus(bool newStatus) { }
     public void SetRandVehicleIndexSureStatus(bool newStatus) { }
-    public void SelectGarageForFreeModeScene(int selectedGarageIndex) { }
+
+    /// <summary>
+    /// The garage's scene loads, to start in free mode (CustomizationSceneManager.OnDestroy reads the marker).
+    /// </summary>
+    public void SelectGarageForFreeModeScene(int selectedGarageIndex)
+    {
+        markerForBool = 0;
+        SceneManager.LoadScene(allGaragesSceneIndexes[selectedGarageIndex]);
+    }
+
     public void ControlRatingsTimer(int timerIndex) { }
     public void SetRotateSpeedOfMainVehicle(float rotateSpeed, float rotateOffset) { }
     public void ZoomCamForChassisPosCamSelection(float zoomSpeed, float zoomDistance) { }
@@ -1919,8 +1964,30 @@ public class MyGameManager : MonoBehaviour
         }
     }
 
-    public void MainInitialWorkForCustomizationScene() { }
-    public void NotFreeModeSoNoActiveJobIndexVariable() { }
+    /// <summary>
+    /// The paint shop is bought once: after that its price is paid and its buy button stays off.
+    /// </summary>
+    public void MainInitialWorkForCustomizationScene()
+    {
+        if (playerRecordFile.purchasedSkinMaker)
+        {
+            skinMakerShopPrice = 0;
+            buySkinMakerShopButt.interactable = false;
+        }
+    }
+
+    /// <summary>
+    /// The career scene: a job in progress keeps its truck (the job's [2]) from another choice of truck for the
+    /// owned-vehicle jobs, until it is cancelled.
+    /// </summary>
+    public void NotFreeModeSoNoActiveJobIndexVariable()
+    {
+        thisScreenIsCarrerScene = true;
+        currOnActiveJob = playerRecordFile.activeJobValues != null;
+        activeOwnedVehicleJobTruckTypeIndex = currOnActiveJob ? playerRecordFile.activeJobValues[2] : -1;
+        activeOwnedVehicleJobTypeIndex = currOnActiveJob ? ListTypeIndexToListType(1) : -1;   //its vehicles are listed with the trucks
+        ownedVehiclesJobTypeSelectedLaterValue = activeSelectedOwnedVehicleJobTypeIndex;
+    }
     public void ResetSomeThingsFromSaveLoad() { }
     public void LoadSaveFilesForCurrSavedGarage()
     {
@@ -1957,8 +2024,26 @@ public class MyGameManager : MonoBehaviour
     public void DecrementNoOfOwnedSemiTrailers() { }
     public void DecrementNoOfOwnedRigidTrailers() { }
     public void SeverAllOwnedJobLinkedVehicles() { }
-    public void SeverOwnedVehicleJobVehiclesProcess1() { }
-    public void SeverOwnedVehicleJobVehiclesProcess2() { }
+
+    /// <summary>
+    /// The job in progress ends: the record no longer holds it, and its vehicles are released.
+    /// </summary>
+    public void SeverOwnedVehicleJobVehiclesProcess1()
+    {
+        FinishActiveJobAndDoWhatIsRequiredToBeDone();
+        currOnActiveJob = false;
+        activeOwnedVehicleJobTypeIndex = -1;
+    }
+
+    /// <summary>
+    /// The same, for a vehicle listed with the job's own: the job's truck is free as well.
+    /// </summary>
+    public void SeverOwnedVehicleJobVehiclesProcess2()
+    {
+        SeverOwnedVehicleJobVehiclesProcess1();
+        activeOwnedVehicleJobTruckTypeIndex = -1;
+    }
+
     public void TempfirstAndNewAssettNameCompareSeveAndJobTransAndResetsAll() { }
     public void ResetButtColorAndTotalStars() { }
     public void ResetAOJComGasStarsIndicatorScaling() { }
@@ -1971,7 +2056,18 @@ public class MyGameManager : MonoBehaviour
     public void GetVehicleTraffic23SpeedCap() { }
     public void WriteAllJobRelatedTags() { }
     public void SaveFlagTruckDetails() { }
-    public void BuySkinMakerShop() { }
+
+    /// <summary>
+    /// The paint shop is paid for with the game's cash, once, and the record keeps it bought.
+    /// </summary>
+    public void BuySkinMakerShop()
+    {
+        AddRemoveCash(-skinMakerShopPrice);
+        skinMakerShopPrice = 0;
+        playerRecordFile.purchasedSkinMaker = true;
+        SavePlayerCashAndFile();
+    }
+
     public void ResetQNGATGDArrays() { }
 
     /// <summary>

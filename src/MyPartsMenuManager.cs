@@ -185,7 +185,7 @@ public class MyPartsMenuManager : MonoBehaviour
 		return 0f;
 	}
 
-	private void SetUpRepair()
+	public void SetUpRepair()
 	{
 	}
 

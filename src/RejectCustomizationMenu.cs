@@ -8,14 +8,23 @@ public class RejectCustomizationMenu : MonoBehaviour
 	/// </summary>
 	private void Start()
 	{
+		RepairBodyButton.onClick.AddListener(RepairBody);
+		CloseThisMenuButton.onClick.AddListener(Closethismenu);
 	}
 
+	/// <summary>
+	/// The body is repaired in the parts shop, which opens on its repair.
+	/// </summary>
 	private void RepairBody()
 	{
+		PartsMenuManagerScript.gameObject.SetActive(true);
+		PartsMenuManagerScript.SetUpRepair();
+		Closethismenu();
 	}
 
 	private void Closethismenu()
 	{
+		gameObject.SetActive(false);
 	}
 
 	[SerializeField]
@@ -23,4 +32,7 @@ public class RejectCustomizationMenu : MonoBehaviour
 
 	[SerializeField]
 	private Button CloseThisMenuButton;
+
+	[SerializeField]
+	private MyPartsMenuManager PartsMenuManagerScript;
 }

@@ -375,6 +375,7 @@ namespace Start
             wiring.Set("CustomizationSceneManager.allShowPlayerCashTexts", (c, f) => cashTexts);
             wiring.Set("MyGameManager.allShowPlayerCashTexts", (c, f) => cashTexts);
             BuildGarageShowroom(wiring, canvas, mainMenu, menus);
+            BuildGarageJobTruckAndShops(wiring, canvas, mainMenu, menus);
         }
 
         /// <summary>The two garages' delivery bays, two for trucks and two for trailers each, which a new player's
@@ -548,6 +549,103 @@ namespace Start
 
             // The back key closes the popups first, then the open menu.
             wiring.Set("CustomizationSceneManager.allMiniMenusToClose", (c, f) => new[] { buyConfirm, sellMenu }.Concat(menus).ToArray());
+        }
+
+        // The garage's vehicles' top speeds, which the report shows.
+        static readonly System.Collections.Generic.Dictionary<string, float> garageTopSpeeds = new System.Collections.Generic.Dictionary<string, float>
+        {
+            { "tT380", 110f }, { "tT401", 120.4f }, { "tT422", 129.6f }, { "sT200", 90f }, { "sT202", 90f },
+        };
+
+        /// <summary>The garage's choice of the truck for the owned-vehicle jobs with its job-in-progress message, the
+        /// vehicle report, the cleaning, the paint shop's purchase, free mode's garage choice, and the popup that
+        /// rejects a customization (opened from the paint menu). Each popup is closed until opened.</summary>
+        static void BuildGarageJobTruckAndShops(SceneWiring wiring, GameObject canvas, GameObject mainMenu, GameObject[] menus)
+        {
+            GameObject Popup(string name, Transform parent, string text)
+            {
+                GameObject popup = parent.Find(name) != null ? parent.Find(name).gameObject : Obj(name, parent);
+                Label(popup.transform, "Text", text);
+                popup.SetActive(false);
+                return popup;
+            }
+            // A button whose OnClick, as the scene holds it, shows or hides an object.
+            Button Shows(Transform parent, string name, string label, GameObject shown, bool status)
+            {
+                Button button = ButtonWithLabel(parent, name, label);
+                button.onClick.AddListener(() => shown.SetActive(status));
+                return button;
+            }
+
+            // A vehicle knows the truck its jobs are taken with (a truck itself), its dirt and its top speed.
+            foreach (VehicleProfiles profile in UnityEngine.Object.FindObjectsOfType<VehicleProfiles>(true).Where(p => garageTopSpeeds.ContainsKey(p.name)))
+            {
+                profile.gameObject.AddComponent<OneVehicleSelectionOptions>().reqTruckTypeForLinkedTrailersIndex = profile.thisVehicleType == 1 ? garageVehicles.First(v => v.saveName == profile.name).index : -1;
+                profile.gameObject.AddComponent<MyVehicleDirtManager>();
+                profile.vehicleTopSpeed = garageTopSpeeds[profile.name];
+            }
+
+            // The owned vehicles menu chooses the truck for the owned-vehicle jobs; a job in progress with another truck
+            // asks first (0 close, 1 keep the job, 2 cancel it).
+            Button selectTruck = ButtonWithLabel(menus[0].transform, "SelectTruckForJobButton", "Select Truck for Job");
+            GameObject activeJobMsg = Popup("ActiveJobVehicleMsg", canvas.transform, "A job is in progress with another truck. Cancel it to choose this one?");
+            Button[] activeJobButtons = { ButtonWithLabel(activeJobMsg.transform, "CloseActiveJobMsgButton", "Close"), ButtonWithLabel(activeJobMsg.transform, "KeepTheJobButton", "Keep the Job"),
+                ButtonWithLabel(activeJobMsg.transform, "CancelTheJobButton", "Cancel the Job") };
+            Obj("JobBlocks", null, "MyAllBlocksObjsSetUp");
+            wiring.Set("CustomizationSceneManager.selectReqdTruckForOwnedVehiclesJobButton", (c, f) => selectTruck);
+            wiring.Set("CustomizationSceneManager.activeJobVehicleMsg", (c, f) => activeJobMsg);
+            wiring.Set("CustomizationSceneManager.activeJobVehicleMsgButts", (c, f) => activeJobButtons);
+
+            // The report menu (menu 8): buy for 3000, or an ad; too little cash shows its message. The camera shows the top speed.
+            Transform reportMenu = menus[8].transform;
+            Label(reportMenu, "ReportPriceText", "A report on the vehicle shown: $3000");
+            Button[] reportButtons = { ButtonWithLabel(reportMenu, "BuyReportButton", "Buy Report"), ButtonWithLabel(reportMenu, "ReportAdButton", "Watch an Ad for the Report"),
+                ButtonWithLabel(reportMenu, "CloseReportButton", "Close") };
+            GameObject reportCashMsg = Popup("NotEnoughCashForReportMsg", canvas.transform, "Not enough cash for the report.");
+            Shows(reportCashMsg.transform, "CloseReportMsgButton", "OK", reportCashMsg, false);
+            Text topSpeed = Label(canvas.transform, "ReportTopSpeedText", "");
+            topSpeed.gameObject.SetActive(false);
+            wiring.Set("CustomizationSceneManager.reportMenuButts", (c, f) => reportButtons);
+            wiring.Set("CustomizationSceneManager.reportMenus", (c, f) => new[] { reportCashMsg, reportMenu.gameObject });
+            wiring.Set("MyGarageSceneCamera.reportTopSpeedText", (c, f) => topSpeed);
+
+            // Cleaning, opened from the owned vehicles menu, for its price; too little cash offers the ad instead.
+            GameObject cleanMenu = Popup("CleanVehicleMenu", canvas.transform, "Clean the vehicle shown for $500?");
+            GameObject cleanCashMsg = Popup("NotEnoughCashForCleaningMsg", canvas.transform, "Not enough cash to clean it. Watch an ad to clean it free?");
+            Button[] cleanButtons = { ButtonWithLabel(cleanCashMsg.transform, "CleanAdButton", "Watch an Ad to Clean"), ButtonWithLabel(menus[0].transform, "CleanVehicleButton", "Clean Vehicle"),
+                ButtonWithLabel(cleanMenu.transform, "CleanForCashButton", "Clean for $500"), ButtonWithLabel(cleanMenu.transform, "CloseCleanButton", "Close") };
+            Shows(cleanCashMsg.transform, "CloseCleanMsgButton", "OK", cleanCashMsg, false);
+            wiring.Set("CustomizationSceneManager.cleanVehicleMsgMenuObj", (c, f) => cleanMenu);
+            wiring.Set("CustomizationSceneManager.cleanVehicleMsgButtons", (c, f) => cleanButtons);
+            wiring.Set("CustomizationSceneManager.cleanVehiclePrice", (c, f) => 500);
+
+            // The paint shop, bought once with the game's cash from its popup; too little cash shows the reject menu.
+            GameObject paintShopMsg = Popup("BuySkinMakerMsgMenu", canvas.transform, "Buy the paint shop for $25000?");
+            Button buyPaintShop = ButtonWithLabel(paintShopMsg.transform, "BuyPaintShopButton", "Buy Paint Shop");
+            Button closePaintShop = ButtonWithLabel(paintShopMsg.transform, "ClosePaintShopButton", "Close");
+            Shows(mainMenu.transform, "PaintShopButton", "Paint Shop", paintShopMsg, true);
+            GameObject rejectPurchase = Popup("RejectPurchaseMenu", canvas.transform, "Not enough cash.");
+            wiring.Set("BuySkinMakerMsgMenu.BuyPaintShopButton", (c, f) => buyPaintShop);
+            wiring.Set("BuySkinMakerMsgMenu.CloseThisMenuButton", (c, f) => closePaintShop);
+            wiring.Set("MyGameManager.buySkinMakerShopButt", (c, f) => buyPaintShop);
+            wiring.Set("MyGameManager.skinMakerShopPrice", (c, f) => 25000);
+            wiring.Set("CustomizationSceneManager.iAPMangMenuToClose", (c, f) => rejectPurchase);
+
+            // Free mode: with one owned garage it loads that garage's scene, else the player picks the garage.
+            Button freeMode = ButtonWithLabel(mainMenu.transform, "FreeModeButton", "Free Mode");
+            GameObject garagePicker = Popup("SelectGarageFreeModeMenu", canvas.transform, "Choose the garage for free mode");
+            Button[] freeModeGarages = { ButtonWithLabel(garagePicker.transform, "FreeModeGarage1Button", "Free Mode in Garage 1"), ButtonWithLabel(garagePicker.transform, "FreeModeGarage2Button", "Free Mode in Garage 2") };
+            Shows(garagePicker.transform, "CloseGaragePickerButton", "Close", garagePicker, false);
+            wiring.Set("CustomizationSceneManager.someMixButts", (c, f) => new[] { freeMode });
+            wiring.Set("CustomizationSceneManager.selectGarageFreeModeMenu", (c, f) => garagePicker);
+            wiring.Set("CustomizationSceneManager.selectGarageFreeModeButts", (c, f) => freeModeGarages);
+
+            // A customization of a damaged body is rejected: the popup repairs the body in the parts shop, or closes.
+            GameObject rejectCustomization = Popup("RejectCustomizationMenu", canvas.transform, "The body is damaged: repair it before painting it.");
+            Shows(menus[4].transform, "PaintBodyButton", "Paint the Body", rejectCustomization, true);
+            Button repairBody = ButtonWithLabel(rejectCustomization.transform, "RepairBodyButton", "Repair Body"), closeReject = ButtonWithLabel(rejectCustomization.transform, "CloseRejectButton", "Close");
+            wiring.Set("RejectCustomizationMenu.RepairBodyButton", (c, f) => repairBody);
+            wiring.Set("RejectCustomizationMenu.CloseThisMenuButton", (c, f) => closeReject);
         }
 
         /// <summary>The job points of three cities with their distances, the cargo, the city route lines, the game's
