@@ -624,7 +624,7 @@ namespace Start
             Button buyPaintShop = ButtonWithLabel(paintShopMsg.transform, "BuyPaintShopButton", "Buy Paint Shop");
             Button closePaintShop = ButtonWithLabel(paintShopMsg.transform, "ClosePaintShopButton", "Close");
             Shows(mainMenu.transform, "PaintShopButton", "Paint Shop", paintShopMsg, true);
-            GameObject rejectPurchase = Popup("RejectPurchaseMenu", canvas.transform, "Not enough cash.");
+            GameObject rejectPurchase = canvas.transform.Find("RejectPurchaseMenu").gameObject;
             wiring.Set("BuySkinMakerMsgMenu.BuyPaintShopButton", (c, f) => buyPaintShop);
             wiring.Set("BuySkinMakerMsgMenu.CloseThisMenuButton", (c, f) => closePaintShop);
             wiring.Set("MyGameManager.buySkinMakerShopButt", (c, f) => buyPaintShop);
