@@ -2,7 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Holds the interior camera settings: rotation with the steering and rotation speed.
+/// Holds the interior camera settings: rotation with the steering and rotation speed, kept in the
+/// PlayerPrefs keys the vehicle cameras read.
 /// </summary>
 public class CamerasManager : MonoBehaviour
 {
@@ -18,7 +19,16 @@ public class CamerasManager : MonoBehaviour
     [Serializable]
     public class InteriorCamSettings
     {
-        public bool rotateWithSteering;
-        public float intCamRotSpeed;
+        public bool rotateWithSteering
+        {
+            get { return PlayerPrefs.GetInt("rotateCamWithSteeringSetAndRequired", 1) == 1; }
+            set { PlayerPrefs.SetInt("rotateCamWithSteeringSetAndRequired", value ? 1 : 0); }
+        }
+
+        public float intCamRotSpeed
+        {
+            get { return GlobalVariables.ThisGameCamSpeed; }
+            set { GlobalVariables.ThisGameCamSpeed = value; PlayerPrefs.SetFloat("ThisGameCamSpeed", value); }
+        }
     }
 }

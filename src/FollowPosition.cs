@@ -10,6 +10,10 @@ public class FollowPosition : MonoBehaviour
 
     private void Start()
     {
+        if (!ThisObject)
+        {
+            ThisObject = transform;
+        }
     }
 
     /// <summary>
@@ -18,5 +22,9 @@ public class FollowPosition : MonoBehaviour
     /// </summary>
     private void LateUpdate()
     {
+        if (ObjectToFollow)
+        {
+            ThisObject.position = ObjectToFollow.position;
+        }
     }
 }

@@ -129,6 +129,9 @@ public class JobManager : MonoBehaviour
             // Only the current task's point is out.
             currJobTaskScripts[i].gameObject.SetActive(i == currTaskSeq);
         }
+
+        // The map routes to the current task's point, again after each task.
+        MyNavigationManager.instance.SetActiveJobNewDestination(currJobTaskScripts[currTaskSeq].transform);
     }
 
     private JobTask[] GetCurrJobTaskScripts(int[] currJobValues)

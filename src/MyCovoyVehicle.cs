@@ -58,6 +58,23 @@ public class MyCovoyVehicle : MonoBehaviour
 
 	private int totalCollidingObjs;
 
+	//A convoy placed in the level sets off with the truck and the looping route given here:
+	[SerializeField] private Vehicle convoyTruckOnStart;
+	[SerializeField] private Transform[] convoyRouteOnStart;
+
+	void Start()
+	{
+		if (convoyTruckOnStart)
+		{
+			Vector3[] routePos = new Vector3[convoyRouteOnStart.Length];
+			for (int i = 0; i < routePos.Length; i++)
+			{
+				routePos[i] = convoyRouteOnStart[i].position;
+			}
+			ActivateVehicle(convoyTruckOnStart, routePos, 0);
+		}
+	}
+
 	public int GetNextPosIndex()
 	{
 		return NextPosIndex;
@@ -157,7 +174,7 @@ public class MyCovoyVehicle : MonoBehaviour
 		// hits.
 		CheckObstaclesWithRaySensors();
 
-		if ((avoidingObstacle && stoppingForObstacle) || Vector3.Distance(connTruckT.position, vehicleT.position) > 1.25f * distanceToStartMove)
+		if (stoppingForObstacle || Vector3.Distance(connTruckT.position, vehicleT.position) > 1.25f * distanceToStartMove)
 		{
 			brakeLightsObj.SetActive(true);
 			SetTorqueAndBrakes(maxBrakeTorque, 0);
@@ -415,7 +432,7 @@ public class MyCovoyVehicle : MonoBehaviour
 
 	}
 
-	private void OnTriggerStay(Collider other)
+	private void OnTriggerEnter(Collider other)
 	{
 		if (other.gameObject.layer == layerMaskTraffic || other.gameObject.layer == layerMaskPlayer)
 		{

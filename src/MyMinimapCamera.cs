@@ -15,7 +15,7 @@ public class MyMinimapCamera : MonoBehaviour
 
 	public RenderTexture[] miniMapRendTextures;
 
-	private float camMoveSpeed;
+	[SerializeField] private float camMoveSpeed;
 
 	[SerializeField] private Transform myDriverT;
 	[SerializeField] private Vector3 myCamOffset;
@@ -24,13 +24,14 @@ public class MyMinimapCamera : MonoBehaviour
 	[SerializeField] private float camYPosInBigScreenMap; 
 
 	/// <summary>
-	/// 2x2 rotation of the map view; the camera does not turn, so it stays the identity.
+	/// 2x2 rotation of world x/z offsets into the map view by the camera's yaw: x to the map's
+	/// right, y to its top. The camera does not turn, so it is set once in Start.
 	/// </summary>
 	public struct RotationMatrix2D
 	{
 		public float xx, xy, yx, yy;
 	}
-	[HideInInspector] public RotationMatrix2D rotAngle = new RotationMatrix2D { xx = 1, xy = 0, yx = 0, yy = 1 };
+	[HideInInspector] public RotationMatrix2D rotAngle;
 
     public void Awake()
     {
@@ -45,6 +46,9 @@ public class MyMinimapCamera : MonoBehaviour
 		// because ResetCamPosForBigScreenMap reads it.
 		thisCam.targetTexture = miniMapRendTextures[0];
 		ResetCamPosForBigScreenMap();
+
+		float yaw = thisCamT.eulerAngles.y * Mathf.Deg2Rad;
+		rotAngle = new RotationMatrix2D { xx = Mathf.Cos(yaw), xy = -Mathf.Sin(yaw), yx = Mathf.Sin(yaw), yy = Mathf.Cos(yaw) };
 	}
 
 	private bool PointerOverUI(int TouchID)

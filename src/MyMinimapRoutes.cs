@@ -14,7 +14,7 @@ public partial class MyMinimapRoutes : MonoBehaviour
     [SerializeField] private Material showRouteLineMat;
     private GameObject showRouteLineObj;
     private LineRenderer showRouteLine;
-    private float showRouteLineWith;
+    [SerializeField] private float showRouteLineWith;
     private bool currentlyCalculatingRoute;
     private Transform startingPoint;
     private Transform destinationPoint;
@@ -401,6 +401,7 @@ public partial class MyMinimapRoutes : MonoBehaviour
                             for (int i = 0; i < storageForTemporaryDataOfThisProcessment.waypointsOfRoute.Count; i++)
                             {
                                 MyWayPoint currWaypoint = storageForTemporaryDataOfThisProcessment.waypointsOfRoute[i];
+                                Vector3 currWaypointPos = currWaypoint.transform.localPosition;
 
                                 // The first route entry adds no line point, distance or id.
                                 if (i > 0)
@@ -409,8 +410,7 @@ public partial class MyMinimapRoutes : MonoBehaviour
                                     {
                                         //if we got the final waypoint to target close to the destination point, but it still having big distance from it, we place the line starting from the found last waypoint but ending in the real destination point position,
                                         //for performance reasons, we wont seek for another waypoint to be process by following the waypoint chain of waypoints until the final destination point transform.position
-                                        currWaypoint = new MyWayPoint();
-                                        currWaypoint.myPosition = destinationPoint.position;
+                                        currWaypointPos = destinationPoint.position;
                                     }
                                     else
                                     {
@@ -421,10 +421,10 @@ public partial class MyMinimapRoutes : MonoBehaviour
                                         totalDistanceOfRouteSinceStartPointToDestination += Vector3.Distance(storageForTemporaryDataOfThisProcessment.
                                             waypointsOfRoute[i - 1].transform.position, currWaypoint.transform.position);
                                     }
-                                    showRouteLine.SetPosition(i + 1, currWaypoint.transform.localPosition);
+                                    showRouteLine.SetPosition(i + 1, currWaypointPos);
                                     
                                     currentRouteBeingDisplayedAndAllYourData.waypointsIdsThatMakeUpThisRoute.Add(currWaypoint.myId);
-                                    currentRouteBeingDisplayedAndAllYourData.positionsThatMakeUpThisRoute.Add(currWaypoint.transform.localPosition);
+                                    currentRouteBeingDisplayedAndAllYourData.positionsThatMakeUpThisRoute.Add(currWaypointPos);
                                 }
                             }
                         }
@@ -445,7 +445,7 @@ public partial class MyMinimapRoutes : MonoBehaviour
                             currentRouteBeingDisplayedAndAllYourData.positionsThatMakeUpThisRoute.Insert(0,
                                 new Vector3(startingPoint.position.x, startingPoint.position.y, startingPoint.position.z));
                             currentRouteBeingDisplayedAndAllYourData.waypointsIdsThatMakeUpThisRoute.Insert(0, storageForTemporaryDataOfThisProcessment.
-                                waypointsOfRoute[storageForTemporaryDataOfThisProcessment.waypointsOfRoute.Count - 1].myId);
+                                waypointsOfRoute[0].myId);
                         }
 
                         // Written even for a problem route, in which case it stays 0.

@@ -31,22 +31,36 @@ public class MyNavigationManager : MonoBehaviour
         ApplyIconsSettings(false);
     }
 
+    void Start()
+    {
+        closeFullScreenMapButton.onClick.AddListener(HideFullScreenNavigation);
+        clearCurrRouteButton.onClick.AddListener(StopYardOrFuelPumpRouteNavigation);
+        goToNearestFuelPumpButton.onClick.AddListener(GetNearestFuelPump);
+        goToNearestYardButton.onClick.AddListener(GetNearestYardRoute);
+        reCalculateCurrRouteButton.onClick.AddListener(ReCalculateCurrDestRoute);
+    }
+
+    /// <summary>
+    /// The map camera pulls out to the whole map, the icons grow, and the nearest fuel pump and
+    /// yard are offered again.
+    /// </summary>
     public void ShowFullScreenNavigation()
     {
         myLargeNavigationWindow.SetActive(true);
         playerDriver = MyGameController.instance.activePlayerVehicleBtn.transform;
 
         ApplyIconsSettings(true);
-    }
-
-    public void OpenBigScreenMap()
-    {
-        ShowFullScreenNavigation();
+        miniMapCameraScript.ChangeCamSettings(true);
+        goToNearestFuelPumpButton.gameObject.SetActive(true);
+        goToNearestYardButton.gameObject.SetActive(true);
     }
 
     void HideFullScreenNavigation()
     {
         myLargeNavigationWindow.SetActive(false);
+
+        ApplyIconsSettings(false);
+        miniMapCameraScript.ChangeCamSettings(false);
     }
 
     /// <summary>

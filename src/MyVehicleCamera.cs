@@ -105,11 +105,15 @@ public class MyVehicleCamera : MonoBehaviour
 
         CanRotateCamByTouch = false;
         CanPinchZoomCam = false;
+
+        // Touch.activeTouches works only once the Input System's enhanced touch is on.
+        EnhancedTouchSupport.Enable();
     }
     private void Start() {
         ThisCamera = GetComponent<Camera>();
+        // The saved speed is also what ChangeCamSpeed applies later.
         if(PlayerPrefs.HasKey("ThisGameCamSpeed"))
-            myTouchSpeedSliderValue = PlayerPrefs.GetFloat("ThisGameCamSpeed");
+            myTouchSpeedSliderValue = GlobalVariables.ThisGameCamSpeed = PlayerPrefs.GetFloat("ThisGameCamSpeed");
         // Camera speed is depending on the direct player slider controls.
         AssignValues();
     }
@@ -158,7 +162,8 @@ public class MyVehicleCamera : MonoBehaviour
     {
         if (!target)
             return;
-        // Only the first active touch not over UI is used, and at most ten touches are scanned.
+        // The first active touch not over UI rotates, a second one with it zooms, and at most ten
+        // touches are scanned.
         if(CanRotateCamByTouch || CanPinchZoomCam)
         {
             bool touchHandled = false;
@@ -194,14 +199,14 @@ public class MyVehicleCamera : MonoBehaviour
                     break;
                 }
             }
-            if (!touchHandled)
+            if (touchHandled)
             {
                 for (int i = 0; i < 10; i++)
                 {
                     if (i >= UnityEngine.InputSystem.EnhancedTouch.Touch.activeTouches.Count)
                         break;
                     touch2 = UnityEngine.InputSystem.EnhancedTouch.Touch.activeTouches[i];
-                    if (!PointerOverUI(touch2.finger.index))
+                    if (touch2.finger.index != touch1.finger.index && !PointerOverUI(touch2.finger.index))
                     {
                         if (CanPinchZoomCam)
                         {
@@ -598,12 +603,12 @@ public class MyVehicleCamera : MonoBehaviour
     }
 
     /// <summary>
-    /// RotateCamByControl must be 1 to enable steering rotation. DonotPinchZoomCam defaults to 0,
-    /// so pinch zoom is on unless it is set.
+    /// The settings menu's rotateCamWithSteeringSetAndRequired must be 1 (the default) to enable
+    /// steering rotation. DonotPinchZoomCam defaults to 0, so pinch zoom is on unless it is set.
     /// </summary>
     void ChangeIntCamRotWithsSteeringStatus()
     {
-        allowRotationWithSteering = PlayerPrefs.GetInt("RotateCamByControl", 0) == 1;
+        allowRotationWithSteering = PlayerPrefs.GetInt("rotateCamWithSteeringSetAndRequired", 1) == 1;
         CanRotateCamByTouch = GlobalVariables.RotateCamByTouch == 1;
         CanPinchZoomCam = PlayerPrefs.GetInt("DonotPinchZoomCam", 0) == 0;
     }

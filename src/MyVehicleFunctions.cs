@@ -167,7 +167,7 @@ public class MyVehicleFunctions : MonoBehaviour
         parentVPScript = GetComponent<VehicleProfiles>();
         AttachmentsScript = GetComponent<MyVehicleActiveAttachments>();
         PartsScript = GetComponent<MyVehicleActiveParts>();
-        camChangerScript = GetComponent<MyCameraChanger>();
+        camChangerScript = GetComponentInChildren<MyCameraChanger>();
         vehicleFuelSystem = parentVCScript.GetModule<FuelModule>(true);
         // FuelPct 1 is a full tank.
         if (VForestConstants.iAmStaying) vehicleFuelSystem.FuelPct = 1;

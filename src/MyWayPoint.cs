@@ -38,6 +38,15 @@ public class MyWayPoint : MonoBehaviour
 	[System.NonSerialized] public float myDistanceToTarget;
 	[System.NonSerialized] public float cacheCalcDistBetweenPointsDistance;
 
+	/// <summary>
+	/// Every active waypoint adds itself to the route finder's list before the finder's Start
+	/// builds the neighbour caches; the finder's own Awake may not have run yet.
+	/// </summary>
+	void Awake()
+	{
+		FindObjectOfType<MyMinimapRoutes>().currentExistingWaypointsItems.Add(this);
+	}
+
 	public void DoOrUpdateAllCachedCalculationsWithNearbyWaypoints()
 	{
 		myPosition = transform.position;

@@ -218,7 +218,7 @@ public partial class PauseMenu : MonoBehaviour
     }
     void OpenBigScreenMap()
     {
-        navigationMangScript.OpenBigScreenMap();
+        navigationMangScript.ShowFullScreenNavigation();
     }
     void OpenIAPCashMenu()
     {

@@ -19,11 +19,16 @@ public class RopeTarget : MonoBehaviour
         // Starts 50% past the rope's rest length: rest 2 gives 3. minLength and maxLength aren't
         // applied here.
         length = rope.restLength * 1.5f;
+        clength = rope.restLength;
     }
 
 
     // Update is called once per frame
     private void Update()
     {
+        // The target length is kept within its limits, and the rope eases toward it.
+        length = Mathf.Clamp(length, minLength, maxLength);
+        clength = Mathf.SmoothDamp(clength, length, ref vel, 1f / damp, speed);
+        rope.restLength = clength;
     }
 }

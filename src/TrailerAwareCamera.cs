@@ -105,8 +105,15 @@ public class TrailerAwareCamera : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Looking down from higher up pulls the camera back: the pitch's place between minPitch and
+    /// maxPitch picks the distance between minDistance and maxDistance. LateUpdate then eases the
+    /// multiplier back toward the trailer compensation.
+    /// </summary>
     private void AdjustDistanceBasedOnView()
     {
+        float viewDistance = Mathf.Lerp(minDistance, maxDistance, Mathf.InverseLerp(minPitch, maxPitch, currentPitch));
+        currentDistanceMultiplier = viewDistance / baseOffset.magnitude;
     }
 
     private void OnDrawGizmos()

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -7,8 +8,8 @@ namespace Start
 {
     /// <summary>
     /// Plays Unity's part: loads the first scene, runs the frames and reads typed commands from standard input, one a
-    /// line, until its end: click NAME, type NAME TEXT, select NAME OPTION, enter NAME ZONE, leave NAME ZONE, frames N,
-    /// look [NAME], screen, log, quit. NAME is an object's name or the label of a button. The data folder is the one that GAME_DATA_DIR names (else ./data).
+    /// line, until its end: click NAME, type NAME TEXT, select NAME OPTION, enter NAME ZONE, leave NAME ZONE, put NAME X Y Z,
+    /// frames N, look [NAME], screen, log, quit. NAME is an object's name or the label of a button. The data folder is the one that GAME_DATA_DIR names (else ./data).
     /// </summary>
     public static class Program
     {
@@ -70,6 +71,12 @@ namespace Start
                     Host.Frames(FramesAfterInput);
                     Console.Write(ScreenText.Render());
                     break;
+                case "put":
+                    string[] place = (parts.Length > 2 ? parts[1] + " " + parts[2] : "").Split(' ');
+                    Put(place[0], new Vector3(float.Parse(place[1], CultureInfo.InvariantCulture), float.Parse(place[2], CultureInfo.InvariantCulture), float.Parse(place[3], CultureInfo.InvariantCulture)));
+                    Host.Frames(FramesAfterInput);
+                    Console.Write(ScreenText.Look(place[0]));
+                    break;
                 case "frames":
                     Host.Frames(int.Parse(parts[1]));
                     break;
@@ -83,7 +90,7 @@ namespace Start
                     foreach (string l in Host.Log) Console.WriteLine(l);
                     break;
                 default:
-                    Console.WriteLine("commands: click NAME | type NAME TEXT | select NAME OPTION | enter NAME ZONE | leave NAME ZONE | frames N | look [NAME] | screen | log | quit");
+                    Console.WriteLine("commands: click NAME | type NAME TEXT | select NAME OPTION | enter NAME ZONE | leave NAME ZONE | put NAME X Y Z | frames N | look [NAME] | screen | log | quit");
                     break;
             }
         }
@@ -130,7 +137,15 @@ namespace Start
             if (phase == "Enter") Host.Trigger(a, b, "Stay");
         }
 
-        static Collider ColliderOf(string name)
+        /// <summary>Moves an active object to a place in the world, as when something has carried it there.</summary>
+        public static void Put(string name, Vector3 position)
+        {
+            GameObject g = Host.AllObjects().FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+            if (g == null) throw new ArgumentException("no active object '" + name + "'");
+            g.transform.position = position;
+        }
+
+                static Collider ColliderOf(string name)
         {
             GameObject g = Host.AllObjects().FirstOrDefault(o => o.name == name && o.activeInHierarchy);
             Collider c = g != null ? g.GetComponentInChildren<Collider>() : null;

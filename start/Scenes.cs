@@ -227,6 +227,7 @@ namespace Start
             wiring.Set("MyTruckDriver.MoveDriverJoystick", (c, f) => moveJoystick.GetComponent(f.FieldType));
             wiring.Set("MyTruckDriver.RotateDriverJoystick", (c, f) => rotateJoystick.GetComponent(f.FieldType));
             BuildWorldObjects(wiring, canvas);
+            BuildNavigationObjects(wiring, canvas);
         }
 
         /// <summary>The world along the road: the weather, a railway crossing and its train, an animal by the road, a weight
@@ -349,6 +350,218 @@ namespace Start
             Obj("Tunnel", null, "BoxCollider", "MyTunnelTrigger");
         }
 
+        /// <summary>The player truck's cameras with the camera button, a touch test camera and an orbit camera; the minimap: its
+        /// camera, the player's icon following the truck, the roads as waypoints, two fuel pumps and a yard, the job points'
+        /// places, the big map with its buttons (opened from the pause menu) and the distance to the destination; a convoy
+        /// escort on a loop beside the truck and a car in the traffic; a ferry and a gull on their loop; the city's traffic
+        /// grid; the truck's air cable. Rays hit the colliders they meet.</summary>
+        static void BuildNavigationObjects(SceneWiring wiring, GameObject canvas)
+        {
+            Physics.Hits = RayHit;
+            Obj("EventSystem", null, "EventSystems.EventSystem");
+            Transform At(string name, Vector3 position)
+            {
+                Transform t = Obj(name, null).transform;
+                t.position = position;
+                return t;
+            }
+
+            // The cameras sit two levels under the truck's vehicle controller, in the changer's list; index 9 is the cab's.
+            GameObject truck = GameObject.Find("StandInTruck");
+            var truckController = truck.GetComponent<PELLANOR.VehiclePhysics2.VehicleController>();
+            ((VehicleProfiles)truck.AddComponent(typeof(VehicleProfiles))).truckType = MyGameManager.TruckType.SemiTruck;
+            Transform cameraList = GameObject.Find("Cameras").transform;
+            cameraList.name = "MyMainCamerasList";
+            cameraList.SetParent(truck.transform, false);
+            Camera[] cameras = Enumerable.Range(0, 10).Select(i => Obj(i == 9 ? "Cabin_Cam" : "Cam" + i, cameraList, "Camera", "MyVehicleCamera").GetComponent<Camera>()).ToArray();
+            for (int i = 1; i < cameras.Length; i++) cameras[i].gameObject.SetActive(false);
+            wiring.Set("MyCameraChanger.parentVCScript", (c, f) => truckController);
+            wiring.Set("MyCameraChanger.MyCameras", (c, f) => cameras);
+            var changer = (MyCameraChanger)cameraList.GetComponent(typeof(MyCameraChanger));
+            Button cameraButton = ButtonWithLabel(canvas.transform, "ChangeCameraButton", "Camera");
+            cameraButton.onClick.AddListener(() => changer.DisableAllCameras(0));
+            cameraButton.onClick.AddListener(() => changer.EnableNextOrSelectedCamera(99));
+            Obj("TestCamera", null, "Camera", "CameraTest");
+            wiring.Set("CameraTest.target", (c, f) => truckController);
+            wiring.Set("CameraTest.targetTransform", (c, f) => truck.transform);
+            var orbit = (TrailerAwareCamera)Obj("OrbitCamera", null, "Camera", "TrailerAwareCamera").GetComponent(typeof(TrailerAwareCamera));
+            orbit.targetVehicle = truck.transform;
+            orbit.baseOffset = new Vector3(0f, 3f, -10f);
+            orbit.followSpeed = orbit.rotationSpeed = 5f;
+            orbit.perTrailerLength = 8f;
+            orbit.trailerDistanceMultiplier = 1f;
+            orbit.minDistance = 5f;
+            orbit.maxDistance = 40f;
+            orbit.distanceLerpSpeed = 2f;
+            orbit.minPitch = -10f;
+            orbit.maxPitch = 60f;
+
+            // The minimap: the player's icon and its label follow the truck, the map camera looks down on them; the route
+            // line goes under the map's items.
+            Transform mapItems = Obj("MinimapItems", null).transform;
+            GameObject playerIcon = Obj("PlayerMapIcon", mapItems, "UI.Image", "FollowPosition");
+            Text playerLabel = Label(playerIcon.transform, "PlayerMapLabel", "You");
+            wiring.Set("FollowPosition.ThisObject", (c, f) => c.transform);
+            wiring.Set("FollowPosition.ObjectToFollow", (c, f) => truck.transform);
+            GameObject mapCamera = GameObject.Find("MinimapCamera");
+            mapCamera.transform.eulerAngles = new Vector3(90f, 0f, 0f);
+            mapCamera.GetComponent<Camera>().orthographicSize = 15f;
+            wiring.Set("MyMinimapCamera.myDriverT", (c, f) => playerIcon.transform);
+            wiring.Set("MyMinimapCamera.myCamOffset", (c, f) => new Vector3(0f, 50f, 0f));
+            wiring.Set("MyMinimapCamera.camYPosInBigScreenMap", (c, f) => 150f);
+            wiring.Set("MyMinimapCamera.camMoveSpeed", (c, f) => 100f);
+            Obj("MapKeyboard", null, "OnScreenMapOnKeyboard");
+            Obj("GameController", null, "MyGameController");
+            wiring.Set("MyGameController.activePlayerVehicleBtn", (c, f) => playerIcon.transform);
+            wiring.Set("MyGameController.mainCamera", (c, f) => cameras[0]);
+
+            // The roads: waypoints joined both ways, each id its place in the route finder's table; the job points, two fuel
+            // pumps and a yard beside them.
+            Vector3[] roadPoints = { new Vector3(0f, 0f, -50f), new Vector3(0f, 0f, 0f), new Vector3(0f, 0f, 100f), new Vector3(0f, 0f, 200f),
+                new Vector3(100f, 0f, 100f), new Vector3(200f, 0f, 100f), new Vector3(200f, 0f, -100f), new Vector3(-100f, 0f, 200f) };
+            int[][] roads = { new[] { 0, 1 }, new[] { 1, 2 }, new[] { 2, 3 }, new[] { 2, 4 }, new[] { 4, 5 }, new[] { 5, 6 }, new[] { 3, 7 } };
+            Transform roadsRoot = Obj("MapWaypoints", null).transform;
+            MyWayPoint[] waypoints = new MyWayPoint[roadPoints.Length];
+            for (int i = 0; i < waypoints.Length; i++)
+            {
+                int id = i;
+                waypoints[i] = (MyWayPoint)Obj("Waypoint" + i, roadsRoot, "MyWayPoint").GetComponent(typeof(MyWayPoint));
+                waypoints[i].transform.position = roadPoints[i];
+                waypoints[i].thisWaypointId = i;
+                waypoints[i].connectedWaypointsIds = roads.Where(r => r.Contains(id)).Select(r => r[0] == id ? r[1] : r[0]).ToList();
+            }
+            Transform jobPoints = GameObject.Find("JobPoints").transform;
+            jobPoints.Find("MedfordDepot").position = new Vector3(10f, 0f, 100f);
+            jobPoints.Find("PortlandPort").position = new Vector3(200f, 0f, 110f);
+            jobPoints.Find("PortlandMarket").position = new Vector3(210f, 0f, -100f);
+            jobPoints.Find("SalemYard").position = new Vector3(-100f, 0f, 210f);
+            Transform[] pumps = { At("FuelPump0", new Vector3(100f, 0f, 110f)), At("FuelPump1", new Vector3(-100f, 0f, 190f)) };
+            Transform yard = At("Yard", new Vector3(200f, 0f, -110f));
+
+            // The big map's window with its buttons, closed until opened from the pause menu; the flag on the destination;
+            // the distance to it on the HUD.
+            GameObject bigMap = Obj("BigMapWindow", canvas.transform);
+            Label(bigMap.transform, "Title", "Map");
+            string[] mapButtonFields = { "closeFullScreenMapButton", "clearCurrRouteButton", "goToNearestFuelPumpButton", "goToNearestYardButton", "reCalculateCurrRouteButton" };
+            string[] mapButtonLabels = { "Close Map", "Clear Route", "Nearest Fuel Pump", "Nearest Yard", "Recalculate Route" };
+            for (int i = 0; i < mapButtonFields.Length; i++)
+            {
+                Button mapButton = ButtonWithLabel(bigMap.transform, char.ToUpper(mapButtonFields[i][0]) + mapButtonFields[i].Substring(1), mapButtonLabels[i]);
+                wiring.Set("MyNavigationManager." + mapButtonFields[i], (c, f) => mapButton);
+            }
+            bigMap.SetActive(false);
+            Text distance = Label(canvas.transform, "DestDistanceText", "");
+            Transform flag = Obj("DestinationFlag", null, "LookAtCam").transform;
+            wiring.Set("MyNavigationManager.myLargeNavigationWindow", (c, f) => bigMap);
+            wiring.Set("MyNavigationManager.currDestDistText", (c, f) => distance);
+            wiring.Set("MyNavigationManager.taskDestFlag", (c, f) => flag);
+            wiring.Set("MyNavigationManager.allMinimapObjsToEnabDisab", (c, f) => new[] { playerIcon, playerLabel.gameObject });
+            wiring.Set("MyNavigationManager.AllFuelLocations", (c, f) => pumps);
+            wiring.Set("MyNavigationManager.allYardsLocations", (c, f) => new[] { yard });
+            wiring.Set("MyMinimapRoutes.myDriverT", (c, f) => playerIcon.transform);
+            wiring.Set("MyMinimapRoutes.miniMapItemsObj", (c, f) => mapItems);
+            wiring.Set("MyMinimapRoutes.showRouteLineWith", (c, f) => 3f);
+            wiring.Set("MyMinimapRoutes.startingHeightTolerance", (c, f) => 2f);
+            wiring.Set("MyMinimapRoutes.wayPointsArray", (c, f) => waypoints);
+            Button openMap = ButtonWithLabel(canvas.transform.Find("PauseMenu"), "OpenBigMiniMapButton", "Map");
+            wiring.Set("PauseMenu.openBigMiniMapButton", (c, f) => openMap);
+
+            // A convoy escort ahead of the truck on its route: its wheels, visual wheels, three front sensors, brake lights
+            // and indicators; a car in the traffic, parked away.
+            GameObject escort = Obj("Escort", null, "Rigidbody", "BoxCollider", "MyCovoyVehicle");
+            escort.transform.position = new Vector3(20f, 0f, -40f);
+            escort.GetComponent<BoxCollider>().isTrigger = true;
+            var escortBody = escort.GetComponent<Rigidbody>();
+            escortBody.mass = 3000f;
+            escortBody.drag = 0.5f;
+            Vector3[] wheelPlaces = { new Vector3(-1f, 0f, 1.5f), new Vector3(1f, 0f, 1.5f), new Vector3(-1f, 0f, -1.5f), new Vector3(1f, 0f, -1.5f) };
+            WheelCollider[] wheels = wheelPlaces.Select((p, i) => SceneWiring.Child<WheelCollider>(escort.transform, "Wheel" + i)).ToArray();
+            for (int i = 0; i < wheels.Length; i++) wheels[i].transform.localPosition = wheelPlaces[i];
+            Transform[] sensors = new[] { -1f, 0f, 1f }.Select((x, i) => SceneWiring.Child<Transform>(escort.transform, "Sensor" + i)).ToArray();
+            for (int i = 0; i < sensors.Length; i++) sensors[i].localPosition = new Vector3(i - 1f, 0.5f, 2.6f);
+            Transform[] escortRoute = { At("EscortRoute0", new Vector3(20f, 0f, 0f)), At("EscortRoute1", new Vector3(20f, 0f, 50f)), At("EscortRoute2", new Vector3(-20f, 0f, 50f)) };
+            wiring.Set("MyCovoyVehicle.vehicleRB", (c, f) => escortBody);
+            wiring.Set("MyCovoyVehicle.vehicleT", (c, f) => escort.transform);
+            wiring.Set("MyCovoyVehicle.allWheelColls", (c, f) => wheels);
+            wiring.Set("MyCovoyVehicle.allVisualwheels", (c, f) => wheels.Select((w, i) => SceneWiring.Child<Transform>(escort.transform, "WheelMesh" + i)).ToArray());
+            wiring.Set("MyCovoyVehicle.frontSensorsPoints", (c, f) => sensors);
+            wiring.Set("MyCovoyVehicle.frontSensorsLength", (c, f) => new[] { 10f, 10f, 10f });
+            wiring.Set("MyCovoyVehicle.distanceToStartMove", (c, f) => 40f);
+            wiring.Set("MyCovoyVehicle.steeringSpeed", (c, f) => 50f);
+            wiring.Set("MyCovoyVehicle.nextWayPointDistThreshold", (c, f) => 6f);
+            wiring.Set("MyCovoyVehicle.brakeLightsObj", (c, f) => Obj("EscortBrakeLights", escort.transform));
+            wiring.Set("MyCovoyVehicle.IndicatorsObj", (c, f) => Obj("EscortIndicators", escort.transform));
+            wiring.Set("MyCovoyVehicle.convoyTruckOnStart", (c, f) => truckController);
+            wiring.Set("MyCovoyVehicle.convoyRouteOnStart", (c, f) => escortRoute);
+            GameObject car = Obj("TrafficCar", null, "BoxCollider");
+            car.layer = LayerMask.NameToLayer("Traffic");
+            car.transform.position = new Vector3(100f, 0f, -200f);
+            car.transform.localScale = new Vector3(4f, 2f, 2f);
+
+            // A ferry (a rigidbody) and a gull (a transform) looping over the ferry's route.
+            Transform[] ferryRoute = { At("FerryRoute0", new Vector3(-150f, 0f, 0f)), At("FerryRoute1", new Vector3(-150f, 0f, 30f)), At("FerryRoute2", new Vector3(-180f, 0f, 15f)) };
+            GameObject ferry = Obj("Ferry", null, "Rigidbody");
+            ferry.GetComponent<Rigidbody>().isKinematic = true;
+            ferry.transform.position = ferryRoute[2].position;
+            Transform gull = At("Gull", ferryRoute[0].position);
+            Obj("FerryRoute", null, "MySimpleNavigationRoute");
+            wiring.Set("MySimpleNavigationRoute.AllWayPoints", (c, f) => ferryRoute);
+            wiring.Set("MySimpleNavigationRoute.ObjsToMoveRB", (c, f) => new[] { ferry.GetComponent<Rigidbody>() });
+            wiring.Set("MySimpleNavigationRoute.RBObjsToMoveNextPosIndex", (c, f) => new[] { 0 });
+            wiring.Set("MySimpleNavigationRoute.ObjsToMoveT", (c, f) => new[] { gull });
+            wiring.Set("MySimpleNavigationRoute.TransformObjsToMoveNextPosIndex", (c, f) => new[] { 1 });
+            wiring.Set("MySimpleNavigationRoute.RotationSpeed", (c, f) => 90f);
+            wiring.Set("MySimpleNavigationRoute.MovementSpeed", (c, f) => 5f);
+
+            // The city's traffic grid as the map tool saves it: 100 m cells from (-150, -150), each with the road waypoints on
+            // it, where traffic may spawn; every waypoint open to agent type 0.
+            GameObject traffic = Obj("TrafficSystem", null, "Gley.UrbanSystem.Internal.GridData", "Gley.UrbanSystem.Internal.PathFindingData");
+            Func<int, int, int[]> onCell = (row, column) => Enumerable.Range(0, roadPoints.Length).Where(w => (int)((roadPoints[w].x + 150f) / 100f) == row && (int)((roadPoints[w].z + 150f) / 100f) == column).ToArray();
+            var grid = Enumerable.Range(0, 4).Select(row => new Gley.UrbanSystem.Internal.RowData { Row = Enumerable.Range(0, 4).Select(column => new Gley.UrbanSystem.Internal.CellData
+                { TrafficWaypoints = onCell(row, column), TrafficSpawnWaypoints = onCell(row, column).Select(w => new Gley.UrbanSystem.Internal.SpawnWaypoint(w, new[] { 0 }, 1)).ToArray() }).ToArray() }).ToArray();
+            traffic.GetComponent<Gley.UrbanSystem.Internal.GridData>().SetGridData(grid, new Vector3(-150f, 0f, -150f), 100);
+            traffic.GetComponent<Gley.UrbanSystem.Internal.PathFindingData>().SetPathFindingWaypoints(roadPoints.Select(p => new Gley.UrbanSystem.Internal.PathFindingWaypoint { AllowedAgentTypes = new[] { 0 } }).ToArray());
+
+            // The truck's air cable from the cab to the hitch: a rope that the rope manager steps and draws, its length
+            // eased toward its target's.
+            Transform cableStart = SceneWiring.Child<Transform>(truck.transform, "CableStart"), cableEnd = SceneWiring.Child<Transform>(truck.transform, "CableEnd");
+            cableStart.localPosition = new Vector3(0f, 2f, -2f);
+            cableEnd.localPosition = new Vector3(0f, 1f, -5f);
+            var rope = (SyvoVan.Rope)Obj("AirCable", truck.transform, "SyvoVan.Rope", "LineRenderer", "RopeTarget").GetComponent(typeof(SyvoVan.Rope));
+            rope.restLength = 4f;
+            rope.start.obj = cableStart;
+            rope.end.obj = cableEnd;
+            wiring.Set("RopeTarget.maxLength", (c, f) => 5f);
+            Obj("RopeManager", null, "SyvoVan.RopeManager");
+        }
+
+        /// <summary>What a ray meets first, as the physics engine casts it: the nearest enabled collider whose box it crosses
+        /// within its length, not one it starts inside, and not a wheel.</summary>
+        static RaycastHit? RayHit(Ray ray, float maxDistance)
+        {
+            RaycastHit? nearest = null;
+            foreach (Collider c in UnityEngine.Object.FindObjectsOfType<Collider>())
+            {
+                Bounds box = c.bounds;
+                if (!c.enabled || c is WheelCollider || box.Contains(ray.origin)) continue;
+                float near = 0f, far = maxDistance;
+                for (int a = 0; a < 3; a++)
+                {
+                    if (ray.direction[a] == 0f)
+                    {
+                        if (ray.origin[a] < box.min[a] || ray.origin[a] > box.max[a]) far = -1f;
+                        continue;
+                    }
+                    float t1 = (box.min[a] - ray.origin[a]) / ray.direction[a], t2 = (box.max[a] - ray.origin[a]) / ray.direction[a];
+                    near = Mathf.Max(near, Mathf.Min(t1, t2));
+                    far = Mathf.Min(far, Mathf.Max(t1, t2));
+                }
+                if (near <= far && (nearest == null || near < nearest.Value.distance))
+                    nearest = new RaycastHit { point = ray.origin + ray.direction * near, distance = near, collider = c };
+            }
+            return nearest;
+        }
+
         /// <summary>The garage: the customization scene manager, its camera and the menus it links, closed until opened.</summary>
         static void BuildGarageScene(SceneWiring wiring)
         {
@@ -356,6 +569,7 @@ namespace Start
 
             Obj("CustomizationSceneManager", null, "CustomizationSceneManager");
             Obj("GarageCamera", null, "Camera", "MyGarageSceneCamera");
+            Obj("CameraTurntable", null, "GRCamRotate");
 
             GameObject mainMenu = Obj("MainMenu", canvas.transform);
             Text[] cashTexts = { Label(mainMenu.transform, "PlayerCashText", "$0") };

@@ -42,7 +42,8 @@ namespace Start
         }
 
         /// <summary>How the world looks: with no name the sky (fog, sun, reflections, shadow distance); else the object of
-        /// that name, shown or hidden, where it stands and how it is turned, and what its particles, light and sound do.</summary>
+        /// that name, shown or hidden, where it stands, how it is turned and scaled, how fast its body goes, and what its
+        /// particles, light, sound, camera and line do.</summary>
         public static string Look(string name)
         {
             if (name.Length == 0)
@@ -57,6 +58,13 @@ namespace Start
             if (light != null) sb.Append(", light " + (light.enabled ? light.intensity.ToString("0.00") : "off"));
             var sound = g.GetComponent<AudioSource>();
             if (sound != null) sb.Append(", sound " + (sound.isPlaying && sound.enabled ? "playing" + (sound.clip != null ? " " + sound.clip.name : "") : "off"));
+            if (g.transform.localScale != Vector3.one) sb.Append(", scaled " + g.transform.localScale);
+            var body = g.GetComponent<Rigidbody>();
+            if (body != null && !body.isKinematic) sb.Append(", speed " + body.velocity.magnitude.ToString("0.0") + " m/s");
+            var camera = g.GetComponent<Camera>();
+            if (camera != null) sb.Append(", camera view " + camera.fieldOfView + ", size " + camera.orthographicSize);
+            var line = g.GetComponent<LineRenderer>();
+            if (line != null) sb.Append(", line " + line.startWidth + " wide:" + string.Concat(Enumerable.Range(0, line.positionCount).Select(i => " " + line.GetPosition(i))));
             return sb.AppendLine().ToString();
         }
 

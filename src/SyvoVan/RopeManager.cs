@@ -14,14 +14,23 @@ namespace SyvoVan
 
         private void Start()
         {
+            ropes = FindObjectsOfType<Rope>();
         }
 
         private void Update()
         {
+            for (int i = 0; i < ropes.Length; i++)
+            {
+                ropes[i].Render();
+            }
         }
 
         private void FixedUpdate()
         {
+            for (int i = 0; i < ropes.Length; i++)
+            {
+                ropes[i].Simulate(Time.fixedDeltaTime);
+            }
         }
     }
 }

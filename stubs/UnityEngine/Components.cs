@@ -9,6 +9,8 @@ namespace UnityEngine
         public float fieldOfView = 60f, orthographicSize = 5f;
         public RenderTexture targetTexture;
         public RenderTexture activeTexture { get { return targetTexture; } }
+        /// <summary>The first enabled camera tagged MainCamera, as in Unity.</summary>
+        public static Camera main { get { foreach (var c in FindObjectsOfType<Camera>()) if (c.isActiveAndEnabled && c.CompareTag("MainCamera")) return c; return null; } }
     }
 
     public enum LightShadows { None, Hard, Soft }

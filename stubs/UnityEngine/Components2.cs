@@ -1,6 +1,6 @@
 // Stand-in for more of Unity's engine: Animator, WheelCollider, Font and RenderSettings hold what is set on them; an
-// animator plays no motion (its state times advance with the game time), a wheel collider's pose is its own transform's;
-// Gizmos draw nothing.
+// animator plays no motion (its state times advance with the game time), a wheel collider's pose is its own transform's,
+// and the wheels drive their rigidbody simply (one body along its forward axis, no tyres); Gizmos draw nothing.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -31,8 +31,37 @@ namespace UnityEngine
 
     public class WheelCollider : Collider
     {
-        public float steerAngle, motorTorque, brakeTorque;
+        public float steerAngle, motorTorque, brakeTorque, radius = 0.5f;
         public void GetWorldPose(out Vector3 pos, out Quaternion quat) { pos = transform.position; quat = transform.rotation; }
+
+        /// <summary>After the scripts' FixedUpdate: each rigidbody with wheels that have a torque or a brake on, or that
+        /// is moving, is pushed along its forward axis (its drag slowing it), turned by the wheels' mean steer angle over
+        /// the spread of its wheels, and moved.</summary>
+        internal static void DriveBodies(float dt)
+        {
+            foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>())
+            {
+                WheelCollider[] wheels = body.GetComponentsInChildren<WheelCollider>();
+                float drive = 0f, brake = 0f, steer = 0f, front = float.MinValue, back = float.MaxValue;
+                foreach (WheelCollider w in wheels)
+                {
+                    drive += w.motorTorque / w.radius;
+                    brake += Mathf.Abs(w.brakeTorque) / w.radius;
+                    steer += w.steerAngle / wheels.Length;
+                    float z = body.transform.InverseTransformPoint(w.transform.position).z;
+                    front = Mathf.Max(front, z);
+                    back = Mathf.Min(back, z);
+                }
+                if (body.isKinematic || wheels.Length == 0 || drive == 0f && brake == 0f && body.velocity == Vector3.zero) continue;
+                Transform t = body.transform;
+                float speed = Vector3.Dot(body.velocity, t.forward) * (1f - body.drag * dt) + drive / body.mass * dt;
+                float stop = brake / body.mass * dt;
+                speed = Mathf.Abs(speed) <= stop ? 0f : speed - Mathf.Sign(speed) * stop;
+                t.Rotate(0f, speed * Mathf.Tan(steer * Mathf.Deg2Rad) / (front > back ? front - back : 2.5f) * Mathf.Rad2Deg * dt, 0f);
+                t.position += t.forward * speed * dt;
+                body.velocity = t.forward * speed;
+            }
+        }
     }
 
     public class Font : Object { }

@@ -103,6 +103,7 @@ namespace UnityEngine
         public Color startColor, endColor;
         public int positionCount { get { return points.Length; } set { Array.Resize(ref points, value); } }
         public void SetPosition(int i, Vector3 p) { points[i] = p; }
+        public Vector3 GetPosition(int i) { return points[i]; }
     }
 
     public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, DXT1 = 10, DXT5 = 12, BGRA32 = 14, ETC2_RGBA8 = 47, ASTC_6x6 = 49 }

@@ -303,7 +303,7 @@ namespace UnityEngine
             Time.Advance(FrameLength);
             foreach (var b in Live())
                 if (!b.started && b.awoken && b.isActiveAndEnabled) { b.started = true; Call(b, "Start", null); }
-            if (Time.timeScale > 0f) { Each("FixedUpdate"); RunCoroutines("fixed"); }
+            if (Time.timeScale > 0f) { Each("FixedUpdate"); WheelCollider.DriveBodies(Time.fixedDeltaTime); RunCoroutines("fixed"); }
             Each("Update");
             RunCoroutines("update");
             RunInvokes();

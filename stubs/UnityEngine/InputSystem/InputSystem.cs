@@ -1,5 +1,6 @@
 // Stand-in for Unity's Input System package: TouchPhase, EnhancedTouch's Touch (made from the touches the host put in
-// UnityEngine.Input.HostTouches) and the OnScreen namespace. There is no touch screen.
+// UnityEngine.Input.HostTouches; as in the package, reading them needs EnhancedTouchSupport enabled) and the OnScreen
+// namespace. There is no touch screen.
 using System.Collections.Generic;
 
 namespace UnityEngine.InputSystem
@@ -11,6 +12,12 @@ namespace UnityEngine.InputSystem.EnhancedTouch
 {
     public class Finger { public int index; }
 
+    public static class EnhancedTouchSupport
+    {
+        public static bool enabled { get; private set; }
+        public static void Enable() { enabled = true; }
+    }
+
     public struct Touch
     {
         readonly UnityEngine.Touch touch;
@@ -19,7 +26,12 @@ namespace UnityEngine.InputSystem.EnhancedTouch
         /// <summary>The host's touches (UnityEngine.Input.HostTouches), as the Input System reports them.</summary>
         public static IReadOnlyList<Touch> activeTouches
         {
-            get { var list = new List<Touch>(); foreach (var t in UnityEngine.Input.HostTouches) list.Add(new Touch(t)); return list; }
+            get
+            {
+                if (!EnhancedTouchSupport.enabled) throw new System.InvalidOperationException("Enhanced Touch API is not enabled; call EnhancedTouchSupport.Enable()");
+                var list = new List<Touch>(); foreach (var t in UnityEngine.Input.HostTouches) list.Add(new Touch(t));
+                return list;
+            }
         }
         public Finger finger { get { return new Finger { index = touch.fingerId }; } }
         public Vector2 screenPosition { get { return touch.position; } }
