@@ -377,6 +377,7 @@ namespace Start
             for (int i = 1; i < cameras.Length; i++) cameras[i].gameObject.SetActive(false);
             wiring.Set("MyCameraChanger.parentVCScript", (c, f) => truckController);
             wiring.Set("MyCameraChanger.MyCameras", (c, f) => cameras);
+            wiring.Set("MyCameraChanger.InteriorItemsObj", (c, f) => Obj("InteriorItems", truck.transform));
             var changer = (MyCameraChanger)cameraList.GetComponent(typeof(MyCameraChanger));
             Button cameraButton = ButtonWithLabel(canvas.transform, "ChangeCameraButton", "Camera");
             cameraButton.onClick.AddListener(() => changer.DisableAllCameras(0));

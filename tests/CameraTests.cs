@@ -1,0 +1,97 @@
+using System.Linq;
+using System.Reflection;
+using PELLANOR.VehiclePhysics2;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class CameraTests : GameTest
+    {
+        static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+        }
+
+        [Fact]
+        public void TheCameraButtonSwitchesToTheTrucksNextCameraAndAfterTheCabCameraBackToTheFirst()
+        {
+            Boot();
+            Transform list = GameObject.Find("StandInTruck/MyMainCamerasList").transform;
+            var truck = GameObject.Find("StandInTruck").GetComponent<VehicleController>();
+
+            Click("ChangeCameraButton");
+            Assert.Equal(new[] { "Cam1" }, list.Cast<Transform>().Where(c => c.gameObject.activeSelf).Select(c => c.name));
+            Assert.Equal(list.GetChild(1).GetComponent<Camera>(), truck.sideCameraOrigins[0].cameraObject);
+            for (int i = 0; i < 9; i++) Click("ChangeCameraButton");
+            Assert.Equal(new[] { "Cam0" }, list.Cast<Transform>().Where(c => c.gameObject.activeSelf).Select(c => c.name));
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void TheTrucksCameraTakesTheSettingsMenusRotationAndSpeedAfterARestartAndZoomsWithTwoFingers()
+        {
+            Boot();
+            CamerasManager.instance.ic.rotateWithSteering = false;
+            CamerasManager.instance.ic.intCamRotSpeed = 3f;
+            PlayerPrefs.Save();
+            GlobalVariables.ThisGameCamSpeed = 0f;
+            Boot();
+            Host.Frames(160);
+            var camera = GameObject.Find("StandInTruck/MyMainCamerasList/Cam0").GetComponent<MyVehicleCamera>();
+            try
+            {
+                Assert.False(Field<bool>(camera, "allowRotationWithSteering"));
+                Assert.Equal(3f, Field<float>(camera, "myTouchSpeedSliderValue"));
+
+                // Two fingers pinching in, 20 px closer each frame, pull the camera back.
+                UnityEngine.Input.HostTouches.Add(new UnityEngine.Touch { fingerId = 0, position = new Vector2(100f, 300f), phase = UnityEngine.TouchPhase.Stationary });
+                UnityEngine.Input.HostTouches.Add(new UnityEngine.Touch { fingerId = 1, position = new Vector2(300f, 300f), deltaPosition = new Vector2(-20f, 0f), phase = UnityEngine.TouchPhase.Moved });
+                Host.Frames(5);
+                Assert.Equal(2f, Field<float>(camera, "maxDistance"), 3);
+            }
+            finally
+            {
+                UnityEngine.Input.HostTouches.Clear();
+                GlobalVariables.ThisGameCamSpeed = 0f;
+            }
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void TheMinimapCameraFollowsTheTruckAndOverTheBigMapGlidesAfterIt()
+        {
+            BootAsNewPlayer("Ana");
+            Transform truck = GameObject.Find("StandInTruck").transform, mapCamera = GameObject.Find("MinimapCamera").transform;
+            truck.position = new Vector3(40f, 0f, -50f);
+            Host.Frames(2);
+            Assert.Equal(new Vector3(40f, 50f, -50f), mapCamera.position);
+
+            Click("PauseButton");
+            Click("OpenBigMiniMapButton");
+            truck.position = new Vector3(140f, 0f, -50f);
+            Host.Frames(25);
+            Assert.InRange(mapCamera.position.x, 60f, 120f);
+            Host.Frames(50);
+            Assert.Equal(new Vector3(140f, 150f, -50f), mapCamera.position);
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void TheFlagFacesTheActiveCameraTheMapIconFollowsTheTruckAndTheAirCableHangsAtItsTargetLength()
+        {
+            Boot();
+            Host.Frames(100);
+
+            Assert.Equal(180f, GameObject.Find("DestinationFlag").transform.eulerAngles.y, 2);
+            Assert.Equal(GameObject.Find("StandInTruck").transform.position, GameObject.Find("PlayerMapIcon").transform.position);
+            var rope = GameObject.Find("StandInTruck/AirCable").GetComponent<SyvoVan.Rope>();
+            var line = rope.GetComponent<LineRenderer>();
+            Assert.Equal(5f, rope.restLength, 2);
+            Assert.Equal(GameObject.Find("StandInTruck/CableStart").transform.position, line.GetPosition(0));
+            Assert.Equal(GameObject.Find("StandInTruck/CableEnd").transform.position, line.GetPosition(line.positionCount - 1));
+            Assert.True(line.GetPosition(4).y < 0.5f);
+            Assert.Empty(Host.Errors);
+        }
+    }
+}
