@@ -1,10 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// Rim and rim-bolt attachment objects of a trailer, one section per rim type.
+/// Rim, rim-bolt and tyre-art attachment objects of a vehicle, one section per type.
 /// </summary>
 public class AttachmentOn_BoltsRims : MonoBehaviour
 {
     public MyExtTrailerAttachments.AttachmentSection[] RimsAttachments;
     public MyExtTrailerAttachments.AttachmentSection[] rimBoltsAttachments;
+    public MyExtTrailerAttachments.AttachmentSection[] tyreArtsAttachments;
 }

@@ -1254,6 +1254,8 @@ public class CustomizationSceneManager : MonoBehaviour
         currOnDisplayVehicle = currVehiclesInstantiatedList[currVehicleToDisplayIndex];
         currVehiclesInstantiatedList[currVehicleToDisplayIndex].SetActive(true);
         currOnDisplayVehicleFile = MyGameManager.allVehicleStatusVariables[thisDisplayVehicleOrigIndex];
+        //show its attachments, rims, colours and skin from its file
+        currOnDisplayVehicle.GetComponentInChildren<MyVehicleActiveAttachments>().NormalSetup(currOnDisplayVehicleFile);
 
         //for rand vehicle case cuz its like no template like script setup for other vehicles stuff, hence execept for rand vehicle, asisgn orig index value inside of it here
         if (currOnDisplayVehicleFile.thisVehicleRelatedOrigIndex != -1)
@@ -2200,19 +2202,30 @@ public class CustomizationSceneManager : MonoBehaviour
         yield break;
     }
 
+    //the steering wheel (interior section 1) takes the colour of one of its wheel materials
     public void ChangeSteerWheelMaterial(int newMatIndex)
     {
+        MyVehicleActiveAttachments currVehicleAttachsScript = currOnDisplayVehicle.GetComponentInChildren<MyVehicleActiveAttachments>();
+        ChangeIntAttachSectionMat(1, currVehicleAttachsScript.truckDefaultSteerWheelMats[newMatIndex]);
     }
 
+    //shows this interior attachment of the section on the vehicle on display, in place of the others
     public void SetInsIntAttachMesh(int intAttachSectionIndex, int intAttachIndex)
     {
+        MyVehicleActiveAttachments currVehicleAttachsScript = currOnDisplayVehicle.GetComponentInChildren<MyVehicleActiveAttachments>();
+        for (int i = 0; i < currVehicleAttachsScript.trucksIntAttachments[intAttachSectionIndex].Length; i++)
+        {
+            currVehicleAttachsScript.DoInteriorAttachmentForTrucks(intAttachSectionIndex, i, i == intAttachIndex);
+        }
     }
 
     public void ChangeIntAttachSectionMat(int intAttachSectionIndex, Material newMat)
     {
+        currOnDisplayVehicle.GetComponentInChildren<MyVehicleActiveAttachments>().truckIntAttachMats[intAttachSectionIndex].color = newMat.color;
     }
 
     public void ChangeIntAttachSectionMat(int intAttachSectionIndex, int newMatIndex)
     {
+        ChangeIntAttachSectionMat(intAttachSectionIndex, truckInsuranceSchemes[3].sectionInnOutMat[newMatIndex]);
     }
 }

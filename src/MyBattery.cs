@@ -3,11 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Inspector-set part data: integer price, float lifespan and starter torque.
 /// </summary>
-public class MyBattery : MonoBehaviour
+public class MyBattery : MyVehiclePart
 {
-    public int Price;
-
-    public float TotalLifeSpan;
-
     public float starterTorque;
 }

@@ -3,11 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Inspector-set part data: integer price, float lifespan and maximum torque.
 /// </summary>
-public class MyBrakes : MonoBehaviour
+public class MyBrakes : MyVehiclePart
 {
-    public int Price;
-
-    public float TotalLifeSpan;
-
     public float maxTorque;
 }

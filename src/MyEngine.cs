@@ -1,11 +1,7 @@
 using UnityEngine;
 
-public class MyEngine : MonoBehaviour
+public class MyEngine : MyVehiclePart
 {
-    public int Price;
-
-    public float TotalLifeSpan;
-
     /// <summary>
     /// Header only groups fields in the inspector, so defaultMaxPower sits under this heading
     /// although it is not a clip.

@@ -898,6 +898,13 @@ public class MyGameManager : MonoBehaviour
             yield return truckHandle;
 
             actualInstantiatedTrucks.Add((GameObject)truckHandle.Result);
+
+            //the player's own truck shows the attachments, rims, colours and skin its file holds
+            VehicleStatus truckFile = SaveLoadSystem.LoadVehicleFile(allTrucksVProfScripts[selectedOrigTruckIndex].name);
+            if (truckFile != null)
+            {
+                ((GameObject)truckHandle.Result).GetComponent<MyVehicleActiveAttachments>().NormalSetup(truckFile);
+            }
         }
 
 
@@ -913,6 +920,13 @@ public class MyGameManager : MonoBehaviour
             yield return trailerHandle;
 
             actualInstantiatedTrailers.Add((GameObject)trailerHandle.Result);
+
+            //the player's own trailer shows the attachments, rims, colours and skin its file holds
+            VehicleStatus trailerFile = SaveLoadSystem.LoadVehicleFile(allTrailersVProfScripts[selectedOrigTrailerIndex].name);
+            if (trailerFile != null)
+            {
+                ((GameObject)trailerHandle.Result).GetComponent<MyVehicleActiveAttachments>().NormalSetup(trailerFile);
+            }
         }
 
     }

@@ -1,12 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class MyGearBox : MonoBehaviour
+public class MyGearBox : MyVehiclePart
 {
-    public int Price;
-
-    public float TotalLifeSpan;
-
     public float finalGearRatio;
 
     /// <summary>

@@ -1,11 +1,7 @@
 using UnityEngine;
 
-public class MyHorn : MonoBehaviour
+public class MyHorn : MyVehiclePart
 {
-    public int Price;
-
-    public float TotalLifeSpan;
-
     /// <summary>
     /// Unity serializes this as an asset reference; it is null when left unassigned.
     /// </summary>

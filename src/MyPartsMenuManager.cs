@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -106,6 +107,8 @@ public class MyPartsMenuManager : MonoBehaviour
 	/// </summary>
 	private void OnDisable()
 	{
+		this.CloseCurrPartSectionMenu();
+		this.ChangeRepairMenuStatus(false);
 	}
 
 	/// <summary>
@@ -113,6 +116,9 @@ public class MyPartsMenuManager : MonoBehaviour
 	/// </summary>
 	private void Awake()
 	{
+		MyPartsMenuManager.instance = this;
+		this.activePartSectionMenuIndex = -1;
+		this.GetAllItemsReqd();
 	}
 
 	/// <summary>
@@ -121,79 +127,247 @@ public class MyPartsMenuManager : MonoBehaviour
 	/// </summary>
 	private void OnEnable()
 	{
+		this.currVehicleAttachScript = this.sceneManagerScript.currOnDisplayVehicle.GetComponentInChildren<MyVehicleActiveAttachments>();
+		this.currVehicleIsATruck = this.sceneManagerScript.GetCurrOnDisplayVehicleProfileScript().vehicleType != MyGameManager.VehicleType.Trailer;
+		this.GetInstalledPartsIndexesOfAllSections();
+		this.CheckVehicleAndEnabDisabSections();
+		this.ChangeMainMenuStatus(true);
 	}
 
 	private void GetInstalledPartsIndexesOfAllSections()
 	{
+		VehicleStatus currVehicleFile = this.sceneManagerScript.currOnDisplayVehicleFile;
+		// A vehicle new to the shop comes with the first part of each section installed, unworn.
+		if (currVehicleFile.allPartsStatus == null)
+		{
+			currVehicleFile.allPartsStatus = this.allPartsPrices.Select(p => new int[p.Length]).ToArray();
+			currVehicleFile.allPartsCurrMilage = this.allPartsPrices.Select(p => new float[p.Length]).ToArray();
+			foreach (int[] sectionPartsStatus in currVehicleFile.allPartsStatus)
+			{
+				sectionPartsStatus[0] = 1;
+			}
+		}
+		this.allPartsStatus = currVehicleFile.allPartsStatus;
+		this.allPartsCurrMilage = currVehicleFile.allPartsCurrMilage;
+		this.installedPartIndexes = this.allPartsStatus.Select(p => System.Array.IndexOf(p, 1)).ToArray();
+		this.onDisplayPartIndexes = (int[])this.installedPartIndexes.Clone();
+		// The damage report reads the condition of the installed parts from the vehicle's profile.
+		this.sceneManagerScript.GetCurrOnDisplayVehicleProfileScript().vehiclePartsMilageLeftAtStartPercent = Enumerable.Range(0, this.allPartsMenus.Length).Select(i => this.GetPartMilageLeftPercent(i, this.installedPartIndexes[i])).ToArray();
 	}
 
 	private void CheckVehicleAndEnabDisabSections()
 	{
+		// A trailer has only brakes and tyres.
+		for (int i = 0; i < this.allPartSectionMenuButts.Length; i++)
+		{
+			this.allPartSectionMenuButts[i].interactable = this.currVehicleIsATruck || this.allPartsButts[i][0].GetComponent<MyBrakes>() != null || this.allPartsButts[i][0].GetComponent<MyTyres>() != null;
+		}
 	}
 
 	private void Start()
 	{
+		for (int i = 0; i < this.allPartSectionMenuButts.Length; i++)
+		{
+			int sectionIndex = i;
+			this.allPartSectionMenuButts[i].onClick.AddListener(delegate()
+			{
+				this.OpenNewPartSectionMenu(sectionIndex);
+			});
+			for (int j = 0; j < this.allPartsButts[i].Length; j++)
+			{
+				int partIndex = j;
+				this.allPartsButts[i][j].onClick.AddListener(delegate()
+				{
+					this.ShowNewPart(partIndex);
+				});
+			}
+		}
+		this.closeCurrSectionMenuButt.onClick.AddListener(this.CloseCurrPartSectionMenu);
+		this.BuyInstallButton[0].onClick.AddListener(this.BuyThePart);
+		this.BuyInstallButton[1].onClick.AddListener(this.InstallThePart);
+		this.testHorButton.onClick.AddListener(this.TestPlayHorn);
+		this.repairPartMenuButts[0].onClick.AddListener(this.SetUpRepair);
+		this.repairPartMenuButts[1].onClick.AddListener(this.PerformRepair);
+		this.repairPartMenuButts[2].onClick.AddListener(delegate()
+		{
+			this.ChangeRepairMenuStatus(false);
+		});
 	}
 
 	private void GetAllItemsReqd()
 	{
+		// Each section menu holds one button a part: an engine, gearbox, turbo, battery, brakes, tyres
+		// or horn, with its price and the mileage it lasts.
+		int totalSections = this.allPartsMenus.Length;
+		this.allPartsButts = new Button[totalSections][];
+		this.allPartsPrices = new int[totalSections][];
+		this.allPartsMaxMilage = new float[totalSections][];
+		for (int i = 0; i < totalSections; i++)
+		{
+			MyVehiclePart[] sectionParts = this.allPartsMenus[i].GetComponentsInChildren<MyVehiclePart>(true);
+			this.allPartsButts[i] = sectionParts.Select(p => p.GetComponent<Button>()).ToArray();
+			this.allPartsPrices[i] = sectionParts.Select(p => p.Price).ToArray();
+			this.allPartsMaxMilage[i] = sectionParts.Select(p => p.TotalLifeSpan).ToArray();
+			if (sectionParts[0] is MyHorn)
+			{
+				this.hornSectionIndex = i;
+				this.allhornClips = sectionParts.Select(p => ((MyHorn)p).hornClip).ToArray();
+			}
+			else if (sectionParts[0] is MyTyres)
+			{
+				this.allTyresTextures = sectionParts.Select(p => ((MyTyres)p).thisTyreTexture).ToArray();
+			}
+		}
 	}
 
 	private void ShowNewPart(int newPartindex)
 	{
+		this.allPartsButts[this.activePartSectionMenuIndex][this.onDisplayPartIndexes[this.activePartSectionMenuIndex]].interactable = true;
+		this.onDisplayPartIndexes[this.activePartSectionMenuIndex] = newPartindex;
+		this.allPartsButts[this.activePartSectionMenuIndex][newPartindex].interactable = false;
+		this.partPriceText.text = this.allPartsPrices[this.activePartSectionMenuIndex][newPartindex].ToString();
+		// Not bought: buy. Bought and not installed: install. Installed: neither.
+		int partStatus = this.allPartsStatus[this.activePartSectionMenuIndex][newPartindex];
+		this.EnableDisableButtons(partStatus == 0 ? 1 : (partStatus == -1 ? 2 : 0));
+		this.ShowPartCondition();
 	}
 
 	private void TestPlayHorn()
 	{
+		this.testHornSound.clip = this.allhornClips[this.onDisplayPartIndexes[this.hornSectionIndex]];
+		this.testHornSound.Play();
 	}
 
 	private void BuyThePart()
 	{
+		int partPrice = this.allPartsPrices[this.activePartSectionMenuIndex][this.onDisplayPartIndexes[this.activePartSectionMenuIndex]];
+		if (MyGameManager.instance.playerCash < partPrice)
+		{
+			this.RejectPurchaseMenu.SetActive(true);
+			return;
+		}
+		MyGameManager.instance.AddRemoveCash(-partPrice);
+		MyGameManager.instance.SavePlayerCashAndFile();
+		// A bought part is new.
+		this.allPartsStatus[this.activePartSectionMenuIndex][this.onDisplayPartIndexes[this.activePartSectionMenuIndex]] = -1;
+		this.allPartsCurrMilage[this.activePartSectionMenuIndex][this.onDisplayPartIndexes[this.activePartSectionMenuIndex]] = 0f;
+		SaveLoadSystem.SaveVehicleFile(this.sceneManagerScript.currOnDisplayVehicleFile);
+		this.attachedSound.Play();
+		this.EnableDisableButtons(2);
+		this.ShowPartCondition();
 	}
 
 	private void InstallThePart()
 	{
+		int newPartIndex = this.onDisplayPartIndexes[this.activePartSectionMenuIndex];
+		// The part it replaces stays the player's.
+		this.allPartsStatus[this.activePartSectionMenuIndex][this.installedPartIndexes[this.activePartSectionMenuIndex]] = -1;
+		this.allPartsStatus[this.activePartSectionMenuIndex][newPartIndex] = 1;
+		this.installedPartIndexes[this.activePartSectionMenuIndex] = newPartIndex;
+		if (this.allPartsButts[this.activePartSectionMenuIndex][newPartIndex].GetComponent<MyTyres>() != null)
+		{
+			this.currVehicleAttachScript.ChangeTyres(this.allTyresTextures[newPartIndex]);
+		}
+		SaveLoadSystem.SaveVehicleFile(this.sceneManagerScript.currOnDisplayVehicleFile);
+		this.attachedSound.Play();
+		this.EnableDisableButtons(0);
+		this.ShowPartCondition();
 	}
 
 	private void ChangeMainMenuStatus(bool newStatus)
 	{
+		this.partsSectionsMainMenu.SetActive(newStatus);
 	}
 
 	private void OpenNewPartSectionMenu(int newMenuIndex)
 	{
+		this.ChangeMainMenuStatus(false);
+		this.allPartsMenusParentObj.SetActive(true);
+		this.allPartsMenus[newMenuIndex].SetActive(true);
+		this.activePartSectionMenuIndex = newMenuIndex;
+		this.testHorButton.gameObject.SetActive(newMenuIndex == this.hornSectionIndex);
+		// The section opens on the installed part.
+		this.ShowNewPart(this.onDisplayPartIndexes[newMenuIndex]);
 	}
 
 	private void CloseCurrPartSectionMenu()
 	{
+		if (this.activePartSectionMenuIndex >= 0)
+		{
+			this.allPartsButts[this.activePartSectionMenuIndex][this.onDisplayPartIndexes[this.activePartSectionMenuIndex]].interactable = true;
+			this.onDisplayPartIndexes[this.activePartSectionMenuIndex] = this.installedPartIndexes[this.activePartSectionMenuIndex];
+			this.allPartsMenus[this.activePartSectionMenuIndex].SetActive(false);
+		}
+		this.activePartSectionMenuIndex = -1;
+		this.allPartsMenusParentObj.SetActive(false);
+		this.testHorButton.gameObject.SetActive(false);
+		this.PartConditionItemsObj.SetActive(false);
+		this.EnableDisableButtons(0);
+		this.ChangeMainMenuStatus(true);
 	}
 
 	private void EnableDisableButtons(int ShowBuyInstallStatus)
 	{
+		this.BuyInstallButton[0].gameObject.SetActive(ShowBuyInstallStatus == 1);
+		this.BuyInstallButton[1].gameObject.SetActive(ShowBuyInstallStatus == 2);
 	}
 
 	private void ShowPartCondition()
 	{
+		// A part's condition shows once the player has it; the installed one's is kept for the damage report.
+		int onDisplayPartIndex = this.onDisplayPartIndexes[this.activePartSectionMenuIndex];
+		this.PartConditionItemsObj.SetActive(this.allPartsStatus[this.activePartSectionMenuIndex][onDisplayPartIndex] != 0);
+		this.PartConditionBar.fillAmount = this.GetSelectedPartMilageLeftPercent() / 100f;
+		this.PartConditionText.text = Mathf.RoundToInt(this.GetSelectedPartMilageLeftPercent()) + "%";
+		if (onDisplayPartIndex == this.installedPartIndexes[this.activePartSectionMenuIndex])
+		{
+			this.sceneManagerScript.GetCurrOnDisplayVehicleProfileScript().vehiclePartsMilageLeftAtStartPercent[this.activePartSectionMenuIndex] = this.GetSelectedPartMilageLeftPercent();
+		}
 	}
 
 	private float GetSelectedPartMilageLeftPercent()
 	{
-		return 0f;
+		return this.GetPartMilageLeftPercent(this.activePartSectionMenuIndex, this.onDisplayPartIndexes[this.activePartSectionMenuIndex]);
+	}
+
+	private float GetPartMilageLeftPercent(int partSectionIndex, int partIndex)
+	{
+		float maxMilage = this.allPartsMaxMilage[partSectionIndex][partIndex];
+		return Mathf.Clamp((maxMilage - this.allPartsCurrMilage[partSectionIndex][partIndex]) / maxMilage * 100f, 0f, 100f);
 	}
 
 	private float GetSelectedPartMilageDonePercent()
 	{
-		return 0f;
+		return 100f - this.GetSelectedPartMilageLeftPercent();
 	}
 
 	private void SetUpRepair()
 	{
+		// A repair costs the share of the part's price that its mileage has used up.
+		this.RepairCost = this.allPartsPrices[this.activePartSectionMenuIndex][this.onDisplayPartIndexes[this.activePartSectionMenuIndex]] * this.GetSelectedPartMilageDonePercent() / 100f;
+		this.RepairCostText.text = SaveLoadSystem.GetFormattedStringFromInt(Mathf.RoundToInt(this.RepairCost));
+		this.PlayerCashText.text = SaveLoadSystem.GetFormattedStringFromInt(MyGameManager.instance.playerCash);
+		this.ChangeRepairMenuStatus(true);
 	}
 
 	private void PerformRepair()
 	{
+		if (MyGameManager.instance.playerCash < Mathf.RoundToInt(this.RepairCost))
+		{
+			this.RejectPurchaseMenu.SetActive(true);
+			return;
+		}
+		MyGameManager.instance.AddRemoveCash(-Mathf.RoundToInt(this.RepairCost));
+		MyGameManager.instance.SavePlayerCashAndFile();
+		this.allPartsCurrMilage[this.activePartSectionMenuIndex][this.onDisplayPartIndexes[this.activePartSectionMenuIndex]] = 0f;
+		SaveLoadSystem.SaveVehicleFile(this.sceneManagerScript.currOnDisplayVehicleFile);
+		this.attachedSound.Play();
+		this.ShowPartCondition();
+		this.ChangeRepairMenuStatus(false);
 	}
 
 	private void ChangeRepairMenuStatus(bool newStatus)
 	{
+		this.repairPartMsgObj.SetActive(newStatus);
 	}
 }

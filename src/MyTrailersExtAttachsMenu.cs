@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -7,51 +8,236 @@ using UnityEngine.UI;
 /// </summary>
 public class MyTrailersExtAttachsMenu : MonoBehaviour
 {
-	private void OnDisable() {}
+	private void OnDisable()
+	{
+		this.CloseCurrExtAttachmentSectionMenu();
+		this.ChangeColMenuStatus(false);
+	}
 
-	private void Awake() {}
+	private void Awake()
+	{
+		this.activeExtAttachSectionMenuIndex = -1;
+		this.currOnDisplayAttachIndex = -1;
+		this.GetAllExtMainAttachsButtsAndPrices();
+		this.SetBuyAndInstallButts(0);
+	}
 
-	private void OnEnable() {}
+	private void OnEnable()
+	{
+		this.selectedVehicleAttachScript = this.customizationSceneManagerScript.currOnDisplayVehicle.GetComponentInChildren<MyVehicleActiveAttachments>();
+		this.selectedTrailerVFScript = this.customizationSceneManagerScript.currOnDisplayVehicle.GetComponentInChildren<MyTrailerFunctions>();
+		this.extAttachmentsStatus = this.customizationSceneManagerScript.currOnDisplayVehicleFile.trailersExtAttachmentsStatus;
+		this.GetAllMats();
+		this.ChangeMainMenuStatus(true);
+	}
 
-	private void Start() {}
+	private void Start()
+	{
+		for (int i = 0; i < this.allExtAttachSectionsMenusButts.Length; i++)
+		{
+			int sectionIndex = i;
+			this.allExtAttachSectionsMenusButts[i].onClick.AddListener(delegate()
+			{
+				this.OpenNewExtAttachmentSectionMenu(sectionIndex);
+			});
+			for (int j = 0; j < this.allExtMainAttachsButts[i].Length; j++)
+			{
+				int attachIndex = j;
+				this.allExtMainAttachsButts[i][j].onClick.AddListener(delegate()
+				{
+					this.ShowNewExtAttachment(attachIndex);
+				});
+			}
+		}
+		for (int i = 0; i < this.bodyChasisColAndSkinMenuButts.Length; i++)
+		{
+			int buttonIndex = i;
+			this.bodyChasisColAndSkinMenuButts[i].onClick.AddListener(delegate()
+			{
+				this.OpenBodyChasisColOrSkinMenu(buttonIndex);
+			});
+		}
+		this.closeCurrSectionMenuButt.onClick.AddListener(this.CloseCurrExtAttachmentSectionMenu);
+		this.BuyInstallButton[0].onClick.AddListener(this.BuyExtAttachment);
+		this.BuyInstallButton[1].onClick.AddListener(this.InstallExtAttachment);
+	}
 
-	private void GetAllExtMainAttachsButtsAndPrices() {}
+	private void GetAllExtMainAttachsButtsAndPrices()
+	{
+		this.allExtMainAttachsButts = new Button[this.allExtAttachSectionsMenus.Length][];
+		this.allExtMainAttachsPrices = new int[this.allExtAttachSectionsMenus.Length][];
+		for (int i = 0; i < this.allExtAttachSectionsMenus.Length; i++)
+		{
+			MyAttachmentsLibraryButton[] libraryButts = this.allExtAttachSectionsMenus[i].GetComponentsInChildren<MyAttachmentsLibraryButton>(true);
+			this.allExtMainAttachsButts[i] = libraryButts.Select(b => b.GetComponent<Button>()).ToArray();
+			this.allExtMainAttachsPrices[i] = libraryButts.Select(b => b.GetComponent<MyVehicleAttachment>().thisAttachmentPrice).ToArray();
+		}
+	}
 
-	private void ChangeMainMenuStatus(bool newStatus) {}
+	private void ChangeMainMenuStatus(bool newStatus)
+	{
+		this.allExtAttachsMainMenu.SetActive(newStatus);
+		this.universalButtsObj.SetActive(newStatus);
+	}
 
-	private void OpenNewExtAttachmentSectionMenu(int newMenuIndex) {}
+	private void OpenNewExtAttachmentSectionMenu(int newMenuIndex)
+	{
+		this.ChangeMainMenuStatus(false);
+		this.allExtAttachSectionsMenus[newMenuIndex].SetActive(true);
+		this.activeExtAttachSectionMenuIndex = newMenuIndex;
+		this.GetInstalledAttachsIndexesInThisSection();
+	}
 
-	private void CloseCurrExtAttachmentSectionMenu() {}
+	private void CloseCurrExtAttachmentSectionMenu()
+	{
+		// This can run with no section open (from OnDisable), so -1 must not be used as an index.
+		if (this.activeExtAttachSectionMenuIndex >= 0)
+		{
+			this.CheckAndDisableAllOnDisplayNotInstalledAttachs();
+			this.allExtAttachSectionsMenus[this.activeExtAttachSectionMenuIndex].SetActive(false);
+		}
+		this.activeExtAttachSectionMenuIndex = -1;
+		this.SetBuyAndInstallButts(0);
+		this.ChangeMainMenuStatus(true);
+	}
 
-	private void GetInstalledAttachsIndexesInThisSection() {}
+	private void GetInstalledAttachsIndexesInThisSection()
+	{
+		// A section shows one attachment at a time, at first the installed one (-1 when there is none).
+		this.currOnDisplayAttachIndex = System.Array.IndexOf(this.extAttachmentsStatus[this.activeExtAttachSectionMenuIndex], 1);
+		if (this.currOnDisplayAttachIndex != -1)
+		{
+			this.ChangeMainExtAttachButtStatus(this.currOnDisplayAttachIndex, false);
+		}
+		this.allExtAttachsTotalPrice = 0;
+		this.allExtAttachsTotalPriceText.text = "0";
+	}
 
-	private void ChangeAllOnDisplayExtAttachStatusRecordToPurchased() {}
+	private void ChangeAllOnDisplayExtAttachStatusRecordToPurchased()
+	{
+		this.extAttachmentsStatus[this.activeExtAttachSectionMenuIndex][this.currOnDisplayAttachIndex] = -1;
+	}
 
-	private void ChangeAllOnDisplayExtAttachStatusRecordToInstalled() {}
+	private void ChangeAllOnDisplayExtAttachStatusRecordToInstalled()
+	{
+		this.extAttachmentsStatus[this.activeExtAttachSectionMenuIndex][this.currOnDisplayAttachIndex] = 1;
+	}
 
-	private void ChangeRecordForInstalledMainAttachmentToPurchased() {}
+	private void ChangeRecordForInstalledMainAttachmentToPurchased()
+	{
+		int installedAttachIndex = System.Array.IndexOf(this.extAttachmentsStatus[this.activeExtAttachSectionMenuIndex], 1);
+		if (installedAttachIndex != -1)
+		{
+			this.extAttachmentsStatus[this.activeExtAttachSectionMenuIndex][installedAttachIndex] = -1;
+		}
+	}
 
-	private void ShowNewExtAttachment(int newAttachmentIndex) {}
+	private void ShowNewExtAttachment(int newAttachmentIndex)
+	{
+		if (this.currOnDisplayAttachIndex != -1)
+		{
+			this.ChangeMainExtAttachButtStatus(this.currOnDisplayAttachIndex, true);
+			this.AddOrRemoveExtAttachPrice(this.currOnDisplayAttachIndex, -1);
+			this.selectedVehicleAttachScript.DoExteriorAttachmentForTrailers(this.activeExtAttachSectionMenuIndex, this.currOnDisplayAttachIndex, false);
+		}
+		this.currOnDisplayAttachIndex = newAttachmentIndex;
+		this.ChangeMainExtAttachButtStatus(newAttachmentIndex, false);
+		this.AddOrRemoveExtAttachPrice(newAttachmentIndex, 1);
+		this.selectedVehicleAttachScript.DoExteriorAttachmentForTrailers(this.activeExtAttachSectionMenuIndex, newAttachmentIndex, true);
+		// Not bought: buy. Bought: install. Installed: neither.
+		int attachStatus = this.extAttachmentsStatus[this.activeExtAttachSectionMenuIndex][newAttachmentIndex];
+		this.SetBuyAndInstallButts(attachStatus == 0 ? 1 : (attachStatus == -1 ? 2 : 0));
+	}
 
-	private void ChangeMainExtAttachButtStatus(int attachmentIndexToCheck, bool newStaus) {}
+	private void ChangeMainExtAttachButtStatus(int attachmentIndexToCheck, bool newStaus)
+	{
+		this.allExtMainAttachsButts[this.activeExtAttachSectionMenuIndex][attachmentIndexToCheck].interactable = newStaus;
+	}
 
-	private void AddOrRemoveExtAttachPrice(int attachmentIndexToCheck, int addOrRemoveFactor) {}
+	private void AddOrRemoveExtAttachPrice(int attachmentIndexToCheck, int addOrRemoveFactor)
+	{
+		// Only an attachment not bought yet counts in the total.
+		if (this.extAttachmentsStatus[this.activeExtAttachSectionMenuIndex][attachmentIndexToCheck] == 0)
+		{
+			this.allExtAttachsTotalPrice += addOrRemoveFactor * this.allExtMainAttachsPrices[this.activeExtAttachSectionMenuIndex][attachmentIndexToCheck];
+			this.allExtAttachsTotalPriceText.text = this.allExtAttachsTotalPrice.ToString();
+			this.attachsPriceAndAttachedSounds[0].Play();
+		}
+	}
 
-	private void CheckAndDisableAllOnDisplayNotInstalledAttachs() {}
+	private void CheckAndDisableAllOnDisplayNotInstalledAttachs()
+	{
+		if (this.currOnDisplayAttachIndex != -1)
+		{
+			this.ChangeMainExtAttachButtStatus(this.currOnDisplayAttachIndex, true);
+		}
+		this.selectedVehicleAttachScript.EnableInstalledExtAttachmentsInThisSection(this.activeExtAttachSectionMenuIndex, null, this.extAttachmentsStatus[this.activeExtAttachSectionMenuIndex]);
+		this.currOnDisplayAttachIndex = -1;
+		this.allExtAttachsTotalPrice = 0;
+		this.allExtAttachsTotalPriceText.text = "0";
+	}
 
-	private void BuyExtAttachment() {}
+	private void BuyExtAttachment()
+	{
+		if (MyGameManager.instance.playerCash < this.allExtAttachsTotalPrice)
+		{
+			this.RejectPurchaseMenu.SetActive(true);
+			return;
+		}
+		MyGameManager.instance.AddRemoveCash(-this.allExtAttachsTotalPrice);
+		MyGameManager.instance.SavePlayerCashAndFile();
+		this.ChangeAllOnDisplayExtAttachStatusRecordToPurchased();
+		SaveLoadSystem.SaveVehicleFile(this.customizationSceneManagerScript.currOnDisplayVehicleFile);
+		this.allExtAttachsTotalPrice = 0;
+		this.allExtAttachsTotalPriceText.text = "0";
+		this.attachsPriceAndAttachedSounds[1].Play();
+		this.SetBuyAndInstallButts(2);
+	}
 
-	private void InstallExtAttachment() {}
+	private void InstallExtAttachment()
+	{
+		this.ChangeRecordForInstalledMainAttachmentToPurchased();
+		this.ChangeAllOnDisplayExtAttachStatusRecordToInstalled();
+		SaveLoadSystem.SaveVehicleFile(this.selectedVehicleAttachScript.UpdateAllCurrAppliedColoursInRecord(this.customizationSceneManagerScript.currOnDisplayVehicleFile));
+		this.attachsPriceAndAttachedSounds[1].Play();
+		this.SetBuyAndInstallButts(0);
+	}
 
-	private void SetBuyAndInstallButts(int ShowBuyInstallStatus) {}
+	private void SetBuyAndInstallButts(int ShowBuyInstallStatus)
+	{
+		this.BuyInstallButton[0].gameObject.SetActive(ShowBuyInstallStatus == 1);
+		this.BuyInstallButton[1].gameObject.SetActive(ShowBuyInstallStatus == 2);
+	}
 
-	private void GetAllMats() {}
+	private void GetAllMats()
+	{
+		this.allExtMats = this.selectedVehicleAttachScript.trailerExtMixMats;
+	}
 
-	private void ChangeColMenuStatus(bool newStatus) {}
+	private void ChangeColMenuStatus(bool newStatus)
+	{
+		this.attachmentsColourMenu.SetActive(newStatus);
+	}
 
-	private void SupplyNewMatForLightsAttachs() {}
+	private void SupplyNewMatForLightsAttachs()
+	{
+		// The lights of the attachment on display take the colour, glowing.
+		GameObject shownAttachment = this.selectedVehicleAttachScript.trailersExtAttachments[this.activeExtAttachSectionMenuIndex][this.currOnDisplayAttachIndex];
+		this.ChangeColMenuStatus(true);
+		this.attachmentsColourMenuScript.ResetTheColourPicker(shownAttachment.GetComponentInChildren<Renderer>(true).sharedMaterial, 1, false, true, shownAttachment.GetComponentsInChildren<Light>(true), null);
+	}
 
-	private void OpenBodyChasisColOrSkinMenu(int buttonIndex) {}
+	private void OpenBodyChasisColOrSkinMenu(int buttonIndex)
+	{
+		// A button a body and chassis material, then one for the lights of the attachment on display.
+		if (buttonIndex >= this.allExtMats.Length)
+		{
+			this.SupplyNewMatForLightsAttachs();
+			return;
+		}
+		this.ChangeColMenuStatus(true);
+		this.attachmentsColourMenuScript.ResetTheColourPicker(this.allExtMats[buttonIndex], 0, true, true, null, null);
+	}
 
 	[SerializeField]
 	private GameObject allExtAttachsMainMenu;

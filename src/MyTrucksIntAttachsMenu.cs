@@ -17,6 +17,7 @@ public class MyTrucksIntAttachsMenu : MonoBehaviour
 
 	private void OnEnable()
 	{
+		this.selectedVehicleAttachScript = this.customizationSceneManagerScript.currOnDisplayVehicle.GetComponentInChildren<MyVehicleActiveAttachments>();
 		this.ChangeMainMenuStatus(true);
 		// This runs on every enable, so the previewed attachment in each section starts as the one
 		// currently installed on the truck.
@@ -28,6 +29,27 @@ public class MyTrucksIntAttachsMenu : MonoBehaviour
 		this.ResetTempRecordArrays();
 		this.GetMatsForIntAttachMenus();
 		this.GetAllIntAttachsButtsAndPrices();
+		for (int i = 0; i < 2; i++)
+		{
+			int sectionIndex = i;
+			this.allIntAttachSectionsMenusButts[i].onClick.AddListener(delegate()
+			{
+				this.OpenNewIntAttachmentSectionMenu(sectionIndex);
+			});
+			for (int j = 0; j < this.allIntAttachsButts[i].Length; j++)
+			{
+				int attachIndex = j;
+				if (this.allIntAttachsButts[i][j] != null)
+				{
+					this.allIntAttachsButts[i][j].onClick.AddListener(delegate()
+					{
+						this.ShowNewAttachment(attachIndex);
+					});
+				}
+			}
+			// The section menus are open in the scene until their buttons are counted.
+			this.allIntAttachSectionsMenus[i].SetActive(false);
+		}
 		// Buttons 0 and 1 apply their material straight away. Button 2 opens the colour menu
 		// instead, and the colour menu applies the material later.
 		this.steerWheelMatChangeButts[0].onClick.AddListener(delegate()
@@ -70,6 +92,9 @@ public class MyTrucksIntAttachsMenu : MonoBehaviour
 		// This can run with no section open (from OnDisable), so -1 must not be used as an index.
 		if (this.activeIntAttachMenuIndex >= 0)
 		{
+			// A previewed attachment that was not installed gives way to the installed one again.
+			this.ChangeIntAttachSubMenuButtStatus(1, true);
+			this.customizationSceneManagerScript.SetInsIntAttachMesh(this.activeIntAttachMenuIndex, this.installedAttachIndexFromEachSection[this.activeIntAttachMenuIndex]);
 			this.allIntAttachSectionsMenus[this.activeIntAttachMenuIndex].SetActive(false);
 		}
 		this.activeIntAttachMenuIndex = -1;
@@ -81,6 +106,7 @@ public class MyTrucksIntAttachsMenu : MonoBehaviour
 		this.onDisplayAttachIndexesFromEachSection = new int[2];
 		this.onDisplayAttachIndexesFromEachSection[0] = this.selectedVehicleAttachScript.NumOfInstalledIntAttachInEachIntAttachSelection[0].GetComponentInChildren<MyInstalledAttachment>().IndexOflDBAttachment;
 		this.onDisplayAttachIndexesFromEachSection[1] = this.selectedVehicleAttachScript.NumOfInstalledIntAttachInEachIntAttachSelection[1].GetComponentInChildren<MyInstalledAttachment>().IndexOflDBAttachment;
+		this.installedAttachIndexFromEachSection = (int[])this.onDisplayAttachIndexesFromEachSection.Clone();
 		// Renderer.materials hands back this renderer's own material instances, not the shared
 		// assets.
 		this.truckAttachsSteerWheelsMats = this.parentMenusMangScript.Activenv_container.GetComponentInChildren<MRAssetRequest>().Attachs_var[3].GetComponentInChildren<MeshRenderer>().materials;
@@ -145,6 +171,8 @@ public class MyTrucksIntAttachsMenu : MonoBehaviour
 
 	private void ShowNewAttachment(int newAttachindex)
 	{
+		this.onDisplayAttachIndexesFromEachSection[this.activeIntAttachMenuIndex] = newAttachindex;
+		this.customizationSceneManagerScript.SetInsIntAttachMesh(this.activeIntAttachMenuIndex, newAttachindex);
 		// This compares the new index against both section slots of the installed array, not only
 		// the active section.
 		if (this.installedAttachIndexFromEachSection[0] == newAttachindex)
@@ -157,9 +185,14 @@ public class MyTrucksIntAttachsMenu : MonoBehaviour
 		}
 		else
 		{
-			this.ChangeIntAttachmentButtStatus(2, false);
+			this.ChangeIntAttachmentButtStatus(2, true);
 		}
 		this.EnableDisableButtons(0);
+		// An attachment that is not the installed one can be bought.
+		if (this.installedAttachIndexFromEachSection[this.activeIntAttachMenuIndex] != newAttachindex)
+		{
+			this.EnableDisableButtons(1);
+		}
 		// activeIntAttachMenuIndex must be 0 or 1 here. At -1 this line throws.
 		this.AttachmentPriceText.text = this.allIntAttachsPrices[this.activeIntAttachMenuIndex][newAttachindex].ToString();
 		// These two calls only rebind the buy and install buttons. Nothing is bought or installed
@@ -207,15 +240,21 @@ public class MyTrucksIntAttachsMenu : MonoBehaviour
 		buyAttachBtn.onClick.RemoveAllListeners();
 		buyAttachBtn.onClick.AddListener(delegate()
 		{
+			// Both indices are read when the click happens, not when the listener is bound. Too
+			// little cash buys nothing and shows the reject menu.
+			if (!this.parentMenusMangScript.Activenv_container.GetComponentsInChildren<MyCurrencyData>()[2].TrySpendGems(this.allIntAttachsPrices[this.activeIntAttachMenuIndex][this.onDisplayAttachIndexesFromEachSection[this.activeIntAttachMenuIndex]]))
+			{
+				this.RejectPurchaseMenu.SetActive(true);
+				return;
+			}
 			buyAttachBtn.gameObject.SetActive(false);
-			// Both indices are read when the click happens, not when the listener is bound.
-			this.parentMenusMangScript.Activenv_container.GetComponentsInChildren<MyCurrencyData>()[2].TrySpendGems(this.allIntAttachsPrices[this.activeIntAttachMenuIndex][this.onDisplayAttachIndexesFromEachSection[this.activeIntAttachMenuIndex]]);
 			// The guard keeps a sound that is already playing from restarting.
 			if (!this.attachedSound.isPlaying)
 			{
 				this.attachedSound.Play();
 			}
 			this.InstallIntAttachment();
+			this.EnableDisableButtons(2);
 		});
 	}
 
@@ -231,6 +270,7 @@ public class MyTrucksIntAttachsMenu : MonoBehaviour
 			// place.
 			this.selectedVehicleAttachScript.NumOfInstalledIntAttachInEachIntAttachSelection[this.activeIntAttachMenuIndex].GetComponentInChildren<MyInstalledAttachment>().gameObject.SetActive(false);
 			this.selectedVehicleAttachScript.InstallIntAttachment(this.allIntAttachsPrices[this.activeIntAttachMenuIndex][this.onDisplayAttachIndexesFromEachSection[this.activeIntAttachMenuIndex]], this.onDisplayAttachIndexesFromEachSection[this.activeIntAttachMenuIndex]);
+			this.ChangeIntAttachSubMenuButtStatus(0, true);
 		});
 	}
 

@@ -3,12 +3,8 @@ using UnityEngine;
 /// <summary>
 /// Holds only data with default values; this class contains no logic.
 /// </summary>
-public class MyTurboSystem : MonoBehaviour
+public class MyTurboSystem : MyVehiclePart
 {
-    public int Price;
-
-    public float TotalLifeSpan;
-
     public float defaultTurboSpoolUpTime;
 
     public float defaultTurboPowerGainMultiplier;

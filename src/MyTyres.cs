@@ -1,11 +1,7 @@
 using UnityEngine;
 
-public class MyTyres : MonoBehaviour
+public class MyTyres : MyVehiclePart
 {
-    public int Price;
-
-    public float TotalLifeSpan;
-
     /// <summary>
     /// Unity serializes a reference to the texture asset, not its pixels.
     /// </summary>

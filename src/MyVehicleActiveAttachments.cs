@@ -6,6 +6,7 @@ using TMPro;
 using UnityEngine.AddressableAssets;
 using UnityEngine.ResourceManagement.AsyncOperations;
 using System.Linq;
+using System.Collections.Generic;
 using SImpleCarShow;
 
 /// <summary>
@@ -75,16 +76,59 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     [HideInInspector]public GameObject WinchObj; // winch object of the truck (nullable if truck doesnt have any)
     private int myTrailerIndex = -1; // -1 means no trailer is towed
     [HideInInspector]public MyVehicleActiveAttachments mybehaviourVehicleAttachsScript; // attachments script of the vehicle this trailer is connected to
+    private VehicleStatus myVehicleFile; // the record this vehicle was set up from, where an installed attachment is written
     
     void Awake()
     {
-       
+        itsATruck = GetComponentInParent<VehicleProfiles>().vehicleType != MyGameManager.VehicleType.Trailer;
+        if (itsATruck)
+        {
+            myTruckVFScript = GetComponent<MyVehicleFunctions>();
+        }
+        else
+        {
+            myTrailerVFScript = GetComponentInChildren<MyTrailerFunctions>();
+        }
+        xtraTrailersScript = GetComponent<MyXtraTrailers>();
     }
 
 
+    /// <summary>
+    /// shows on this vehicle what its record holds: its attachments, rims, colours and skin
+    /// (a new record gets its empty attachment tables here, sized to this vehicle)
+    /// </summary>
     public void NormalSetup(VehicleStatus myVehicleFile)
     {
-      
+        this.myVehicleFile = myVehicleFile;
+        if (itsATruck)
+        {
+            GetTruckHeadAndFogLightsMats();
+            GetTruckBodyAndChasisMats();
+            GetTrucksIntAttachsAndMats();
+            GetTrucksExtAttachmentsAndMats();
+        }
+        else
+        {
+            GetTrailersExtAttachmentsAndMats();
+        }
+        GetAllRimsAndTyreArtsAttachmentsAndMats();
+
+        if (myVehicleFile.rimsAttachmentsStatus == null)
+        {
+            if (itsATruck)
+            {
+                myVehicleFile.trucksExtAttachmentsStatus = trucksExtAttachments.Select(c => c.Select(a => a.Select(p => new int[p.Length]).ToArray()).ToArray()).ToArray();
+                myVehicleFile.trucksIntAttachmentsStatus = trucksIntAttachments.Select(a => new int[a.Length]).ToArray();
+            }
+            else
+            {
+                myVehicleFile.trailersExtAttachmentsStatus = trailersExtAttachments.Select(a => new int[a.Length]).ToArray();
+            }
+            myVehicleFile.rimsAttachmentsStatus = new int[][] { new int[allRimsAttachments.Length], new int[allRimBoltsAttachments.Length], new int[allTyreArtsAttachments.Length] };
+        }
+
+        EnableActiveAttachments(myVehicleFile.trucksExtAttachmentsStatus, myVehicleFile.trucksIntAttachmentsStatus, myVehicleFile.trailersExtAttachmentsStatus, myVehicleFile.rimsAttachmentsStatus);
+        ApplyAllInstalledColoursToVehicle(myVehicleFile);
     }
 
     public void SpecialSetup()
@@ -99,7 +143,7 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     /// </summary>
     void GetTruckHeadAndFogLightsMats()
     {
-    
+        headAndFogLightsMats = GetSharedMatsCopies(new GameObject[] { transform.Find("--> HeadLights").gameObject });
     }
 
 
@@ -108,7 +152,8 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     /// </summary>
     void GetTruckBodyAndChasisMats()
     {
-        
+        bodyAndChasisMats = GetSharedMatsCopies(new GameObject[] { transform.Find("Body").gameObject });
+        defaultBodySkinTexture = (Texture2D)bodyAndChasisMats[0].mainTexture;
     }
 
 
@@ -117,7 +162,13 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     /// </summary>
     void GetTrucksIntAttachsAndMats()
     {
-      
+        // each section's attachments sit under one parent, the one shown there is the installed one
+        MyInstalledAttachment[] allIntAttachs = GetComponentsInChildren<MyInstalledAttachment>(true);
+        NumOfInstalledIntAttachInEachIntAttachSelection = allIntAttachs.Select(a => a.transform.parent.gameObject).Distinct().ToArray();
+        trucksIntAttachments = NumOfInstalledIntAttachInEachIntAttachSelection.Select(h => allIntAttachs.Where(a => a.transform.parent == h.transform).Select(a => a.gameObject).ToArray()).ToArray();
+        // the steering wheel's section (1) offers its wheel materials, the first one is on the wheel
+        truckDefaultSteerWheelMats = NumOfInstalledIntAttachInEachIntAttachSelection[1].GetComponent<Renderer>().sharedMaterials;
+        truckIntAttachMats = NumOfInstalledIntAttachInEachIntAttachSelection.Select(h => GetSharedMatsCopies(new GameObject[] { h })[0]).ToArray();
     }
 
 
@@ -126,7 +177,10 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     /// </summary>
     void GetTrucksExtAttachmentsAndMats()
     {
-        
+        // on a truck each attachment of a section is a category, whose children are its attachments, each at one point
+        MyExtTrailerAttachments.AttachmentSection[] allSections = GetComponent<MyExtTrailerAttachments>().allAttachmentSections;
+        trucksExtAttachments = allSections.Select(s => s.attachment.Select(c => c.Cast<Transform>().Select(a => new GameObject[] { a.gameObject }).ToArray()).ToArray()).ToArray();
+        truckExtAttachMats = trucksExtAttachments.Select(s => GetSharedMatsCopies(s.SelectMany(c => c).SelectMany(a => a))).ToArray();
     }
 
 
@@ -135,7 +189,13 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     /// </summary>
     void GetTrailersExtAttachmentsAndMats()
     {
-       
+        trailersExtAttachments = GetAttachmentsObjs(GetComponent<MyExtTrailerAttachments>().allAttachmentSections);
+        trailerExtMixMats = GetSharedMatsCopies(new GameObject[] { transform.Find("Body").gameObject });
+        defaultBodySkinTexture = (Texture2D)trailerExtMixMats[0].mainTexture;
+        if (xtraTrailersScript)
+        {
+            xtraTrailersScript.GetTrailersExtAttachmentsForXtraTrailers();
+        }
     }
 
 
@@ -144,7 +204,38 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     /// </summary>
     void GetAllRimsAndTyreArtsAttachmentsAndMats()
     {
-        
+        AttachmentOn_BoltsRims rimsAndBoltsScript = GetComponent<AttachmentOn_BoltsRims>();
+        allRimsAttachments = GetAttachmentsObjs(rimsAndBoltsScript.RimsAttachments);
+        allRimBoltsAttachments = GetAttachmentsObjs(rimsAndBoltsScript.rimBoltsAttachments);
+        allTyreArtsAttachments = GetAttachmentsObjs(rimsAndBoltsScript.tyreArtsAttachments);
+        allTyreSizeAttachments = GetAttachmentsObjs(GetComponent<TyreSizeChanger>().playerAttachmentSections);
+        allRimAndBoltsAndTyreArtMats = GetSharedMatsCopies(allRimsAttachments.Concat(allRimBoltsAttachments).Concat(allTyreArtsAttachments).SelectMany(a => a));
+        if (xtraTrailersScript)
+        {
+            xtraTrailersScript.GetAllRimsAndTyreArtsAttachmentsForXtraTrailers();
+        }
+    }
+
+
+    GameObject[][] GetAttachmentsObjs(MyExtTrailerAttachments.AttachmentSection[] allSections)
+    {
+        return allSections.Select(s => s.attachment.Select(t => t.gameObject).ToArray()).ToArray();
+    }
+
+
+    /// <summary>
+    /// one copy of each material on these objects, set on all of them, so a colour given to it shows on each object of this vehicle only
+    /// </summary>
+    Material[] GetSharedMatsCopies(IEnumerable<GameObject> allObjs)
+    {
+        Renderer[] allRends = allObjs.SelectMany(o => o.GetComponentsInChildren<Renderer>(true)).ToArray();
+        Material[] origMats = allRends.SelectMany(r => r.sharedMaterials).Distinct().ToArray();
+        Material[] matsCopies = origMats.Select(m => new Material(m)).ToArray();
+        foreach (Renderer rend in allRends)
+        {
+            rend.sharedMaterials = rend.sharedMaterials.Select(m => matsCopies[System.Array.IndexOf(origMats, m)]).ToArray();
+        }
+        return matsCopies;
     }
 
 
@@ -175,7 +266,37 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     void EnableActiveAttachments(int[][][][] trucksExtAttachmentsStatus, int[][] trucksIntAttachmentsStatus, 
         int[][] trailersExtAttachmentsStatus, int[][] savedRimsAttachmentsStatus)
     {
-       
+        if (itsATruck)
+        {
+            for (int i = 0; i < trucksExtAttachments.Length; i++)
+            {
+                EnableInstalledExtAttachmentsInThisSection(i, trucksExtAttachmentsStatus[i], null);
+            }
+            for (int i = 0; i < trucksIntAttachments.Length; i++)
+            {
+                EnableInstalledIntAttachmentsInThisSection(i, trucksIntAttachmentsStatus[i]);
+            }
+        }
+        else
+        {
+            for (int i = 0; i < trailersExtAttachments.Length; i++)
+            {
+                EnableInstalledExtAttachmentsInThisSection(i, null, trailersExtAttachmentsStatus[i]);
+            }
+        }
+
+        // rims, rim bolts and tyre arts show the one installed of each, the first one when none is
+        GameObject[][][] allWheelAttachments = { allRimsAttachments, allRimBoltsAttachments, allTyreArtsAttachments };
+        for (int i = 0; i < allWheelAttachments.Length; i++)
+        {
+            for (int j = 0; j < allWheelAttachments[i].Length; j++)
+            {
+                foreach (GameObject attachment in allWheelAttachments[i][j])
+                {
+                    attachment.SetActive(j == GetActiveAttachmentIndex(savedRimsAttachmentsStatus[i]));
+                }
+            }
+        }
     }
 
 
@@ -187,6 +308,13 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     int GetActiveAttachmentIndex(int[] savedValuesArray)
     {
         int activeAttachmentIndex = 0;
+        for (int i = 0; i < savedValuesArray.Length; i++)
+        {
+            if (savedValuesArray[i] == 1)
+            {
+                activeAttachmentIndex = i;
+            }
+        }
 
         return activeAttachmentIndex;
     }
@@ -199,7 +327,11 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     /// <param name="thisSectionIntAttachStatusForTrucks"></param>
     public void EnableInstalledIntAttachmentsInThisSection(int thisAttachSectionIndex, int[] thisSectionIntAttachStatusForTrucks)
     {
-      
+        int installedIndex = GetActiveAttachmentIndex(thisSectionIntAttachStatusForTrucks);
+        for (int i = 0; i < trucksIntAttachments[thisAttachSectionIndex].Length; i++)
+        {
+            DoInteriorAttachmentForTrucks(thisAttachSectionIndex, i, i == installedIndex);
+        }
     }
 
 
@@ -212,7 +344,26 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     /// <param name="thisSectionExtAttachStatusForTrailers"></param>
     public void EnableInstalledExtAttachmentsInThisSection(int thisAttachSectionIndex, int[][][] thisSectionExtAttachStatusForTrucks, int[] thisSectionExtAttachStatusForTrailers)
     {
-        
+        if (itsATruck)
+        {
+            for (int c = 0; c < thisSectionExtAttachStatusForTrucks.Length; c++)
+            {
+                for (int a = 0; a < thisSectionExtAttachStatusForTrucks[c].Length; a++)
+                {
+                    for (int p = 0; p < thisSectionExtAttachStatusForTrucks[c][a].Length; p++)
+                    {
+                        DoExteriorAttachmentForTrucks(thisAttachSectionIndex, new int[] { c, a, p }, thisSectionExtAttachStatusForTrucks[c][a][p] == 1);
+                    }
+                }
+            }
+        }
+        else
+        {
+            for (int a = 0; a < thisSectionExtAttachStatusForTrailers.Length; a++)
+            {
+                DoExteriorAttachmentForTrailers(thisAttachSectionIndex, a, thisSectionExtAttachStatusForTrailers[a] == 1);
+            }
+        }
     }
 
 
@@ -236,6 +387,57 @@ public class MyVehicleActiveAttachments: MonoBehaviour
         {
             ShowNewflagTexture();
         }
+
+        // the colours are written to the record all together, a record never saved keeps the shipped ones
+        if (myVehicleFile.allRimAndBoltsAndTyreArtCols == null)
+        {
+            return;
+        }
+        if (itsATruck)
+        {
+            SetMatsColours(bodyAndChasisMats, myVehicleFile.truckBodyAndChasisCols, myVehicleFile.truckBodyAndChasisColsFloats);
+            SetMatsColours(truckIntAttachMats, myVehicleFile.trucksIntAttachmentsCols, null);
+            for (int i = 0; i < truckExtAttachMats.Length; i++)
+            {
+                SetMatsColours(truckExtAttachMats[i], myVehicleFile.trucksExtAttachCols[i], myVehicleFile.trucksExtAttachColsFloats[i]);
+            }
+            SetMatsColours(headAndFogLightsMats, myVehicleFile.trucksHeadAndFogLightsEmmisionCols, null);
+            foreach (Material lightMat in headAndFogLightsMats)
+            {
+                lightMat.SetColor("_EmissionColor", GetEmmissionColWithOurIntensity(lightMat.color));
+            }
+        }
+        else
+        {
+            SetMatsColours(trailerExtMixMats, myVehicleFile.trailersMixMatsCols, new float[][] { myVehicleFile.trailerBodyColsFloats, myVehicleFile.trailerChasisColsFloats });
+        }
+        SetMatsColours(allRimAndBoltsAndTyreArtMats, myVehicleFile.allRimAndBoltsAndTyreArtCols, myVehicleFile.allRimAndBoltsAndTyreArtColsFloats);
+    }
+
+
+    void SetMatsColours(Material[] allMats, byte[][] allCols, float[][] allColsFloats)
+    {
+        for (int i = 0; i < allMats.Length; i++)
+        {
+            allMats[i].color = MyGameManager.instance.GetColourFromByteArray(allCols[i]);
+            if (allColsFloats != null && allColsFloats[i] != null)
+            {
+                allMats[i].SetFloat("_Metallic", allColsFloats[i][0]);
+                allMats[i].SetFloat("_Glossiness", allColsFloats[i][1]);
+            }
+        }
+    }
+
+
+    byte[][] GetMatsColours(Material[] allMats)
+    {
+        return allMats.Select(m => MyGameManager.instance.GetByteArrayFromColour(m.color)).ToArray();
+    }
+
+
+    float[][] GetMatsFloats(Material[] allMats)
+    {
+        return allMats.Select(m => new float[] { m.GetFloat("_Metallic"), m.GetFloat("_Glossiness") }).ToArray();
     }
 
 
@@ -244,7 +446,11 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     /// </summary>
     public void ChangeRimsAttachmentStatus(int prevRimsAttachmentIndex, int newRimsAttachmentIndex)
     {
-       
+        SwapShownAttachments(allRimsAttachments, prevRimsAttachmentIndex, newRimsAttachmentIndex);
+        if (xtraTrailersScript)
+        {
+            xtraTrailersScript.ChangeRimsAttachmentStatus(prevRimsAttachmentIndex, newRimsAttachmentIndex);
+        }
     }
 
     /// <summary>
@@ -252,7 +458,11 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     /// </summary>
     public void ChangeTyreArtAttachmentStatus(int prevAttachmentIndex, int newAttachmentIndex)
     {
-      
+        SwapShownAttachments(allTyreArtsAttachments, prevAttachmentIndex, newAttachmentIndex);
+        if (xtraTrailersScript)
+        {
+            xtraTrailersScript.ChangeTyreArtAttachmentStatus(prevAttachmentIndex, newAttachmentIndex);
+        }
     }
 
 
@@ -261,7 +471,24 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     /// </summary>
     public void ChangeRimBoltsAttachmentStatus(int prevAttachmentIndex, int newAttachmentIndex)
     {
-      
+        SwapShownAttachments(allRimBoltsAttachments, prevAttachmentIndex, newAttachmentIndex);
+        if (xtraTrailersScript)
+        {
+            xtraTrailersScript.ChangeRimBoltsAttachmentStatus(prevAttachmentIndex, newAttachmentIndex);
+        }
+    }
+
+
+    void SwapShownAttachments(GameObject[][] allAttachments, int prevAttachmentIndex, int newAttachmentIndex)
+    {
+        foreach (GameObject attachment in allAttachments[prevAttachmentIndex])
+        {
+            attachment.SetActive(false);
+        }
+        foreach (GameObject attachment in allAttachments[newAttachmentIndex])
+        {
+            attachment.SetActive(true);
+        }
     }
 
 
@@ -272,7 +499,10 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     /// <param name="newTexture"></param>
     public void ChangeTyres(UnityEngine.Texture newTexture)
     {
-     
+        foreach (Renderer tyreRend in allTyreSizeAttachments.SelectMany(a => a).SelectMany(t => t.GetComponentsInChildren<Renderer>(true)))
+        {
+            tyreRend.material.mainTexture = newTexture;
+        }
     }
 
 
@@ -283,7 +513,7 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     /// </summary>
     public void DoExteriorAttachmentForTrucks(int selectedAttachSectionIndex, int[] attachmentIndexesProfile, bool newStatus)
     {
-        
+        GetTruckAttachmentObjT(selectedAttachSectionIndex, attachmentIndexesProfile).gameObject.SetActive(newStatus);
     }
 
 
@@ -298,7 +528,7 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     /// <param name="newStatus"></param>
     public void DoInteriorAttachmentForTrucks(int selectedAttachSectionIndex, int attachmentIndex, bool newStatus)
     {
-        
+        trucksIntAttachments[selectedAttachSectionIndex][attachmentIndex].SetActive(newStatus);
     }
 
     /// <summary>
@@ -306,6 +536,18 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     /// </summary>
     public void InstallIntAttachment(int attachmentPrice, int attachmentIndex)
     {
+        // the open section is the one whose installed attachment the menu has just hidden
+        for (int i = 0; i < NumOfInstalledIntAttachInEachIntAttachSelection.Length; i++)
+        {
+            if (NumOfInstalledIntAttachInEachIntAttachSelection[i].GetComponentInChildren<MyInstalledAttachment>() == null)
+            {
+                myVehicleFile.trucksIntAttachmentsStatus[i] = new int[trucksIntAttachments[i].Length];
+                myVehicleFile.trucksIntAttachmentsStatus[i][attachmentIndex] = 1;
+                EnableInstalledIntAttachmentsInThisSection(i, myVehicleFile.trucksIntAttachmentsStatus[i]);
+                SaveLoadSystem.SaveVehicleFile(UpdateAllCurrAppliedColoursInRecord(myVehicleFile));
+                return;
+            }
+        }
     }
 
 
@@ -317,7 +559,7 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     /// <returns></returns>
     public bool CheckIfThisAttachIsAFixedLightFromAdditionalAttachs(int activeAttachsectionIndex, int[] attachAddress)
     {
-        return false;
+        return GetTruckAttachmentObjT(activeAttachsectionIndex, attachAddress).GetComponentInChildren<Light>(true) != null;
     }
 
 
@@ -329,8 +571,7 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     /// <returns></returns>
     public Transform GetTruckAttachmentObjT(int activeAttachsectionIndex, int[] attachAddress)
     {
-        // Callers must check for null before moving the returned transform.
-        return null;
+        return trucksExtAttachments[activeAttachsectionIndex][attachAddress[0]][attachAddress[1]][attachAddress[2]].transform;
     }
 
     /// <summary>
@@ -342,8 +583,11 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     /// <param name="newStatus"></param>
     public void DoExteriorAttachmentForTrailers(int selectedAttachSectionIndex, int attachmentIndex, bool newStatus)
     {
-
-        
+        trailersExtAttachments[selectedAttachSectionIndex][attachmentIndex].SetActive(newStatus);
+        if (xtraTrailersScript)
+        {
+            xtraTrailersScript.DoExteriorAttachmentForTrailers(selectedAttachSectionIndex, attachmentIndex, newStatus);
+        }
     }
 
 
@@ -353,7 +597,14 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     /// <param name="NewTextureInBytes"></param>
     public void ShowNewBodySkinTexture(byte[] NewTextureInBytes)
     {
-       
+        if (NewTextureInBytes == null || NewTextureInBytes.Length == 0)
+        {
+            ClearCurrBodySkinTexture();
+            return;
+        }
+        currAppliedBodySkinTexture = new Texture2D(2, 2);
+        currAppliedBodySkinTexture.LoadImage(NewTextureInBytes);
+        (itsATruck ? bodyAndChasisMats : trailerExtMixMats)[0].mainTexture = currAppliedBodySkinTexture;
     }
 
 
@@ -362,7 +613,8 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     /// </summary>
     public void ClearCurrBodySkinTexture()
     {
-       
+        currAppliedBodySkinTexture = null;
+        (itsATruck ? bodyAndChasisMats : trailerExtMixMats)[0].mainTexture = defaultBodySkinTexture;
     }
 
 
@@ -371,7 +623,7 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     /// </summary>
     public void ShowNewflagTexture()
     {
-        
+        truckFlagMat.mainTexture = MyGameManager.instance.currFlagsSkinTexture;
     }
 
 
@@ -380,9 +632,8 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     /// </summary>
     Color GetEmmissionColWithOurIntensity(Color currentColor)
     {
-        // new Color() is zero in every channel, alpha included, so as an emission colour it adds
-        // no glow.
-        Color newCol = new Color();
+        // the lights glow at twice their colour
+        Color newCol = currentColor * 2f;
 
         return newCol;
     }
@@ -399,7 +650,25 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     public VehicleStatus UpdateAllCurrAppliedColoursInRecord(VehicleStatus newVehicleFile)
     {
         //#here we are updating all our current selectable values in their perfered variables
-        newVehicleFile.currChosenRimType = 0;
+        newVehicleFile.currChosenRimType = GetActiveAttachmentIndex(newVehicleFile.rimsAttachmentsStatus[0]);
+        if (itsATruck)
+        {
+            newVehicleFile.truckBodyAndChasisCols = GetMatsColours(bodyAndChasisMats);
+            newVehicleFile.truckBodyAndChasisColsFloats = GetMatsFloats(bodyAndChasisMats);
+            newVehicleFile.trucksIntAttachmentsCols = GetMatsColours(truckIntAttachMats);
+            newVehicleFile.trucksExtAttachCols = truckExtAttachMats.Select(GetMatsColours).ToArray();
+            newVehicleFile.trucksExtAttachColsFloats = truckExtAttachMats.Select(GetMatsFloats).ToArray();
+            newVehicleFile.trucksHeadAndFogLightsEmmisionCols = GetMatsColours(headAndFogLightsMats);
+        }
+        else
+        {
+            newVehicleFile.trailersMixMatsCols = GetMatsColours(trailerExtMixMats);
+            newVehicleFile.trailerBodyColsFloats = GetMatsFloats(trailerExtMixMats)[0];
+            newVehicleFile.trailerChasisColsFloats = GetMatsFloats(trailerExtMixMats)[1];
+        }
+        newVehicleFile.allRimAndBoltsAndTyreArtCols = GetMatsColours(allRimAndBoltsAndTyreArtMats);
+        newVehicleFile.allRimAndBoltsAndTyreArtColsFloats = GetMatsFloats(allRimAndBoltsAndTyreArtMats);
+        newVehicleFile.playerMadeBodySkinTexture = currAppliedBodySkinTexture == null ? null : currAppliedBodySkinTexture.EncodeToPNG();
        
         // Callers should keep the returned record, since it is the one that holds the updated
         // values.
@@ -430,6 +699,10 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     /// </summary>
     public void EqualiseIncomingSingleTruckAttachmentsToFile(PELLANOR.VehiclePhysics2.VehicleController thisVCScript, VehicleProfiles thisVPScript, int[][] trailersExtAttachmentsStatus)
     {
-
+        trailersExtAttachments = GetAttachmentsObjs(thisVPScript.GetComponent<MyExtTrailerAttachments>().allAttachmentSections);
+        for (int i = 0; i < trailersExtAttachments.Length; i++)
+        {
+            EnableInstalledExtAttachmentsInThisSection(i, null, trailersExtAttachmentsStatus[i]);
+        }
     }
 }

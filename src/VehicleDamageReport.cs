@@ -14,17 +14,27 @@ public class VehicleDamageReport : MonoBehaviour
 
     private void Awake()
     {
+        CloseMenuButton.onClick.AddListener(CloseThisMenu);
     }
 
     private void OnEnable()
     {
+        // The condition of each section's installed part, as the parts shop last worked it out.
+        float[] partsMilageLeftPercent = CustomizationSceneManager.instance.GetCurrOnDisplayVehicleProfileScript().vehiclePartsMilageLeftAtStartPercent;
+        for (int i = 0; i < PartConditionBar.Length; i++)
+        {
+            ShowPartCondition(i, partsMilageLeftPercent[i]);
+        }
     }
 
     private void ShowPartCondition(int SelectedPartIndex, float SelectedPartMilageLeftPercent)
     {
+        PartConditionBar[SelectedPartIndex].fillAmount = SelectedPartMilageLeftPercent / 100f;
+        PartConditionText[SelectedPartIndex].text = Mathf.RoundToInt(SelectedPartMilageLeftPercent) + "%";
     }
 
     private void CloseThisMenu()
     {
+        gameObject.SetActive(false);
     }
 }

@@ -209,6 +209,9 @@ namespace Start
             Obj("Environment", null, "EnviorenmentalSettings", "VehiclesManager");
             Obj("Jobs", null, "JobManager", "MyJobsOrganizer", "TestCalculateDistances");
             BuildJobsObjects(wiring, canvas);
+            // The job vehicles have the attachment slots that the garage's have.
+            foreach (VehicleProfiles jobVehicle in Host.AllObjects().First(g => g.name == "Prefabs").GetComponentsInChildren<VehicleProfiles>(true))
+                AddAttachmentSlots(jobVehicle.gameObject, jobVehicle.vehicleType != MyGameManager.VehicleType.Trailer);
             Obj("Navigation", null, "BoxCollider", "MyNavigationManager", "MyMinimapRoutes");
             Obj("MinimapCamera", null, "Camera", "MyMinimapCamera");
             Obj("Cameras", null, "MyCameraChanger");
@@ -375,7 +378,291 @@ namespace Start
             wiring.Set("CustomizationSceneManager.allShowPlayerCashTexts", (c, f) => cashTexts);
             wiring.Set("MyGameManager.allShowPlayerCashTexts", (c, f) => cashTexts);
             BuildGarageShowroom(wiring, canvas, mainMenu, menus);
+            BuildPartsAndAttachments(wiring, canvas, menus);
         }
+
+        /// <summary>A vehicle's attachment slots, as its prefab holds them: the body with its paint and shipped skin, the
+        /// wheels' rims, bolts and tyre arts (the first of each shown) and tyres; on a truck the head lights, the
+        /// exterior attachments in categories (roof, front) and the interior's dashboard and steering wheel, the
+        /// first of each shown; on a trailer its exterior attachments. Each attachment shows its name.</summary>
+        static void AddAttachmentSlots(GameObject vehicle, bool truck)
+        {
+            Transform root = vehicle.transform;
+            var allPaints = new System.Collections.Generic.Dictionary<string, Material>();
+            Renderer Painted(GameObject g, params string[] paints)
+            {
+                var rend = g.AddComponent<MeshRenderer>();
+                rend.sharedMaterials = paints.Select(p => allPaints.TryGetValue(p, out Material m) ? m : allPaints[p] = new Material((Shader)null) { name = p }).ToArray();
+                return rend;
+            }
+            GameObject Part(Transform parent, string text, bool shown, string paint)
+            {
+                GameObject part = Label(parent, text.Replace(" ", ""), text).gameObject;
+                Painted(part, paint);
+                part.SetActive(shown);
+                return part;
+            }
+            MyExtTrailerAttachments.AttachmentSection Section(params GameObject[] parts) { return new MyExtTrailerAttachments.AttachmentSection { attachment = parts.Select(p => p.transform).ToArray() }; }
+
+            vehicle.AddComponent<MyVehicleActiveAttachments>();
+            Transform body = root.Find("Body") ?? Obj("Body", root).transform;
+            Painted(body.gameObject, "BodyPaint", "ChassisPaint").sharedMaterials[0].mainTexture = new Texture2D(2, 2) { name = "ShippedSkin" };
+            Transform wheels = Obj("Wheels", root).transform;
+            var rims = vehicle.AddComponent<AttachmentOn_BoltsRims>();
+            rims.RimsAttachments = rimKinds.Select((n, i) => Section(Part(wheels, n + " rims", i == 0, "RimPaint"))).ToArray();
+            rims.rimBoltsAttachments = boltKinds.Select((n, i) => Section(Part(wheels, n + " bolts", i == 0, "BoltPaint"))).ToArray();
+            rims.tyreArtsAttachments = tyreArtKinds.Select((n, i) => Section(Part(wheels, n + " tyre art", i == 0, "TyreArtPaint"))).ToArray();
+            GameObject tyres = Obj("Tyres", wheels);
+            Painted(tyres, "TyreRubber");
+            vehicle.AddComponent<TyreSizeChanger>().playerAttachmentSections = new[] { Section(tyres) };
+
+            // A truck's exterior sections hold categories, one attachment of a category on at a time; a trailer's hold the attachments.
+            var ext = vehicle.AddComponent<MyExtTrailerAttachments>();
+            Transform extAttachments = Obj("ExtAttachments", root).transform;
+            if (!truck)
+            {
+                ext.allAttachmentSections = trailerExtAttachments.Select(s => Section(s.Value.Select(n => Part(extAttachments, n, false, s.Key + "Paint")).ToArray())).ToArray();
+                return;
+            }
+            ext.allAttachmentSections = truckExtAttachments.Select(s => Section(s.Value.Select(c =>
+            {
+                GameObject category = Obj(c.Key, extAttachments);
+                foreach (string n in c.Value) Part(category.transform, n, false, s.Key + "Paint");
+                return category;
+            }).ToArray())).ToArray();
+            SceneWiring.Child<Light>(extAttachments.Find("RoofLights/Beaconlights"), "BeaconLight");
+            Painted(Obj("--> HeadLights", root), "HeadLightGlass");
+            Transform interior = Obj("Interior", root).transform;
+            foreach (var section in truckIntAttachments)
+            {
+                GameObject holder = Obj(section.Key, interior);
+                Painted(holder, section.Key + "Paint", section.Key + "WoodPaint").sharedMaterials[1].color = new Color(0.5f, 0.3f, 0.1f);
+                for (int i = 0; i < section.Value.Length; i++)
+                    Part(holder.transform, section.Value[i], i == 0, section.Key + "Paint").AddComponent<MyInstalledAttachment>().IndexOflDBAttachment = i;
+            }
+        }
+
+        static readonly string[] rimKinds = { "Steel", "Chrome", "Gold" }, boltKinds = { "Plain", "Spiked" }, tyreArtKinds = { "Plain", "Flame" };
+        static readonly (string Key, (string Key, string[] Value)[] Value)[] truckExtAttachments =
+        {
+            ("Roof", new[] { ("RoofLights", new[] { "Light bar", "Beacon lights" }), ("SunVisors", new[] { "Sun visor" }) }),
+            ("Front", new[] { ("Bullbars", new[] { "Steel bullbar", "Chrome bullbar" }) }),
+        };
+        static readonly (string Key, string[] Value)[] trailerExtAttachments = { ("Skirts", new[] { "Side skirts", "Aero skirts" }), ("Lights", new[] { "Marker lights", "LED strips" }) };
+        static readonly (string Key, string[] Value)[] truckIntAttachments =
+        {
+            ("Dashboard", new[] { "Plain dashboard", "Wood dashboard", "Carbon dashboard" }), ("SteeringWheel", new[] { "Standard wheel", "Leather wheel", "Sport wheel" }),
+        };
+
+        /// <summary>The garage's parts shop and attachment menus for the vehicle on display: the parts menu opens the
+        /// parts shop (sections, parts, buy, install, condition, repair) and its damage report; the attachments menu
+        /// opens the rims, truck exterior, truck interior and trailer exterior menus, each with its buttons for the
+        /// vehicles' attachments and their prices. Too little cash opens the reject popup.</summary>
+        static void BuildPartsAndAttachments(SceneWiring wiring, GameObject canvas, GameObject[] menus)
+        {
+            foreach (GameObject vehicle in Host.AllObjects().Where(g => g.transform.parent == null && g.GetComponent<VehicleProfiles>() != null).ToList())
+                AddAttachmentSlots(vehicle, vehicle.GetComponent<VehicleProfiles>().thisVehicleType == 1);
+            GameObject reject = canvas.transform.Find("RejectPurchaseMenu").gameObject;
+            Label(reject.transform, "Title", "Not enough cash");
+            GameObject colourMenu = Obj("AttachmentsColourMenu", canvas.transform, "MyColourPicker");
+            colourMenu.SetActive(false);
+            Button Entry(Transform parent, string label, GameObject opens)
+            {
+                Button button = ButtonWithLabel(parent, label.Replace(" ", "") + "Button", label);
+                button.onClick.AddListener(() => opens.SetActive(true));
+                return button;
+            }
+            // A menu's own object, moved into the garage menu whose entry button opens it; its exit button closes it.
+            Transform Menu(string name, GameObject garageMenu, string entry, string exitParent = null)
+            {
+                Transform menu = canvas.transform.Find(name);
+                menu.SetParent(garageMenu.transform, false);
+                ButtonWithLabel(exitParent == null ? menu : SceneWiring.Child<Transform>(menu, exitParent), "Exit" + name, "Exit").onClick.AddListener(() => menu.gameObject.SetActive(false));
+                wiring.Set(name + ".RejectPurchaseMenu", (c, f) => reject);
+                wiring.Set(name + ".attachmentsColourMenu", (c, f) => colourMenu);
+                wiring.Set(name + ".attachmentsColourMenuScript", (c, f) => colourMenu.GetComponent(f.FieldType));
+                Entry(garageMenu.transform, entry, menu.gameObject);
+                return menu;
+            }
+            Button[] Buttons(Transform parent, params string[] labels) { return labels.Select(l => ButtonWithLabel(parent, l.Replace(" ", "") + "Button", l)).ToArray(); }
+            // Attachment buttons carry the library mark and their price.
+            Button Attachment(Transform parent, string label, int price)
+            {
+                Button button = ButtonWithLabel(parent, label.Replace(" ", "") + "Button", label);
+                button.gameObject.AddComponent<MyAttachmentsLibraryButton>();
+                button.gameObject.AddComponent<MyVehicleAttachment>().thisAttachmentPrice = price;
+                return button;
+            }
+            GameObject Panel(Transform parent, string name, bool shown) { GameObject g = Obj(name, parent); g.SetActive(shown); return g; }
+            int Price(int i) { return i * 1500; }
+
+            // The parts shop: a section a kind of part, two parts a section, the first one the vehicle's own.
+            Transform parts = Menu("MyPartsMenuManager", menus[3], "Parts Shop", "PartsSectionsMainMenu");
+            Transform partsMain = parts.Find("PartsSectionsMainMenu");
+            Button[] partSections = Buttons(partsMain, partKinds.Select(p => p.section).ToArray());
+            GameObject partsMenusParent = Obj("AllPartsMenus", parts);
+            GameObject[] partMenus = partKinds.Select(kind =>
+            {
+                GameObject menu = Panel(partsMenusParent.transform, kind.section + "Parts", false);
+                for (int i = 0; i < kind.parts.Length; i++)
+                {
+                    var part = (MyVehiclePart)ButtonWithLabel(menu.transform, kind.parts[i].Replace(" ", "") + "Button", kind.parts[i]).gameObject.AddComponent(SceneWiring.GameAssembly.GetType(kind.script));
+                    part.Price = 2000 + 4000 * i;
+                    part.TotalLifeSpan = 100000f;
+                    if (part is MyTyres tyre) tyre.thisTyreTexture = new Texture2D(2, 2) { name = kind.parts[i].Replace(" ", "") };
+                    if (part is MyHorn horn) horn.hornClip = (AudioClip)SceneWiring.Placeholder(typeof(AudioClip), null, kind.parts[i].Replace(" ", ""));
+                }
+                return menu;
+            }).ToArray();
+            Button[] partButtons = Buttons(partsMenusParent.transform, "Back to Parts", "Buy Part", "Install Part", "Test Horn");
+            Text partPrice = Label(partsMenusParent.transform, "PartPriceText", "");
+            GameObject condition = Panel(partsMenusParent.transform, "PartCondition", false);
+            Image conditionBar = SceneWiring.Child<Image>(condition.transform, "PartConditionBar");
+            Text conditionText = Label(condition.transform, "PartConditionText", "");
+            Button repair = ButtonWithLabel(condition.transform, "RepairPartButton", "Repair");
+            partsMenusParent.SetActive(false);
+            GameObject repairMenu = Panel(canvas.transform, "RepairPartMenu", false);
+            Label(repairMenu.transform, "Title", "Repair this part for");
+            Text repairCost = Label(repairMenu.transform, "RepairCostText", ""), repairCash = Label(repairMenu.transform, "PlayerCashText", "");
+            Button[] repairButtons = Buttons(repairMenu.transform, "Confirm Repair", "Cancel Repair").Prepend(repair).ToArray();
+            wiring.Set("MyPartsMenuManager.allPartSectionMenuButts", (c, f) => partSections);
+            wiring.Set("MyPartsMenuManager.allPartsMenusParentObj", (c, f) => partsMenusParent);
+            wiring.Set("MyPartsMenuManager.allPartsMenus", (c, f) => partMenus);
+            wiring.Set("MyPartsMenuManager.partsSectionsMainMenu", (c, f) => partsMain.gameObject);
+            wiring.Set("MyPartsMenuManager.closeCurrSectionMenuButt", (c, f) => partButtons[0]);
+            wiring.Set("MyPartsMenuManager.BuyInstallButton", (c, f) => new[] { partButtons[1], partButtons[2] });
+            wiring.Set("MyPartsMenuManager.testHorButton", (c, f) => partButtons[3]);
+            wiring.Set("MyPartsMenuManager.partPriceText", (c, f) => partPrice);
+            wiring.Set("MyPartsMenuManager.PartConditionItemsObj", (c, f) => condition);
+            wiring.Set("MyPartsMenuManager.PartConditionBar", (c, f) => conditionBar);
+            wiring.Set("MyPartsMenuManager.PartConditionText", (c, f) => conditionText);
+            wiring.Set("MyPartsMenuManager.repairPartMsgObj", (c, f) => repairMenu);
+            wiring.Set("MyPartsMenuManager.repairPartMenuButts", (c, f) => repairButtons);
+            wiring.Set("MyPartsMenuManager.RepairCostText", (c, f) => repairCost);
+            wiring.Set("MyPartsMenuManager.PlayerCashText", (c, f) => repairCash);
+            // The damage report, opened from the parts shop: a bar and a text a section.
+            Transform report = canvas.transform.Find("VehicleDamageReport");
+            Label(report, "Title", "Damage Report");
+            Image[] reportBars = partKinds.Select(p => SceneWiring.Child<Image>(report, p.section + "ConditionBar")).ToArray();
+            Text[] reportTexts = partKinds.Select(p => Label(SceneWiring.Child<Transform>(report, p.section + "Condition"), "Text", "")).ToArray();
+            Button closeReport = ButtonWithLabel(report, "CloseDamageReportButton", "Close Report");
+            Entry(partsMain, "Damage Report", report.gameObject);
+            wiring.Set("VehicleDamageReport.PartConditionBar", (c, f) => reportBars);
+            wiring.Set("VehicleDamageReport.PartConditionText", (c, f) => reportTexts);
+            wiring.Set("VehicleDamageReport.CloseMenuButton", (c, f) => closeReport);
+
+            // The attachment libraries' container: the asset requests (the fourth a steering wheel's with its materials), and
+            // three libraries with their currency, the third holding the interior attachments and their prices.
+            menus[5].AddComponent<MyVehiclesAttachsMenusManager>();
+            GameObject libraries = Obj("AttachmentsLibraries", null, "MRAssetRequest");
+            GameObject[] assets = Enumerable.Range(0, 4).Select(i => Obj("AttachsAsset" + i, libraries.transform)).ToArray();
+            assets[3].AddComponent<MeshRenderer>().sharedMaterials = new[] { new Material((Shader)null) { name = "FireExWheelPaint" } };
+            GameObject[] allLibraries = Enumerable.Range(0, 3).Select(l => Obj("Library" + l, libraries.transform, "MyTruckAttachmentsLibrary", "MyCurrencyData")).ToArray();
+            allLibraries[2].GetComponent<MyTruckAttachmentsLibrary>().allIntAtatchsInLibrary = truckIntAttachments.Select(s => new MyTruckAttachmentsLibrary.IntAttachmentSection
+            {
+                intAttachmentSelection = s.Value.Select((n, i) => { var a = Obj(n.Replace(" ", ""), allLibraries[2].transform).AddComponent<MyVehicleAttachment>(); a.thisAttachmentPrice = Price(i); return a; }).ToArray(),
+            }).ToArray();
+            wiring.Set("MyVehiclesAttachsMenusManager.Activenv_container", (c, f) => libraries);
+            wiring.Set("MRAssetRequest.Attachs_var", (c, f) => assets);
+            wiring.Set("CustomizationSceneManager.truckInsuranceSchemes", (c, f) => Enumerable.Range(0, 4).Select(i => new CustomizationSceneManager.TruckInsuranceScheme
+            {
+                sectionInnOutMat = new[] { Color.black, new Color(0.5f, 0.3f, 0.1f), Color.red }.Select(col => new Material((Shader)null) { color = col }).ToArray(),
+            }).ToArray());
+
+            // The rims menu: rims, rim bolts and tyre arts, the first of each free; their colour buttons.
+            Transform rimsMenu = Menu("MyRimsAttachsMenuManager", menus[5], "Wheels");
+            Button[] rimTabs = Buttons(rimsMenu, "Rims", "Rim Bolts", "Tyre Arts");
+            GameObject[] rimLists = new[] { rimKinds.Select(n => n + " Rims"), boltKinds.Select(n => n + " Bolts"), tyreArtKinds.Select(n => n + " Tyre Art") }.Select((kinds, i) =>
+            {
+                GameObject list = Panel(rimsMenu, rimTabs[i].name.Replace("Button", "List"), false);
+                kinds.Select((n, k) => Attachment(list.transform, n, Price(k))).ToArray();
+                return list;
+            }).ToArray();
+            GameObject rimColours = Panel(rimsMenu, "RimColourButtons", false);
+            Button[] rimColourButtons = Buttons(rimColours.transform, "Rim Colour", "Bolt Colour", "Tyre Art Colour");
+            wiring.Set("MyRimsAttachsMenuManager.allRimSubMenusButts", (c, f) => rimTabs);
+            wiring.Set("MyRimsAttachsMenuManager.allRimSubMenus", (c, f) => rimLists);
+            wiring.Set("MyRimsAttachsMenuManager.rimsMatChangeButtsObj", (c, f) => rimColours);
+            wiring.Set("MyRimsAttachsMenuManager.rimsMatChangeButts", (c, f) => rimColourButtons);
+            wiring.Set("MyRimsAttachsMenuManager.BuyInstallButton", (c, f) => Buttons(rimsMenu, "Buy Rims", "Install Rims"));
+            wiring.Set("MyRimsAttachsMenuManager.AttachmentPriceText", (c, f) => Label(rimsMenu, "RimsPriceText", ""));
+
+            // The truck's exterior: a section menu a section, its buttons grouped by category; body, chassis and flag buttons.
+            Transform extMenu = Menu("MyTrucksExtAttachsMenu", menus[5], "Exterior", "ExtUniversalButtons");
+            GameObject extMain = Obj("ExtMainMenu", extMenu);
+            Button[] extSections = Buttons(extMain.transform, truckExtAttachments.Select(s => s.Key + " Attachments").ToArray());
+            GameObject[] extSectionMenus = truckExtAttachments.Select(s =>
+            {
+                GameObject menu = Panel(extMenu, s.Key + "AttachmentsMenu", false);
+                foreach (var category in s.Value) category.Value.Select((n, i) => Attachment(Obj(category.Key, menu.transform).transform, UpperFirst(n), Price(i + 1))).ToArray();
+                return menu;
+            }).ToArray();
+            GameObject extColours = Panel(extMenu, "ExtAttachmentColourButtons", false);
+            wiring.Set("MyTrucksExtAttachsMenu.allExtAttachsMainMenu", (c, f) => extMain);
+            wiring.Set("MyTrucksExtAttachsMenu.universalButtsObj", (c, f) => extMenu.Find("ExtUniversalButtons").gameObject);
+            wiring.Set("MyTrucksExtAttachsMenu.allExtAttachSectionsMenusButts", (c, f) => extSections);
+            wiring.Set("MyTrucksExtAttachsMenu.allExtAttachSectionsMenus", (c, f) => extSectionMenus);
+            wiring.Set("MyTrucksExtAttachsMenu.closeCurrSectionMenuButt", (c, f) => ButtonWithLabel(extMenu, "CloseExtSectionButton", "Back to Sections"));
+            wiring.Set("MyTrucksExtAttachsMenu.bodyChasisMatsColAndSkinMenuButts", (c, f) => Buttons(extMain.transform, "Body Colour", "Chassis Colour"));
+            wiring.Set("MyTrucksExtAttachsMenu.loadFlagsTexButton", (c, f) => ButtonWithLabel(extMain.transform, "LoadFlagsButton", "Load Flags"));
+            wiring.Set("MyTrucksExtAttachsMenu.additionalAttachsMatsChangeSelectionButtsObj", (c, f) => extColours);
+            wiring.Set("MyTrucksExtAttachsMenu.additionalAttachMatsChangeSelectionButts", (c, f) => Buttons(extColours.transform, "Attachment Colour"));
+            wiring.Set("MyTrucksExtAttachsMenu.BuyInstallButton", (c, f) => Buttons(extMenu, "Buy Attachments", "Install Attachments"));
+            wiring.Set("MyTrucksExtAttachsMenu.allExtAttachsTotalPriceText", (c, f) => Label(extMenu, "ExtTotalPriceText", "0"));
+
+            // The truck's interior: the dashboard and steering wheel sections, open in the scene until their buttons are
+            // counted; the steering wheel's material buttons in its section.
+            Transform intMenu = Menu("MyTrucksIntAttachsMenu", menus[5], "Interior", "IntUniversalButtons");
+            GameObject intMain = Obj("IntMainMenu", intMenu);
+            Button[] intSections = Buttons(intMain.transform, "Dashboard", "Steering Wheel");
+            GameObject[] intSectionMenus = truckIntAttachments.Select(s =>
+            {
+                GameObject menu = Obj(s.Key + "AttachmentsMenu", intMenu);
+                s.Value.Select(n => Attachment(menu.transform, UpperFirst(n), 0)).ToArray();
+                return menu;
+            }).ToArray();
+            GameObject wheelMats = Obj("SteerWheelMaterials", intSectionMenus[1].transform);
+            Button[] wheelMatButtons = Buttons(wheelMats.transform, "Black Wheel", "Wood Wheel", "Red Wheel");
+            for (int i = 0; i < wheelMatButtons.Length; i++) wheelMatButtons[i].gameObject.AddComponent<MyMatChangeButton>().matIndex = i;
+            wiring.Set("MyTrucksIntAttachsMenu.allIntAttachsMainMenu", (c, f) => intMain);
+            wiring.Set("MyTrucksIntAttachsMenu.universalButtsObj", (c, f) => intMenu.Find("IntUniversalButtons").gameObject);
+            wiring.Set("MyTrucksIntAttachsMenu.allIntAttachSectionsMenusButts", (c, f) => intSections);
+            wiring.Set("MyTrucksIntAttachsMenu.allIntAttachSectionsMenus", (c, f) => intSectionMenus);
+            wiring.Set("MyTrucksIntAttachsMenu.closeCurrSectionMenuButt", (c, f) => ButtonWithLabel(intMenu, "CloseIntSectionButton", "Back to Interior"));
+            wiring.Set("MyTrucksIntAttachsMenu.steerWheelMatChangeButtsObj", (c, f) => wheelMats);
+            wiring.Set("MyTrucksIntAttachsMenu.steerWheelMatChangeButts", (c, f) => wheelMatButtons);
+            wiring.Set("MyTrucksIntAttachsMenu.BuyInstallButton", (c, f) => Buttons(intMenu, "Buy Interior", "Install Interior"));
+            wiring.Set("MyTrucksIntAttachsMenu.AttachmentPriceText", (c, f) => Label(intMenu, "IntPriceText", ""));
+
+            // The trailer's exterior: a section menu a section; the body and chassis colour buttons.
+            Transform trailerMenu = Menu("MyTrailersExtAttachsMenu", menus[5], "Trailer Exterior", "TrailerUniversalButtons");
+            GameObject trailerMain = Obj("TrailerExtMainMenu", trailerMenu);
+            Button[] trailerSections = Buttons(trailerMain.transform, trailerExtAttachments.Select(s => s.Key + " Section").ToArray());
+            GameObject[] trailerSectionMenus = trailerExtAttachments.Select(s =>
+            {
+                GameObject menu = Panel(trailerMenu, s.Key + "AttachmentsMenu", false);
+                s.Value.Select((n, i) => Attachment(menu.transform, UpperFirst(n), Price(i + 1))).ToArray();
+                return menu;
+            }).ToArray();
+            wiring.Set("MyTrailersExtAttachsMenu.allExtAttachsMainMenu", (c, f) => trailerMain);
+            wiring.Set("MyTrailersExtAttachsMenu.universalButtsObj", (c, f) => trailerMenu.Find("TrailerUniversalButtons").gameObject);
+            wiring.Set("MyTrailersExtAttachsMenu.allExtAttachSectionsMenusButts", (c, f) => trailerSections);
+            wiring.Set("MyTrailersExtAttachsMenu.allExtAttachSectionsMenus", (c, f) => trailerSectionMenus);
+            wiring.Set("MyTrailersExtAttachsMenu.closeCurrSectionMenuButt", (c, f) => ButtonWithLabel(trailerMenu, "CloseTrailerSectionButton", "Back to Trailer"));
+            wiring.Set("MyTrailersExtAttachsMenu.bodyChasisColAndSkinMenuButts", (c, f) => Buttons(trailerMain.transform, "Trailer Body Colour", "Trailer Chassis Colour"));
+            wiring.Set("MyTrailersExtAttachsMenu.BuyInstallButton", (c, f) => Buttons(trailerMenu, "Buy Trailer Attachment", "Install Trailer Attachment"));
+            wiring.Set("MyTrailersExtAttachsMenu.allExtAttachsTotalPriceText", (c, f) => Label(trailerMenu, "TrailerTotalPriceText", "0"));
+        }
+
+        static string UpperFirst(string s) { return System.Globalization.CultureInfo.InvariantCulture.TextInfo.ToTitleCase(s); }
+
+        static readonly (string section, string script, string[] parts)[] partKinds =
+        {
+            ("Engine", "MyEngine", new[] { "Stock Engine", "V8 Engine" }), ("Gearbox", "MyGearBox", new[] { "Stock Gearbox", "Race Gearbox" }),
+            ("Turbo", "MyTurboSystem", new[] { "Stock Turbo", "Twin Turbo" }), ("Battery", "MyBattery", new[] { "Stock Battery", "Heavy Battery" }),
+            ("Brakes", "MyBrakes", new[] { "Stock Brakes", "Disc Brakes" }), ("Tyres", "MyTyres", new[] { "Road Tyres", "Offroad Tyres" }),
+            ("Horn", "MyHorn", new[] { "Stock Horn", "Air Horn" }),
+        };
 
         /// <summary>The two garages' delivery bays, two for trucks and two for trailers each, which a new player's
         /// record lists; each bay records what stands in it. Both garages are in the garage scene.</summary>

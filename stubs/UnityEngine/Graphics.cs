@@ -35,6 +35,7 @@ namespace UnityEngine
         public Material(Material source) { shader = source.shader; name = source.name; foreach (var kv in source.props) props[kv.Key] = kv.Value; keywords.UnionWith(source.keywords); }
 
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
         T Get<T>(string key, T def) { return props.TryGetValue(key, out object v) && v is T t ? t : def; }
         static string Id(int id) { return "#" + id; }
@@ -91,6 +92,7 @@ namespace UnityEngine
             set { shared = (Material[])(value ?? new Material[0]).Clone(); instanced = true; }
         }
         public Material material { get { var m = materials; return m.Length > 0 ? m[0] : null; } set { materials = new[] { value }; } }
+        public Material sharedMaterial { get { return shared.Length > 0 ? shared[0] : null; } set { sharedMaterials = new[] { value }; } }
         public void SetPropertyBlock(MaterialPropertyBlock b) { block = b; }
         public void GetPropertyBlock(MaterialPropertyBlock b) { }
     }

@@ -426,8 +426,10 @@ namespace UnityEngine
                         var copy = (Array)arr.Clone();
                         for (int i = 0; i < copy.Length; i++)
                             if (copy.GetValue(i) is Object e && map.TryGetValue(e, out object ne)) copy.SetValue(ne, i);
+                            else if (IsSerializedByValue(copy.GetValue(i))) copy.SetValue(CopyByValue(copy.GetValue(i), map), i);
                         f.SetValue(target, copy);
                     }
+                    else if (IsSerializedByValue(v)) f.SetValue(target, CopyByValue(v, map));
                     else if (v is IList list && v.GetType().IsGenericType && !(v is Array))
                     {
                         var copy = (IList)Activator.CreateInstance(v.GetType());
@@ -435,6 +437,19 @@ namespace UnityEngine
                         f.SetValue(target, copy);
                     }
                 }
+        }
+
+        /// <summary>An object of one of the game's serializable classes, which a clone holds a copy of, as Unity's serializer gives it.</summary>
+        static bool IsSerializedByValue(object v)
+        {
+            return v != null && !(v is Object) && v.GetType().IsClass && v.GetType().Assembly != typeof(object).Assembly && v.GetType().IsDefined(typeof(SerializableAttribute), false);
+        }
+
+        static object CopyByValue(object v, Dictionary<object, object> map)
+        {
+            object copy = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(v, null);
+            Remap(copy, map);
+            return copy;
         }
 
         // ---------- scenes ----------
