@@ -594,7 +594,11 @@ namespace Start
             GameObject[] extSectionMenus = truckExtAttachments.Select(s =>
             {
                 GameObject menu = Panel(extMenu, s.Key + "AttachmentsMenu", false);
-                foreach (var category in s.Value) category.Value.Select((n, i) => Attachment(Obj(category.Key, menu.transform).transform, UpperFirst(n), Price(i + 1))).ToArray();
+                foreach (var category in s.Value)
+                {
+                    Transform buttons = Obj(category.Key, menu.transform).transform;
+                    category.Value.Select((n, i) => Attachment(buttons, UpperFirst(n), Price(i + 1))).ToArray();
+                }
                 return menu;
             }).ToArray();
             GameObject extColours = Panel(extMenu, "ExtAttachmentColourButtons", false);
