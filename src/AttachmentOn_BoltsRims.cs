@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Rim, rim-bolt and tyre-art attachment objects of a vehicle, one section per type.
+/// Rim, rim-bolt and tyre-art attachment objects of a vehicle, one section per kind of rim, bolt or tyre art.
 /// </summary>
 public class AttachmentOn_BoltsRims : MonoBehaviour
 {

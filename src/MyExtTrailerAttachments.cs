@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Exterior attachment objects of one trailer, one entry per attachment section.
+/// Exterior attachment objects of one trailer, one entry per attachment section; on a truck each entry of a
+/// section is a category, whose children are its attachments.
 /// </summary>
 public class MyExtTrailerAttachments : MonoBehaviour
 {

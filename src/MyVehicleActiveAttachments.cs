@@ -31,12 +31,12 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     /// prefab and stay empty until filled at runtime. Each level can have its own length, so check
     /// every index against the sub-array it reads.
     /// </summary>
-    [HideInInspector] public GameObject[][][][] trucksExtAttachments; // holds all attachment objects for each trucks, [trucks][attachsection][attachtype][attachmentitself]
+    [HideInInspector] public GameObject[][][][] trucksExtAttachments; // holds all attachment objects of this truck, [attachsection][attachtype][attachmentitself][attachpoint]
     /// <summary>
     /// This is a nested array too, so Unity does not save it with the prefab and it must be filled
     /// at runtime.
     /// </summary>
-    [HideInInspector] public GameObject[][] trailersExtAttachments; // holds all attachment objects for each trailer, [trailers][attachmentitself]
+    [HideInInspector] public GameObject[][] trailersExtAttachments; // holds all attachment objects of this trailer, [attachsection][attachmentitself]
     [HideInInspector] public Material[] bodyAndChasisMats; // holds the body and chasis mats, only for truck
     private Texture2D currAppliedBodySkinTexture; // after choosing our paint mats for truck body, we will show the currently applt texture on body mat
     private Texture2D defaultBodySkinTexture; // this is the default shipped skin texture we assign (what we normally use for garage trucks)
@@ -45,7 +45,7 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     /// </summary>
     [HideInInspector] public Material[][] truckExtAttachMats; // array to hold externalattach mats for trucks ^ , will be filled when game starts
     [SerializeField] private Material truckFlagMat; // will only work if we attached it is truck prefab (not trailer where this script usually is)
-    [HideInInspector] public GameObject[][] trucksIntAttachments; // holds all Interior attachment objects for each trucks, [trucks][attachsection][attachmentitself]
+    [HideInInspector] public GameObject[][] trucksIntAttachments; // holds all Interior attachment objects of this truck, [attachsection][attachmentitself]
     [HideInInspector] public Material[] truckIntAttachMats;
     [HideInInspector] public Material[] truckDefaultSteerWheelMats; // material of trucks steering wheels (selectable by player) every truck can have different ones like volvo, sisu etc
     [HideInInspector] public Material[] truckAttachsSteerWheelsMats; // material of trucks steering wheels for trucks with attachments on them (like big truck with fireEx on it)
@@ -153,7 +153,11 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     void GetTruckBodyAndChasisMats()
     {
         bodyAndChasisMats = GetSharedMatsCopies(new GameObject[] { transform.Find("Body").gameObject });
-        defaultBodySkinTexture = (Texture2D)bodyAndChasisMats[0].mainTexture;
+        // set up again, the vehicle may wear a skin by now
+        if (defaultBodySkinTexture == null)
+        {
+            defaultBodySkinTexture = (Texture2D)bodyAndChasisMats[0].mainTexture;
+        }
     }
 
 
@@ -191,7 +195,11 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     {
         trailersExtAttachments = GetAttachmentsObjs(GetComponent<MyExtTrailerAttachments>().allAttachmentSections);
         trailerExtMixMats = GetSharedMatsCopies(new GameObject[] { transform.Find("Body").gameObject });
-        defaultBodySkinTexture = (Texture2D)trailerExtMixMats[0].mainTexture;
+        // set up again, the vehicle may wear a skin by now
+        if (defaultBodySkinTexture == null)
+        {
+            defaultBodySkinTexture = (Texture2D)trailerExtMixMats[0].mainTexture;
+        }
         if (xtraTrailersScript)
         {
             xtraTrailersScript.GetTrailersExtAttachmentsForXtraTrailers();
@@ -246,22 +254,22 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     /// enable all active attachments on vehicles
     /// ([[ doesnt matter for trailers ]])
     ///
-    /// first trucksExtAttachmentsStatus array layer is for how many trucks we will enable new attachments on
-    /// second trucksExtAttachmentsStatus array layer is for how many sections of attachments each truck will have
-    /// third trucksExtAttachmentsStatus array layer is for how many categories of attachments each truck will have
-    /// fourth trucksExtAttachmentsStatus array layer is for what attachments are installed per category of attachments each truck will have
-    /// value of trucksExtAttachmentsStatus tells the status of each attachment they are representing (-1 means attachment is not installed, 1 means its installed)
+    /// first trucksExtAttachmentsStatus array layer is for how many sections of attachments the truck will have
+    /// second trucksExtAttachmentsStatus array layer is for how many categories of attachments each section will have
+    /// third trucksExtAttachmentsStatus array layer is for what attachments are installed per category of attachments
+    /// fourth trucksExtAttachmentsStatus array layer is for the points each attachment can sit on
+    /// value of trucksExtAttachmentsStatus tells the status of each attachment they are representing (0 means attachment is not bought, -1 means its bought and not installed, 1 means its installed)
     ///
-    /// first trucksIntAttachmentsStatus array layer is for how many trucks we will enable new attachments on, following the layer above
-    /// second trucksIntAttachmentsStatus array layer is for what attachments are installed for a single category of interior attachment (up to 2 only)
-    /// integer of trucksIntAttachmentsStatus tells the status of each attachment they are representing (-1 means attachment is not installed, 1 means its installed)
+    /// first trucksIntAttachmentsStatus array layer is for the sections of interior attachment (up to 2 only)
+    /// second trucksIntAttachmentsStatus array layer is for what attachment is installed in that section
+    /// integer of trucksIntAttachmentsStatus tells the status of each attachment they are representing (1 means its installed)
     ///
-    /// first savedRimsAttachmentStatus array layer is for how many trucks we will enable new rims on
-    /// second savedRimsAttachmentStatus array layer is for the selected rim for that truck (one attachment can be selected only) integer gives the index of rim attachment object
+    /// first savedRimsAttachmentStatus array layer is for the rims, the rim bolts and the tyre arts
+    /// second savedRimsAttachmentStatus array layer is for each of their attachments (one of each can be installed only, 1 marks it)
     /// </summary>
     /// <param name="trucksExtAttachmentsStatus"></param>
     /// <param name="trucksIntAttachmentsStatus"></param>
-    /// <param name="trailersExtAttachmentsStatus"> trailerArray,rimsection,attachmentindex </param>
+    /// <param name="trailersExtAttachmentsStatus"> attachsection,attachmentindex </param>
     /// <param name="savedRimsAttachmentsStatus"></param>
     void EnableActiveAttachments(int[][][][] trucksExtAttachmentsStatus, int[][] trucksIntAttachmentsStatus, 
         int[][] trailersExtAttachmentsStatus, int[][] savedRimsAttachmentsStatus)

@@ -656,6 +656,9 @@ namespace Start
             wiring.Set("MyTrailersExtAttachsMenu.bodyChasisColAndSkinMenuButts", (c, f) => Buttons(trailerMain.transform, "Trailer Body Colour", "Trailer Chassis Colour"));
             wiring.Set("MyTrailersExtAttachsMenu.BuyInstallButton", (c, f) => Buttons(trailerMenu, "Buy Trailer Attachment", "Install Trailer Attachment"));
             wiring.Set("MyTrailersExtAttachsMenu.allExtAttachsTotalPriceText", (c, f) => Label(trailerMenu, "TrailerTotalPriceText", "0"));
+            // No vehicle is on display until the garage shows one.
+            wiring.Set("CustomizationSceneManager.currOnDisplayVehicle", (c, f) => null);
+            wiring.Set("MyVehiclesAttachsMenusManager.allAttachsMenusButts", (c, f) => menus[5].transform.Cast<Transform>().Select(t => t.GetComponent<Button>()).Where(b => b != null).ToArray());
         }
 
         static string UpperFirst(string s) { return System.Globalization.CultureInfo.InvariantCulture.TextInfo.ToTitleCase(s); }

@@ -179,6 +179,8 @@ namespace Tests
         {
             BuyAVehicleInTheGarage(20000, true);
             Click("AttachmentsMenuButton");
+            // A trailer is offered the wheels and the trailer's exterior, not the truck's menus.
+            Assert.Equal(new[] { true, false, false, true }, GameObject.Find("Canvas/AttachmentsMenu").GetComponentsInChildren<Button>().Take(4).Select(b => b.interactable));
             Click("Trailer Exterior");
             Click("Lights Section");
             Click("LED Strips");
