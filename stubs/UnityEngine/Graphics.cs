@@ -92,6 +92,7 @@ namespace UnityEngine
             set { shared = (Material[])(value ?? new Material[0]).Clone(); instanced = true; }
         }
         public Material material { get { var m = materials; return m.Length > 0 ? m[0] : null; } set { materials = new[] { value }; } }
+        public Material sharedMaterial { get { return shared.Length > 0 ? shared[0] : null; } set { sharedMaterials = new[] { value }; } }
         public void SetPropertyBlock(MaterialPropertyBlock b) { block = b; }
         public void GetPropertyBlock(MaterialPropertyBlock b) { }
     }
