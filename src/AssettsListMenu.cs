@@ -41,6 +41,7 @@ public class AssettsListMenu : MonoBehaviour
 			if (MyGameManager.myGameManagerinstance.GetOwnedValue(x + myGameMangScript.GetTotItemsLastIndex(thisListTypeIndex) + 1) == true)
 			{
 				ownedItemsIndexesInThisListType.Add(x + myGameMangScript.GetTotItemsLastIndex(thisListTypeIndex) + 1);
+				allBuyButtons[x].interactable = false; // Owned, so it is not sold again.
 
 				if (thisListTypeIndex != 3)
 				{
@@ -56,6 +57,7 @@ public class AssettsListMenu : MonoBehaviour
 			{
 
 				ownedItemsIndexesInThisListType.Remove(x + myGameMangScript.GetTotItemsLastIndex(thisListTypeIndex) + 1);
+				allBuyButtons[x].interactable = true;
 			}
 		}
 
@@ -94,16 +96,8 @@ public class AssettsListMenu : MonoBehaviour
 
 			parentAssetMenuScript.ChangeConfirmPurcaseMenuStatus(true);
 
+			// The confirm window's buttons (BuyAssettsMenu's) buy this one or close and reset buttonWasPressed.
 			assettToBuyIndex = myGameMangScript.GetTotItemsLastIndex(thisListTypeIndex) + newButtIndex + 1;
-
-			myGameMangScript.confirmBuyingMenuInteractableButts[0].onClick.RemoveAllListeners();
-			myGameMangScript.confirmBuyingMenuInteractableButts[1].onClick.RemoveAllListeners();
-
-			myGameMangScript.confirmBuyingMenuInteractableButts[0].onClick.AddListener(() => CloseConfirmPurcaseMenu());
-			myGameMangScript.confirmBuyingMenuInteractableButts[1].onClick.AddListener(() => BuySelectedAssett());
-
-			myGameMangScript.confirmBuyingMenuInteractableButts[0].onClick.AddListener(() => MyGameManager.myGameManagerinstance.ResetButtonPressedStatus());
-			myGameMangScript.confirmBuyingMenuInteractableButts[1].onClick.AddListener(() => MyGameManager.myGameManagerinstance.ResetButtonPressedStatus());
 		}
 	}
 
@@ -113,8 +107,15 @@ public class AssettsListMenu : MonoBehaviour
 	}
 	public void BuySelectedAssett()
 	{
+		int llistToCheck = assettToBuyIndex - (myGameMangScript.GetTotItemsLastIndex(thisListTypeIndex) + 1);
 
-		if (MyGameManager.myGameManagerinstance.playerRecordFile.playerCash >= allAssettPrices[assettToBuyIndex - (myGameMangScript.GetTotItemsLastIndex(thisListTypeIndex) + 1)])
+		// The XP level is checked first, the way ChangeAssettInfoObjStatus reads it.
+		if (PlayerPrefs.GetInt("PlayerXPLevel") < allAssettsXPLevel[thisListTypeIndex == 3 ? llistToCheck + 1 : llistToCheck])
+		{
+			CloseConfirmPurcaseMenu();
+			parentAssetMenuScript.OpenRejectPurcaseForXPMenu();
+		}
+		else if (MyGameManager.myGameManagerinstance.playerRecordFile.playerCash >= allAssettPrices[assettToBuyIndex - (myGameMangScript.GetTotItemsLastIndex(thisListTypeIndex) + 1)])
 		{
 			MyGameManager.myGameManagerinstance.AddRemoveCash(-allAssettPrices[assettToBuyIndex - (myGameMangScript.GetTotItemsLastIndex(thisListTypeIndex) + 1)]);
 			myGameMangScript.SetOwnedValueIfVehNotOwned(assettToBuyIndex, true);
@@ -151,6 +152,11 @@ public class AssettsListMenu : MonoBehaviour
 			{
 				CheckIfItsTheFirstGaragePurchaseAndApplySettings(assettToBuyIndex);
 			}
+		}
+		else
+		{
+			CloseConfirmPurcaseMenu();
+			parentAssetMenuScript.OpenRejectPurcaseForMoneyMenu();
 		}
 	}
 	// Opening the list refreshes it from the record. BuyAssettsMenu also calls this to close a list that may not have woken yet.

@@ -114,9 +114,9 @@ public class BuyAssettsMenu : MonoBehaviour
     {
         //assign applycart and edit cart butons listeners events that call functions below
         confirmPurchaseMenuButts[0].onClick.AddListener(delegate { BuySelectedAssett(); });
-        // Cancelling only hides the confirm window; no panel refresh follows because nothing was
-        // bought.
-        confirmPurchaseMenuButts[1].onClick.AddListener(delegate { ChangeConfirmPurcaseMenuStatus(false); });
+        // Cancelling only hides the confirm window, so that a buy button opens it again; no panel
+        // refresh follows because nothing was bought.
+        confirmPurchaseMenuButts[1].onClick.AddListener(delegate { ChangeConfirmPurcaseMenuStatus(false); MyGameManager.instance.ResetButtonPressedStatus(); });
 
         //assign all buy interface panels buttons events that call function below
         for (int a = 0; a < allAssettsListMenuButts.Length; a++)

@@ -61,11 +61,35 @@ public class DriverStaminaAndSleepMenu : MonoBehaviour
         instance = this;
     }
 
+    /// <summary>
+    /// The driver starts with the stamina SaveRecord kept, else rested; the drain starts here.
+    /// </summary>
+    private void Start()
+    {
+        maxStamina = 100;
+        currStaminaLevel = PlayerPrefs.GetFloat("DriverStaminaLevel", maxStamina);
+        driverCurrStaminaLeftBar.fillAmount = currStaminaLevel / maxStamina;
+
+        openConfirmSleepMenuButton.onClick.AddListener(delegate { ChangeConfirmSleepMenuStatus(true); });
+        confirmSleepMenuOKButton.onClick.AddListener(ConfirmSleepSettings);
+        confirmSleepMenuCloseButton.onClick.AddListener(delegate { ChangeConfirmSleepMenuStatus(false); });
+        watchAdAndSkipSleepButton.onClick.AddListener(WatchAdAndSkipSleepingTime);
+
+        ApplyPlayerFullStaminaAndSettings();
+    }
+
+    private void OnDisable()
+    {
+        SaveRecord();
+    }
+
 
     private void ConfirmSleepSettings()
     {
         currSessionSleepRecoveryTotalGameTimeInSecs = fullSleepRecoveryTimeInGameSecs; //(= 6 hours = 21600)
-        StartCoroutine(ApplySleepRecoverySettings());
+        sleepIngScreenMenuObj.SetActive(true);
+        // Started by name, so that RewardThePlayer can stop it by name.
+        StartCoroutine("ApplySleepRecoverySettings");
         ChangeConfirmSleepMenuStatus(false);
 
     }
@@ -257,13 +281,13 @@ public class DriverStaminaAndSleepMenu : MonoBehaviour
         //change the mood to moderate again
         BodyMovementScript.instance.currMoodText.text = BodyMovementScript.instance.driverModerateMoodString;
 
-        //to start the decreasing itself
-        StartCoroutine(DecreaseStaminaNormalWay());
+        //to start the decreasing itself //by name, so that RewardThePlayer stops it before the next one
+        StartCoroutine("DecreaseStaminaNormalWay");
         SoundScript.instance.StopDrivingSleepNapCo();
     }
 
     public void SaveRecord()
     {
-
+        PlayerPrefs.SetFloat("DriverStaminaLevel", currStaminaLevel);
     }
 }

@@ -22,8 +22,8 @@ public class MyCabinDriver : MonoBehaviour
 
 
     /// <summary>
-    /// The references come from the on-foot driver (MyTruckDriver) and the SettingsMenu singleton,
-    /// which must already exist when this Awake runs.
+    /// The references come from the on-foot driver (MyTruckDriver) and the settings menu, found
+    /// even while it is closed.
     /// </summary>
     private void Awake() //so this script (object) is ready before the CabinCameraChanger.cs script's Start() occurs.
     {
@@ -32,7 +32,7 @@ public class MyCabinDriver : MonoBehaviour
         DriverJoysticksObj = truckDriverScript.DriverJoysticksObj; 
         MoveDriverJoystick = truckDriverScript.MoveDriverJoystick;
         RotateDriverJoystick = truckDriverScript.RotateDriverJoystick;
-        FootStepNoise = SettingsMenu.instance.FootStepNoiseObj.GetComponent<AudioSource>();
+        FootStepNoise = FindObjectOfType<SettingsMenu>(true).FootStepNoiseObj.GetComponent<AudioSource>();
 
         GetReqdValues();
 
@@ -150,11 +150,20 @@ public class MyCabinDriver : MonoBehaviour
         }
     }
 
+    // At the sleeper bed the driver may go to sleep.
     private void OnTriggerEnter(Collider other)
     {
+        if (other.CompareTag("SleeperBed"))
+        {
+            DriverStaminaAndSleepMenu.instance.ChangeOpenConfirmSleepMenuButtonStatus(true);
+        }
     }
 
     private void OnTriggerExit(Collider other)
     {
+        if (other.CompareTag("SleeperBed"))
+        {
+            DriverStaminaAndSleepMenu.instance.ChangeOpenConfirmSleepMenuButtonStatus(false);
+        }
     }
 }

@@ -2050,7 +2050,6 @@ public class MyGameManager : MonoBehaviour
 
     [Header("AssettsListMenu :")]
     public int[] rewardedIncomePricesLitsWithSameIndexAsParent;
-    public Button[] confirmBuyingMenuInteractableButts;
     [HideInInspector]
     public int buttonWasPressed;   //1 while a confirm purchase menu is open
     [HideInInspector]

@@ -169,8 +169,9 @@ public class MyTruckDriver : MonoBehaviour
                 // Stop the footstep sound
                 FootStepNoise.Stop();
 
+                // The driver stands upright and keeps the way he faces.
                 var step = 540 * Time.fixedDeltaTime;
-                DriverT.rotation = Quaternion.RotateTowards(DriverT.rotation, Quaternion.LookRotation(new Vector3(DriverT.up.x, 0, DriverT.up.z)), step);
+                DriverT.rotation = Quaternion.RotateTowards(DriverT.rotation, Quaternion.LookRotation(new Vector3(DriverT.forward.x, 0, DriverT.forward.z)), step);
                 DriverRB.angularVelocity = Vector3.zero;
 
                 // With no stick input, velocity and spin are zeroed so the driver stops at once

@@ -226,7 +226,7 @@ public partial class PauseMenu : MonoBehaviour
     }
     void OpenBuyAssettMenu()
     {
-        this.gameObject.SetActive(false);
+        // It opens over this menu, its parent, which stays shown so that the child can show.
         transform.GetChild(4).gameObject.SetActive(true); // We Wanna Open Buy Assett Menu
     }
     void OpenSettingsMenu()

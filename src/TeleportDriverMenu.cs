@@ -41,8 +41,11 @@ public class TeleportDriverMenu : MonoBehaviour
 
     private void TeleportDriverToSelectedGarage(int selectedGarageIndex)
     {
-        // Selects the garage as the free-mode garage choice does, which loads its scene.
-        MyGameManager.instance.SelectGarageForFreeModeScene(selectedGarageIndex);
+        // The driver on foot lands at the garage's driver point.
+        Transform garageDriverPoint = MyGameManager.instance.allGaragesDriverDefPosRotPoints[selectedGarageIndex];
+        FindObjectOfType<MyTruckDriver>().transform.SetPositionAndRotation(garageDriverPoint.position, garageDriverPoint.rotation);
+
+        CloseThisMenu();
     }
 
     private void CloseThisMenu()

@@ -8,7 +8,7 @@ namespace Start
     /// <summary>
     /// Plays Unity's part: loads the first scene, runs the frames and reads typed commands from standard input, one a
     /// line, until its end: click NAME, type NAME TEXT, select NAME OPTION, enter NAME ZONE, leave NAME ZONE, press NAME,
-    /// release NAME, back, drag X Y, pinch D, frames N, look [NAME], screen, log, quit. NAME is an object's name or the label of a button. The data folder is the one that GAME_DATA_DIR names (else ./data).
+    /// release NAME, stick NAME X Y, back, drag X Y, pinch D, frames N, look [NAME], screen, log, quit. NAME is an object's name or the label of a button. The data folder is the one that GAME_DATA_DIR names (else ./data).
     /// </summary>
     public static class Program
     {
@@ -89,6 +89,12 @@ namespace Start
                     Host.Frames(FramesAfterInput);
                     Console.Write(ScreenText.Render());
                     break;
+                case "stick":
+                    string[] offset = (parts.Length > 2 ? parts[2] : "").Split(' ');
+                    Stick(parts[1], float.Parse(offset[0]), float.Parse(offset[offset.Length - 1]));
+                    Host.Frames(FramesAfterInput);
+                    Console.Write(ScreenText.Render());
+                    break;
                 case "frames":
                     Host.Frames(int.Parse(parts[1]));
                     break;
@@ -102,7 +108,7 @@ namespace Start
                     foreach (string l in Host.Log) Console.WriteLine(l);
                     break;
                 default:
-                    Console.WriteLine("commands: click NAME | type NAME TEXT | select NAME OPTION | enter NAME ZONE | leave NAME ZONE | press NAME | release NAME | back | drag X Y | pinch D | frames N | look [NAME] | screen | log | quit");
+                    Console.WriteLine("commands: click NAME | type NAME TEXT | select NAME OPTION | enter NAME ZONE | leave NAME ZONE | press NAME | release NAME | stick NAME X Y | back | drag X Y | pinch D | frames N | look [NAME] | screen | log | quit");
                     break;
             }
         }
@@ -139,6 +145,19 @@ namespace Start
             var finger = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current) { position = new Vector2(Screen.width / 2f, Screen.height) };
             if (down) foreach (var h in g.GetComponents<UnityEngine.EventSystems.IPointerDownHandler>()) h.OnPointerDown(finger);
             else foreach (var h in g.GetComponents<UnityEngine.EventSystems.IPointerUpHandler>()) h.OnPointerUp(finger);
+        }
+
+        /// <summary>Puts a finger down on an active joystick and moves it by X, Y pixels, where it stays until release.</summary>
+        public static void Stick(string name, float x, float y)
+        {
+            GameObject g = Host.AllObjects().FirstOrDefault(o => o.name == name && o.activeInHierarchy && o.GetComponent<UnityEngine.EventSystems.IDragHandler>() != null);
+            if (g == null) throw new ArgumentException("no active joystick '" + name + "'");
+            Vector2 from = new Vector2(Screen.width / 2f, Screen.height / 2f);
+            var finger = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current) { position = from };
+            foreach (var h in g.GetComponents<UnityEngine.EventSystems.IPointerDownHandler>()) h.OnPointerDown(finger);
+            finger.position = from + new Vector2(x, y);
+            finger.delta = new Vector2(x, y);
+            foreach (var h in g.GetComponents<UnityEngine.EventSystems.IDragHandler>()) h.OnDrag(finger);
         }
 
         /// <summary>Chooses an option of an active dropdown, by its text or its index; the dropdown's event fires.</summary>

@@ -230,6 +230,7 @@ namespace Start
             wiring.Set("MyTruckDriver.RotateDriverJoystick", (c, f) => rotateJoystick.GetComponent(f.FieldType));
             BuildWorldObjects(wiring, canvas);
             BuildDrivingObjects(wiring, canvas);
+            BuildDriverMenusAndAssetsShop(wiring, canvas);
         }
 
         /// <summary>A button drawn in a colour of its own, the colour of a function that is on.</summary>
@@ -560,6 +561,199 @@ namespace Start
             wiring.Set("CustomizationSceneManager.allShowPlayerCashTexts", (c, f) => cashTexts);
             wiring.Set("MyGameManager.allShowPlayerCashTexts", (c, f) => cashTexts);
             BuildGarageShowroom(wiring, canvas, mainMenu, menus);
+            BuildBuyAssettsMenu(wiring, canvas.transform.Find("BuyAssettsMenu"));
+        }
+
+        /// <summary>
+        /// The level scene's menus of the driver and his truck, and the assets shop in the pause menu: the teleport
+        /// to a garage (the garages stand apart, each with its driver point), the truck's recovery to the nearest city
+        /// point or to a garage, the stamina with the sleep menus and the sleeper bed in the sleep cab, where the driver
+        /// walks with the joysticks; and the driver's tuning.
+        /// </summary>
+        static void BuildDriverMenusAndAssetsShop(SceneWiring wiring, GameObject canvas)
+        {
+            Obj("EventSystem", null, "UnityEngine.EventSystems.EventSystem");
+            Transform pauseMenu = canvas.transform.Find("PauseMenu"), buyAssetts = canvas.transform.Find("BuyAssettsMenu");
+            // The pause menu opens the shop as its child 4.
+            buyAssetts.SetParent(pauseMenu, false);
+            buyAssetts.SetSiblingIndex(4);
+            Label(buyAssetts, "Title", "Buy Assets");
+            BuildBuyAssettsMenu(wiring, buyAssetts);
+            Button openShop = ButtonWithLabel(pauseMenu, "BuyAssettsButton", "Buy Assets");
+            wiring.Set("PauseMenu.openBuyAssettMenuButt", (c, f) => openShop);
+
+            // The garages away from the road, their bays side by side, each with the point where a teleported driver lands.
+            Transform[] garages = { GameObject.Find("Garage0DelBays").transform, GameObject.Find("Garage1DelBays").transform };
+            garages[0].position = new Vector3(150f, 0f, 40f);
+            garages[1].position = new Vector3(-120f, 0f, 300f);
+            Transform[] driverPoints = garages.Select((g, i) => SceneWiring.Child<Transform>(g, "Garage" + i + "DriverPoint")).ToArray();
+            foreach (Transform garage in garages)
+                for (int b = 0; b < garage.childCount; b++) garage.GetChild(b).localPosition = new Vector3(6f * b, 0f, 0f);
+            foreach (Transform point in driverPoints) point.localPosition = new Vector3(0f, 0f, -8f);
+            wiring.Set("MyGameManager.allGaragesDriverDefPosRotPoints", (c, f) => driverPoints);
+
+            GameObject teleportMenu = Obj("TeleportDriverMenu", canvas.transform, "TeleportDriverMenu");
+            Label(teleportMenu.transform, "Title", "Teleport to a Garage");
+            Button[] teleportButtons = garages.Select((g, i) => ButtonWithLabel(teleportMenu.transform, "TeleportToGarage" + i + "Button", "Garage " + (i + 1))).ToArray();
+            Button closeTeleport = ButtonWithLabel(teleportMenu.transform, "CloseTeleportButton", "Close Teleport");
+            teleportMenu.SetActive(false);
+            Button openTeleport = ButtonWithLabel(canvas.transform, "TeleportButton", "Teleport");
+            wiring.Set("TeleportDriverMenu.allTeleportToGarageButts", (c, f) => teleportButtons);
+            wiring.Set("TeleportDriverMenu.closeThisMenuButton", (c, f) => closeTeleport);
+            wiring.Set("MyTruckDriver.openTeleportMenuButton", (c, f) => openTeleport);
+            wiring.Set("MyTruckDriver.teleportMenuObj", (c, f) => teleportMenu);
+            wiring.Set("MyVehicleInputController.openTeleportDriverMenuButtonObj", (c, f) => openTeleport.gameObject);
+
+            // The recovery menu, opened from the driving buttons: the nearest city point or a garage with room, paid or after an ad.
+            GameObject recovery = Obj("VehicleRecoveryMenu", canvas.transform, "VehicleRecoveryMenu");
+            Label(recovery.transform, "Title", "Vehicle Recovery");
+            Button buyNearest = ButtonWithLabel(recovery.transform, "BuyRecoveryButton", "Recover ($250)");
+            Button freeNearest = ButtonWithLabel(recovery.transform, "FreeRecoveryButton", "Recover Free (Ad)");
+            GameObject garageButtons = Obj("GarageRecovery", recovery.transform);
+            Label(garageButtons.transform, "Text", "Or to a garage with free bays:");
+            Text[] spaces = garages.Select((g, i) => Label(garageButtons.transform, "Garage" + i + "FreeBays", "")).ToArray();
+            Button[] buyGarage = garages.Select((g, i) => ButtonWithLabel(garageButtons.transform, "BuyGarage" + i + "RecoveryButton", "Garage " + (i + 1) + " ($250)")).ToArray();
+            Button[] freeGarage = garages.Select((g, i) => ButtonWithLabel(garageButtons.transform, "FreeGarage" + i + "RecoveryButton", "Garage " + (i + 1) + " Free (Ad)")).ToArray();
+            Button closeRecovery = ButtonWithLabel(recovery.transform, "CloseRecoveryButton", "Close Recovery");
+            GameObject recoveryReject = RejectMenu(recovery.transform, "RecoveryRejectMenu", "Not enough cash!", true);
+            recovery.SetActive(false);
+            ButtonWithLabel(canvas.transform.Find("DrivingHUD/DrivingButtons"), "RecoveryButton", "Recovery").onClick.AddListener(() => recovery.SetActive(true));
+            wiring.Set("VehicleRecoveryMenu.buyRecoveryToNearestPointButt", (c, f) => buyNearest);
+            wiring.Set("VehicleRecoveryMenu.freeRecoveryToNearestPointButt", (c, f) => freeNearest);
+            wiring.Set("VehicleRecoveryMenu.allGaragesButtsParentObj", (c, f) => garageButtons);
+            wiring.Set("VehicleRecoveryMenu.allGaragesCapacityTexts", (c, f) => spaces);
+            wiring.Set("VehicleRecoveryMenu.buyRecoveryToSelectedGarageButts", (c, f) => buyGarage);
+            wiring.Set("VehicleRecoveryMenu.freeRecoveryToSelectedGarageButts", (c, f) => freeGarage);
+            wiring.Set("VehicleRecoveryMenu.closeThisMenuButton", (c, f) => closeRecovery);
+            wiring.Set("VehicleRecoveryMenu.rejectPurchaseMenu", (c, f) => recoveryReject);
+            wiring.Set("VehicleRecoveryMenu.recoveryPrice", (c, f) => 250);
+            Transform[] cityPoints = { Obj("MedfordTeleportPoint", null).transform, Obj("SalemTeleportPoint", null).transform };
+            cityPoints[0].position = new Vector3(40f, 0f, 120f);
+            cityPoints[1].position = new Vector3(-300f, 0f, -600f);
+            wiring.Set("MyGameManager.allCitiesTeleportPoints", (c, f) => cityPoints);
+
+            // The stamina bar with the driver's mood and the sleep button (offered at the sleeper bed); the sleep menu, the
+            // sleeping screen and the blackout.
+            GameObject stamina = Obj("DriverStaminaAndSleepMenu", canvas.transform, "DriverStaminaAndSleepMenu", "BodyMovementScript", "SoundScript");
+            Image staminaBar = Gauge(stamina.transform, "DriverStaminaBar");
+            Text mood = Label(stamina.transform, "DriverMood", "");
+            Button sleep = ButtonWithLabel(stamina.transform, "SleepButton", "Sleep");
+            sleep.interactable = false;
+            GameObject sleepMenu = Obj("ConfirmSleepMenu", stamina.transform);
+            Label(sleepMenu.transform, "Text", "Sleep in the cab for six hours?");
+            Button sleepOK = ButtonWithLabel(sleepMenu.transform, "SleepOKButton", "Sleep Now");
+            Button skipSleep = ButtonWithLabel(sleepMenu.transform, "SkipSleepButton", "Watch Ad to Skip Sleep");
+            Button sleepClose = ButtonWithLabel(sleepMenu.transform, "SleepCloseButton", "Not Now");
+            sleepMenu.SetActive(false);
+            GameObject sleeping = Obj("SleepingScreen", stamina.transform);
+            Label(sleeping.transform, "Text", "Sleeping...");
+            Image recoveryBar = Gauge(sleeping.transform, "StaminaRecoveryBar");
+            sleeping.SetActive(false);
+            Image blackout = SceneWiring.Child<Image>(stamina.transform, "SleepBlackout");
+            blackout.color = Color.black;
+            blackout.gameObject.SetActive(false);
+            wiring.Set("DriverStaminaAndSleepMenu.openConfirmSleepMenuButton", (c, f) => sleep);
+            wiring.Set("DriverStaminaAndSleepMenu.confirmSleepMenu", (c, f) => sleepMenu);
+            wiring.Set("DriverStaminaAndSleepMenu.confirmSleepMenuOKButton", (c, f) => sleepOK);
+            wiring.Set("DriverStaminaAndSleepMenu.confirmSleepMenuCloseButton", (c, f) => sleepClose);
+            wiring.Set("DriverStaminaAndSleepMenu.watchAdAndSkipSleepButton", (c, f) => skipSleep);
+            wiring.Set("DriverStaminaAndSleepMenu.driverCurrStaminaLeftBar", (c, f) => staminaBar);
+            wiring.Set("DriverStaminaAndSleepMenu.sleepIngScreenMenuObj", (c, f) => sleeping);
+            wiring.Set("DriverStaminaAndSleepMenu.staminaRecoveryBar", (c, f) => recoveryBar);
+            wiring.Set("DriverStaminaAndSleepMenu.sleepBlackoutEffectObj", (c, f) => blackout.gameObject);
+            wiring.Set("DriverStaminaAndSleepMenu.sleepBlackoutEffectImage", (c, f) => blackout);
+            wiring.Set("BodyMovementScript.currMoodText", (c, f) => mood);
+            wiring.Set("BodyMovementScript.driverModerateMoodString", (c, f) => "Feeling fine");
+
+            // The sleep cab: its floor under the cab driver's feet (the ray he casts down finds it), the sleeper bed's zone,
+            // and the cab driver with his feet and body colliders.
+            Transform truck = GameObject.Find("SemiTruck_PeterBilt579").transform, cabin = truck.Find("Cabin");
+            BoxCollider cabFloor = SceneWiring.Child<BoxCollider>(cabin, "SleepCabFloor");
+            Physics.Hits = (ray, max) => ray.direction.y < 0f && ray.origin.y >= cabFloor.transform.position.y
+                ? new RaycastHit { collider = cabFloor, distance = ray.origin.y - cabFloor.transform.position.y, point = new Vector3(ray.origin.x, cabFloor.transform.position.y, ray.origin.z) }
+                : (RaycastHit?)null;
+            BoxCollider bed = SceneWiring.Child<BoxCollider>(cabin, "SleeperBed");
+            bed.isTrigger = true;
+            bed.gameObject.tag = "SleeperBed";
+            GameObject cabDriver = truck.Find("--> SleepCabDriver").gameObject;
+            cabDriver.AddComponent<Rigidbody>();
+            SceneWiring.Child<CapsuleCollider>(cabDriver.transform, "FeetCollider").transform.localPosition = new Vector3(0f, 0.1f, 0f);
+            SceneWiring.Child<CapsuleCollider>(cabDriver.transform, "BodyCollider").transform.localPosition = new Vector3(0f, 1f, 0f);
+            cabDriver.AddComponent<MyCabinDriver>();
+
+            // The driver's footsteps, heard on foot and in the cab, his joysticks' labels, and his tuning.
+            AudioSource footSteps = SceneWiring.Child<AudioSource>(GameObject.Find("Driver").transform, "FootSteps");
+            wiring.Set("MyTruckDriver.FootStepNoise", (c, f) => footSteps);
+            wiring.Set("SettingsMenu.FootStepNoiseObj", (c, f) => footSteps.gameObject);
+            Label(canvas.transform.Find("DriverJoysticks/MoveDriverJoystick"), "Text", "Move Stick");
+            Label(canvas.transform.Find("DriverJoysticks/RotateDriverJoystick"), "Text", "Turn Stick");
+            foreach (var (field, value) in new[] { ("driverMoveSpeed", 3f), ("driverGravity", 10f), ("driverRotateSpeed", 15f), ("maximumY", 60f), ("maxVelocityChange", 10f),
+                ("minimumY", -60f), ("sensitivityX", 15f), ("sensitivityY", 15f) })
+                wiring.Set("MyGameManager." + field, (c, f) => value);
+        }
+
+        /// <summary>A popup that refuses a purchase, with its close button and, for cash, a button to the cash shop.</summary>
+        static GameObject RejectMenu(Transform parent, string name, string text, bool getCash)
+        {
+            GameObject reject = Obj(name, parent, "RejectPurchaseMenu");
+            Label(reject.transform, "Text", text);
+            if (getCash) ButtonWithLabel(reject.transform, "GetCashButton", "Get Cash");
+            ButtonWithLabel(reject.transform, "Close" + name, "OK");
+            reject.SetActive(false);
+            return reject;
+        }
+
+        /// <summary>
+        /// The assets shop, in both scenes: a tab and its list for the garages (the list type 3), each garage with its
+        /// price, the XP level it needs, its info and the booster it gives once owned; the confirm window and the two
+        /// popups that refuse a purchase for cash or XP. Every reject popup finds its own buttons.
+        /// </summary>
+        static void BuildBuyAssettsMenu(SceneWiring wiring, Transform menu)
+        {
+            var tab = SceneWiring.Child<Button>(menu, "GaragesTab");
+            Label(tab.transform, "Text", "Garages");
+            tab.targetGraphic = tab.gameObject.AddComponent<Image>();
+            var list = (AssettsListMenu)menu.Find("AssettsListMenu").GetComponent(typeof(AssettsListMenu));
+            list.thisListTypeIndex = 3;
+            list.gameObject.SetActive(false);
+            int[] prices = { 500, 2000 }, xpLevels = { 0, 0, 3 };
+            var rows = Enumerable.Range(0, prices.Length).Select(i =>
+            {
+                Transform row = SceneWiring.Child<Transform>(list.transform, "Garage" + i);
+                Label(row, "Name", "Garage " + (i + 1) + " (XP level " + xpLevels[i + 1] + ")");
+                Button buy = ButtonWithLabel(row, "BuyGarage" + i + "Button", "Buy Garage " + (i + 1));
+                Button info = ButtonWithLabel(row, "Garage" + i + "InfoButton", "Garage " + (i + 1) + " Info");
+                GameObject infoObj = Obj("Garage" + i + "Info", row);
+                Label(infoObj.transform, "Text", "Four bays: two for trucks, two for trailers");
+                Button closeInfo = ButtonWithLabel(infoObj.transform, "CloseGarage" + i + "InfoButton", "Close Info");
+                infoObj.SetActive(false);
+                return (buy, info, infoObj, closeInfo, price: Label(row, "Price", "$" + prices[i]), booster: Label(row, "Booster", ""));
+            }).ToArray();
+            wiring.Set("AssettsListMenu.allBuyButtons", (c, f) => rows.Select(r => r.buy).ToArray());
+            wiring.Set("AssettsListMenu.allAssettInfoButtons", (c, f) => rows.Select(r => r.info).ToArray());
+            wiring.Set("AssettsListMenu.allAssettInfoObjs", (c, f) => rows.Select(r => r.infoObj).ToArray());
+            wiring.Set("AssettsListMenu.allAssettInfoObjsCloseButtons", (c, f) => rows.Select(r => r.closeInfo).ToArray());
+            wiring.Set("AssettsListMenu.allAssettPriceTexts", (c, f) => rows.Select(r => r.price).ToArray());
+            wiring.Set("AssettsListMenu.allAssettRewardedIncomeTexts", (c, f) => rows.Select(r => r.booster).Prepend(Label(list.transform, "Booster", "")).ToArray());
+            wiring.Set("AssettsListMenu.allAssettPrices", (c, f) => prices);
+            wiring.Set("AssettsListMenu.allAssettsXPLevel", (c, f) => xpLevels);
+            wiring.Set("MyGameManager.rewardedIncomePricesLitsWithSameIndexAsParent", (c, f) => new[] { 10, 20 });
+
+            GameObject confirm = Obj("ConfirmAssettPurchaseMenu", menu);
+            Label(confirm.transform, "Text", "Buy this asset?");
+            Button[] confirmButtons = { ButtonWithLabel(confirm.transform, "ConfirmAssettPurchaseButton", "Confirm Purchase"), ButtonWithLabel(confirm.transform, "CancelAssettPurchaseButton", "Cancel") };
+            confirm.SetActive(false);
+            GameObject rejectCash = RejectMenu(menu, "RejectAssettForCashMenu", "Not enough cash!", true), rejectXP = RejectMenu(menu, "RejectAssettForXPMenu", "Your XP level is too low.", false);
+            Button close = ButtonWithLabel(menu, "CloseBuyAssettsButton", "Close Assets");
+            wiring.Set("BuyAssettsMenu.allAssettsListMenuButts", (c, f) => new[] { tab });
+            wiring.Set("BuyAssettsMenu.allAssettsListMenuObjs", (c, f) => new[] { list.gameObject });
+            wiring.Set("BuyAssettsMenu.confirmPurchaseMenuObj", (c, f) => confirm);
+            wiring.Set("BuyAssettsMenu.confirmPurchaseMenuButts", (c, f) => confirmButtons);
+            wiring.Set("BuyAssettsMenu.rejectPurchaseForMoneyObj", (c, f) => rejectCash);
+            wiring.Set("BuyAssettsMenu.rejectPurchaseForXPObj", (c, f) => rejectXP);
+            wiring.Set("BuyAssettsMenu.closeThisMenuButt", (c, f) => close);
+            wiring.Set("RejectPurchaseMenu.CloseThisMenuButton", (c, f) => c.transform.Cast<Transform>().First(t => t.name.StartsWith("Close")).GetComponent<Button>());
+            wiring.Set("RejectPurchaseMenu.GetCashButton", (c, f) => c.transform.Find("GetCashButton")?.GetComponent<Button>());
         }
 
         /// <summary>The two garages' delivery bays, two for trucks and two for trailers each, which a new player's

@@ -58,6 +58,8 @@ namespace Start
             if (light != null) sb.Append(", light " + (light.enabled ? light.intensity.ToString("0.00") : "off"));
             var sound = g.GetComponent<AudioSource>();
             if (sound != null) sb.Append(", sound " + (sound.isPlaying && sound.enabled ? "playing" + (sound.clip != null ? " " + sound.clip.name : "") : "off"));
+            var body = g.GetComponent<Rigidbody>();
+            if (body != null) sb.Append(", moving at " + new Vector3(body.velocity.x, 0f, body.velocity.z).magnitude.ToString("0.0") + " m/s");
             return sb.AppendLine().ToString();
         }
 
