@@ -88,7 +88,9 @@ public class DriverStaminaAndSleepMenu : MonoBehaviour
     {
         currSessionSleepRecoveryTotalGameTimeInSecs = fullSleepRecoveryTimeInGameSecs; //(= 6 hours = 21600)
         sleepIngScreenMenuObj.SetActive(true);
+        // The driver does not tire while he sleeps; the recovery restarts the drain when it ends.
         // Started by name, so that RewardThePlayer can stop it by name.
+        StopCoroutine("DecreaseStaminaNormalWay");
         StartCoroutine("ApplySleepRecoverySettings");
         ChangeConfirmSleepMenuStatus(false);
 
@@ -127,7 +129,8 @@ public class DriverStaminaAndSleepMenu : MonoBehaviour
         watchAdAndSkipSleepButton.interactable = true;
         sleepIngScreenMenuObj.SetActive(false);
         staminaRecoveryInProgress = false;
-        
+
+        ApplyPlayerFullStaminaAndSettings();
     }
 
     IEnumerator DecreaseStaminaNormalWay()

@@ -610,10 +610,12 @@ namespace Start
             Button buyNearest = ButtonWithLabel(recovery.transform, "BuyRecoveryButton", "Recover ($250)");
             Button freeNearest = ButtonWithLabel(recovery.transform, "FreeRecoveryButton", "Recover Free (Ad)");
             GameObject garageButtons = Obj("GarageRecovery", recovery.transform);
-            Label(garageButtons.transform, "Text", "Or to a garage with free bays:");
-            Text[] spaces = garages.Select((g, i) => Label(garageButtons.transform, "Garage" + i + "FreeBays", "")).ToArray();
-            Button[] buyGarage = garages.Select((g, i) => ButtonWithLabel(garageButtons.transform, "BuyGarage" + i + "RecoveryButton", "Garage " + (i + 1) + " ($250)")).ToArray();
-            Button[] freeGarage = garages.Select((g, i) => ButtonWithLabel(garageButtons.transform, "FreeGarage" + i + "RecoveryButton", "Garage " + (i + 1) + " Free (Ad)")).ToArray();
+            Label(garageButtons.transform, "Text", "Or to a garage of yours with room:");
+            Transform[] garageRows = garages.Select((g, i) => SceneWiring.Child<Transform>(garageButtons.transform, "Garage" + i)).ToArray();
+            for (int i = 0; i < garageRows.Length; i++) Label(garageRows[i], "Text", "Garage " + (i + 1) + ", free bays:");
+            Text[] spaces = garageRows.Select(r => Label(r, "FreeBays", "")).ToArray();
+            Button[] buyGarage = garageRows.Select((r, i) => ButtonWithLabel(r, "BuyGarage" + i + "RecoveryButton", "Garage " + (i + 1) + " ($250)")).ToArray();
+            Button[] freeGarage = garageRows.Select((r, i) => ButtonWithLabel(r, "FreeGarage" + i + "RecoveryButton", "Garage " + (i + 1) + " Free (Ad)")).ToArray();
             Button closeRecovery = ButtonWithLabel(recovery.transform, "CloseRecoveryButton", "Close Recovery");
             GameObject recoveryReject = RejectMenu(recovery.transform, "RecoveryRejectMenu", "Not enough cash!", true);
             recovery.SetActive(false);
@@ -651,6 +653,7 @@ namespace Start
             sleeping.SetActive(false);
             Image blackout = SceneWiring.Child<Image>(stamina.transform, "SleepBlackout");
             blackout.color = Color.black;
+            Label(blackout.transform, "Text", "Too tired: your eyes close...");
             blackout.gameObject.SetActive(false);
             wiring.Set("DriverStaminaAndSleepMenu.openConfirmSleepMenuButton", (c, f) => sleep);
             wiring.Set("DriverStaminaAndSleepMenu.confirmSleepMenu", (c, f) => sleepMenu);
@@ -684,6 +687,8 @@ namespace Start
             // The driver's footsteps, heard on foot and in the cab, his joysticks' labels, and his tuning.
             AudioSource footSteps = SceneWiring.Child<AudioSource>(GameObject.Find("Driver").transform, "FootSteps");
             wiring.Set("MyTruckDriver.FootStepNoise", (c, f) => footSteps);
+            wiring.Set("MyTruckDriver.DriverRB", (c, f) => c.GetComponent<Rigidbody>());
+            wiring.Set("MyTruckDriver.DriverT", (c, f) => c.transform);
             wiring.Set("SettingsMenu.FootStepNoiseObj", (c, f) => footSteps.gameObject);
             Label(canvas.transform.Find("DriverJoysticks/MoveDriverJoystick"), "Text", "Move Stick");
             Label(canvas.transform.Find("DriverJoysticks/RotateDriverJoystick"), "Text", "Turn Stick");
