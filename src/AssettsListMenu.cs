@@ -107,10 +107,10 @@ public class AssettsListMenu : MonoBehaviour
 	}
 	public void BuySelectedAssett()
 	{
-		int llistToCheck = assettToBuyIndex - (myGameMangScript.GetTotItemsLastIndex(thisListTypeIndex) + 1);
+		int assettIndexInThisList = assettToBuyIndex - (myGameMangScript.GetTotItemsLastIndex(thisListTypeIndex) + 1);
 
-		// The XP level is checked first, the way ChangeAssettInfoObjStatus reads it.
-		if (PlayerPrefs.GetInt("PlayerXPLevel") < allAssettsXPLevel[thisListTypeIndex == 3 ? llistToCheck + 1 : llistToCheck])
+		// The XP level is checked first, the way ChangeAssettInfoObjStatus reads it, then the cash.
+		if (PlayerPrefs.GetInt("PlayerXPLevel") < allAssettsXPLevel[thisListTypeIndex == 3 ? assettIndexInThisList + 1 : assettIndexInThisList])
 		{
 			CloseConfirmPurcaseMenu();
 			parentAssetMenuScript.OpenRejectPurcaseForXPMenu();
