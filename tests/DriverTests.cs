@@ -149,6 +149,7 @@ namespace Tests
             Click("Recovery");
             Assert.False(Shown(Recovery + "/GarageRecovery"));
             Assert.True(Shown(Recovery + "/BuyRecoveryButton"));
+            Assert.Empty(Host.Errors);
         }
 
         [Fact]
