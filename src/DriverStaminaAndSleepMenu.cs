@@ -61,11 +61,37 @@ public class DriverStaminaAndSleepMenu : MonoBehaviour
         instance = this;
     }
 
+    /// <summary>
+    /// The driver starts with the stamina SaveRecord kept, else rested; the drain starts here.
+    /// </summary>
+    private void Start()
+    {
+        maxStamina = 100;
+        currStaminaLevel = PlayerPrefs.GetFloat("DriverStaminaLevel", maxStamina);
+        driverCurrStaminaLeftBar.fillAmount = currStaminaLevel / maxStamina;
+
+        openConfirmSleepMenuButton.onClick.AddListener(delegate { ChangeConfirmSleepMenuStatus(true); });
+        confirmSleepMenuOKButton.onClick.AddListener(ConfirmSleepSettings);
+        confirmSleepMenuCloseButton.onClick.AddListener(delegate { ChangeConfirmSleepMenuStatus(false); });
+        watchAdAndSkipSleepButton.onClick.AddListener(WatchAdAndSkipSleepingTime);
+
+        ApplyPlayerFullStaminaAndSettings();
+    }
+
+    private void OnDisable()
+    {
+        SaveRecord();
+    }
+
 
     private void ConfirmSleepSettings()
     {
         currSessionSleepRecoveryTotalGameTimeInSecs = fullSleepRecoveryTimeInGameSecs; //(= 6 hours = 21600)
-        StartCoroutine(ApplySleepRecoverySettings());
+        sleepIngScreenMenuObj.SetActive(true);
+        // The driver does not tire while he sleeps; the recovery restarts the drain when it ends.
+        // Started by name, so that RewardThePlayer can stop it by name.
+        StopCoroutine("DecreaseStaminaNormalWay");
+        StartCoroutine("ApplySleepRecoverySettings");
         ChangeConfirmSleepMenuStatus(false);
 
     }
@@ -103,7 +129,8 @@ public class DriverStaminaAndSleepMenu : MonoBehaviour
         watchAdAndSkipSleepButton.interactable = true;
         sleepIngScreenMenuObj.SetActive(false);
         staminaRecoveryInProgress = false;
-        
+
+        ApplyPlayerFullStaminaAndSettings();
     }
 
     IEnumerator DecreaseStaminaNormalWay()
@@ -257,13 +284,13 @@ public class DriverStaminaAndSleepMenu : MonoBehaviour
         //change the mood to moderate again
         BodyMovementScript.instance.currMoodText.text = BodyMovementScript.instance.driverModerateMoodString;
 
-        //to start the decreasing itself
-        StartCoroutine(DecreaseStaminaNormalWay());
+        //to start the decreasing itself //by name, so that RewardThePlayer stops it before the next one
+        StartCoroutine("DecreaseStaminaNormalWay");
         SoundScript.instance.StopDrivingSleepNapCo();
     }
 
     public void SaveRecord()
     {
-
+        PlayerPrefs.SetFloat("DriverStaminaLevel", currStaminaLevel);
     }
 }
