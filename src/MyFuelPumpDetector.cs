@@ -28,7 +28,8 @@ public class MyFuelPumpDetector : MonoBehaviour
     {
         if ( other.tag == "player" )
         {
-
+            // Walking away from the pump closes its menu.
+            MyVehicleInputController.instance.ChangeNormalFuelMenuStatus(false);
         }
     }
 

@@ -29,8 +29,22 @@ public class MyVehicleDirtManager : MonoBehaviour
     private int thisVehicleIndexInOwnedVehiclesList;
     private float[] thisVehicleTypeDirtOpacitySavedRecord;
 
+    /// <summary>
+    /// The vehicle's place among the player's owned trucks or trailers, where the player's record
+    /// keeps its dirt; -1 (and no record) while the player does not own it, or has no vehicles yet.
+    /// </summary>
     void Awake()
     {
+        VehicleProfiles thisVProfScript = GetComponentInParent<VehicleProfiles>();
+        PlayerStatus playerRecord = MyGameManager.instance.playerRecordFile;
+        bool itsATrailer = thisVProfScript.vehicleType == MyGameManager.VehicleType.Trailer;
+        List<int> ownedVehiclesOrigIndexes = itsATrailer ? playerRecord.allOrigTrailersIndexes : playerRecord.allOrigTrucksIndexes;
+
+        thisVehicleIndexInOwnedVehiclesList = ownedVehiclesOrigIndexes != null ? ownedVehiclesOrigIndexes.IndexOf(thisVProfScript.ThisVehicleOrigArrayIndex) : -1;
+        if (thisVehicleIndexInOwnedVehiclesList != -1)
+        {
+            thisVehicleTypeDirtOpacitySavedRecord = itsATrailer ? playerRecord.ownedTrailersDirtOpacity : playerRecord.ownedTrucksDirtOpacity;
+        }
     }
 
     public float GetCurrDirtOpacity()
@@ -48,10 +62,10 @@ public class MyVehicleDirtManager : MonoBehaviour
         {
             mat.SetFloat("_FinishOpacity", newDirtEffectOpacity);
         }
-        // The saved record is written only when one has been assigned, at the index held by the
-        // VehicleController.
+        // The saved record is written only when one has been assigned, at the vehicle's index in
+        // it.
         if (thisVehicleTypeDirtOpacitySavedRecord != null)
-            thisVehicleTypeDirtOpacitySavedRecord[thisVC.SavedRecordsNumberIndex] = newDirtEffectOpacity;
+            thisVehicleTypeDirtOpacitySavedRecord[thisVehicleIndexInOwnedVehiclesList] = newDirtEffectOpacity;
     }
 
     public void CleanTheVehicle()
@@ -251,7 +265,7 @@ public class MyVehicleDirtManager : MonoBehaviour
                                     decreaseDirtLevel);
                 }
                 if (thisVehicleTypeDirtOpacitySavedRecord != null)
-                    thisVehicleTypeDirtOpacitySavedRecord[thisVC.SavedRecordsNumberIndex] = decreaseDirtLevel;
+                    thisVehicleTypeDirtOpacitySavedRecord[thisVehicleIndexInOwnedVehiclesList] = decreaseDirtLevel;
             }
         }
         else
@@ -267,7 +281,7 @@ public class MyVehicleDirtManager : MonoBehaviour
                                     decreaseDirtLevel);
                 }
                 if (thisVehicleTypeDirtOpacitySavedRecord != null)
-                    thisVehicleTypeDirtOpacitySavedRecord[thisVC.SavedRecordsNumberIndex] = decreaseDirtLevel;
+                    thisVehicleTypeDirtOpacitySavedRecord[thisVehicleIndexInOwnedVehiclesList] = decreaseDirtLevel;
             }
         }
         yield return null;

@@ -86,6 +86,7 @@ public class MyVehicleFunctions : MonoBehaviour
     private int wiperProgressID;
     public float wiperProgression;
     public float wiperTrailBuildUpSpeed;
+    private Coroutine wipersRun;
 
     [SerializeField]
     [Header("All Secondary Cameras")]
@@ -306,7 +307,7 @@ public class MyVehicleFunctions : MonoBehaviour
         // Knob offset per speed: 1 gives -0.0054, 2 gives -0.01, and any other value, 0 included,
         // gives -0.02.
         MyWipersLever.GetChild(0).localPosition = new Vector3(0, newWiperSpeedStatus == 1 ? -0.0054f : newWiperSpeedStatus == 2 ? -0.01f : -0.02f, 0);
-        StartCoroutine(OperateWipersAndRainEffects());
+        wipersRun = StartCoroutine(OperateWipersAndRainEffects());
     }
     private IEnumerator OperateWipersAndRainEffects()
     {
@@ -420,8 +421,11 @@ public class MyVehicleFunctions : MonoBehaviour
             }
         }
         ApplyWipersSettings();
-        StopCoroutine(OperateWipersAndRainEffects());
-        StartCoroutine(OperateWipersAndRainEffects());
+        if (wipersRun != null)
+        {
+            StopCoroutine(wipersRun);
+        }
+        wipersRun = StartCoroutine(OperateWipersAndRainEffects());
     }
     public void SetHandBrakeLeverStatus(int newStatus)
     {

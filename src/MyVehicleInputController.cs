@@ -193,38 +193,73 @@ public class MyVehicleInputController : MonoBehaviour
     private GameObject screenShotSavedMsg;
     private string ScreenShotsFolderName;
 
+    /// <summary>
+    /// The wash bay shows the wash button while the active truck is in it; leaving the bay closes
+    /// the wash menu too.
+    /// </summary>
     public void ChangeOpenWashMenuButtObjStatus(bool newStatus)
     {
-
+        openWashMenuButton.gameObject.SetActive(newStatus);
+        if (!newStatus)
+        {
+            ChangeWashMenuObjStatus(false);
+        }
     }
 
     private void ChangeWashMenuObjStatus(bool newStatus)
     {
-
+        washMenuObj.SetActive(newStatus);
     }
 
     public void AssignCurrWashSystemScriptForActiveVehicles(MyWashSystem newWashSystemScriptForActiveVehicles)
     {
-
+        currWashSystemScriptForActiveVehicles = newWashSystemScriptForActiveVehicles;
     }
 
+    /// <summary>
+    /// The wash is paid for the truck and each trailer it tows, from the player's cash; with too
+    /// little cash nothing is washed and the menu stays open.
+    /// </summary>
     private void StartWashing()
     {
+        int washPrice = washVehiclePrice * GetCurrActiveVehiclesTotalCountForWashSystem();
+        if (MyGameManager.instance.playerRecordFile.playerCash < washPrice)
+        {
+            Debug.Log("Not Enough Cash To Wash !");
+            return;
+        }
 
+        MyGameManager.instance.AddRemoveCash(-washPrice);
+        MyGameManager.instance.SavePlayerCashAndFile();
+        ChangeWashMenuObjStatus(false);
+        StartCoroutine(StartWashRoutine());
     }
 
     private int GetCurrActiveVehiclesTotalCountForWashSystem()
     {
-        return new int();
+        return 1 + currTruckVCScript.totalConnectedTrailers;
     }
     
     /// <summary>
     /// Coroutine. It only advances when started with StartCoroutine, and it stops if this
     /// GameObject is deactivated or destroyed.
+    /// The truck is held in the bay while it is washed, then it and its trailer are clean.
     /// </summary>
     private IEnumerator StartWashRoutine()
     {
-        yield return null;
+        Global.IsWashingNow = true;
+        ChangeActiveTruckBrakeStatus(true);
+
+        yield return new WaitForSeconds(3f);
+
+        currTruckDirtMangScript.SetReqdDirtOpacity(0f);
+        if (currTruckTrailerAttached)
+        {
+            currTrailerDirtMangScript.SetReqdDirtOpacity(0f);
+        }
+
+        ChangeActiveTruckBrakeStatus(false);
+        Global.IsWashingNow = false;
     }
 
     /// <summary>
@@ -288,11 +323,12 @@ public class MyVehicleInputController : MonoBehaviour
     }
 
     /// <summary>
-    /// Litres in the tank.
+    /// Litres in the tank; none before the driver has had a truck (the fuel pump's menu reads it
+    /// as the scene loads).
     /// </summary>
     public float GetCurrFuellevel() 
     {
-        return currFuelSystem.amount;
+        return currFuelSystem != null ? currFuelSystem.amount : 0f;
     }
     public float GetCurrFuelPercent()
     {
@@ -377,6 +413,11 @@ public class MyVehicleInputController : MonoBehaviour
 
         // -1 on foot, 0 in the driving seat, 1 in the sleep cab.
         driverCurrPosStatus = -1;
+
+        // A wash costs this for the truck and for each trailer; screenshots go into this folder
+        // of the data folder.
+        washVehiclePrice = 100;
+        ScreenShotsFolderName = "Screenshots";
     }
 
     private void CheckAppPlatform()
@@ -419,6 +460,11 @@ public class MyVehicleInputController : MonoBehaviour
 
         StartCoroutine(CheckWarningLights());
 
+        openWashMenuButton.onClick.AddListener(delegate { ChangeWashMenuObjStatus(true); });
+        washMenuOKButton.onClick.AddListener(StartWashing);
+        washMenuCancelButton.onClick.AddListener(delegate { ChangeWashMenuObjStatus(false); });
+        takeScreenShotButton.onClick.AddListener(TakeScreenshot);
+
         // A truck set active for the start before this Start.
         GetSetNewVehicle();
     }
@@ -440,6 +486,20 @@ public class MyVehicleInputController : MonoBehaviour
 
         currEngineTemp = Mathf.MoveTowards(currEngineTemp, currEngineScript.IsRunning ? 80f + 40f * GetCurrEngineRPMPercent() : 20f, Time.deltaTime);
         currTruckSavedRecordFile.dashDisplayMilage += Mathf.Abs(GetCurrVehicleSpeed()) * myMilageConvertfactor * Time.deltaTime / 3600f;
+
+        // The road's dirt builds up on the truck as it goes: fully dirty after some 10 km.
+        currTruckDirtMangScript.SetReqdDirtOpacity(Mathf.Min(currTruckDirtMangScript.GetCurrDirtOpacity() + Mathf.Abs(GetCurrVehicleSpeed()) * Time.deltaTime / 36000f, 1f));
+
+        if (allFuncStatus[1] == 1 && GetCurrFuellevel() <= 0f)
+        {
+            ActiveVehicleOutOfFuel();
+        }
+
+        // A wiper run is one sweep: while the wipers are on, the next starts when one has ended.
+        if (allFuncStatus[0] != 0 && currTruckVFScript.wiperProgression < 0f)
+        {
+            currTruckVFScript.ChangeMatsForRainEffectAndApplySettings(itsRainingAtTheMoment);
+        }
 
         // Out of the driving seat nobody works the pedals.
         if (driverCurrPosStatus != 0)
@@ -599,24 +659,35 @@ public class MyVehicleInputController : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// An empty tank stops the engine and offers the emergency fuel.
+    /// </summary>
     private void ActiveVehicleOutOfFuel() 
     {
-
+        MechFunc1(0);
+        emergencyFuelMenu.SetActive(true);
     }
 
+    /// <summary>
+    /// Emergency fuel is a quarter of the tank, enough to reach a pump.
+    /// </summary>
     public void RefillEmergencyFuel()   
     {
-
+        RefillFuelWithSelectedAmount(currFuelSystem.capacity * 0.25f);
+        emergencyFuelMenu.SetActive(false);
     }
 
+    /// <summary>
+    /// Litres into the tank, no more than it holds.
+    /// </summary>
     public void RefillFuelWithSelectedAmount(float newAmountToAdd)  
     {
-
+        currFuelSystem.amount = Mathf.Min(currFuelSystem.amount + newAmountToAdd, currFuelSystem.capacity);
     }
 
     public void ChangeNormalFuelMenuStatus(bool newStatus)
     {
-
+        normalFuelMenu.SetActive(newStatus);
     }
 
     /// <summary>
@@ -930,6 +1001,9 @@ public class MyVehicleInputController : MonoBehaviour
         currEngineScript = currTruckVCScript.powertrain.engine;
         currCamChangerScript = currTruckT.GetComponentInChildren<MyCameraChanger>(true);
         currEngineBrakeSoundScript = (EngineBrakeComponent)currTruckVCScript.soundComponents.Find(s => s is EngineBrakeComponent);
+        // The installed engine's and horn's sounds play through the truck's sound components.
+        currEngineBrakeSoundScript.AssignMyClip(currTruckT.GetComponentInChildren<MyEngine>(true).engineBrakeClip);
+        ((HornComponent)currTruckVCScript.soundComponents.Find(s => s is HornComponent)).clip = currTruckT.GetComponentInChildren<MyHorn>(true).hornClip;
         currTruckHitchSystem = currTruckVCScript.GetModule<TrailerHitchModule>(true);
         currCruiseControlSystem = currTruckVCScript.GetModule<CruiseControlModule>(true);
         currFuelSystem = currTruckVCScript.GetModule<FuelModule>(true);
@@ -990,6 +1064,13 @@ public class MyVehicleInputController : MonoBehaviour
             currFuelSystem.amount = currTruckSavedRecordFile.fuelLevel;
             currTruckVFScript.OperateCabWindow(currTruckSavedRecordFile.cabWindowYPos != 0f ? 1 : 2);
             currTruckVFScript.SetDriverSeatPos(currTruckSavedRecordFile.driverSeatPos);
+            // The file keeps the dirt from 0 to 100.
+            currTruckDirtMangScript.SetReqdDirtOpacity(currTruckSavedRecordFile.dirtOpacityValue / 100f);
+        }
+
+        if (itsRainingAtTheMoment)
+        {
+            currTruckVFScript.ChangeMatsForRainEffectAndApplySettings(true);
         }
 
         truckIsReadyToDrive = true;
@@ -1130,9 +1211,16 @@ public class MyVehicleInputController : MonoBehaviour
         ThrottleIsUnlocked = !newBrakeStatus;
     }
 
+    /// <summary>
+    /// The weather's rain on the truck the driver has: the rain materials and a new wiper sweep.
+    /// </summary>
     public void ChangeRainStatus(bool newStatus)
     {
-
+        itsRainingAtTheMoment = newStatus;
+        if (currTruckVCScript != null)
+        {
+            currTruckVFScript.ChangeMatsForRainEffectAndApplySettings(newStatus);
+        }
     }
 
     /// <summary>
@@ -1314,20 +1402,45 @@ public class MyVehicleInputController : MonoBehaviour
         currTruckSavedRecordFile.fuelLevel = GetCurrFuellevel();
         currTruckSavedRecordFile.cabWindowYPos = currTruckVFScript.GetCabWindowYPos();
         currTruckSavedRecordFile.driverSeatPos = currTruckVFScript.GetDriverSeatPos();
+        currTruckSavedRecordFile.dirtOpacityValue = currTruckDirtMangScript.GetCurrDirtOpacity() * 100f;
         SaveLoadSystem.SaveVehicleFile(currTruckSavedRecordFile);
     }
 
     private void TakeScreenshot()
     {
+        StartCoroutine(TakeScreenshotAndSaveNow());
     }
 
     /// <summary>
     /// Coroutine. It only advances when started with StartCoroutine, and it stops if this
     /// GameObject is deactivated or destroyed.
+    /// The screen without the game's menus and buttons, as a PNG in the data folder's screenshots
+    /// folder; the saved message shows for two seconds.
     /// </summary>
     private IEnumerator TakeScreenshotAndSaveNow()
     {
-        yield return null;
+        for (int i = 0; i < AllUIDisplaysCanvases.Length; i++)
+        {
+            AllUIDisplaysCanvases[i].enabled = false;
+        }
+
+        // The frame is drawn without them before it is read.
+        yield return new WaitForEndOfFrame();
+
+        Texture2D screenShot = ScreenCapture.CaptureScreenshotAsTexture();
+        string screenShotsFolder = System.IO.Path.Combine(Application.persistentDataPath, ScreenShotsFolderName);
+        System.IO.Directory.CreateDirectory(screenShotsFolder);
+        System.IO.File.WriteAllBytes(System.IO.Path.Combine(screenShotsFolder, "Screenshot_" + System.DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss") + ".png"), screenShot.EncodeToPNG());
+        Destroy(screenShot);
+
+        for (int i = 0; i < AllUIDisplaysCanvases.Length; i++)
+        {
+            AllUIDisplaysCanvases[i].enabled = true;
+        }
+
+        screenShotSavedMsg.SetActive(true);
+        yield return new WaitForSeconds(2f);
+        screenShotSavedMsg.SetActive(false);
     }
 
     

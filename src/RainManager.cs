@@ -122,6 +122,8 @@ public partial class RainManager : MonoBehaviour
         // emitter at y = 27 above this object's XZ.
         Vector3 temp2 = new Vector3(transform.position.x, RainOrFogCountDownTimer + 7f, transform.position.z);
         RainingEffectSystem.transform.position = temp2; //so we have less snowy affect on way off the end of the timer
+
+        MyVehicleInputController.instance.ChangeRainStatus(true);
     }
 
     public void StopTheRain()
@@ -148,6 +150,8 @@ public partial class RainManager : MonoBehaviour
             StopCoroutine(myThunderCoroutine);
             myThunderCoroutine = null;
         }
+
+        MyVehicleInputController.instance.ChangeRainStatus(false);
     }
 
     public void StartTheFog()

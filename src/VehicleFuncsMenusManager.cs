@@ -95,7 +95,29 @@ public class VehicleFuncsMenusManager : MonoBehaviour
         CheckCabWindow();
     }
 
+    /// <summary>
+    /// The cab window goes up while the first window button is held and down while the second
+    /// is; let go, it stops where it is.
+    /// </summary>
     private void CheckCabWindow()
     {
+        if (currTruckVFScript == null)
+        {
+            return;
+        }
+
+        InteriorWindow cabWindow = currTruckVFScript.GetComponentInChildren<InteriorWindow>();
+        if (cabWindowsButts[0].isPressed)
+        {
+            cabWindow.CloseWindow();
+        }
+        else if (cabWindowsButts[1].isPressed)
+        {
+            cabWindow.OpenWindow();
+        }
+        else
+        {
+            cabWindow.StopWindow();
+        }
     }
 }

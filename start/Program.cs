@@ -8,7 +8,7 @@ namespace Start
     /// <summary>
     /// Plays Unity's part: loads the first scene, runs the frames and reads typed commands from standard input, one a
     /// line, until its end: click NAME, type NAME TEXT, select NAME OPTION, enter NAME ZONE, leave NAME ZONE, press NAME,
-    /// release NAME, back, drag X Y, pinch D, frames N, look [NAME], screen, log, quit. NAME is an object's name or the label of a button. The data folder is the one that GAME_DATA_DIR names (else ./data).
+    /// release NAME, back, drag X Y, pinch D, set NAME FIELD VALUE, frames N, look [NAME], screen, log, quit. NAME is an object's name or the label of a button. The data folder is the one that GAME_DATA_DIR names (else ./data).
     /// </summary>
     public static class Program
     {
@@ -89,6 +89,12 @@ namespace Start
                     Host.Frames(FramesAfterInput);
                     Console.Write(ScreenText.Render());
                     break;
+                case "set":
+                    string[] setting = (parts.Length > 2 ? parts[2] : "").Split(' ');
+                    Set(parts[1], setting[0], setting.Length > 1 ? setting[1] : "");
+                    Host.Frames(FramesAfterInput);
+                    Console.Write(ScreenText.Render());
+                    break;
                 case "frames":
                     Host.Frames(int.Parse(parts[1]));
                     break;
@@ -102,7 +108,7 @@ namespace Start
                     foreach (string l in Host.Log) Console.WriteLine(l);
                     break;
                 default:
-                    Console.WriteLine("commands: click NAME | type NAME TEXT | select NAME OPTION | enter NAME ZONE | leave NAME ZONE | press NAME | release NAME | back | drag X Y | pinch D | frames N | look [NAME] | screen | log | quit");
+                    Console.WriteLine("commands: click NAME | type NAME TEXT | select NAME OPTION | enter NAME ZONE | leave NAME ZONE | press NAME | release NAME | back | drag X Y | pinch D | set NAME FIELD VALUE | frames N | look [NAME] | screen | log | quit");
                     break;
             }
         }
@@ -139,6 +145,22 @@ namespace Start
             var finger = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current) { position = new Vector2(Screen.width / 2f, Screen.height) };
             if (down) foreach (var h in g.GetComponents<UnityEngine.EventSystems.IPointerDownHandler>()) h.OnPointerDown(finger);
             else foreach (var h in g.GetComponents<UnityEngine.EventSystems.IPointerUpHandler>()) h.OnPointerUp(finger);
+        }
+
+        /// <summary>Sets a public field of a component on an active object, as the Inspector does while the game plays (the
+        /// weather's startRainManually, for one): true or false, a number or a text.</summary>
+        public static void Set(string name, string field, string value)
+        {
+            GameObject g = Host.AllObjects().FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+            if (g == null) throw new ArgumentException("no active object '" + name + "'");
+            foreach (Component c in g.GetComponents<Component>())
+            {
+                var f = c.GetType().GetField(field);
+                if (f == null) continue;
+                f.SetValue(c, Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                return;
+            }
+            throw new ArgumentException("no public field '" + field + "' on '" + name + "'");
         }
 
         /// <summary>Chooses an option of an active dropdown, by its text or its index; the dropdown's event fires.</summary>

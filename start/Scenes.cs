@@ -230,6 +230,7 @@ namespace Start
             wiring.Set("MyTruckDriver.RotateDriverJoystick", (c, f) => rotateJoystick.GetComponent(f.FieldType));
             BuildWorldObjects(wiring, canvas);
             BuildDrivingObjects(wiring, canvas);
+            BuildTruckCareObjects(wiring, canvas);
         }
 
         /// <summary>A button drawn in a colour of its own, the colour of a function that is on.</summary>
@@ -413,6 +414,130 @@ namespace Start
             wiring.Set("SettingsMenu.TransmissionTypes", (c, f) => transmissionTypes);
             wiring.Set("SettingsMenu.autoTranssGearSkipOptions", (c, f) => gearSkip);
             wiring.Set("SettingsMenu.steeringSensitivitySlider", (c, f) => sensitivity);
+        }
+
+        /// <summary>
+        /// What the level's truck needs besides driving: its dirt, rain windscreen and wipers, cab window, engine and horn
+        /// parts and their sounds, the exhaust; the emergency fuel menu, a fuel pump with its menu, a wash bay with its
+        /// menu, the screenshot button, and the truck functions menu with the cab window's hold buttons.
+        /// </summary>
+        static void BuildTruckCareObjects(SceneWiring wiring, GameObject canvas)
+        {
+            GameObject truck = GameObject.Find("SemiTruck_PeterBilt579");
+            var vc = truck.GetComponent<PELLANOR.VehiclePhysics2.VehicleController>();
+            Transform cabin = truck.transform.Find("Cabin");
+
+            // The body's paint carries the dirt.
+            var paint = new Material((Shader)null) { name = "TruckPaint" };
+            Obj("Body", truck.transform, "MeshRenderer").GetComponent<MeshRenderer>().sharedMaterials = new[] { paint };
+            truck.AddComponent<MyVehicleDirtManager>();
+            wiring.Set("MyVehicleDirtManager.allVehicleDirtMats", (c, f) => new[] { paint });
+
+            // The windscreen's glass and its rain glass, the two wipers and the cab window that slides up to close.
+            Material glass = new Material((Shader)null) { name = "WindscreenGlass" }, rainGlass = new Material((Shader)null) { name = "WindscreenRainGlass" };
+            var windscreen = Obj("Windscreen", cabin, "MeshRenderer").GetComponent<MeshRenderer>();
+            windscreen.sharedMaterials = new[] { glass };
+            Transform leftWiper = Obj("LeftWiper", cabin).transform, rightWiper = Obj("RightWiper", cabin).transform;
+            Transform cabWindow = Obj("CabWindow", cabin, "InteriorWindow").transform;
+            wiring.Set("MyVehicleFunctions.windScreenRend", (c, f) => windscreen);
+            wiring.Set("MyVehicleFunctions.allObjsToShowRainEffectRends", (c, f) => new Renderer[] { windscreen });
+            wiring.Set("MyVehicleFunctions.normalAndRainEffectMats", (c, f) => new[] { glass, rainGlass });
+            wiring.Set("MyVehicleFunctions.leftWiper", (c, f) => leftWiper);
+            wiring.Set("MyVehicleFunctions.rightWiper", (c, f) => rightWiper);
+            wiring.Set("MyVehicleFunctions.leftWiperRotation", (c, f) => new Vector2(0f, 80f));
+            wiring.Set("MyVehicleFunctions.rightWiperRotation", (c, f) => new Vector2(0f, 80f));
+            wiring.Set("MyVehicleFunctions.MyCabWindow", (c, f) => cabWindow);
+            wiring.Set("InteriorWindow.MyWindow", (c, f) => c.transform);
+            wiring.Set("InteriorWindow.FullClosePos", (c, f) => 0.4f);
+            wiring.Set("InteriorWindow.AxisToMove", (c, f) => 1);
+
+            // The installed engine and horn with their clips; the engine brake's pitch; the horn and the exhaust's crackle.
+            Transform parts = Obj("Parts", truck.transform).transform;
+            Obj("Engine", parts, "MyEngine").GetComponent<MyEngine>().engineBrakeClip = new AudioClip { name = "EngineBrakeClip" };
+            Obj("Horn", parts, "MyHorn").GetComponent<MyHorn>().hornClip = new AudioClip { name = "HornClip" };
+            var engineBrake = (PELLANOR.VehiclePhysics2.Sound.SoundComponents.EngineBrakeComponent)vc.soundComponents.Find(s => s is PELLANOR.VehiclePhysics2.Sound.SoundComponents.EngineBrakeComponent);
+            engineBrake.basePitch = 0.8f;
+            engineBrake.pitchRange = 1.2f;
+            vc.soundComponents.Add(new PELLANOR.VehiclePhysics2.Sound.SoundComponents.HornComponent());
+            Obj("Exhaust", truck.GetComponentInChildren<SoldaTec.RealisticEngineSound>().transform, "SoldaTec.MufflerCrackleSimple");
+            wiring.Set("MufflerCrackleSimple.crackleClip", (c, f) => new AudioClip { name = "CrackleClip" });
+
+            // Out of fuel: emergency fuel for its price or for an ad; too little cash shows the popup, which closes.
+            wiring.Set("MyGameManager.emergencyFuelPrice", (c, f) => 500);
+            GameObject emergencyMenu = Obj("EmergencyFuelMenu", canvas.transform, "EmergencyFuelMenu");
+            Label(emergencyMenu.transform, "Title", "Out of fuel! Emergency fuel: $500");
+            Button buyEmergency = ButtonWithLabel(emergencyMenu.transform, "BuyEmergencyFuelButton", "Buy Emergency Fuel");
+            Button freeEmergency = ButtonWithLabel(emergencyMenu.transform, "FreeEmergencyFuelButton", "Emergency Fuel (Ad)");
+            GameObject notEnoughCash = Obj("NotEnoughCashMenu", emergencyMenu.transform);
+            Label(notEnoughCash.transform, "Text", "Not enough cash!");
+            ButtonWithLabel(notEnoughCash.transform, "CloseNotEnoughCashButton", "OK").onClick.AddListener(() => notEnoughCash.SetActive(false));
+            notEnoughCash.SetActive(false);
+            emergencyMenu.SetActive(false);
+            wiring.Set("EmergencyFuelMenu.BuyEmergencyFuelButton", (c, f) => buyEmergency);
+            wiring.Set("EmergencyFuelMenu.FreeEmergencyFuelButton", (c, f) => freeEmergency);
+            wiring.Set("EmergencyFuelMenu.rejectPurchaseMenu", (c, f) => notEnoughCash);
+            wiring.Set("MyVehicleInputController.emergencyFuelMenu", (c, f) => emergencyMenu);
+
+            // The fuel pump: its menu wakes before the pump, which hides it until the driver walks up.
+            GameObject pumpMenu = Obj("FuelPumpMenu", canvas.transform, "MyFuelPumpMenu");
+            Label(pumpMenu.transform, "Title", "Fuel Pump");
+            Image pumpGauge = Gauge(pumpMenu.transform, "PumpFuelGauge");
+            Text pumpAmount = Label(pumpMenu.transform, "CurrFuelAmountText", ""), pumpCharge = Label(pumpMenu.transform, "FuelChargeText", "");
+            Button buyFuel = ButtonWithLabel(pumpMenu.transform, "BuyFuelButton", "Buy Fuel");
+            Button freeFuel = ButtonWithLabel(pumpMenu.transform, "FreeFuelButton", "Free Fuel (Ad)");
+            Button closePump = ButtonWithLabel(pumpMenu.transform, "ClosePumpMenuButton", "Close Pump");
+            wiring.Set("MyFuelPumpMenu.fuelGuage", (c, f) => pumpGauge);
+            wiring.Set("MyFuelPumpMenu.currFuelAmountText", (c, f) => pumpAmount);
+            wiring.Set("MyFuelPumpMenu.currFilledFuelChargeText", (c, f) => pumpCharge);
+            wiring.Set("MyFuelPumpMenu.BuyFuelButton", (c, f) => buyFuel);
+            wiring.Set("MyFuelPumpMenu.FreeFuelButton", (c, f) => freeFuel);
+            wiring.Set("MyFuelPumpMenu.closeThisMenuButton", (c, f) => closePump);
+            wiring.Set("MyVehicleInputController.normalFuelMenu", (c, f) => pumpMenu);
+            GameObject pump = Obj("FuelPump", null, "BoxCollider", "MyFuelPumpDetector");
+            pump.GetComponent<BoxCollider>().isTrigger = true;
+            pump.transform.position = new Vector3(40f, 0f, 10f);
+
+            // The wash bay shows the wash button to the truck in it; the wash menu asks first.
+            GameObject washBay = Obj("WashBay", null, "BoxCollider", "MyWashSystem");
+            washBay.GetComponent<BoxCollider>().isTrigger = true;
+            washBay.transform.position = new Vector3(60f, 0f, 10f);
+            Transform hud = canvas.transform.Find("DrivingHUD");
+            Button openWash = HudButton<Button>(hud, "OpenWashMenuButton", "Wash Truck");
+            openWash.gameObject.SetActive(false);
+            GameObject washMenu = Obj("WashMenu", canvas.transform);
+            Label(washMenu.transform, "Title", "Wash: $100 for the truck and $100 for each trailer");
+            Button wash = ButtonWithLabel(washMenu.transform, "WashButton", "Wash");
+            Button cancelWash = ButtonWithLabel(washMenu.transform, "CancelWashButton", "Cancel Wash");
+            washMenu.SetActive(false);
+            wiring.Set("MyVehicleInputController.openWashMenuButton", (c, f) => openWash);
+            wiring.Set("MyVehicleInputController.washMenuObj", (c, f) => washMenu);
+            wiring.Set("MyVehicleInputController.washMenuOKButton", (c, f) => wash);
+            wiring.Set("MyVehicleInputController.washMenuCancelButton", (c, f) => cancelWash);
+
+            // The screenshot hides the canvas for its frame, then says it is saved.
+            Canvas uiCanvas = canvas.GetComponent<Canvas>() ?? canvas.AddComponent<Canvas>();
+            Button screenshot = HudButton<Button>(hud, "ScreenshotButton", "Screenshot");
+            GameObject savedMsg = Label(canvas.transform, "ScreenshotSavedMsg", "Screenshot saved").gameObject;
+            savedMsg.SetActive(false);
+            wiring.Set("MyVehicleInputController.takeScreenShotButton", (c, f) => screenshot);
+            wiring.Set("MyVehicleInputController.AllUIDisplaysCanvases", (c, f) => new[] { uiCanvas });
+            wiring.Set("MyVehicleInputController.screenShotSavedMsg", (c, f) => savedMsg);
+
+            // The truck functions menu with the driving controls: its sub menu holds the cab window's buttons.
+            GameObject functions = Obj("VehicleFunctions", hud.Find("DrivingButtons"), "VehicleFuncsMenusManager");
+            Button functionsButton = HudButton<Button>(functions.transform, "FunctionsButton", "Functions");
+            GameObject functionsMenu = Obj("FunctionsMenu", functions.transform);
+            Button cabWindowMenuButton = HudButton<Button>(functionsMenu.transform, "CabWindowMenuButton", "Cab Window");
+            GameObject cabWindowMenu = Obj("CabWindowMenu", functionsMenu.transform);
+            var windowButtons = new[] { HudButton<MyMobileInputButton>(cabWindowMenu.transform, "WindowUpButton", "Window Up"),
+                HudButton<MyMobileInputButton>(cabWindowMenu.transform, "WindowDownButton", "Window Down") };
+            cabWindowMenu.SetActive(false);
+            functionsMenu.SetActive(false);
+            wiring.Set("VehicleFuncsMenusManager.mainMenuButt", (c, f) => functionsButton);
+            wiring.Set("VehicleFuncsMenusManager.mainMenuObj", (c, f) => functionsMenu);
+            wiring.Set("VehicleFuncsMenusManager.allSubMenuButts", (c, f) => new[] { cabWindowMenuButton });
+            wiring.Set("VehicleFuncsMenusManager.allSubMenuObjs", (c, f) => new[] { cabWindowMenu });
+            wiring.Set("VehicleFuncsMenusManager.cabWindowsButts", (c, f) => windowButtons);
         }
 
         /// <summary>The world along the road: the weather, a railway crossing and its train, an animal by the road, a weight

@@ -43,7 +43,8 @@ namespace Start
         }
 
         /// <summary>How the world looks: with no name the sky (fog, sun, reflections, shadow distance); else the object of
-        /// that name, shown or hidden, where it stands and how it is turned, and what its particles, light and sound do.</summary>
+        /// that name, shown or hidden, where it stands and how it is turned, and what its particles, light, materials (and the
+        /// dirt on them) and sound do.</summary>
         public static string Look(string name)
         {
             if (name.Length == 0)
@@ -56,6 +57,8 @@ namespace Start
             if (particles != null) sb.Append(", particles " + (particles.isPlaying ? particles.emission.rateOverTime.constantMin + "-" + particles.emission.rateOverTime.constantMax + "/s" : "stopped"));
             var light = g.GetComponent<Light>();
             if (light != null) sb.Append(", light " + (light.enabled ? light.intensity.ToString("0.00") : "off"));
+            var renderer = g.GetComponent<Renderer>();
+            if (renderer != null) sb.Append(", materials " + string.Join(" ", renderer.sharedMaterials.Select(m => m.name + (m.GetFloat("_FinishOpacity") > 0f ? " (dirt " + (m.GetFloat("_FinishOpacity") * 100f).ToString("0.00") + "%)" : ""))));
             var sound = g.GetComponent<AudioSource>();
             if (sound != null) sb.Append(", sound " + (sound.isPlaying && sound.enabled ? "playing" + (sound.clip != null ? " " + sound.clip.name : "") : "off"));
             return sb.AppendLine().ToString();

@@ -1,6 +1,6 @@
 // Stand-in for the smaller parts of PELLANOR.VehiclePhysics2 that the game names: the sound component base (the
-// VehicleController enables and updates the ones in its list), sound and effect controllers, wheel visuals and the
-// dashboard gauges; plain holders.
+// VehicleController enables and updates the ones in its list) and the horn, sound and effect controllers, wheel visuals
+// and the dashboard gauges; plain holders.
 using UnityEngine;
 using UnityEngine.Audio;
 
@@ -39,6 +39,19 @@ namespace PELLANOR.VehiclePhysics2.Sound.SoundComponents
         public virtual void VC_SetDefaults() { }
         public virtual void VC_Update() { }
         internal SoundComponent Copy() { return (SoundComponent)MemberwiseClone(); }
+    }
+
+    /// <summary>The horn: its clip sounds from the vehicle while the horn input is held.</summary>
+    [System.Serializable]
+    public class HornComponent : SoundComponent
+    {
+        public AudioClip clip;
+        public override bool VC_Enable(bool calledByParent) { source = ContainerGO.AddComponent<AudioSource>(); return true; }
+        public override void VC_Update()
+        {
+            if (vc.input.Horn && !source.isPlaying) { source.clip = clip; source.Play(); }
+            else if (!vc.input.Horn && source.isPlaying) source.Stop();
+        }
     }
 }
 

@@ -48,7 +48,6 @@ namespace PELLANOR.VehiclePhysics2
         public bool absActive, tcsActive;
 
         public float CurrentPaintMaterialFinishOpacity;
-        public int SavedRecordsNumberIndex;
         public bool isStuck, CanPlayFirstPersonGraphics;
         public VehicleAllScript MyAllript;
         public GameObject FirstPerson1stOBJ;

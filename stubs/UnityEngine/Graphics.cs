@@ -1,5 +1,6 @@
 // Stand-in for Unity's rendering objects: meshes, renderers, materials (they return what is set on them) and
-// textures with real pixels (PNG and JPEG through StbImageSharp, PNG out through StbImageWriteSharp).
+// textures with real pixels (PNG and JPEG through StbImageSharp, PNG out through StbImageWriteSharp); a screen capture
+// is a black picture of the screen's size, as nothing is drawn.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -195,6 +196,17 @@ namespace UnityEngine
         }
     }
 
+
+    /// <summary>The screen as it is drawn: with no renderer here, a black picture of the screen's size.</summary>
+    public static class ScreenCapture
+    {
+        public static Texture2D CaptureScreenshotAsTexture()
+        {
+            var shot = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, false);
+            shot.SetPixels32(Enumerable.Repeat(new Color32(0, 0, 0, 255), Screen.width * Screen.height).ToArray());
+            return shot;
+        }
+    }
 
     public class RenderTexture : Texture
     {

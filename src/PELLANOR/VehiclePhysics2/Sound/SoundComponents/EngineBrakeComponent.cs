@@ -22,15 +22,52 @@ namespace PELLANOR.VehiclePhysics2.Sound.SoundComponents
 		[HideInInspector]
 		public bool CanPlaySound;
 		
-		public override GameObject ContainerGO { get { return null; } }
-		public override AudioMixerGroup AudioMixerGroup { get { return null; } }
+		/// <summary>
+		/// The engine brake sounds from the engine's sound object, through the engine's mixer group.
+		/// </summary>
+		public override GameObject ContainerGO { get { return vc.GetComponentInChildren<SoldaTec.RealisticEngineSound>(true).gameObject; } }
+		public override AudioMixerGroup AudioMixerGroup { get { return vc.GetComponentInChildren<SoldaTec.RealisticEngineSound>(true).audioMixGroup; } }
 		public override int Priority { get { return 0; } }
 		public override bool InitLoop { get { return false; } }
 		
-		public override bool VC_Enable(bool calledByParent) { return false; }
-		public override bool VC_Disable(bool calledByParent) { return false; }
-		public override void VC_SetDefaults() { }
-		public override void VC_Update() { }
-		public void AssignMyClip(AudioClip MyNewClip) { }
+		public override bool VC_Enable(bool calledByParent)
+		{
+			source = ContainerGO.AddComponent<AudioSource>();
+			source.outputAudioMixerGroup = AudioMixerGroup;
+			return true;
+		}
+		
+		public override bool VC_Disable(bool calledByParent)
+		{
+			source.Stop();
+			return true;
+		}
+		
+		public override void VC_SetDefaults()
+		{
+			basePitch = 0.8f;
+			pitchRange = 1.2f;
+		}
+		
+		/// <summary>
+		/// Sounds while CanPlaySound, its pitch rising with the engine's rpm toward the redline.
+		/// </summary>
+		public override void VC_Update()
+		{
+			if (!CanPlaySound)
+			{
+				if (source.isPlaying) source.Stop();
+				return;
+			}
+			
+			source.pitch = basePitch + pitchRange * Mathf.Clamp01(vc.powertrain.engine.RPM / vc.powertrain.engine.revLimiterRPM);
+			source.volume = volume;
+			if (!source.isPlaying) source.Play();
+		}
+		
+		public void AssignMyClip(AudioClip MyNewClip)
+		{
+			source.clip = MyNewClip;
+		}
 	}
 }
