@@ -58,7 +58,7 @@ namespace Start
             var light = g.GetComponent<Light>();
             if (light != null) sb.Append(", light " + (light.enabled ? light.intensity.ToString("0.00") : "off"));
             var renderer = g.GetComponent<Renderer>();
-            if (renderer != null) sb.Append(", materials " + string.Join(" ", renderer.sharedMaterials.Select(m => m.name + (m.GetFloat("_FinishOpacity") > 0f ? " (dirt " + (m.GetFloat("_FinishOpacity") * 100f).ToString("0.00") + "%)" : ""))));
+            if (renderer != null) sb.Append(", materials " + string.Join(" ", renderer.sharedMaterials.Select(m => m == null ? "none" : m.name + (m.GetFloat("_FinishOpacity") > 0f ? " (dirt " + (m.GetFloat("_FinishOpacity") * 100f).ToString("0.00") + "%)" : ""))));
             var sound = g.GetComponent<AudioSource>();
             if (sound != null) sb.Append(", sound " + (sound.isPlaying && sound.enabled ? "playing" + (sound.clip != null ? " " + sound.clip.name : "") : "off"));
             return sb.AppendLine().ToString();
