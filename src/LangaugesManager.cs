@@ -13,7 +13,9 @@ public class LangaugesManager : MonoBehaviour
     public Languages SelectedLanguage
     {
         get { return (Languages)MyGameManager.instance.GetSelectedLanguage(); }
-        set { MyGameManager.instance.SaveNewPlayerLanguage((int)value); }
+        // The settings menu passes the kept language again at each start; only a change is
+        // saved, so a new player's own language choice is still waited for.
+        set { if (value != SelectedLanguage) MyGameManager.instance.SaveNewPlayerLanguage((int)value); }
     }
 
     private void Awake()

@@ -299,6 +299,8 @@ public class MyGameManager : MonoBehaviour
         CheckAppPlatform();
 
         ResetFromLoadingScreen();   //every vehicle's status, as the scene's vehicles read it on their Awake...
+
+        SaveVehiclesAndAssettsCount();
     }
 
     /// <summary>
@@ -1299,6 +1301,34 @@ public class MyGameManager : MonoBehaviour
         playerRecordFile.assettTypesIDOwnedStatus[assettTypeID][assettUnitID] = 1;
 
         SaveLoadSystem.SaveRecordForGame(playerRecordFile);
+
+        SaveVehiclesAndAssettsCount();
+    }
+
+    /// <summary>
+    /// The count the pause menu shows (PlayerPrefs "VehiclesAndAssettsCount"): the trucks and
+    /// trailers in the record and every asset owned. A new player's record has no vehicle lists.
+    /// </summary>
+    void SaveVehiclesAndAssettsCount()
+    {
+        int ownedCount = 0;
+
+        if (playerRecordFile.allOrigTrucksIndexes != null)
+        {
+            ownedCount += playerRecordFile.allOrigTrucksIndexes.Count;
+        }
+
+        if (playerRecordFile.allOrigTrailersIndexes != null)
+        {
+            ownedCount += playerRecordFile.allOrigTrailersIndexes.Count;
+        }
+
+        for (int t = 0; t < playerRecordFile.assettTypesIDOwnedStatus.Length; t++)
+        {
+            ownedCount += Array.FindAll(playerRecordFile.assettTypesIDOwnedStatus[t], owned => owned == 1).Length;
+        }
+
+        PlayerPrefs.SetString("VehiclesAndAssettsCount", ownedCount.ToString());
     }
 
 

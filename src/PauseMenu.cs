@@ -100,6 +100,8 @@ public partial class PauseMenu : MonoBehaviour
         // Relies on Awake having found a MyGameManager; Awake runs before OnEnable, so the field
         // is set by now.
         myGameMangScript.PauseMenuObj = this.gameObject;
+        // The game stands still while the menu is open; OnDisable sets the time going again.
+        Time.timeScale = 0;
         mPauseManager.pauseState = PauseManager.PauseState.Paused;
         UpdatePlayerProfileStats();
     }
@@ -235,7 +237,7 @@ public partial class PauseMenu : MonoBehaviour
     }
     void OpenPlayerProfileMenu()
     { // attached to player photo and name button
-        this.gameObject.SetActive(false);
+        // The profile menu is a child of this menu, so it opens over it; hiding this menu would hide it too.
         transform.GetChild(transform.childCount - 5).gameObject.SetActive(true);
     }
     public void UpdatePlayerProfileStats()

@@ -31,8 +31,8 @@ public class SettingsMenu : MonoBehaviour
 
     private int currSettingSubMenuIndex;
 
-    private Color32 enabledColour;
-    private Color32 disabledColour;
+    private Color32 enabledColour = new Color32(255, 255, 255, 255);
+    private Color32 disabledColour = new Color32(255, 255, 255, 125);
 
     public MyTranslationManager thisSceneTranslationMangScript;
 
@@ -155,6 +155,11 @@ public class SettingsMenu : MonoBehaviour
 
     [SerializeField]
     private Dropdown trafficDensityOptions, pedestriansOptions;
+
+    /// <summary>
+    /// Traffic vehicles picked by the trafficDensityOptions index: Low, Medium, High.
+    /// </summary>
+    private int[] trafficDensityValues = { 10, 20, 30 };
 
     [SerializeField]
     private GameObject mainPedestriansParentObj;
@@ -422,6 +427,24 @@ public class SettingsMenu : MonoBehaviour
         PaddleControls.value = PlayerPrefs.GetInt("PedalsControlType");
         steeringSensitivitySlider.value = PlayerPrefs.GetFloat("SteeringSensitivity", 1f);
 
+        // The other settings show the choices the player kept, each under the key its handler
+        // writes; with no key yet, the scene's value stays. The passes of InitialSetup apply the
+        // dropdowns; the two sliders are applied here.
+        GraphicsQualityStatus.value = PlayerPrefs.GetInt("GraphicsQuality", GraphicsQualityStatus.value);
+        IntCamRotWithSteering.value = PlayerPrefs.GetInt("RotateCamByControl", IntCamRotWithSteering.value);
+        ShadowsStatus.value = PlayerPrefs.GetInt("ShadowsStatus", ShadowsStatus.value);
+        ShadowsDistance.value = PlayerPrefs.GetInt("ShadowsDistance", ShadowsDistance.value);
+        BloomEffectStatus.value = PlayerPrefs.GetInt("BloomEffect", BloomEffectStatus.value);
+        trafficDensityOptions.value = PlayerPrefs.GetInt("TrafficDensity", trafficDensityOptions.value);
+        pedestriansOptions.value = PlayerPrefs.GetInt("Pedestrians", pedestriansOptions.value);
+        TargetFPSRateStatus.value = PlayerPrefs.GetInt("TargetFPSRate", TargetFPSRateStatus.value);
+        setCamSpeedSlider.value = PlayerPrefs.GetFloat("ThisGameCamSpeed", setCamSpeedSlider.value);
+        controlsTransparencyAlphaSlider.value = PlayerPrefs.GetFloat("ControlsTransparency", controlsTransparencyAlphaSlider.value);
+
+        ChangeCamSpeed();
+
+        ChangeControlsTransparency();
+
         StartCoroutine(InitialSetup());
     }
 
@@ -510,6 +533,12 @@ public class SettingsMenu : MonoBehaviour
 
         ChangeBloomEffectStatus();
 
+        ChangeMasterShadowsDistance();
+
+        ChangeAITrafficDensity();
+
+        ChangePedestrianStatus();
+
         //calling them just when changing language is enough
         if (calledByChangeLanguageFunc == true)
         {
@@ -596,6 +625,8 @@ public class SettingsMenu : MonoBehaviour
         {
             controlsTransparencyAlphaControlCancvases[i].alpha = controlsTransparencyAlphaSlider.value;
         }
+
+        PlayerPrefs.SetFloat("ControlsTransparency", controlsTransparencyAlphaSlider.value);
     }
 
     private void ChangePedalsControl()
@@ -626,12 +657,18 @@ public class SettingsMenu : MonoBehaviour
     {
         CamerasManager.instance.ic.rotateWithSteering = IntCamRotWithSteering.value == 0 ? false : true;
 
+        // The vehicle camera reads this key: 1 turns it with the steering.
+        PlayerPrefs.SetInt("RotateCamByControl", IntCamRotWithSteering.value);
+
         AvailLanguagesManager.instance.SetCurrLanguageTextOnDropDownWithCallbackFunc(IntCamRotWithSteering, OffOnEnglish, OffOnSpanish, OffOnIndonesian, OffOnTurkish, OffOnPortugese, OffOnFrench, OffOnGerman, OffOnRussian);
     }
 
     private void ChangeCamSpeed()
     {
         CamerasManager.instance.ic.intCamRotSpeed = setCamSpeedSlider.value;
+
+        // The vehicle and garage cameras read their touch speed from this key.
+        PlayerPrefs.SetFloat("ThisGameCamSpeed", setCamSpeedSlider.value);
     }
 
     private void ChangeGraphicsQuality()
@@ -640,6 +677,8 @@ public class SettingsMenu : MonoBehaviour
         // at 0, 1 and 2 in the project's quality list. Passing false means this call does not
         // apply expensive changes such as anti-aliasing.
         QualitySettings.SetQualityLevel(GraphicsQualityStatus.value, false);
+
+        PlayerPrefs.SetInt("GraphicsQuality", GraphicsQualityStatus.value);
 
         AvailLanguagesManager.instance.SetCurrLanguageTextOnDropDownWithCallbackFunc(GraphicsQualityStatus, GraphicsQualityEnglish, GraphicsQualitySpanish, GraphicsQualityIndonesian, GraphicsQualityTurkish, GraphicsQualityPortugese, GraphicsQualityFrench, GraphicsQualityGerman, GraphicsQualityRussian);
     }
@@ -677,6 +716,8 @@ public class SettingsMenu : MonoBehaviour
             ShadowsDistance.gameObject.transform.parent.gameObject.SetActive(true);
         }
 
+        PlayerPrefs.SetInt("ShadowsStatus", ShadowsStatus.value);
+
         AvailLanguagesManager.instance.SetCurrLanguageTextOnDropDownWithCallbackFunc(ShadowsStatus, OffOnEnglish, OffOnSpanish, OffOnIndonesian, OffOnTurkish, OffOnPortugese, OffOnFrench, OffOnGerman, OffOnRussian);
     }
 
@@ -685,12 +726,16 @@ public class SettingsMenu : MonoBehaviour
         // The option index picks a distance from ShadowsDistanceValues; for example, option 2
         // gives 60. A sixth option would index past the array.
         QualitySettings.shadowDistance = ShadowsDistanceValues[ShadowsDistance.value];
+
+        PlayerPrefs.SetInt("ShadowsDistance", ShadowsDistance.value);
     }
 
     private void ChangeBloomEffectStatus()
     {
         // Relies on PP_BloomEffect having been fetched by the TryGet call in Start.
         PP_BloomEffect.active = BloomEffectStatus.value == 0 ? false : true;
+
+        PlayerPrefs.SetInt("BloomEffect", BloomEffectStatus.value);
 
         AvailLanguagesManager.instance.SetCurrLanguageTextOnDropDownWithCallbackFunc(BloomEffectStatus, OffOnEnglish, OffOnSpanish, OffOnIndonesian, OffOnTurkish, OffOnPortugese, OffOnFrench, OffOnGerman, OffOnRussian);
     }
@@ -732,15 +777,35 @@ public class SettingsMenu : MonoBehaviour
 
     private void ChangeAITrafficDensity()
     {
+        SettingVehicleCountIntegrated_Instance.instance.SetVehCount_Chkr(trafficDensityValues[trafficDensityOptions.value]);
 
+        PlayerPrefs.SetInt("TrafficDensity", trafficDensityOptions.value);
     }
 
     private void ChangePedestrianStatus()
     {
+        // Option 0 is Off, as in the Off/On dropdowns.
+        mainPedestriansParentObj.SetActive(pedestriansOptions.value != 0);
+
+        PlayerPrefs.SetInt("Pedestrians", pedestriansOptions.value);
     }
 
     private void ChangeTargetFPSRate()
     {
+        // The last option (-1) asks for the screen's highest rate, and a rate above it is lowered
+        // to it. When the screen's rate is unknown (0), the option is used as it is, and -1
+        // leaves the platform's default.
+        int newFPSRate = targetFPSRateValues[TargetFPSRateStatus.value];
+        int maxFRate = GetMaxSupportedFrameRate();
+
+        if (maxFRate != 0 && (newFPSRate == -1 || newFPSRate > maxFRate))
+        {
+            newFPSRate = maxFRate;
+        }
+
+        Application.targetFrameRate = newFPSRate;
+
+        PlayerPrefs.SetInt("TargetFPSRate", TargetFPSRateStatus.value);
     }
 
     private int GetMaxSupportedFrameRate()
@@ -777,9 +842,8 @@ public class SettingsMenu : MonoBehaviour
 
     public void CloseThisMenu()
     {
-        // Restores normal game time when the menu closes.
-        Time.timeScale = 1;
-
+        // The menu is opened over the paused game (the pause menu), which stays open, so the
+        // time scale is left to the pause menu's close.
         SettingsMenuObj.SetActive(false);
 
         NewUserHelpManager.instance.ClosePermanentHelpMessages();

@@ -86,7 +86,7 @@ namespace Start
             canvas.AddComponent(SceneWiring.GameAssembly.GetType("GetAllTranslationTextsBeforeHand"));
 
             // The settings menu, closed until opened: its language dropdown and its close button.
-            GameObject settingsMenu = Obj("SettingsMenu", canvas.transform, "SettingsMenu");
+            GameObject settingsMenu = Obj("SettingsMenu", canvas.transform);
             Text settingsTitle = Label(settingsMenu.transform, "Title", "Settings");
             var languageDropdown = SceneWiring.Child<Dropdown>(settingsMenu.transform, "LanguageDropdown");
             languageDropdown.options = languageNames.Select(n => new Dropdown.OptionData(n)).ToList();
@@ -230,6 +230,7 @@ namespace Start
             wiring.Set("MyTruckDriver.RotateDriverJoystick", (c, f) => rotateJoystick.GetComponent(f.FieldType));
             BuildWorldObjects(wiring, canvas);
             BuildDrivingObjects(wiring, canvas);
+            BuildSettingsAndPauseMenus(wiring, canvas);
         }
 
         /// <summary>A button drawn in a colour of its own, the colour of a function that is on.</summary>
@@ -413,6 +414,75 @@ namespace Start
             wiring.Set("SettingsMenu.TransmissionTypes", (c, f) => transmissionTypes);
             wiring.Set("SettingsMenu.autoTranssGearSkipOptions", (c, f) => gearSkip);
             wiring.Set("SettingsMenu.steeringSensitivitySlider", (c, f) => sensitivity);
+        }
+
+        /// <summary>
+        /// The settings menu's script on the level's canvas, awake from the scene's load (it applies the kept settings
+        /// then), its panel closed until opened: the tabs and their sub-menus (the vehicle controls moved into the
+        /// first), every dropdown and slider, consent and privacy. The pause menu's profile button and its profile
+        /// menu (fifth child from the end), the big map and social buttons.
+        /// </summary>
+        static void BuildSettingsAndPauseMenus(SceneWiring wiring, GameObject canvas)
+        {
+            canvas.AddComponent(SceneWiring.GameAssembly.GetType("SettingsMenu"));
+            Transform settings = canvas.transform.Find("SettingsMenu");
+            string[] tabNames = { "Controls", "Graphics", "Camera", "Traffic" };
+            Button[] tabs = tabNames.Select(n => ButtonWithLabel(settings, n + "Tab", n)).ToArray();
+            GameObject[] subMenus = tabNames.Select(n => Obj(n + "Settings", settings)).ToArray();
+            foreach (string control in new[] { "SteeringControls", "PaddleControls", "TransmissionTypes", "AutoTransGearSkip", "SteeringSensitivity" })
+                settings.Find(control).SetParent(subMenus[0].transform, false);
+            Slider transparency = Slider(subMenus[0].transform, "ControlsTransparency", 0.2f, 1f, 1f);
+            var quality = SettingsDropdown(subMenus[1].transform, "GraphicsQuality", "Low", "Medium", "High");
+            var shadows = SettingsDropdown(subMenus[1].transform, "Shadows", "Off", "On");
+            Transform distanceRow = settings.Find("ShadowsDistanceRow");
+            distanceRow.SetParent(subMenus[1].transform, false);
+            distanceRow.GetChild(0).GetComponent<Dropdown>().options = new[] { "20 m", "35 m", "60 m", "85 m", "110 m" }.Select(o => new Dropdown.OptionData(o)).ToList();
+            var bloom = SettingsDropdown(subMenus[1].transform, "Bloom", "Off", "On");
+            var fps = SettingsDropdown(subMenus[1].transform, "TargetFPSRate", "30", "60", "90", "120", "144", "Max");
+            var camRotation = SettingsDropdown(subMenus[2].transform, "CamRotWithSteering", "Off", "On");
+            Slider camSpeed = Slider(subMenus[2].transform, "CamSpeed", 0.5f, 5f, 2f);
+            var traffic = SettingsDropdown(subMenus[3].transform, "TrafficDensity", "Low", "Medium", "High");
+            var pedestrians = SettingsDropdown(subMenus[3].transform, "Pedestrians", "Off", "On");
+            // The scene's values: medium quality, shadows on to 60 m, bloom on, 60 frames a second, medium traffic.
+            quality.value = 1; shadows.value = 1; distanceRow.GetChild(0).GetComponent<Dropdown>().value = 2; bloom.value = 1; fps.value = 1; traffic.value = 1; pedestrians.value = 1;
+            foreach (GameObject subMenu in subMenus.Skip(1)) subMenu.SetActive(false);
+            Button consent = ButtonWithLabel(settings, "AdsConsentButton", "Ads Consent");
+            Button privacy = ButtonWithLabel(settings, "SettingsPrivacyPolicyButton", "Privacy Policy");
+            GameObject walkers = Obj("Pedestrians", null);
+            Obj("Pedestrian", walkers.transform);
+
+            // The HUD's two control groups that fade with the transparency, and the two gear button frames it tints.
+            Transform hudButtons = canvas.transform.Find("DrivingHUD/DrivingButtons");
+            CanvasGroup[] groups = { canvas.transform.Find("DrivingHUD/SteeringControls").gameObject.AddComponent<CanvasGroup>(), hudButtons.gameObject.AddComponent<CanvasGroup>() };
+            GameObject[] gearFrames = new[] { "AutoGearFrame", "ManualGearFrame" }.Select(n => Obj(n, hudButtons)).ToArray();
+            foreach (GameObject frame in gearFrames) SceneWiring.Child<Image>(Obj("Panel", Obj("Border", frame.transform).transform).transform, "Image");
+
+            var fields = new (string field, object value)[] { ("settingsSubMenuButts", tabs), ("settingsSubMenus", subMenus), ("GraphicsQualityStatus", quality),
+                ("ShadowsStatus", shadows), ("BloomEffectStatus", bloom), ("TargetFPSRateStatus", fps), ("IntCamRotWithSteering", camRotation),
+                ("setCamSpeedSlider", camSpeed), ("trafficDensityOptions", traffic), ("pedestriansOptions", pedestrians), ("mainPedestriansParentObj", walkers),
+                ("controlsTransparencyAlphaSlider", transparency), ("controlsTransparencyAlphaControlCancvases", groups), ("TransmissionControlsButtsObj", gearFrames),
+                ("updateUserConsentStatusButton", consent), ("privayPolicyButton", privacy) };
+            foreach (var (field, value) in fields) wiring.Set("SettingsMenu." + field, (c, f) => value);
+            wiring.Set("SettingsMenu.MyDirectionalLight", (c, f) => RenderSettings.sun);
+
+            // The pause menu: the profile button opens the profile menu, its child, which shows what the player owns.
+            Transform pauseMenu = canvas.transform.Find("PauseMenu");
+            Button profileButton = ButtonWithLabel(pauseMenu, "PlayerProfileButton", "Profile");
+            GameObject profileMenu = Obj("PlayerProfileMenu", pauseMenu);
+            Label(profileMenu.transform, "Title", "Profile");
+            Label(profileMenu.transform, "CountLabel", "Vehicles and assets owned:");
+            Text count = Label(profileMenu.transform, "VehiclesAndAssettsCountText", "0");
+            ButtonWithLabel(profileMenu.transform, "CloseProfileMenuButton", "Close Profile").onClick.AddListener(() => profileMenu.SetActive(false));
+            profileMenu.SetActive(false);
+            Button bigMap = ButtonWithLabel(pauseMenu, "BigMapButton", "Big Map");
+            string[] socialNames = { "Instagram", "YouTube", "Studio Instagram", "TikTok", "Facebook", "Twitter", "Telegram", "LinkedIn", "Studio LinkedIn" };
+            Transform socialRow = Obj("SocialMedia", pauseMenu).transform;
+            Button[] social = socialNames.Select(n => ButtonWithLabel(socialRow, n.Replace(" ", "") + "Button", n)).ToArray();
+            wiring.Set("PauseMenu.openPlayerProfMenuButton", (c, f) => profileButton);
+            wiring.Set("PauseMenu.vehiclesAndAssettsCountTexts", (c, f) => new[] { count });
+            wiring.Set("PauseMenu.openBigMiniMapButton", (c, f) => bigMap);
+            wiring.Set("PauseMenu.socialMediaButtons", (c, f) => social);
+            wiring.AfterWiring(() => profileMenu.transform.SetSiblingIndex(pauseMenu.childCount - 5));
         }
 
         /// <summary>The world along the road: the weather, a railway crossing and its train, an animal by the road, a weight

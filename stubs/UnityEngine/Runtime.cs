@@ -57,6 +57,8 @@ namespace UnityEngine
         public static NetworkReachability internetReachability = Environment.GetEnvironmentVariable("GAME_OFFLINE") != null ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
         public static string version = "1.0";
         public static string identifier = "com.game.truck";
+        /// <summary>The frame rate the game asks for (-1: the platform's default); kept, the host's frames keep their pace.</summary>
+        public static int targetFrameRate = -1;
 
         public static void OpenURL(string url) { Console.WriteLine("[open url] " + url); }
     }
