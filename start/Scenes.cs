@@ -428,6 +428,8 @@ namespace Start
             Transform settings = canvas.transform.Find("SettingsMenu");
             string[] tabNames = { "Controls", "Graphics", "Camera", "Traffic" };
             Button[] tabs = tabNames.Select(n => ButtonWithLabel(settings, n + "Tab", n)).ToArray();
+            // The tabs drawn faded until chosen.
+            foreach (Button tab in tabs) tab.colors = new ColorBlock { normalColor = new Color32(255, 255, 255, 125), colorMultiplier = 1f };
             GameObject[] subMenus = tabNames.Select(n => Obj(n + "Settings", settings)).ToArray();
             foreach (string control in new[] { "SteeringControls", "PaddleControls", "TransmissionTypes", "AutoTransGearSkip", "SteeringSensitivity" })
                 settings.Find(control).SetParent(subMenus[0].transform, false);

@@ -9,7 +9,7 @@ namespace Start
     /// <summary>
     /// The screen as text: every active object that shows something, under the path of the menu that holds it.
     /// Texts in quotes, buttons in brackets (with "(off)" when not interactable, "(dim)" when drawn in their disabled
-    /// colour, as a function that is off), input fields in angle brackets, gauges and filled images with their value.
+    /// colour, as a function that is off, or tinted faded, as a settings tab not chosen), input fields in angle brackets, gauges and filled images with their value.
     /// </summary>
     public static class ScreenText
     {
@@ -69,7 +69,7 @@ namespace Start
             {
                 var label = t.GetComponentInChildren<Text>();
                 string name = label != null && label.text.Length > 0 ? label.text : t.name;
-                bool dim = button.image != null && ((Color32)button.image.color).Equals((Color32)button.colors.disabledColor);
+                bool dim = button.image != null && ((Color32)button.image.color).Equals((Color32)button.colors.disabledColor) || button.colors.normalColor.a < 1f;
                 return "[" + name + "]" + (button.interactable ? "" : " (off)") + (dim ? " (dim)" : "") + (name != t.name ? "  (" + t.name + ")" : "");
             }
             var digital = t.GetComponent<PELLANOR.VehiclePhysics2.VehicleGUI.DigitalGauge>();
