@@ -1275,9 +1275,9 @@ public class CustomizationSceneManager : MonoBehaviour
         //show current vehicle, status and cleanliness on script (its file first, for what it shows on enabling)
         currOnDisplayVehicle = currVehiclesInstantiatedList[currVehicleToDisplayIndex];
         currOnDisplayVehicleFile = MyGameManager.allVehicleStatusVariables[thisDisplayVehicleOrigIndex];
-        //show its attachments, rims, colours and skin from its file
-        currOnDisplayVehicle.GetComponentInChildren<MyVehicleActiveAttachments>(true).NormalSetup(currOnDisplayVehicleFile);
         currVehiclesInstantiatedList[currVehicleToDisplayIndex].SetActive(true);
+        //show its attachments, rims, colours and skin from its file
+        currOnDisplayVehicle.GetComponentInChildren<MyVehicleActiveAttachments>().NormalSetup(currOnDisplayVehicleFile);
 
         //for rand vehicle case cuz its like no template like script setup for other vehicles stuff, hence execept for rand vehicle, asisgn orig index value inside of it here
         if (currOnDisplayVehicleFile.thisVehicleRelatedOrigIndex != -1)

@@ -833,13 +833,12 @@ namespace Start
         /// skin store of each vehicle, and the colour picker of the attachment menus, closed until one opens it.</summary>
         static void BuildPaintShop(SceneWiring wiring, GameObject canvas, GameObject[] menus)
         {
-            // Each vehicle's body shows its skin, a painted copy of its own texture; the skin store sits on the vehicle.
+            // Each vehicle's body paint wears its shipped skin, which its paintable copies and paints; the skin store sits on the vehicle.
             foreach (VehicleProfiles vehicle in Host.AllObjects().Where(g => garageVehicles.Any(v => v.saveName == g.name)).Select(g => g.GetComponent<VehicleProfiles>()).ToArray())
             {
                 GameObject body = vehicle.transform.Find("Body").gameObject;
-                body.AddComponent<MeshRenderer>().sharedMaterials = new[] { new Material((Shader)null) { name = "Body", mainTexture = Picture(vehicle.name + "Skin", 256, 256, (x, y) => new Color(0.8f, 0.8f, 0.8f)) } };
+                body.GetComponent<MeshRenderer>().sharedMaterials[0].mainTexture = Picture(vehicle.name + "Skin", 256, 256, (x, y) => new Color(0.8f, 0.8f, 0.8f));
                 body.AddComponent<PaintCore.CwPaintableTexture>().Texture = body.GetComponent<MeshRenderer>().sharedMaterials[0].mainTexture;
-                if (vehicle.GetComponent<MyVehicleActiveAttachments>() == null) vehicle.gameObject.AddComponent<MyVehicleActiveAttachments>();
                 vehicle.gameObject.AddComponent<SkinMakerManager>().TankName = vehicle.name;
             }
             wiring.Set("SkinMakerManager.VehiclePaintableScript", (c, f) => c.GetComponentInChildren<PaintCore.CwPaintableTexture>(true));
@@ -1018,7 +1017,10 @@ namespace Start
             wiring.Set("MyColourPicker.cancelColChangePurchaseButt", (c, f) => confirmButtons[1]);
             wiring.Set("MyColourPicker.rejectPurchaseMenu", (c, f) => canvas.transform.Find("RejectPurchaseMenu").gameObject);
             foreach (string menu in new[] { "MyRimsAttachsMenuManager", "MyTrucksExtAttachsMenu", "MyTrucksIntAttachsMenu", "MyTrailersExtAttachsMenu" })
+            {
                 wiring.Set(menu + ".attachmentsColourMenu", (c, f) => picker);
+                wiring.Set(menu + ".attachmentsColourMenuScript", (c, f) => picker.GetComponent(f.FieldType));
+            }
         }
 
         /// <summary>A vehicle's attachment slots, as its prefab holds them: the body with its paint and shipped skin, the
@@ -1104,8 +1106,6 @@ namespace Start
                 AddAttachmentSlots(vehicle, vehicle.GetComponent<VehicleProfiles>().thisVehicleType == 1);
             GameObject reject = canvas.transform.Find("RejectPurchaseMenu").gameObject;
             Label(reject.transform, "Title", "Not enough cash");
-            GameObject colourMenu = Obj("AttachmentsColourMenu", canvas.transform, "MyColourPicker");
-            colourMenu.SetActive(false);
             Button Entry(Transform parent, string label, GameObject opens)
             {
                 Button button = ButtonWithLabel(parent, label.Replace(" ", "") + "Button", label);
@@ -1119,8 +1119,6 @@ namespace Start
                 menu.SetParent(garageMenu.transform, false);
                 ButtonWithLabel(exitParent == null ? menu : SceneWiring.Child<Transform>(menu, exitParent), "Exit" + name, "Exit").onClick.AddListener(() => menu.gameObject.SetActive(false));
                 wiring.Set(name + ".RejectPurchaseMenu", (c, f) => reject);
-                wiring.Set(name + ".attachmentsColourMenu", (c, f) => colourMenu);
-                wiring.Set(name + ".attachmentsColourMenuScript", (c, f) => colourMenu.GetComponent(f.FieldType));
                 Entry(garageMenu.transform, entry, menu.gameObject);
                 return menu;
             }

@@ -200,7 +200,7 @@ namespace Tests
         /// <summary>Opens the picker on the shown vehicle's body material, a paid colour change, as the attachment menus do.</summary>
         static Material OpenThePicker()
         {
-            Material body = GameObject.Find("tT380(Clone)/Body").GetComponent<MeshRenderer>().material;
+            Material body = GameObject.Find("tT380(Clone)/Body").GetComponent<MeshRenderer>().sharedMaterial;
             var picker = Object.FindObjectOfType<MyColourPicker>(true);
             picker.gameObject.SetActive(true);
             picker.ResetTheColourPicker(body, 0, true, true, null, null);

@@ -10,7 +10,7 @@ using UnityEngine;
 namespace PaintCore
 {
     /// <summary>The painted copy of the texture it starts from (Texture, else its object's material's main texture),
-    /// shown as that material's main texture.</summary>
+    /// shown as the main texture of the material its renderer holds (not an instance of it, as Paint in 3D paints).</summary>
     public class CwPaintableTexture : MonoBehaviour
     {
         public Texture Texture;
@@ -48,7 +48,7 @@ namespace PaintCore
         void Changed()
         {
             Renderer body = GetComponent<Renderer>();
-            if (body != null && body.material != null) body.material.mainTexture = current;
+            if (body != null && body.sharedMaterial != null) body.sharedMaterial.mainTexture = current;
         }
 
         /// <summary>Runs the paint over the texels whose centres lie within this many screen pixels of the point: each
