@@ -1880,7 +1880,22 @@ public class MyGameManager : MonoBehaviour
         SaveLoadSystem.DeleteVehicleFile(allVehicleStatusVariables[vehicleOrigIndex].saveLoadName);
     }
 
-    public void DisconnectTrailerManually(int trailerSlotIndex) { }
+    /// <summary>
+    /// The owned trailer in this slot, or every trailer with 99, is no longer kept coupled in the trucks' files.
+    /// </summary>
+    public void DisconnectTrailerManually(int trailerSlotIndex)
+    {
+        for (int i = 0; i < trucksTotalLenght; i++)
+        {
+            VehicleStatus truckFile = allVehicleStatusVariables[i];
+            if (truckFile != null && !string.IsNullOrEmpty(truckFile.connTrailerSaveLoadName)
+                && (trailerSlotIndex == 99 || truckFile.connTrailerSaveLoadName == GetVehicleProfile(allOwnedTrailersRealModel[trailerSlotIndex]).SaveLoadName))
+            {
+                truckFile.connTrailerSaveLoadName = "";
+                SaveLoadSystem.SaveVehicleFile(truckFile);
+            }
+        }
+    }
     public void SetBothAreConnTheseTavcKillTheseRightAway(bool newStatus) { }
     public void ChangeCompareWithUssedDropDownMenuStatus(bool newStatus) { }
     public void SetRandVehicleIndexSureStatus(bool newStatus) { }

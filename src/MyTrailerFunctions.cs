@@ -69,6 +69,9 @@ public class MyTrailerFunctions : MonoBehaviour
 
         PartsScript = this.transform.parent.gameObject.GetComponent<MyVehicleActiveParts>();
 
+        // Vehicle files are keyed by the vehicle's save name; a trailer with none has no record.
+        myTrailerRecordFile = SaveLoadSystem.LoadVehicleFile(parentVPScript.SaveLoadName);
+
     }
 
     void LoadVehicleStatus()
@@ -179,11 +182,12 @@ public class MyTrailerFunctions : MonoBehaviour
     {
         int currRoundNo = 0;
 
-        // 3 selects the left side; any other index flashes the right side.
+        // 3 selects the left side; any other index flashes the right side. The truck's status
+        // array holds 0 left, 1 right, 2 hazard, so the light slot is 3 past the side.
         if (blinkersIndex == 3)
         {
             // Loops for as long as the truck's status entry stays true.
-            while (currConnTruckBlinkersStatus[blinkersIndex] == true)
+            while (currConnTruckBlinkersStatus[blinkersIndex - 3] == true)
             {
                 currRoundNo = 1;
 
@@ -202,7 +206,7 @@ public class MyTrailerFunctions : MonoBehaviour
         }
         else
         {
-            while (currConnTruckBlinkersStatus[blinkersIndex] == true)
+            while (currConnTruckBlinkersStatus[blinkersIndex - 3] == true)
             {
                 currRoundNo = 1;
                 while (currRoundNo < 5)
@@ -225,6 +229,9 @@ public class MyTrailerFunctions : MonoBehaviour
         if (connTruckFuncScript != null)
         {
             currConnTruckBlinkersStatus = connTruckFuncScript.currBlinkersStatus;
+
+            // The saved light colour and attachments need the truck this trailer is hitched to.
+            LoadVehicleStatus();
         }
     }
 

@@ -503,6 +503,10 @@ public class MyVehicleInputController : MonoBehaviour
         CheckNormalBrakeLights(Brakes > 0f);
         CheckHighBeamFlash(allMobileInputButtons[9].isPressed);
         currTruckVFScript.SetMyLights(0, currTransmissionScript.Gear < 0);
+        if (currTruckTrailerAttached)
+        {
+            currTrailerVFScript.SetMyLights(0, currTransmissionScript.Gear < 0);
+        }
         CheckExitAndDetachTrButtons();
     }
 
@@ -539,6 +543,10 @@ public class MyVehicleInputController : MonoBehaviour
             case 0:
                 currTruckVFScript.SetMyLights(6, lightIsOn);
                 currTruckVFScript.SetMyLights(2, lightIsOn);
+                if (currTruckTrailerAttached)
+                {
+                    currTrailerVFScript.SetMyLights(2, lightIsOn);
+                }
                 break;
             case 1:
                 currTruckVFScript.SetMyLights(5, lightIsOn);
@@ -562,6 +570,14 @@ public class MyVehicleInputController : MonoBehaviour
                     currTruckVFScript.currBlinkersStatus[blinkerIndex] = true;
                     currTruckVFScript.gameObject.SendMessage(new[] { "OnLeftIndicatorActive", "OnRightIndicatorActive", "OnHazardLightActive" }[blinkerIndex], null);
                     currTruckVFScript.StartCoroutine(new[] { "PlayLeftBlinkers", "PlayRightBlinkers", "PlayBothBlinkers" }[blinkerIndex]);
+
+                    // The trailer's side flashes while the truck's status for it stays on (its
+                    // light slots 3 left, 4 right); the hazard lights have no trailer side.
+                    if (currTruckTrailerAttached && blinkerIndex < 2)
+                    {
+                        currTrailerVFScript.SetMyLights(blinkerIndex + 3, true);
+                        currTrailerVFScript.StartCoroutine("PlayBlinkers", blinkerIndex + 3);
+                    }
                 }
                 break;
         }
@@ -727,14 +743,37 @@ public class MyVehicleInputController : MonoBehaviour
         allFunctionButtons[11].image.color = allFuncStatus[11] == 1 ? enabledColor : disabledColor;
     }
 
+    /// <summary>
+    /// Couples the trailer at the fifth wheel: the truck tows it, its lights follow the truck's,
+    /// and a trailer set to work on its own raises its stand and connects its cables.
+    /// </summary>
     private void MechFunc12()
     {
+        currTruckHitchSystem.AttachTrailer(possibleTrailerToConnModule);
+        GetSetTrailerValues();
+        currTruckVProfScript.ConnectedTrailer = currTrailerT;
+        currTrailerVFScript.AssignConnTruckValues(currTruckVFScript);
+        currTrailerVFScript.SetMyLights(2, allVehicleLightsStatus[0] == 1);
 
+        allFuncStatus[16] = allFuncStatus[17] = currTrailerStandCablesScript.autoOperationIsSelected ? 1 : 0;
+        allFunctionButtons[16].image.color = allFunctionButtons[17].image.color = allFuncStatus[16] == 1 ? enabledColor : disabledColor;
+        SaveCurrVehiclesStatus();
     }
 
+    /// <summary>
+    /// Uncouples the trailer: it goes dark, and a trailer set to work on its own disconnects its
+    /// cables and lowers its stand.
+    /// </summary>
     private void MechFunc13()
     {
+        currTrailerVFScript.StopCoroutine("PlayBlinkers");
+        currTrailerVFScript.SwitchOffAllLights();
+        currTruckHitchSystem.DetachTrailer();
+        currTruckVProfScript.ConnectedTrailer = null;
+        GetSetTrailerValues();
 
+        allFuncStatus[16] = allFuncStatus[17] = 0;
+        SaveCurrVehiclesStatus();
     }
 
     /// <summary>
@@ -766,13 +805,38 @@ public class MyVehicleInputController : MonoBehaviour
         MechFunc14(false, driverCurrPosStatus == 1 ? 0 : 1);
     }
 
+    /// <summary>
+    /// The coupled trailer's stand, raised or lowered by hand.
+    /// </summary>
     private void MechFunc16() 
     {
+        allFuncStatus[16] = 1 - allFuncStatus[16];
+        if (allFuncStatus[16] == 1)
+        {
+            currTrailerStandCablesScript.RaiseTrailerStand();
+        }
+        else
+        {
+            currTrailerStandCablesScript.LowerTrailerStand();
+        }
+        allFunctionButtons[16].image.color = allFuncStatus[16] == 1 ? enabledColor : disabledColor;
     }
 
+    /// <summary>
+    /// The coupled trailer's air and electric cables, connected to the truck or taken off by hand.
+    /// </summary>
     private void MechFunc17() 
     {
-
+        allFuncStatus[17] = 1 - allFuncStatus[17];
+        if (allFuncStatus[17] == 1)
+        {
+            currTrailerStandCablesScript.ConnectCables();
+        }
+        else
+        {
+            currTrailerStandCablesScript.DissConnectCables();
+        }
+        allFunctionButtons[17].image.color = allFuncStatus[17] == 1 ? enabledColor : disabledColor;
     }
 
     private void MechFunc18() 
@@ -867,6 +931,7 @@ public class MyVehicleInputController : MonoBehaviour
 
         currTruckVCScript.input.Throttle = 0f;
         currTruckVCScript.input.Brakes = 0f;
+        possibleTrailerToConnModule = null;
         currTruckT = null;
         currTruckVCScript = null;
     }
@@ -883,6 +948,10 @@ public class MyVehicleInputController : MonoBehaviour
     {
         DisEngageIndicators();
         currTruckVFScript.SwitchOffAllLights();
+        if (currTruckTrailerAttached)
+        {
+            currTrailerVFScript.SwitchOffAllLights();
+        }
     }
 
     /// <summary>
@@ -934,6 +1003,8 @@ public class MyVehicleInputController : MonoBehaviour
         currCruiseControlSystem = currTruckVCScript.GetModule<CruiseControlModule>(true);
         currFuelSystem = currTruckVCScript.GetModule<FuelModule>(true);
         currTruckSleepCabDriverObj = currTruckT.Find("--> SleepCabDriver").gameObject;
+        currTruckFifthWheelCamObj = currTruckT.Find("--> FifthWheelCam").gameObject;
+        currTruckFifthWheelCamObj.GetComponent<Camera>().targetTexture = rendTexForFifthWheelCam;
         currTruckFlagsScripts = currTruckT.GetComponentsInChildren<UnluckAnimatedMesh>(true);
         currTruckBrakeLights = currTruckVFScript.myVehicleLights[1];
         currVehicleHighBeamFlashLights = currTruckVFScript.myVehicleLights[5];
@@ -990,6 +1061,25 @@ public class MyVehicleInputController : MonoBehaviour
             currFuelSystem.amount = currTruckSavedRecordFile.fuelLevel;
             currTruckVFScript.OperateCabWindow(currTruckSavedRecordFile.cabWindowYPos != 0f ? 1 : 2);
             currTruckVFScript.SetDriverSeatPos(currTruckSavedRecordFile.driverSeatPos);
+        }
+
+        // The trailer it towed, coupled again if it stands free, its stand and cables as they
+        // were left.
+        VehicleProfiles savedTrailerVProfScript = currTruckTrailerAttached ? null : System.Array.Find(FindObjectsOfType<VehicleProfiles>(), v => v.vehicleType == MyGameManager.VehicleType.Trailer
+            && v.SaveLoadName == currTruckSavedRecordFile.connTrailerSaveLoadName && v.GetComponent<VehicleController>().modules.trailer.connectedVehicle == null);
+        if (savedTrailerVProfScript != null)
+        {
+            currTruckT.GetComponentInChildren<FifthWheelCamCheck>().connectedToSavedTrailerInStart = true;
+            SupplyNearbyTrailerToConnect(savedTrailerVProfScript.GetComponent<VehicleController>().modules.trailer);
+            MechFunc12();
+        }
+        if (currTruckTrailerAttached && savedFuncStatus[16] != allFuncStatus[16])
+        {
+            MechFunc16();
+        }
+        if (currTruckTrailerAttached && savedFuncStatus[17] != allFuncStatus[17])
+        {
+            MechFunc17();
         }
 
         truckIsReadyToDrive = true;
@@ -1107,6 +1197,8 @@ public class MyVehicleInputController : MonoBehaviour
     public void DisEngageIndicators()
     {
         currTruckVFScript.blinkersActive = new bool[3];
+        // Cleared in place: a coupled trailer flashes while it reads its side on in this array.
+        System.Array.Clear(currTruckVFScript.currBlinkersStatus, 0, currTruckVFScript.currBlinkersStatus.Length);
         currTruckVFScript.gameObject.SendMessage("OnIndicatorsDisEngaged", null);
 
         for (int i = 5; i < allVehicleLightsStatus.Length; i++)
@@ -1159,17 +1251,31 @@ public class MyVehicleInputController : MonoBehaviour
         GetSetNewVehicle();
     }
 
+    /// <summary>
+    /// A trailer whose king pin is over the fifth wheel can be coupled; null when it has gone.
+    /// </summary>
     public void SupplyNearbyTrailerToConnect(TrailerModule trailerToConnect)
     {
-
+        possibleTrailerToConnModule = trailerToConnect;
+        allFunctionButtons[12].gameObject.SetActive(trailerToConnect != null && !currTruckTrailerAttached);
     }
     
+    /// <summary>
+    /// The truck's fifth-wheel camera shows on the screen while a king pin is over it.
+    /// </summary>
     public void ChangeFifthWheelCamDisplayStatus(bool newStatus)
     {
+        currTruckFifthWheelCamObj.SetActive(newStatus);
+        fifthWheelCamDisplayObj.SetActive(newStatus);
     }
 
+    /// <summary>
+    /// Reported when a king pin comes over the fifth wheel of a truck that did not start coupled to
+    /// its saved trailer.
+    /// </summary>
     public void ErrorItOutBecauseOfColorMismatch()
     {
+        Debug.LogWarning("Fifth wheel: this trailer is not the one saved with the truck (colour mismatch)");
     }
 
     public void ChangeMiniMapSmallScreenCircleStatus(bool newStatus)
@@ -1184,6 +1290,13 @@ public class MyVehicleInputController : MonoBehaviour
         currTruckTrailerAttached = currTruckHitchSystem != null && currTruckHitchSystem.attachedTrailer != null;
         currTrailerSystem = currTruckTrailerAttached ? currTruckHitchSystem.attachedTrailer : null;
         currTrailerT = currTruckTrailerAttached ? currTrailerSystem.vc.transform : null;
+
+        // The couple button while a trailer waits at the fifth wheel; the uncouple, stand and
+        // cables buttons while one is coupled.
+        allFunctionButtons[12].gameObject.SetActive(possibleTrailerToConnModule != null && !currTruckTrailerAttached);
+        allFunctionButtons[13].gameObject.SetActive(currTruckTrailerAttached);
+        allFunctionButtons[16].gameObject.SetActive(currTruckTrailerAttached);
+        allFunctionButtons[17].gameObject.SetActive(currTruckTrailerAttached);
 
         if (!currTruckTrailerAttached)
         {
@@ -1264,6 +1377,10 @@ public class MyVehicleInputController : MonoBehaviour
         {
             currTruckBrakeLights[i].SetActive(newStatus);
         }
+        if (currTruckTrailerAttached)
+        {
+            currTrailerVFScript.SetMyLights(1, newStatus);
+        }
     }
 
     /// <summary>
@@ -1292,6 +1409,7 @@ public class MyVehicleInputController : MonoBehaviour
         bool slowEnoughToLeaveSeat = Mathf.Abs(GetCurrVehicleSpeed()) < exitVehicleSpeedThreshold;
         allFunctionButtons[14].interactable = slowEnoughToLeaveSeat;
         allFunctionButtons[15].interactable = slowEnoughToLeaveSeat;
+        allFunctionButtons[13].interactable = slowEnoughToLeaveSeat;
     }
 
     private void CheckFlagMovement()
@@ -1314,6 +1432,7 @@ public class MyVehicleInputController : MonoBehaviour
         currTruckSavedRecordFile.fuelLevel = GetCurrFuellevel();
         currTruckSavedRecordFile.cabWindowYPos = currTruckVFScript.GetCabWindowYPos();
         currTruckSavedRecordFile.driverSeatPos = currTruckVFScript.GetDriverSeatPos();
+        currTruckSavedRecordFile.connTrailerSaveLoadName = currTruckTrailerAttached ? currTrailerVProfScript.SaveLoadName : "";
         SaveLoadSystem.SaveVehicleFile(currTruckSavedRecordFile);
     }
 

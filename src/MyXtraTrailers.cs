@@ -94,12 +94,12 @@ public class MyXtraTrailers : MonoBehaviour {
 
 	public void SetUpXtraTrailers(bool resetPosRot, Vector3[] savedPos, Vector3[] savedRot)
 	{
-		Rigidbody tempConn=null;
+		// The first extra trailer hangs on the first trailer, each next one on the one before.
+		Rigidbody tempConn = firstTrailerRB;
 		if (resetPosRot == false)
 		{
 			firstTrailerRB.transform.position = savedPos[0];
 			firstTrailerRB.transform.eulerAngles = savedRot[0];
-			tempConn = firstTrailerRB;
 			for (int i = 0; i < xtraTrailersRB.Length; i++)
 			{
 				xtraTrailersT[i].transform.position = savedPos[i + 1];
@@ -174,8 +174,8 @@ public class MyXtraTrailers : MonoBehaviour {
 
 		for (int i=1;i<xtraTrailersRB.Length;i++)
         {
-			xtraTrailersT[i].position = xtraTrailersT[i-1].GetComponent<VehicleProfiles>().myXtraTrailersScript.xtraTrailersBackConnPoint[i-1].position;
-			xtraTrailersT[i].transform.eulerAngles = xtraTrailersT[i - 1].GetComponent<VehicleProfiles>().myXtraTrailersScript.xtraTrailersBackConnPoint[i - 1].transform.eulerAngles;
+			xtraTrailersT[i].position = xtraTrailersBackConnPoint[i-1].position;
+			xtraTrailersT[i].transform.eulerAngles = xtraTrailersBackConnPoint[i - 1].transform.eulerAngles;
 
 		}
 
@@ -234,6 +234,7 @@ public class MyXtraTrailers : MonoBehaviour {
 		for (int k = 0; k < totXtraTrailers; k++)
 		{
 			allRimsAttachments[k] = new GameObject[firstTrailerVProfScript.GetComponent<AttachmentOn_BoltsRims>().RimsAttachments.Length][];
+			allRimBoltsAttachments[k] = new GameObject[firstTrailerVProfScript.GetComponent<AttachmentOn_BoltsRims>().rimBoltsAttachments.Length][];
 			tempBoltRimComp[k] = xtraTrailersT[k].GetComponent<AttachmentOn_BoltsRims>();
 			for (int j = 0; j < firstTrailerVProfScript.GetComponent<AttachmentOn_BoltsRims>().RimsAttachments.Length; j++)
 			{

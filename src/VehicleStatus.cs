@@ -112,6 +112,11 @@ public class VehicleStatus : ScriptableObject
 
     public int trailersLightsEquals;
 
+    /// <summary>
+    /// The save name of the trailer the truck tows, empty when it tows none.
+    /// </summary>
+    public string connTrailerSaveLoadName;
+
     public int thisVehicleOrigArrayIndex, thisVehicleRelatedOrigIndex, vehicleTypeIndex, vehicleOtherColorIndex;
 
     public string vehicleName;

@@ -230,6 +230,7 @@ namespace Start
             wiring.Set("MyTruckDriver.RotateDriverJoystick", (c, f) => rotateJoystick.GetComponent(f.FieldType));
             BuildWorldObjects(wiring, canvas);
             BuildDrivingObjects(wiring, canvas);
+            BuildTrailerObjects(wiring, canvas);
         }
 
         /// <summary>A button drawn in a colour of its own, the colour of a function that is on.</summary>
@@ -413,6 +414,83 @@ namespace Start
             wiring.Set("SettingsMenu.TransmissionTypes", (c, f) => transmissionTypes);
             wiring.Set("SettingsMenu.autoTranssGearSkipOptions", (c, f) => gearSkip);
             wiring.Set("SettingsMenu.steeringSensitivitySlider", (c, f) => sensitivity);
+        }
+
+        /// <summary>
+        /// Trailers as the game's prefabs hold them: a controller, the coupling module, the lights, the stand and cables
+        /// that work on their own on coupling, and the king pin ("FifthAttach") that the truck's fifth wheel backs under;
+        /// on the jobs' trailers and on a trailer standing behind the level's truck. The truck gets its fifth wheel, with
+        /// the camera that shows it on the screen and the points the cables reach; the HUD its trailer buttons.
+        /// </summary>
+        static void BuildTrailerObjects(SceneWiring wiring, GameObject canvas)
+        {
+            // After the truck's other children, whose places MyVehicleFunctions counts on.
+            Transform truck = GameObject.Find("SemiTruck_PeterBilt579").transform;
+            GameObject fifthWheel = Obj("FifthWheel", truck, "BoxCollider", "FifthWheelCamCheck", "MyDetectTrailer");
+            fifthWheel.GetComponent<BoxCollider>().isTrigger = true;
+            fifthWheel.transform.localPosition = new Vector3(0f, 1.2f, -3f);
+            SceneWiring.Child<Camera>(truck, "--> FifthWheelCam").gameObject.SetActive(false);
+            Transform cablePoints = Obj("--> TrailerCablesConnPoints", truck).transform;
+            Obj("AirLinePoint", cablePoints);
+            Obj("ElectricLinePoint", cablePoints);
+
+            Transform prefabs = Host.AllObjects().First(o => o.name == "Prefabs").transform;
+            foreach (string name in new[] { "FlatbedTrailer", "BoxTrailer" })
+            {
+                Transform trailer = prefabs.Find(name);
+                var vc = trailer.gameObject.AddComponent<PELLANOR.VehiclePhysics2.VehicleController>();
+                vc.powertrain.engine.runOnStart = false;
+                Obj("Semi_Truck_Cabin_Only", trailer, "PELLANOR.VehiclePhysics2.Modules.Trailer.TrailerModule")
+                    .GetComponent<PELLANOR.VehiclePhysics2.Modules.Trailer.TrailerModule>().connector = trailer.GetComponent<Rigidbody>();
+                GameObject kingPin = Obj("KingPin", trailer, "BoxCollider");
+                kingPin.tag = "FifthAttach";
+                kingPin.GetComponent<BoxCollider>().isTrigger = true;
+                kingPin.transform.localPosition = new Vector3(0f, 1.2f, 5f);
+
+                // The lamps, dark until the truck lights them; each blinker a lit lamp (0, off) and an unlit one (1).
+                Transform lights = Obj("--> TrailerLights", trailer, "MyTrailerFunctions").transform;
+                foreach (string lamp in new[] { "TrailerReverseLight", "TrailerBrakeLight", "TrailerTailLight", "TrailerLeftBlinker0", "TrailerLeftBlinker1", "TrailerRightBlinker0", "TrailerRightBlinker1" })
+                    Obj(lamp, lights, "MeshRenderer").GetComponent<MeshRenderer>().enabled = false;
+                lights.Find("TrailerLeftBlinker0").gameObject.SetActive(false);
+                lights.Find("TrailerRightBlinker0").gameObject.SetActive(false);
+
+                GameObject standAndCables = Obj("--> TrailerStandAndCables", trailer, "AudioSource", "MyTrailerStandAndCables");
+                ((MyTrailerStandAndCables)standAndCables.GetComponent(typeof(MyTrailerStandAndCables))).autoOperationIsSelected = true;
+                Obj("TrailerStand", standAndCables.transform, "AudioSource");
+                Obj("TrailerStandLever", standAndCables.transform, "Animation");
+                GameObject realCables = Obj("RealCables", standAndCables.transform);
+                Obj("AirCable", realCables.transform, "SyvoVan.Rope");
+                Obj("ElectricCable", realCables.transform, "SyvoVan.Rope");
+                realCables.SetActive(false);
+                Obj("FakeCables", standAndCables.transform);
+            }
+            foreach (var (field, lamps) in new[] { ("reverseLights", new[] { "TrailerReverseLight" }), ("brakeLights", new[] { "TrailerBrakeLight" }), ("tailLights", new[] { "TrailerTailLight" }),
+                ("leftBlinkerLights", new[] { "TrailerLeftBlinker0", "TrailerLeftBlinker1" }), ("rightBlinkersLights", new[] { "TrailerRightBlinker0", "TrailerRightBlinker1" }) })
+                wiring.Set("MyTrailerFunctions." + field, (c, f) => lamps.Select(l => c.transform.Find(l).gameObject).ToArray());
+
+            // A flatbed standing behind the truck, a trailer of its own with its own save name.
+            GameObject standing = UnityEngine.Object.Instantiate(prefabs.Find("FlatbedTrailer").gameObject);
+            standing.name = "SemiTrailer";
+            standing.transform.position = new Vector3(20f, 0f, 0f);
+            ((VehicleProfiles)standing.GetComponent(typeof(VehicleProfiles))).SaveLoadName = standing.name;
+
+            // The fifth wheel's camera on the screen, and the trailer's buttons in the places the controller gives them.
+            var fifthWheelView = SceneWiring.Child<RawImage>(canvas.transform.Find("DrivingHUD"), "FifthWheelCamDisplay");
+            fifthWheelView.texture = new RenderTexture(256, 256, 0) { name = "FifthWheelCam" };
+            fifthWheelView.gameObject.SetActive(false);
+            wiring.Set("MyVehicleInputController.fifthWheelCamDisplayObj", (c, f) => fifthWheelView.gameObject);
+            wiring.Set("MyVehicleInputController.rendTexForFifthWheelCam", (c, f) => fifthWheelView.texture);
+            Transform buttons = canvas.transform.Find("DrivingHUD/DrivingButtons");
+            foreach (var (index, label) in new[] { (12, "Couple Trailer"), (13, "Uncouple Trailer"), (16, "Trailer Stand"), (17, "Trailer Cables") })
+            {
+                Button button = buttons.Find("MechFunc" + index).GetComponent<Button>();
+                button.gameObject.hideFlags = HideFlags.None;
+                button.name = label.Replace(" ", "") + "Button";
+                Label(button.transform, "Text", label);
+                button.image = button.gameObject.AddComponent<Image>();
+                button.image.color = new Color(0.35f, 0.85f, 0.35f);
+                button.gameObject.SetActive(false);
+            }
         }
 
         /// <summary>The world along the road: the weather, a railway crossing and its train, an animal by the road, a weight

@@ -43,19 +43,24 @@ namespace Start
         }
 
         /// <summary>How the world looks: with no name the sky (fog, sun, reflections, shadow distance); else the object of
-        /// that name, shown or hidden, where it stands and how it is turned, and what its particles, light and sound do.</summary>
+        /// that name (or path from its root), shown or hidden, where it stands and how it is turned, and what its
+        /// particles, light, renderer and sound do.</summary>
         public static string Look(string name)
         {
             if (name.Length == 0)
                 return "sky: fog " + (RenderSettings.fog ? "on, density " + RenderSettings.fogDensity.ToString("0.00") : "off") + ", sun " + (RenderSettings.sun != null ? RenderSettings.sun.intensity.ToString("0.00") : "none")
                     + ", reflections " + RenderSettings.reflectionIntensity.ToString("0.00") + ", shadows to " + QualitySettings.shadowDistance + " m\n";
-            GameObject g = Host.AllObjects().FirstOrDefault(o => o.name == name);
+            string[] path = name.Split(new[] { '/' }, 2);
+            GameObject g = path.Length > 1 ? Host.RootObjects().Where(o => o.name == path[0]).Select(o => o.transform.Find(path[1])).FirstOrDefault(t => t != null)?.gameObject
+                : Host.AllObjects().FirstOrDefault(o => o.name == name);
             if (g == null) throw new System.ArgumentException("no object '" + name + "'");
             var sb = new StringBuilder(name + ": " + (g.activeInHierarchy ? "shown" : "hidden") + " at " + g.transform.position + ", turned " + g.transform.localEulerAngles);
             var particles = g.GetComponent<ParticleSystem>();
             if (particles != null) sb.Append(", particles " + (particles.isPlaying ? particles.emission.rateOverTime.constantMin + "-" + particles.emission.rateOverTime.constantMax + "/s" : "stopped"));
             var light = g.GetComponent<Light>();
             if (light != null) sb.Append(", light " + (light.enabled ? light.intensity.ToString("0.00") : "off"));
+            var renderer = g.GetComponent<Renderer>();
+            if (renderer != null) sb.Append(", renderer " + (renderer.enabled ? "on" : "off"));
             var sound = g.GetComponent<AudioSource>();
             if (sound != null) sb.Append(", sound " + (sound.isPlaying && sound.enabled ? "playing" + (sound.clip != null ? " " + sound.clip.name : "") : "off"));
             return sb.AppendLine().ToString();

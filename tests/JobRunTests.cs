@@ -49,6 +49,7 @@ namespace Tests
 
             Assert.True(Shown("Canvas/JobCompletedMenu"));
             Assert.False(cargo.activeSelf);
+            Host.Frames(120);   // the job's cash counts up over a second of real time
             Assert.Equal(job[11].ToString(), TextOf("Canvas/JobCompletedMenu/CurrJobCashText").TrimStart('$'));
             Assert.Null(SaveLoadSystem.LoadPlayerStatus().activeJobValues);
             Assert.Empty(Host.Errors);

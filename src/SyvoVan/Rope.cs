@@ -8,5 +8,10 @@ namespace SyvoVan
     public class Rope : MonoBehaviour
     {
         public float restLength;
+
+        /// <summary>
+        /// What the rope's far end is fastened to.
+        /// </summary>
+        public Transform endPoint;
     }
 }

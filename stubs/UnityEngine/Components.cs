@@ -20,7 +20,12 @@ namespace UnityEngine
         public float intensity = 1f;
     }
 
-    public class Animation : Behaviour { }
+    /// <summary>Plays its default clip: the host runs no clips, so it is played from the call on.</summary>
+    public class Animation : Behaviour
+    {
+        public bool isPlaying { get; private set; }
+        public bool Play() { return isPlaying = true; }
+    }
 
     public class ParticleSystem : Component
     {

@@ -238,7 +238,7 @@ namespace UnityEngine
                     continue;
                 }
                 object y = top.Current;
-                if (y is IEnumerator nested) { c.Stack.Push(nested); continue; }
+                if (y is IEnumerator nested && !(y is WaitForSecondsRealtime)) { c.Stack.Push(nested); continue; }
                 if (y is Coroutine other && other.Done) continue;
                 c.Waiting = y;
                 if (y is WaitForSeconds w) c.WaitUntilTime = Time.time + w.seconds;
