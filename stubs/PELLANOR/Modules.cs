@@ -27,7 +27,10 @@ namespace PELLANOR.VehiclePhysics2.Modules.Trailer
     {
         public Rigidbody connector;
         public VehicleController connectedVehicle;
-        public UnityEvent onAttach = new UnityEvent(), onDetach = new UnityEvent();
+        UnityEvent m_OnAttach, m_OnDetach;
+        /// <summary>Each trailer's own: a copy made by Instantiate gets fresh ones, as Unity copies no listeners added in code.</summary>
+        public UnityEvent onAttach { get { return UnityEngine.EventSystems.UIBehaviour.Own(this, ref m_OnAttach); } }
+        public UnityEvent onDetach { get { return UnityEngine.EventSystems.UIBehaviour.Own(this, ref m_OnDetach); } }
     }
 
     /// <summary>On a towing vehicle: hitches a trailer and lets it go.</summary>

@@ -1,0 +1,159 @@
+using System;
+using PELLANOR.VehiclePhysics2;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class TrailerTests : GameTest
+    {
+        const string Truck = "SemiTruck_PeterBilt579", Trailer = "SemiTrailer", Stand = Trailer + "/--> TrailerStandAndCables/";
+
+        static VehicleProfiles TruckProfile { get { return GameObject.Find(Truck).GetComponent<VehicleProfiles>(); } }
+        static float StandHeight { get { return GameObject.Find(Stand + "TrailerStand").transform.localPosition.y; } }
+        static Transform Lamp(string name) { return GameObject.Find(Trailer + "/--> TrailerLights").transform.Find(name); }
+
+        void BootAndBackTheTruckUnderTheTrailer()
+        {
+            Boot();
+            Touch("Driver", "DriverDoorZone", "Enter");
+            Click("DoorButton");
+            Touch(Truck + "/FifthWheel", Trailer + "/KingPin", "Enter");
+        }
+
+        static void Press(string name, bool down)
+        {
+            Start.Program.Press(name, down);
+            Host.Frames(Start.Program.FramesAfterInput);
+        }
+
+        [Fact]
+        public void TheTruckCouplesTheTrailerAtItsFifthWheelWhoseStandCablesAndLightsFollowThenUncouplesIt()
+        {
+            BootAndBackTheTruckUnderTheTrailer();
+            Assert.True(Shown("Canvas/DrivingHUD/FifthWheelCamDisplay"));
+            Click("CoupleTrailerButton");
+            Host.Frames(150);
+            Assert.Same(GameObject.Find(Trailer).transform, TruckProfile.ConnectedTrailer);
+            Assert.Equal(0.5f, StandHeight, 3);
+            Assert.True(Shown(Stand + "RealCables"));
+            Assert.False(Shown(Stand + "FakeCables"));
+            Assert.False(Shown("Canvas/DrivingHUD/DrivingButtons/CoupleTrailerButton"));
+
+            Press("BrakePedal", true);
+            Assert.True(Lamp("TrailerBrakeLight").GetComponent<MeshRenderer>().enabled);
+            Press("BrakePedal", false);
+            Assert.False(Lamp("TrailerBrakeLight").GetComponent<MeshRenderer>().enabled);
+
+            Click("LeftIndicator");
+            bool seenOn = false, seenOff = false;
+            for (int i = 0; i < 60; i++) { Host.Frames(1); seenOn |= Lamp("TrailerLeftBlinker0").gameObject.activeSelf; seenOff |= !Lamp("TrailerLeftBlinker0").gameObject.activeSelf; }
+            Assert.True(seenOn && seenOff);
+            Click("LeftIndicator");
+            Host.Frames(40);
+            for (int i = 0; i < 60; i++) { Host.Frames(1); Assert.False(Lamp("TrailerLeftBlinker0").gameObject.activeSelf); }
+
+            Click("UncoupleTrailerButton");
+            Host.Frames(150);
+            Assert.Null(TruckProfile.ConnectedTrailer);
+            Assert.Null(GameObject.Find(Trailer).GetComponent<VehicleController>().modules.trailer.connectedVehicle);
+            Assert.Equal(0f, StandHeight, 3);
+            Assert.True(Shown(Stand + "FakeCables"));
+            Assert.True(Shown("Canvas/DrivingHUD/DrivingButtons/CoupleTrailerButton"));
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void TheCouplingIsKeptAcrossARestartUntilTheGarageDisconnectsTheTrailer()
+        {
+            BootAndBackTheTruckUnderTheTrailer();
+            Click("CoupleTrailerButton");
+
+            Boot();
+            Touch("Driver", "DriverDoorZone", "Enter");
+            Click("DoorButton");
+            Host.Frames(150);
+            Assert.Same(GameObject.Find(Trailer).transform, TruckProfile.ConnectedTrailer);
+            Assert.Equal(0.5f, StandHeight, 3);
+            Assert.True(Shown(Stand + "RealCables"));
+            Assert.True(Shown("Canvas/DrivingHUD/DrivingButtons/UncoupleTrailerButton"));
+
+            Boot();
+            MyGameManager.instance.DisconnectTrailerManually(99);
+            Boot();
+            Touch("Driver", "DriverDoorZone", "Enter");
+            Click("DoorButton");
+            Assert.Null(TruckProfile.ConnectedTrailer);
+            Assert.False(Shown("Canvas/DrivingHUD/DrivingButtons/UncoupleTrailerButton"));
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void AQuickJobsCargoLoadsOnTheTrailerItsTruckCoupled()
+        {
+            BootAsNewPlayer("Ana");
+            Click("Jobs");
+            int[][] quickJobs = MyGameManager.instance.GetAllFreshUpdatedJobsLists()[2];
+            int jobIndex = Array.FindIndex(quickJobs, job => job[2] == 0 && job[5] == 0);
+            GameObject.Find("Canvas/SelectJobsMenu/QuickJobsTickets/QuickJobs").GetComponentsInChildren<Button>()[jobIndex].onClick.Invoke();
+            Click("TakeJobButton");
+            Click("CloseJobsButton");
+            Touch("Driver", Truck + "(Clone)/DriverDoorZone", "Enter");
+            Click("DoorButton");
+            Touch(Truck + "(Clone)/FifthWheel", "FlatbedTrailer(Clone)/KingPin", "Enter");
+            Click("CoupleTrailerButton");
+
+            Touch(Truck + "(Clone)", GameObject.Find("JobPoints").GetComponentsInChildren<JobTask>(true)[quickJobs[jobIndex][6]].name, "Enter");
+            Click("NormalParkingButton");
+            Transform cargo = GameObject.Find("FlatbedTrailer(Clone)/CargoHolder").transform;
+            for (int i = 0; i < cargo.childCount; i++) Assert.Equal(i == quickJobs[jobIndex][8], cargo.GetChild(i).gameObject.activeSelf);
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void ATrailerSetToBeWorkedByHandKeepsItsStandAndCablesUntilTheirButtonsAndStaysCoupledAtSpeed()
+        {
+            BootAndBackTheTruckUnderTheTrailer();
+            GameObject.Find(Trailer).GetComponentInChildren<MyTrailerStandAndCables>().autoOperationIsSelected = false;
+            Click("CoupleTrailerButton");
+            Host.Frames(150);
+            Assert.Equal(0f, StandHeight, 3);
+            Assert.False(Shown(Stand + "RealCables"));
+
+            Click("TrailerStandButton");
+            Click("TrailerCablesButton");
+            Host.Frames(150);
+            Assert.Equal(0.5f, StandHeight, 3);
+            Assert.Same(GameObject.Find(Truck + "/--> TrailerCablesConnPoints").transform.GetChild(0), GameObject.Find(Stand + "RealCables/AirCable").GetComponent<SyvoVan.Rope>().endPoint);
+
+            Click("EngineButton");
+            Press("ThrottlePedal", true);
+            Host.Frames(60);
+            Assert.False(GameObject.Find("Canvas/DrivingHUD/DrivingButtons/UncoupleTrailerButton").GetComponent<Button>().interactable);
+            Assert.True(GameObject.Find(Trailer).GetComponent<VehicleController>().Speed > 5f);
+            Press("ThrottlePedal", false);
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void TheFifthWheelsCameraAndTheCoupleButtonGoWhenTheTrailerIsLeftAndOnlyAFreshTrailerIsAMismatch()
+        {
+            BootAndBackTheTruckUnderTheTrailer();
+            Assert.Contains(Host.Log, l => l.Contains("colour mismatch"));
+            Touch(Truck + "/FifthWheel", Trailer + "/KingPin", "Exit");
+            Assert.False(Shown("Canvas/DrivingHUD/FifthWheelCamDisplay"));
+            Assert.False(Shown("Canvas/DrivingHUD/DrivingButtons/CoupleTrailerButton"));
+
+            Touch(Truck + "/FifthWheel", Trailer + "/KingPin", "Enter");
+            Click("CoupleTrailerButton");
+            Boot();
+            Touch("Driver", "DriverDoorZone", "Enter");
+            Click("DoorButton");
+            Touch(Truck + "/FifthWheel", Trailer + "/KingPin", "Enter");
+            Assert.True(Shown("Canvas/DrivingHUD/FifthWheelCamDisplay"));
+            Assert.DoesNotContain(Host.Log, l => l.Contains("colour mismatch"));
+            Assert.Empty(Host.Errors);
+        }
+    }
+}
