@@ -1275,7 +1275,7 @@ public class MyVehicleInputController : MonoBehaviour
     /// </summary>
     public void ErrorItOutBecauseOfColorMismatch()
     {
-        Debug.LogWarning("Fifth wheel: this trailer is not the one saved with the truck (colour mismatch)");
+        Debug.LogWarning("Fifth wheel: colour mismatch");
     }
 
     public void ChangeMiniMapSmallScreenCircleStatus(bool newStatus)

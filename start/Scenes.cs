@@ -447,7 +447,8 @@ namespace Start
                 kingPin.GetComponent<BoxCollider>().isTrigger = true;
                 kingPin.transform.localPosition = new Vector3(0f, 1.2f, 5f);
 
-                // The lamps, dark until the truck lights them; each blinker a lit lamp (0, off) and an unlit one (1).
+                // The lamps, dark until the truck lights them; a blinker side has a lit lamp (0, hidden but while it
+                // flashes) and an unlit one (1).
                 Transform lights = Obj("--> TrailerLights", trailer, "MyTrailerFunctions").transform;
                 foreach (string lamp in new[] { "TrailerReverseLight", "TrailerBrakeLight", "TrailerTailLight", "TrailerLeftBlinker0", "TrailerLeftBlinker1", "TrailerRightBlinker0", "TrailerRightBlinker1" })
                     Obj(lamp, lights, "MeshRenderer").GetComponent<MeshRenderer>().enabled = false;
