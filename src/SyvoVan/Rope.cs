@@ -67,5 +67,10 @@ namespace SyvoVan
                 line.SetPosition(i, points[i]);
             }
         }
+
+        /// <summary>
+        /// What the rope's far end is fastened to.
+        /// </summary>
+        public Transform endPoint;
     }
 }
