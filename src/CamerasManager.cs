@@ -21,8 +21,8 @@ public class CamerasManager : MonoBehaviour
     {
         public bool rotateWithSteering
         {
-            get { return PlayerPrefs.GetInt("rotateCamWithSteeringSetAndRequired", 1) == 1; }
-            set { PlayerPrefs.SetInt("rotateCamWithSteeringSetAndRequired", value ? 1 : 0); }
+            get { return PlayerPrefs.GetInt("RotateCamByControl", 0) == 1; }
+            set { PlayerPrefs.SetInt("RotateCamByControl", value ? 1 : 0); }
         }
 
         public float intCamRotSpeed

@@ -603,12 +603,12 @@ public class MyVehicleCamera : MonoBehaviour
     }
 
     /// <summary>
-    /// The settings menu's rotateCamWithSteeringSetAndRequired must be 1 (the default) to enable
-    /// steering rotation. DonotPinchZoomCam defaults to 0, so pinch zoom is on unless it is set.
+    /// RotateCamByControl must be 1 to enable steering rotation. DonotPinchZoomCam defaults to 0,
+    /// so pinch zoom is on unless it is set.
     /// </summary>
     void ChangeIntCamRotWithsSteeringStatus()
     {
-        allowRotationWithSteering = PlayerPrefs.GetInt("rotateCamWithSteeringSetAndRequired", 1) == 1;
+        allowRotationWithSteering = PlayerPrefs.GetInt("RotateCamByControl", 0) == 1;
         CanRotateCamByTouch = GlobalVariables.RotateCamByTouch == 1;
         CanPinchZoomCam = PlayerPrefs.GetInt("DonotPinchZoomCam", 0) == 0;
     }

@@ -657,18 +657,12 @@ public class SettingsMenu : MonoBehaviour
     {
         CamerasManager.instance.ic.rotateWithSteering = IntCamRotWithSteering.value == 0 ? false : true;
 
-        // The vehicle camera reads this key: 1 turns it with the steering.
-        PlayerPrefs.SetInt("RotateCamByControl", IntCamRotWithSteering.value);
-
         AvailLanguagesManager.instance.SetCurrLanguageTextOnDropDownWithCallbackFunc(IntCamRotWithSteering, OffOnEnglish, OffOnSpanish, OffOnIndonesian, OffOnTurkish, OffOnPortugese, OffOnFrench, OffOnGerman, OffOnRussian);
     }
 
     private void ChangeCamSpeed()
     {
         CamerasManager.instance.ic.intCamRotSpeed = setCamSpeedSlider.value;
-
-        // The vehicle and garage cameras read their touch speed from this key.
-        PlayerPrefs.SetFloat("ThisGameCamSpeed", setCamSpeedSlider.value);
     }
 
     private void ChangeGraphicsQuality()

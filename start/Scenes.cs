@@ -606,13 +606,11 @@ namespace Start
             Text count = Label(profileMenu.transform, "VehiclesAndAssettsCountText", "0");
             ButtonWithLabel(profileMenu.transform, "CloseProfileMenuButton", "Close Profile").onClick.AddListener(() => profileMenu.SetActive(false));
             profileMenu.SetActive(false);
-            Button bigMap = ButtonWithLabel(pauseMenu, "BigMapButton", "Big Map");
             string[] socialNames = { "Instagram", "YouTube", "Studio Instagram", "TikTok", "Facebook", "Twitter", "Telegram", "LinkedIn", "Studio LinkedIn" };
             Transform socialRow = Obj("SocialMedia", pauseMenu).transform;
             Button[] social = socialNames.Select(n => ButtonWithLabel(socialRow, n.Replace(" ", "") + "Button", n)).ToArray();
             wiring.Set("PauseMenu.openPlayerProfMenuButton", (c, f) => profileButton);
             wiring.Set("PauseMenu.vehiclesAndAssettsCountTexts", (c, f) => new[] { count });
-            wiring.Set("PauseMenu.openBigMiniMapButton", (c, f) => bigMap);
             wiring.Set("PauseMenu.socialMediaButtons", (c, f) => social);
             wiring.AfterWiring(() => profileMenu.transform.SetSiblingIndex(pauseMenu.childCount - 5));
         }
@@ -1087,13 +1085,13 @@ namespace Start
             wiring.Set("BodyMovementScript.currMoodText", (c, f) => mood);
             wiring.Set("BodyMovementScript.driverModerateMoodString", (c, f) => "Feeling fine");
 
-            // The sleep cab: its floor under the cab driver's feet (the ray he casts down finds it), the sleeper bed's zone,
-            // and the cab driver with his feet and body colliders.
+            // The sleep cab: its floor under the cab driver's feet (the ray he casts down finds it; any other ray meets the
+            // colliders as RayHit casts it), the sleeper bed's zone, and the cab driver with his feet and body colliders.
             Transform truck = GameObject.Find("SemiTruck_PeterBilt579").transform, cabin = truck.Find("Cabin");
             BoxCollider cabFloor = SceneWiring.Child<BoxCollider>(cabin, "SleepCabFloor");
             Physics.Hits = (ray, max) => ray.direction.y < 0f && ray.origin.y >= cabFloor.transform.position.y
                 ? new RaycastHit { collider = cabFloor, distance = ray.origin.y - cabFloor.transform.position.y, point = new Vector3(ray.origin.x, cabFloor.transform.position.y, ray.origin.z) }
-                : (RaycastHit?)null;
+                : RayHit(ray, max);
             BoxCollider bed = SceneWiring.Child<BoxCollider>(cabin, "SleeperBed");
             bed.isTrigger = true;
             bed.gameObject.tag = "SleeperBed";

@@ -50,7 +50,7 @@ namespace Start
             if (name.Length == 0)
                 return "sky: fog " + (RenderSettings.fog ? "on, density " + RenderSettings.fogDensity.ToString("0.00") : "off") + ", sun " + (RenderSettings.sun != null ? RenderSettings.sun.intensity.ToString("0.00") : "none")
                     + ", reflections " + RenderSettings.reflectionIntensity.ToString("0.00") + ", shadows to " + QualitySettings.shadowDistance + " m\n";
-            GameObject g = Host.AllObjects().FirstOrDefault(o => o.name == name);
+            GameObject g = Host.AllObjects().FirstOrDefault(o => o.name == name || Path(o.transform) == name);
             if (g == null) throw new System.ArgumentException("no object '" + name + "'");
             var sb = new StringBuilder(name + ": " + (g.activeInHierarchy ? "shown" : "hidden") + " at " + g.transform.position + ", turned " + g.transform.localEulerAngles);
             var particles = g.GetComponent<ParticleSystem>();

@@ -32,7 +32,7 @@ namespace Tests
         public void TheTrucksCameraTakesTheSettingsMenusRotationAndSpeedAfterARestartAndZoomsWithTwoFingers()
         {
             Boot();
-            CamerasManager.instance.ic.rotateWithSteering = false;
+            CamerasManager.instance.ic.rotateWithSteering = true;
             CamerasManager.instance.ic.intCamRotSpeed = 3f;
             PlayerPrefs.Save();
             GlobalVariables.ThisGameCamSpeed = 0f;
@@ -41,7 +41,7 @@ namespace Tests
             var camera = GameObject.Find("StandInTruck/MyMainCamerasList/Cam0").GetComponent<MyVehicleCamera>();
             try
             {
-                Assert.False(Field<bool>(camera, "allowRotationWithSteering"));
+                Assert.True(Field<bool>(camera, "allowRotationWithSteering"));
                 Assert.Equal(3f, Field<float>(camera, "myTouchSpeedSliderValue"));
 
                 // Two fingers pinching in, 20 px closer each frame, pull the camera back.
@@ -69,6 +69,8 @@ namespace Tests
 
             Click("PauseButton");
             Click("OpenBigMiniMapButton");
+            // The pause menu closed, the game runs on under the big map.
+            Click("CloseMenuButton");
             truck.position = new Vector3(140f, 0f, -50f);
             Host.Frames(25);
             Assert.InRange(mapCamera.position.x, 60f, 120f);

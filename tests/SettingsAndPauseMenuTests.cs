@@ -24,7 +24,7 @@ namespace Tests
             Select("ShadowsDistance", "85 m");
             Select("Bloom", "Off");
             Select("TargetFPSRate", "30");
-            Click("Camera");
+            Click("CameraTab");
             Select("CamRotWithSteering", "On");
             Start.Program.Slide("CamSpeed", 3.5f);
             Click("Traffic");
@@ -59,7 +59,7 @@ namespace Tests
             BootAsNewPlayer("Ana");
             Click("Pause");
             Click("Settings");
-            Click("Camera");
+            Click("CameraTab");
 
             Color32 camera = GameObject.Find("Canvas/SettingsMenu/CameraTab").GetComponent<Button>().colors.normalColor;
             Color32 controls = GameObject.Find("Canvas/SettingsMenu/ControlsTab").GetComponent<Button>().colors.normalColor;
