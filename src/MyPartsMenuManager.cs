@@ -341,7 +341,7 @@ public class MyPartsMenuManager : MonoBehaviour
 		return 100f - this.GetSelectedPartMilageLeftPercent();
 	}
 
-	public void SetUpRepair()
+	private void SetUpRepair()
 	{
 		// A repair costs the share of the part's price that its mileage has used up.
 		this.RepairCost = this.allPartsPrices[this.activePartSectionMenuIndex][this.onDisplayPartIndexes[this.activePartSectionMenuIndex]] * this.GetSelectedPartMilageDonePercent() / 100f;

@@ -13,12 +13,11 @@ public class RejectCustomizationMenu : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The body is repaired in the parts shop, which opens on its repair.
+	/// The body is repaired in the parts shop, which opens for it.
 	/// </summary>
 	private void RepairBody()
 	{
 		PartsMenuManagerScript.gameObject.SetActive(true);
-		PartsMenuManagerScript.SetUpRepair();
 		Closethismenu();
 	}
 

@@ -2048,6 +2048,8 @@ namespace Start
             GameObject rejectCustomization = Popup("RejectCustomizationMenu", canvas.transform, "The body is damaged: repair it before painting it.");
             Shows(menus[4].transform, "PaintBodyButton", "Paint the Body", rejectCustomization, true);
             Button repairBody = ButtonWithLabel(rejectCustomization.transform, "RepairBodyButton", "Repair Body"), closeReject = ButtonWithLabel(rejectCustomization.transform, "CloseRejectButton", "Close");
+            // As the scene's OnClick list holds it, the repair first opens the parts menu that holds the parts shop.
+            repairBody.onClick.AddListener(() => mainMenu.transform.Find("PartsMenuButton").GetComponent<Button>().onClick.Invoke());
             wiring.Set("RejectCustomizationMenu.RepairBodyButton", (c, f) => repairBody);
             wiring.Set("RejectCustomizationMenu.CloseThisMenuButton", (c, f) => closeReject);
         }

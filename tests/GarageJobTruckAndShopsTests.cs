@@ -195,16 +195,18 @@ namespace Tests
         public void TheRejectedCustomizationRepairsTheBodyInThePartsShopOrCloses()
         {
             BootInGarage(0);
+            Click("BuyVehiclesMenuButton");
+            ShowVolvos();
             Click("PaintMenuButton");
             Click("Paint the Body");
             Click("CloseRejectButton");
             Assert.False(Shown("Canvas/RejectCustomizationMenu"));
-            Assert.False(Shown("Canvas/MyPartsMenuManager"));
+            Assert.False(Shown("Canvas/PartsMenu/MyPartsMenuManager"));
 
             Click("Paint the Body");
             Click("Repair Body");
             Assert.False(Shown("Canvas/RejectCustomizationMenu"));
-            Assert.True(Shown("Canvas/MyPartsMenuManager"));
+            Assert.True(Shown("Canvas/PartsMenu/MyPartsMenuManager"));
             Assert.Empty(Host.Errors);
         }
     }
