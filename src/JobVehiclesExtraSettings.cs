@@ -8,8 +8,14 @@ public class JobVehiclesExtraSettings : MonoBehaviour
     [HideInInspector]
     public bool OwnedVehicleInJobDealStatus;
 
+    public GameObject[] extraLightsAndTrailerAndFuelCovers;
+
     public void DisableExtraLightsAndTrailerAndFuelCovers()
     {
+        foreach (GameObject extraObj in extraLightsAndTrailerAndFuelCovers)
+        {
+            extraObj.SetActive(false);
+        }
     }
 
     public void SetOwnedVehicleInJobDealStatus(bool newStatus)

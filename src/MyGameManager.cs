@@ -487,7 +487,7 @@ public class MyGameManager : MonoBehaviour
 
     void CheckAppPlatform()
     {
-
+        itsUnityEditorOrAndroid = Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.OSXEditor;
     }
 
 
@@ -1992,10 +1992,17 @@ public class MyGameManager : MonoBehaviour
     public void ControlRatingsTimer(int timerIndex) { }
     public void SetRotateSpeedOfMainVehicle(float rotateSpeed, float rotateOffset) { }
     public void ZoomCamForChassisPosCamSelection(float zoomSpeed, float zoomDistance) { }
-    public void PlayClick1AudClip() { }
-    public void PlayClick2AudClip() { }
-    public void PlayClick3AudClip() { }
-    public void PlayClick4AudClip() { }
+    [SerializeField] private AudioSource clickAudSource;
+    [SerializeField] private AudioClip click1AudClip, click2AudClip, click3AudClip, click4AudClip;   //the menus' four click sounds...
+    public void PlayClick1AudClip() { PlayClickAudClip(click1AudClip); }
+    public void PlayClick2AudClip() { PlayClickAudClip(click2AudClip); }
+    public void PlayClick3AudClip() { PlayClickAudClip(click3AudClip); }
+    public void PlayClick4AudClip() { PlayClickAudClip(click4AudClip); }
+    void PlayClickAudClip(AudioClip clickAudClip)
+    {
+        clickAudSource.clip = clickAudClip;
+        clickAudSource.Play();
+    }
 
     /// <summary>
     /// Every vehicle's status by its global index: the vehicle's file where the player keeps one, else a new
@@ -2076,7 +2083,7 @@ public class MyGameManager : MonoBehaviour
         }
     }
 
-    public void DisconnectAllMainTrailersWhenChangingOwnedVehicleType() { }
+    public void DisconnectAllMainTrailersWhenChangingOwnedVehicleType() { DisconnectTrailerManually(99); }
     public void TurnOffCanBuyAtOnceCapIfHit() { }
     public void SetSimplerCanConnPossibilityStatusTrueForAllConnAre() { }
     public void BackUpPosForOneGarage() { }

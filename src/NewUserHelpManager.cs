@@ -9,6 +9,8 @@ public class NewUserHelpManager : MonoBehaviour
 
     public bool tutorialReadFirstTime;
 
+    public GameObject[] permanentHelpMessages;
+
     private void Awake()
     {
         instance = this;
@@ -16,5 +18,9 @@ public class NewUserHelpManager : MonoBehaviour
 
     public void ClosePermanentHelpMessages()
     {
+        foreach (GameObject helpMessage in permanentHelpMessages)
+        {
+            helpMessage.SetActive(false);
+        }
     }
 }

@@ -339,7 +339,8 @@ public class VehicleProfiles : MonoBehaviour {
 
 	public void DriverHasLeft()
 	{
-
+		// The arrival's check waits 0.2 s; a driver gone by then does not arrive.
+		CancelInvoke("CheckThisVehicleForActiveJobSetting");
 	}
 
 	void CheckThisVehicleForActiveJobSetting()

@@ -141,7 +141,14 @@ namespace Start
             wiring.Set("PlayerProfileMenu.EditPlayerProfPhotoButt", (c, f) => photoButton);
             wiring.Set("PlayerProfileMenu.profilePhotoRawImageObj", (c, f) => photo);
             BuildShopAndAdsObjects(wiring, general, canvas);
+            BuildSounds(wiring);
             return canvas;
+        }
+
+        /// <summary>The sound manager's sounds, as far as the game's indexes reach (10 the cash sound).</summary>
+        static void BuildSounds(SceneWiring wiring)
+        {
+            wiring.Set("SoundManager.allSounds", (c, f) => Enumerable.Range(0, 11).Select(i => new AudioClip { name = i == 10 ? "CashSound" : "Sound" + i }).ToArray());
         }
 
         static void BuildLevelScene(SceneWiring wiring)
