@@ -23,9 +23,6 @@ namespace Start
         /// <summary>Sets one field ("Class.field") by hand; the value is made when the field is wired.</summary>
         public void Set(string classAndField, Func<Component, FieldInfo, object> make) { overrides[classAndField] = make; }
 
-        /// <summary>What Set gave a field so far.</summary>
-        public Func<Component, FieldInfo, object> Get(string classAndField) { return overrides[classAndField]; }
-
         readonly List<Action> afterWiring = new List<Action>();
         /// <summary>Runs once every field is wired, for what counts the placeholders in (a child counted from the end).</summary>
         public void AfterWiring(Action action) { afterWiring.Add(action); }

@@ -214,7 +214,6 @@ namespace Start
                 AddAttachmentSlots(jobVehicle.gameObject, jobVehicle.vehicleType != MyGameManager.VehicleType.Trailer);
             Obj("Navigation", null, "BoxCollider", "MyNavigationManager", "MyMinimapRoutes");
             Obj("MinimapCamera", null, "Camera", "MyMinimapCamera");
-            Obj("Cameras", null, "MyCameraChanger");
             // The driver on foot, moved by the two on-screen joysticks.
             GameObject driver = Obj("Driver", null, "Rigidbody", "CapsuleCollider", "PELLANOR.Common.Vehicles.Vehicle", "MyVehicleInputController", "MyTruckDriver");
             driver.tag = "player";
@@ -271,11 +270,20 @@ namespace Start
         /// </summary>
         static void BuildDrivingObjects(SceneWiring wiring, GameObject canvas)
         {
-            GameObject truck = Obj("SemiTruck_PeterBilt579", null, "Rigidbody", "PELLANOR.VehiclePhysics2.VehicleController", "VehicleProfiles",
+            GameObject truck = Obj("SemiTruck_PeterBilt579", null, "Rigidbody", "BoxCollider", "PELLANOR.VehiclePhysics2.VehicleController", "VehicleProfiles",
                 "MyVehicleActiveAttachments", "MyVehicleActiveParts", "MyVehicleFunctions", "PELLANOR.VehiclePhysics2.Modules.Fuel.FuelModule",
-                "PELLANOR.VehiclePhysics2.Modules.CruiseControl.CruiseControlModule");
+                "PELLANOR.VehiclePhysics2.Modules.CruiseControl.CruiseControlModule", "VehiclesManager", "SettingVehicleCountIntegrated");
             truck.transform.position = new Vector3(20f, 0f, 10f);
             var vc = truck.GetComponent<PELLANOR.VehiclePhysics2.VehicleController>();
+            // The player's vehicle, as the world's triggers know it: tagged, on the player's layer (6), its body's collider
+            // beside its controller; on and running for the touch kit, with its traffic count; the scene's references hold it.
+            truck.tag = "PlayerVehicle";
+            truck.layer = 6;
+            truck.GetComponent<VehiclesManager>().vehicleOnAndRunning = true;
+            truck.GetComponent<SettingVehicleCountIntegrated>().VehiclesCount = 10;
+            wiring.Set("MyReferencesManager.ThisVehicleController", (c, f) => vc);
+            wiring.Set("MyReferencesManager.TruckController", (c, f) => vc);
+            wiring.Set("TouchController.currentVehicle", (c, f) => truck);
             vc.powertrain.engine.runOnStart = false;
             vc.soundComponents.Add(new PELLANOR.VehiclePhysics2.Sound.SoundComponents.EngineBrakeComponent());
             var fuel = truck.GetComponent<PELLANOR.VehiclePhysics2.Modules.Fuel.FuelModule>();
@@ -291,7 +299,8 @@ namespace Start
             Transform headLights = Obj("--> HeadLights", truck.transform).transform, tailLights = Obj("--> TailLights", truck.transform).transform;
             GameObject cameras = Obj("MyMainCamerasList", truck.transform, "MyCameraChanger");
             Camera[] truckCams = Enumerable.Range(0, 10).Select(i => SceneWiring.Child<Camera>(cameras.transform, i == 9 ? "Cabin_Cam" : "Cam" + i)).ToArray();
-            foreach (Camera cam in truckCams) cam.gameObject.SetActive(false);
+            // Only the first is on, as the prefab holds it: its camera script (added with the navigation objects) turns the touches on.
+            foreach (Camera cam in truckCams.Skip(1)) cam.gameObject.SetActive(false);
             Obj("--> DriverExitPoint", truck.transform).transform.localPosition = new Vector3(-2f, 0f, 1f);
             Obj("DriverDoorZone", truck.transform, "BoxCollider").GetComponent<BoxCollider>().isTrigger = true;
             Transform cabin = Obj("Cabin", truck.transform).transform;
@@ -695,7 +704,7 @@ namespace Start
         }
 
         /// <summary>The world along the road: the weather, a railway crossing and its train, an animal by the road, a weight
-        /// station, a toll station, a tunnel, and a truck that stands for the player's vehicle where these check for one.</summary>
+        /// station, a toll station and a tunnel.</summary>
         static void BuildWorldObjects(SceneWiring wiring, GameObject canvas)
         {
             // The sky as the scene's lighting settings hold it: clear, the sun at noon of the game clock.
@@ -746,19 +755,10 @@ namespace Start
             trainStop.tag = "StopCollider";
             wiring.Set("StopVehicleTwo.vehicleToStop", (c, f) => train);
 
-            // The player's vehicle where these check for one: a running truck on the player's layer (6).
-            GameObject truck = Obj("StandInTruck", null, "Rigidbody", "BoxCollider", "PELLANOR.VehiclePhysics2.VehicleController", "VehiclesManager", "SettingVehicleCountIntegrated");
-            truck.tag = "PlayerVehicle";
-            truck.layer = 6;
-            truck.transform.position = new Vector3(0f, 0f, -50f);
-            truck.GetComponent<VehiclesManager>().vehicleOnAndRunning = true;
-            truck.GetComponent<SettingVehicleCountIntegrated>().VehiclesCount = 10;
-            var truckController = truck.GetComponent<PELLANOR.VehiclePhysics2.VehicleController>();
+            // The player's vehicle that these check for is the level's truck, set with the driving objects; a truck is driven.
             var references = GameObject.Find("SceneReferences").GetComponent<MyReferencesManager>();
-            references.ThisVehicleController = references.TruckController = truckController;
             references.AssigningReferences.LocalcamerasAt3ndPerson = references.AssigningReferences.drivingTruck = true;
             Obj("TouchControls", null, "TouchController", "TountchController_InGameInUseForHighwayMap", "MyHandBrakeAssistant");
-            wiring.Set("TouchController.currentVehicle", (c, f) => truck);
             Obj("NewCitySound", null, "NewCitySoundTriggers");
 
             // A cow by the road: it flees to its last side point, walks the side points, crosses on the road points.
@@ -814,7 +814,7 @@ namespace Start
             Obj("Tunnel", null, "BoxCollider", "MyTunnelTrigger");
         }
 
-        /// <summary>The player truck's cameras with the camera button, a touch test camera and an orbit camera; the minimap: its
+        /// <summary>The player truck's cameras (the HUD's Camera button switches them), a touch test camera and an orbit camera; the minimap: its
         /// camera, the player's icon following the truck, the roads as waypoints, two fuel pumps and a yard, the job points'
         /// places, the big map with its buttons (opened from the pause menu) and the distance to the destination; a convoy
         /// escort on a loop beside the truck and a car in the traffic; a ferry and a gull on their loop; the city's traffic
@@ -830,24 +830,11 @@ namespace Start
                 return t;
             }
 
-            // The cameras sit two levels under the truck's vehicle controller, in the changer's list; index 9 is the cab's.
-            GameObject truck = GameObject.Find("StandInTruck");
+            // The truck's cameras sit two levels under its vehicle controller, in its changer's list; index 9 is the cab's.
+            GameObject truck = GameObject.Find("SemiTruck_PeterBilt579");
             var truckController = truck.GetComponent<PELLANOR.VehiclePhysics2.VehicleController>();
-            ((VehicleProfiles)truck.AddComponent(typeof(VehicleProfiles))).truckType = MyGameManager.TruckType.SemiTruck;
-            Transform cameraList = GameObject.Find("Cameras").transform;
-            cameraList.name = "MyMainCamerasList";
-            cameraList.SetParent(truck.transform, false);
-            Camera[] cameras = Enumerable.Range(0, 10).Select(i => Obj(i == 9 ? "Cabin_Cam" : "Cam" + i, cameraList, "Camera", "MyVehicleCamera").GetComponent<Camera>()).ToArray();
-            for (int i = 1; i < cameras.Length; i++) cameras[i].gameObject.SetActive(false);
-            // The level's truck keeps its own cameras, set with the driving objects.
-            var drivenTruckCameraSets = new[] { "parentVCScript", "MyCameras", "InteriorItemsObj" }.ToDictionary(n => n, n => wiring.Get("MyCameraChanger." + n));
-            wiring.Set("MyCameraChanger.parentVCScript", (c, f) => c.transform.parent == truck.transform ? truckController : drivenTruckCameraSets["parentVCScript"](c, f));
-            wiring.Set("MyCameraChanger.MyCameras", (c, f) => c.transform.parent == truck.transform ? cameras : drivenTruckCameraSets["MyCameras"](c, f));
-            wiring.Set("MyCameraChanger.InteriorItemsObj", (c, f) => c.transform.parent == truck.transform ? Obj("InteriorItems", truck.transform) : drivenTruckCameraSets["InteriorItemsObj"](c, f));
-            var changer = (MyCameraChanger)cameraList.GetComponent(typeof(MyCameraChanger));
-            Button cameraButton = ButtonWithLabel(canvas.transform, "ChangeCameraButton", "Camera");
-            cameraButton.onClick.AddListener(() => changer.DisableAllCameras(0));
-            cameraButton.onClick.AddListener(() => changer.EnableNextOrSelectedCamera(99));
+            Camera[] cameras = truck.transform.Find("MyMainCamerasList").GetComponentsInChildren<Camera>(true);
+            foreach (Camera camera in cameras) camera.gameObject.AddComponent<MyVehicleCamera>();
             Obj("TestCamera", null, "Camera", "CameraTest");
             wiring.Set("CameraTest.target", (c, f) => truckController);
             wiring.Set("CameraTest.targetTransform", (c, f) => truck.transform);
@@ -936,7 +923,7 @@ namespace Start
             // A convoy escort ahead of the truck on its route: its wheels, visual wheels, three front sensors, brake lights
             // and indicators; a car in the traffic, parked away.
             GameObject escort = Obj("Escort", null, "Rigidbody", "BoxCollider", "MyCovoyVehicle");
-            escort.transform.position = new Vector3(20f, 0f, -40f);
+            escort.transform.position = new Vector3(40f, 0f, 20f);
             escort.GetComponent<BoxCollider>().isTrigger = true;
             var escortBody = escort.GetComponent<Rigidbody>();
             escortBody.mass = 3000f;
@@ -946,7 +933,7 @@ namespace Start
             for (int i = 0; i < wheels.Length; i++) wheels[i].transform.localPosition = wheelPlaces[i];
             Transform[] sensors = new[] { -1f, 0f, 1f }.Select((x, i) => SceneWiring.Child<Transform>(escort.transform, "Sensor" + i)).ToArray();
             for (int i = 0; i < sensors.Length; i++) sensors[i].localPosition = new Vector3(i - 1f, 0.5f, 2.6f);
-            Transform[] escortRoute = { At("EscortRoute0", new Vector3(20f, 0f, 0f)), At("EscortRoute1", new Vector3(20f, 0f, 50f)), At("EscortRoute2", new Vector3(-20f, 0f, 50f)) };
+            Transform[] escortRoute = { At("EscortRoute0", new Vector3(40f, 0f, 60f)), At("EscortRoute1", new Vector3(40f, 0f, 110f)), At("EscortRoute2", new Vector3(0f, 0f, 110f)) };
             wiring.Set("MyCovoyVehicle.vehicleRB", (c, f) => escortBody);
             wiring.Set("MyCovoyVehicle.vehicleT", (c, f) => escort.transform);
             wiring.Set("MyCovoyVehicle.allWheelColls", (c, f) => wheels);

@@ -8,6 +8,8 @@ namespace Tests
 {
     public class CameraTests : GameTest
     {
+        const string Truck = "SemiTruck_PeterBilt579";
+
         static T Field<T>(object o, string name)
         {
             return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
@@ -17,13 +19,15 @@ namespace Tests
         public void TheCameraButtonSwitchesToTheTrucksNextCameraAndAfterTheCabCameraBackToTheFirst()
         {
             Boot();
-            Transform list = GameObject.Find("StandInTruck/MyMainCamerasList").transform;
-            var truck = GameObject.Find("StandInTruck").GetComponent<VehicleController>();
+            Transform list = GameObject.Find(Truck + "/MyMainCamerasList").transform;
+            var truck = GameObject.Find(Truck).GetComponent<VehicleController>();
+            Touch("Driver", "DriverDoorZone", "Enter");
+            Click("DoorButton");
 
-            Click("ChangeCameraButton");
+            Click("CameraButton");
             Assert.Equal(new[] { "Cam1" }, list.Cast<Transform>().Where(c => c.gameObject.activeSelf).Select(c => c.name));
             Assert.Equal(list.GetChild(1).GetComponent<Camera>(), truck.sideCameraOrigins[0].cameraObject);
-            for (int i = 0; i < 9; i++) Click("ChangeCameraButton");
+            for (int i = 0; i < 9; i++) Click("CameraButton");
             Assert.Equal(new[] { "Cam0" }, list.Cast<Transform>().Where(c => c.gameObject.activeSelf).Select(c => c.name));
             Assert.Empty(Host.Errors);
         }
@@ -38,7 +42,7 @@ namespace Tests
             GlobalVariables.ThisGameCamSpeed = 0f;
             Boot();
             Host.Frames(160);
-            var camera = GameObject.Find("StandInTruck/MyMainCamerasList/Cam0").GetComponent<MyVehicleCamera>();
+            var camera = GameObject.Find(Truck + "/MyMainCamerasList/Cam0").GetComponent<MyVehicleCamera>();
             try
             {
                 Assert.True(Field<bool>(camera, "allowRotationWithSteering"));
@@ -62,7 +66,7 @@ namespace Tests
         public void TheMinimapCameraFollowsTheTruckAndOverTheBigMapGlidesAfterIt()
         {
             BootAsNewPlayer("Ana");
-            Transform truck = GameObject.Find("StandInTruck").transform, mapCamera = GameObject.Find("MinimapCamera").transform;
+            Transform truck = GameObject.Find(Truck).transform, mapCamera = GameObject.Find("MinimapCamera").transform;
             truck.position = new Vector3(40f, 0f, -50f);
             Host.Frames(2);
             Assert.Equal(new Vector3(40f, 50f, -50f), mapCamera.position);
@@ -85,13 +89,15 @@ namespace Tests
             Boot();
             Host.Frames(100);
 
-            Assert.Equal(180f, GameObject.Find("DestinationFlag").transform.eulerAngles.y, 2);
-            Assert.Equal(GameObject.Find("StandInTruck").transform.position, GameObject.Find("PlayerMapIcon").transform.position);
-            var rope = GameObject.Find("StandInTruck/AirCable").GetComponent<SyvoVan.Rope>();
+            // The flag at the origin turns to the truck's active camera, at the truck.
+            Vector3 toCamera = GameObject.Find(Truck + "/MyMainCamerasList/Cam0").transform.position - GameObject.Find("DestinationFlag").transform.position;
+            Assert.Equal(Mathf.Atan2(toCamera.x, toCamera.z) * Mathf.Rad2Deg, GameObject.Find("DestinationFlag").transform.eulerAngles.y, 2);
+            Assert.Equal(GameObject.Find(Truck).transform.position, GameObject.Find("PlayerMapIcon").transform.position);
+            var rope = GameObject.Find(Truck + "/AirCable").GetComponent<SyvoVan.Rope>();
             var line = rope.GetComponent<LineRenderer>();
             Assert.Equal(5f, rope.restLength, 2);
-            Assert.Equal(GameObject.Find("StandInTruck/CableStart").transform.position, line.GetPosition(0));
-            Assert.Equal(GameObject.Find("StandInTruck/CableEnd").transform.position, line.GetPosition(line.positionCount - 1));
+            Assert.Equal(GameObject.Find(Truck + "/CableStart").transform.position, line.GetPosition(0));
+            Assert.Equal(GameObject.Find(Truck + "/CableEnd").transform.position, line.GetPosition(line.positionCount - 1));
             Assert.True(line.GetPosition(4).y < 0.5f);
             Assert.Empty(Host.Errors);
         }

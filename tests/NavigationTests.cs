@@ -45,7 +45,7 @@ namespace Tests
             Assert.Equal(Point(job[6]).position, line.Last());
             Assert.All(line.Skip(2).Take(line.Length - 3), p => Assert.Contains(p, roads));
             Assert.Equal(3f, GameObject.Find("MinimapItems/ShowRouteLine").GetComponent<LineRenderer>().startWidth);
-            float distance = Vector3.Distance(GameObject.Find("StandInTruck").transform.position, Point(job[6]).position) - 4f;
+            float distance = Vector3.Distance(GameObject.Find("SemiTruck_PeterBilt579").transform.position, Point(job[6]).position) - 4f;
             Assert.Equal(((int)Math.Round(distance, MidpointRounding.AwayFromZero)).ToString(), TextOf("Canvas/DestDistanceText"));
 
             Touch("BoxTruck(Clone)", Point(job[6]).name, "Enter");
@@ -106,7 +106,7 @@ namespace Tests
             Boot();
             Transform escort = GameObject.Find("Escort").transform, car = GameObject.Find("TrafficCar").transform;
             Host.Frames(100);
-            Assert.True(escort.position.z > -37f);
+            Assert.True(escort.position.z > 23f);
 
             car.position = escort.position + new Vector3(0f, 0f, 12f);
             Touch("TrafficCar", "Escort", "Enter");
@@ -151,7 +151,7 @@ namespace Tests
             Assert.Equal(new[] { 1, 2, 0, 1 }, gullStops.Take(4));
 
             var grid = GameObject.Find("TrafficSystem").GetComponent<GridData>();
-            Vector3 truck = GameObject.Find("StandInTruck").transform.position;
+            Vector3 truck = GameObject.Find("SemiTruck_PeterBilt579").transform.position;
             Assert.True(grid.IsValid(out string error), error);
             Assert.Equal(new[] { 0, 1 }, grid.GetTrafficWaypointsAroundPosition(truck));
             Assert.Equal(new[] { 0, 1 }, grid.GetTrafficSpawnWaypoipointsAroundPosition(truck, 0).Select(s => s.WaypointIndex));

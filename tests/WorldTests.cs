@@ -7,6 +7,8 @@ namespace Tests
     /// <summary>The world along the road: weather, the railway crossing, the animals, the stations and the tunnel.</summary>
     public class WorldTests : GameTest
     {
+        const string Truck = "SemiTruck_PeterBilt579";
+
         static Transform Find(string path) { return GameObject.Find(path).transform; }
 
         static float Turned(string path, int axis) { return Find(path).localEulerAngles[axis]; }
@@ -109,7 +111,7 @@ namespace Tests
             Touch("Driver", "Cow", "Enter");
             Assert.Equal(new Vector3(0f, 0f, -2f), Find("Cow").position);
 
-            Touch("StandInTruck", "Cow", "Enter");
+            Touch(Truck, "Cow", "Enter");
             bool fled = false, crossed = false;
             for (int i = 0; i < 1000 && GameObject.Find("Cow") != null; i++)
             {
@@ -128,9 +130,9 @@ namespace Tests
         public void AnAnimalTouchedAgainWhileWalkingBackFleesAgainAndThenCrossesAsBefore()
         {
             Boot();
-            Touch("StandInTruck", "Cow", "Enter");
+            Touch(Truck, "Cow", "Enter");
             Host.Frames(150);
-            Touch("StandInTruck", "Cow", "Enter");
+            Touch(Truck, "Cow", "Enter");
             bool fledAgain = false, crossed = false;
             for (int i = 0; i < 1000 && GameObject.Find("Cow") != null; i++)
             {
@@ -148,15 +150,18 @@ namespace Tests
         {
             BootAsNewPlayer("Ana");
             MyGameManager.instance.AddRemoveCash(1000);
-            var truck = GameObject.Find("StandInTruck").GetComponent<VehicleController>();
-            truck.input.Throttle = 1f;
+            var truck = GameObject.Find(Truck).GetComponent<VehicleController>();
+            Touch("Driver", "DriverDoorZone", "Enter");
+            Click("DoorButton");
+            Click("Engine");
+            Start.Program.Press("ThrottlePedal", true);
             Host.Frames(20);
-            truck.input.Throttle = 0f;
+            Start.Program.Press("ThrottlePedal", false);
 
-            Touch("StandInTruck", "TollStation", "Enter");
+            Touch(Truck, "TollStation", "Enter");
             Assert.True(Shown("Canvas/TollChargesMsg"));
             Assert.Equal(950, SaveLoadSystem.LoadPlayerStatus().playerCash);
-            truck.input.Brakes = 1f;
+            Start.Program.Press("BrakePedal", true);
             Host.Frames(50);
             Assert.True(truck == null);
             Assert.Equal(LevelSceneBuildIndex, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
@@ -169,12 +174,12 @@ namespace Tests
         public void OnlyAMovingVehicleStartsTheTollStationsWaitWhileTheWeightStationLoadsTheNextCityForAnyRunningOne()
         {
             Boot();
-            var truck = GameObject.Find("StandInTruck").GetComponent<VehicleController>();
-            Touch("StandInTruck", "TollStation", "Enter");
+            var truck = GameObject.Find(Truck).GetComponent<VehicleController>();
+            Touch(Truck, "TollStation", "Enter");
             Host.Frames(100);
             Assert.True(truck != null);
 
-            Touch("StandInTruck", "WeightStation", "Enter");
+            Touch(Truck, "WeightStation", "Enter");
             Host.Frames(95);
             Assert.True(truck != null);
             Assert.Equal(180f, Turned("WeightStation/WeightStationBarrier", 1), 1);
@@ -188,14 +193,14 @@ namespace Tests
         {
             Boot();
             Touch("Driver", "TollStation", "Enter");
-            Touch("StandInTruck", "TollStation", "Enter");
+            Touch(Truck, "TollStation", "Enter");
             Host.Frames(50);
             Touch("Driver", "TollStation", "Exit");
             Host.Frames(60);
             Assert.Equal(90f, Turned("TollStation/TollBoothBarrier", 2), 1);
             Assert.Equal(-50, MyGameManager.instance.playerCash);
 
-            Touch("StandInTruck", "TollStation", "Exit");
+            Touch(Truck, "TollStation", "Exit");
             Host.Frames(60);
             Assert.Equal(0f, Turned("TollStation/TollBoothBarrier", 2), 1);
             Assert.False(Shown("Canvas/TollChargesMsg"));
@@ -207,9 +212,9 @@ namespace Tests
         {
             Boot();
             QualitySettings.shadowDistance = 85f;
-            Touch("StandInTruck", "Tunnel", "Enter");
+            Touch(Truck, "Tunnel", "Enter");
             Assert.Equal(20f, QualitySettings.shadowDistance);
-            Touch("StandInTruck", "Tunnel", "Exit");
+            Touch(Truck, "Tunnel", "Exit");
             Assert.Equal(85f, QualitySettings.shadowDistance);
             Assert.Empty(Host.Errors);
         }
