@@ -278,7 +278,7 @@ namespace Start
         static void BuildDrivingObjects(SceneWiring wiring, GameObject canvas)
         {
             GameObject truck = Obj("SemiTruck_PeterBilt579", null, "Rigidbody", "BoxCollider", "PELLANOR.VehiclePhysics2.VehicleController", "VehicleProfiles",
-                "MyVehicleActiveAttachments", "MyVehicleActiveParts", "MyVehicleFunctions", "PELLANOR.VehiclePhysics2.Modules.Fuel.FuelModule",
+                "MyVehicleActiveParts", "MyVehicleFunctions", "PELLANOR.VehiclePhysics2.Modules.Fuel.FuelModule",
                 "PELLANOR.VehiclePhysics2.Modules.CruiseControl.CruiseControlModule", "VehiclesManager", "SettingVehicleCountIntegrated");
             truck.transform.position = new Vector3(20f, 0f, 10f);
             var vc = truck.GetComponent<PELLANOR.VehiclePhysics2.VehicleController>();
@@ -319,6 +319,8 @@ namespace Start
             Obj("VehiclePhysics", truck.transform);
             // The driver in the sleep cab, away until he goes there.
             Obj("--> SleepCabDriver", truck.transform).SetActive(false);
+            // Its attachment slots, as every truck has them, which an owned job's copy of it shows from its file.
+            AddAttachmentSlots(truck, true);
             wiring.Set("MyCameraChanger.parentVCScript", (c, f) => c.transform.parent == truck.transform ? vc : SceneWiring.Make(f.FieldType, c.transform, f.Name, null));
             wiring.Set("MyCameraChanger.MyCameras", (c, f) => c.transform.parent == truck.transform ? truckCams : SceneWiring.Make(f.FieldType, c.transform, f.Name, null));
             wiring.Set("MyCameraChanger.InteriorItemsObj", (c, f) => c.transform.parent == truck.transform ? cabin.gameObject : SceneWiring.Make(f.FieldType, c.transform, f.Name, null));
@@ -451,8 +453,7 @@ namespace Start
             Transform cabin = truck.transform.Find("Cabin");
 
             // The body's paint carries the dirt.
-            var paint = new Material((Shader)null) { name = "TruckPaint" };
-            Obj("Body", truck.transform, "MeshRenderer").GetComponent<MeshRenderer>().sharedMaterials = new[] { paint };
+            Material paint = truck.transform.Find("Body").GetComponent<MeshRenderer>().sharedMaterials[0];
             truck.AddComponent<MyVehicleDirtManager>();
             wiring.Set("MyVehicleDirtManager.allVehicleDirtMats", (c, f) => new[] { paint });
 
@@ -1540,7 +1541,7 @@ namespace Start
                 return category;
             }).ToArray())).ToArray();
             SceneWiring.Child<Light>(extAttachments.Find("RoofLights/Beaconlights"), "BeaconLight");
-            Painted(Obj("--> HeadLights", root), "HeadLightGlass");
+            Painted(root.Find("--> HeadLights")?.gameObject ?? Obj("--> HeadLights", root), "HeadLightGlass");
             Transform interior = Obj("Interior", root).transform;
             foreach (var section in truckIntAttachments)
             {
