@@ -904,7 +904,7 @@ public class MyGameManager : MonoBehaviour
             actualInstantiatedTrucks.Add((GameObject)truckHandle.Result);
 
             //the player's own truck shows the attachments, rims, colours and skin its file holds
-            VehicleStatus truckFile = SaveLoadSystem.LoadVehicleFile(allTrucksVProfScripts[selectedOrigTruckIndex].name);
+            VehicleStatus truckFile = SaveLoadSystem.LoadVehicleFile(allTrucksVProfScripts[selectedOrigTruckIndex].SaveLoadName);
             if (truckFile != null)
             {
                 ((GameObject)truckHandle.Result).GetComponent<MyVehicleActiveAttachments>().NormalSetup(truckFile);
@@ -926,7 +926,7 @@ public class MyGameManager : MonoBehaviour
             actualInstantiatedTrailers.Add((GameObject)trailerHandle.Result);
 
             //the player's own trailer shows the attachments, rims, colours and skin its file holds
-            VehicleStatus trailerFile = SaveLoadSystem.LoadVehicleFile(allTrailersVProfScripts[selectedOrigTrailerIndex].name);
+            VehicleStatus trailerFile = SaveLoadSystem.LoadVehicleFile(allTrailersVProfScripts[selectedOrigTrailerIndex].SaveLoadName);
             if (trailerFile != null)
             {
                 ((GameObject)trailerHandle.Result).GetComponent<MyVehicleActiveAttachments>().NormalSetup(trailerFile);
@@ -2015,7 +2015,7 @@ public class MyGameManager : MonoBehaviour
         for (int i = 0; i < vehiclesTotalLenght; i++)
         {
             VehicleProfiles thisVehicleProfile = GetVehicleProfile(i);
-            allVehicleStatusVariables[i] = thisVehicleProfile == null ? null : SaveLoadSystem.LoadVehicleFile(thisVehicleProfile.name);
+            allVehicleStatusVariables[i] = thisVehicleProfile == null ? null : SaveLoadSystem.LoadVehicleFile(thisVehicleProfile.SaveLoadName);
 
             if (allVehicleStatusVariables[i] == null)
             {
@@ -2023,7 +2023,7 @@ public class MyGameManager : MonoBehaviour
 
                 if (thisVehicleProfile != null)
                 {
-                    allVehicleStatusVariables[i].saveLoadName = thisVehicleProfile.name;
+                    allVehicleStatusVariables[i].saveLoadName = thisVehicleProfile.SaveLoadName;
                     allVehicleStatusVariables[i].playerBuyPrice = thisVehicleProfile.VehiclePriceAsNew;
                     allVehicleStatusVariables[i].vehicleTypeIndex = thisVehicleProfile.thisVehicleType;
                     allVehicleStatusVariables[i].vehicleName = allVehicleNamesSaleInfo[i];

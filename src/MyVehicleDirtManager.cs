@@ -45,6 +45,9 @@ public class MyVehicleDirtManager : MonoBehaviour
         {
             thisVehicleTypeDirtOpacitySavedRecord = itsATrailer ? playerRecord.ownedTrailersDirtOpacity : playerRecord.ownedTrucksDirtOpacity;
         }
+        // A vehicle set up from its file wears its own copies of its paints (MyVehicleActiveAttachments): the dirt goes on those.
+        Material[] shownMats = GetComponentsInChildren<Renderer>(true).SelectMany(r => r.sharedMaterials).ToArray();
+        allVehicleDirtMats = allVehicleDirtMats.Select(m => System.Array.Find(shownMats, s => s != null && s.name == m.name) ?? m).ToArray();
     }
 
     public float GetCurrDirtOpacity()

@@ -214,6 +214,8 @@ public class MyVehicleFunctions : MonoBehaviour
             AttachmentsScript.WinchObj.GetComponent<RopeController>().EngageWinch(false);
         }
         AttachmentsScript.SetMyTrailer(-1);
+        // The truck shows the attachments, rims, colours and skin its file holds.
+        AttachmentsScript.NormalSetup(myTruckRecordFile);
     }
     private void OnDestroy()
     {

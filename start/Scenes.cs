@@ -297,7 +297,7 @@ namespace Start
             fuel.capacity = fuel.amount = 100f;
             fuel.idleUse = 0.01f;
             fuel.fullThrottleUse = 0.5f;
-            truck.GetComponent<VehicleProfiles>().SaveLoadName = truck.name;
+            GameVehicle(truck.GetComponent<VehicleProfiles>(), 0);
             wiring.Set("MyGameManager.MinSpeedRequiredToEnterExitVehicle", (c, f) => 5f);
             wiring.Set("MyVehicleActiveAttachments.WinchObj", (c, f) => null);
 
@@ -437,6 +437,8 @@ namespace Start
             wiring.Set("SettingsMenu.TransmissionTypes", (c, f) => transmissionTypes);
             wiring.Set("SettingsMenu.autoTranssGearSkipOptions", (c, f) => gearSkip);
             wiring.Set("SettingsMenu.steeringSensitivitySlider", (c, f) => sensitivity);
+            // The attachment slots the garage's trucks have, where its file's looks show.
+            AddAttachmentSlots(truck, true);
         }
 
         /// <summary>
@@ -451,8 +453,7 @@ namespace Start
             Transform cabin = truck.transform.Find("Cabin");
 
             // The body's paint carries the dirt.
-            var paint = new Material((Shader)null) { name = "TruckPaint" };
-            Obj("Body", truck.transform, "MeshRenderer").GetComponent<MeshRenderer>().sharedMaterials = new[] { paint };
+            Material paint = truck.transform.Find("Body").GetComponent<MeshRenderer>().sharedMaterials[0];
             truck.AddComponent<MyVehicleDirtManager>();
             wiring.Set("MyVehicleDirtManager.allVehicleDirtMats", (c, f) => new[] { paint });
 
@@ -1301,7 +1302,7 @@ namespace Start
         static void BuildPaintShop(SceneWiring wiring, GameObject canvas, GameObject[] menus)
         {
             // Each vehicle's body paint wears its shipped skin, which its paintable copies and paints; the skin store sits on the vehicle.
-            foreach (VehicleProfiles vehicle in Host.AllObjects().Where(g => garageVehicles.Any(v => v.saveName == g.name)).Select(g => g.GetComponent<VehicleProfiles>()).ToArray())
+            foreach (VehicleProfiles vehicle in Host.AllObjects().Where(g => gameVehicles.Any(v => v.saveName == g.name)).Select(g => g.GetComponent<VehicleProfiles>()).ToArray())
             {
                 GameObject body = vehicle.transform.Find("Body").gameObject;
                 body.GetComponent<MeshRenderer>().sharedMaterials[0].mainTexture = Picture(vehicle.name + "Skin", 256, 256, (x, y) => new Color(0.8f, 0.8f, 0.8f));
@@ -1513,7 +1514,7 @@ namespace Start
             }
             MyExtTrailerAttachments.AttachmentSection Section(params GameObject[] parts) { return new MyExtTrailerAttachments.AttachmentSection { attachment = parts.Select(p => p.transform).ToArray() }; }
 
-            vehicle.AddComponent<MyVehicleActiveAttachments>();
+            if (vehicle.GetComponent<MyVehicleActiveAttachments>() == null) vehicle.AddComponent<MyVehicleActiveAttachments>();
             Transform body = root.Find("Body") ?? Obj("Body", root).transform;
             Painted(body.gameObject, "BodyPaint", "ChassisPaint").sharedMaterials[0].mainTexture = new Texture2D(2, 2) { name = "ShippedSkin" };
             Transform wheels = Obj("Wheels", root).transform;
@@ -1540,7 +1541,7 @@ namespace Start
                 return category;
             }).ToArray())).ToArray();
             SceneWiring.Child<Light>(extAttachments.Find("RoofLights/Beaconlights"), "BeaconLight");
-            Painted(Obj("--> HeadLights", root), "HeadLightGlass");
+            Painted((root.Find("--> HeadLights") ?? Obj("--> HeadLights", root).transform).gameObject, "HeadLightGlass");
             Transform interior = Obj("Interior", root).transform;
             foreach (var section in truckIntAttachments)
             {
@@ -1797,26 +1798,48 @@ namespace Start
             wiring.Set("MyGameManager.allGaragesSceneIndexes", (c, f) => new[] { GarageScene, GarageScene });
         }
 
-        // The garage's vehicles, as few as its jobs need: global index, save name, name, price, type (1 truck, 2 semi trailer).
-        static readonly (int index, string saveName, string name, int price, int type)[] garageVehicles =
+        // The game's vehicles, as few as the jobs need, the same in both scenes: global index, save name (its file's, as
+        // CustomizationSceneManager.SortOutTagsArrays names them), name, price (0: not sold in the garage), type (1 truck,
+        // 2 semi trailer) and truck or trailer type (MyGameManager.TruckType or TrailerType).
+        static readonly (int index, string saveName, string name, int price, int type, int kind)[] gameVehicles =
         {
-            (0, "tT380", "Volvo VNL 300", 40000, 1), (1, "tT401", "Volvo VNL 640", 60000, 1), (2, "tT422", "Volvo VNL 860", 90000, 1),
-            (22, "sT200", "Brenar Dump 28", 15000, 2), (23, "sT202", "Brenar Dump 34", 20000, 2),
+            (0, "tT380", "Volvo VNL 300", 40000, 1, 0), (1, "tT401", "Volvo VNL 640", 60000, 1, 0), (2, "tT422", "Volvo VNL 860", 90000, 1, 0),
+            (3, "tT459", "Box Truck", 0, 1, (int)MyGameManager.TruckType.BoxTruck),
+            (22, "sT200", "Brenar Dump 28", 15000, 2, (int)MyGameManager.TrailerType.FlatbedTrailerUnique),
+            (23, "sT202", "Brenar Dump 34", 20000, 2, (int)MyGameManager.TrailerType.BoxTrailerSingle),
         };
+
+        /// <summary>A vehicle's profile as the game's table gives it, by global index.</summary>
+        static VehicleProfiles GameVehicle(VehicleProfiles profile, int index)
+        {
+            var v = gameVehicles.First(g => g.index == index);
+            profile.SaveLoadName = v.saveName;
+            profile.ThisVehicleOrigArrayIndex = v.type == 1 ? v.index : v.index - MyGameManager.trucksTotalLenght;
+            profile.VehiclePriceAsNew = v.price;
+            profile.thisVehicleType = v.type;
+            profile.vehicleType = v.type == 1 ? MyGameManager.VehicleType.Truck : MyGameManager.VehicleType.Trailer;
+            if (v.type == 1) profile.truckType = (MyGameManager.TruckType)v.kind; else profile.trailerType = (MyGameManager.TrailerType)v.kind;
+            return profile;
+        }
+
+        /// <summary>The game's vehicles' names by global index.</summary>
+        static string[] GameVehicleNames()
+        {
+            string[] names = new string[MyGameManager.vehiclesTotalLenght];
+            foreach (var v in gameVehicles) names[v.index] = v.name;
+            return names;
+        }
 
         /// <summary>The garage's showroom: the vehicle prefabs that Addressables hand out, the orbit camera and its
         /// target, the profile panel, the owned vehicles list, the buy vehicles menu with its confirm, the sell menu.</summary>
         static void BuildGarageShowroom(SceneWiring wiring, GameObject canvas, GameObject mainMenu, GameObject[] menus)
         {
             // A prefab is out of the scene: inactive and unseen. Its children 2 and 3 are the job-select and for-sale signs.
-            var prefabs = garageVehicles.Select(v =>
+            var prefabs = gameVehicles.Where(v => v.price > 0).Select(v =>
             {
                 GameObject prefab = Obj(v.saveName, null, "VehicleProfiles", "JobVehiclesExtraSettings");
                 prefab.hideFlags = HideFlags.HideInHierarchy;
-                var profile = prefab.GetComponent<VehicleProfiles>();
-                profile.VehiclePriceAsNew = v.price;
-                profile.thisVehicleType = v.type;
-                profile.vehicleType = v.type == 1 ? MyGameManager.VehicleType.Truck : MyGameManager.VehicleType.Trailer;
+                var profile = GameVehicle(prefab.GetComponent<VehicleProfiles>(), v.index);
                 Obj("Body", prefab.transform);
                 Label(prefab.transform, "NamePlate", v.name);
                 Label(prefab.transform, "SelectSign", "Select for the job").gameObject.SetActive(false);
@@ -1825,8 +1848,7 @@ namespace Start
                 return profile;
             }).ToArray();
             VehicleProfiles[] trucks = prefabs.Where(p => p.thisVehicleType == 1).ToArray(), trailers = prefabs.Where(p => p.thisVehicleType != 1).ToArray();
-            string[] saleNames = new string[MyGameManager.vehiclesTotalLenght];
-            foreach (var v in garageVehicles) saleNames[v.index] = v.name;
+            string[] saleNames = GameVehicleNames();
             wiring.Set("MyGameManager.allTrucksPrefabsRefs", (c, f) => trucks.Select(p => new UnityEngine.AddressableAssets.AssetReference(p.gameObject)).ToArray());
             wiring.Set("MyGameManager.allTrucksVProfScripts", (c, f) => trucks);
             wiring.Set("MyGameManager.allTrailersPrefabsRefs", (c, f) => trailers.Select(p => new UnityEngine.AddressableAssets.AssetReference(p.gameObject)).ToArray());
@@ -1978,7 +2000,7 @@ namespace Start
             // A vehicle knows the truck its jobs are taken with (a truck itself), its dirt and its top speed.
             foreach (VehicleProfiles profile in UnityEngine.Object.FindObjectsOfType<VehicleProfiles>(true).Where(p => garageTopSpeeds.ContainsKey(p.name)))
             {
-                profile.gameObject.AddComponent<OneVehicleSelectionOptions>().reqTruckTypeForLinkedTrailersIndex = profile.thisVehicleType == 1 ? garageVehicles.First(v => v.saveName == profile.name).index : -1;
+                profile.gameObject.AddComponent<OneVehicleSelectionOptions>().reqTruckTypeForLinkedTrailersIndex = profile.thisVehicleType == 1 ? gameVehicles.First(v => v.saveName == profile.name).index : -1;
                 profile.gameObject.AddComponent<MyVehicleDirtManager>();
                 profile.vehicleTopSpeed = garageTopSpeeds[profile.name];
             }
@@ -2097,34 +2119,26 @@ namespace Start
             GameObject[] routeLines = Enumerable.Range(0, cities * cities).Select(i => Obj("RouteLine" + i / cities + "to" + i % cities, prefabs.transform, "MyCityToCityRouteLine")).ToArray();
             wiring.Set("MyJobsOrganizer.allCitiesRouteLinesObj", (c, f) => routeLines);
 
-            // The game's vehicles for the jobs: the level's semi truck (built with the driving objects), a box truck and two
-            // trailers; the semi truck's prefab is the truck itself, so a job's copy drives as it does.
+            // The game's vehicles (gameVehicles, as the garage's) for the jobs, under the names the level knows them by:
+            // the level's semi truck (tT380, built with the driving objects), two more semi trucks, a box truck and two
+            // trailers; the first semi truck's prefab is the truck itself, so a job's copy drives as it does.
             // Each has its parking collider, which the job points and bays detect, and a cargo holder with one object a cargo.
-            VehicleProfiles Vehicle(string name, Action<VehicleProfiles> set)
+            VehicleProfiles Vehicle(string name, int index)
             {
                 GameObject vehicle = Obj(name, prefabs.transform, "Rigidbody", "VehicleProfiles");
                 Obj("--> ParkingTrigCollObj", vehicle.transform, "BoxCollider");
                 GameObject cargoHolder = Obj("CargoHolder", vehicle.transform);
                 foreach (string cargoName in cargoNames) Obj(cargoName, cargoHolder.transform);
-                var profile = (VehicleProfiles)vehicle.GetComponent(typeof(VehicleProfiles));
-                profile.SaveLoadName = name;
-                set(profile);
-                return profile;
+                return GameVehicle((VehicleProfiles)vehicle.GetComponent(typeof(VehicleProfiles)), index);
             }
-            VehicleProfiles boxTruck = Vehicle("BoxTruck", v => v.truckType = MyGameManager.TruckType.BoxTruck);
-            Obj("Semi_Truck_Cabin_Only", boxTruck.transform, "PELLANOR.VehiclePhysics2.Modules.Trailer.TrailerModule");
-            Func<VehicleProfiles[]> trucks = () => new[] { GameObject.Find("SemiTruck_PeterBilt579").GetComponent<VehicleProfiles>(), boxTruck };
-            VehicleProfiles[] trailers = { Vehicle("FlatbedTrailer", v => v.trailerType = MyGameManager.TrailerType.FlatbedTrailerUnique), Vehicle("BoxTrailer", v => v.trailerType = MyGameManager.TrailerType.BoxTrailerSingle) };
-            foreach (VehicleProfiles trailer in trailers) trailer.vehicleType = MyGameManager.VehicleType.Trailer;
+            VehicleProfiles[] moreTrucks = { Vehicle("tT401", 1), Vehicle("tT422", 2), Vehicle("BoxTruck", 3) };
+            Obj("Semi_Truck_Cabin_Only", moreTrucks[2].transform, "PELLANOR.VehiclePhysics2.Modules.Trailer.TrailerModule");
+            Func<VehicleProfiles[]> trucks = () => moreTrucks.Prepend(GameObject.Find("SemiTruck_PeterBilt579").GetComponent<VehicleProfiles>()).ToArray();
+            VehicleProfiles[] trailers = { Vehicle("FlatbedTrailer", 22), Vehicle("BoxTrailer", 23) };
             wiring.Set("VehicleProfiles.ConnectedTrailer", (c, f) => null);
             wiring.Set("MyGameManager.allTrucksVProfScripts", (c, f) => trucks());
             wiring.Set("MyGameManager.allTrailersVProfScripts", (c, f) => trailers);
-            wiring.Set("MyGameManager.allVehicleNamesSaleInfo", (c, f) =>
-            {
-                string[] names = new string[MyGameManager.vehiclesTotalLenght];
-                names[0] = "PeterBilt 579"; names[1] = "Box Truck"; names[22] = "Flatbed Trailer"; names[23] = "Box Trailer";
-                return names;
-            });
+            wiring.Set("MyGameManager.allVehicleNamesSaleInfo", (c, f) => GameVehicleNames());
             wiring.Set("MyGameManager.allTrucksPrefabsRefs", (c, f) => trucks().Select(v => new UnityEngine.AddressableAssets.AssetReference(v.gameObject)).ToArray());
             wiring.Set("MyGameManager.allTrailersPrefabsRefs", (c, f) => trailers.Select(v => new UnityEngine.AddressableAssets.AssetReference(v.gameObject)).ToArray());
 

@@ -217,7 +217,7 @@ namespace Tests
             float fuel = MyVehicleInputController.instance.GetCurrFuellevel();
             Assert.True(fuel < 100f);
             Click("DoorButton");
-            float mileage = SaveLoadSystem.LoadVehicleFile(Truck).dashDisplayMilage;
+            float mileage = SaveLoadSystem.LoadVehicleFile("tT380").dashDisplayMilage;
             Assert.True(mileage > 0f);
 
             Boot();

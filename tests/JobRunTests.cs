@@ -13,7 +13,7 @@ namespace Tests
         {
             Click("Jobs");
             int[][] quickJobs = MyGameManager.instance.GetAllFreshUpdatedJobsLists()[2];
-            int jobIndex = Array.FindIndex(quickJobs, job => job[2] == 1);
+            int jobIndex = Array.FindIndex(quickJobs, job => job[2] == 3);
             GameObject.Find("Canvas/SelectJobsMenu/QuickJobsTickets/QuickJobs").GetComponentsInChildren<Button>()[jobIndex].onClick.Invoke();
             Click("TakeJobButton");
             Click("CloseJobsButton");
@@ -97,10 +97,10 @@ namespace Tests
             Touch("Driver", "Garage0Bay1", "Enter");
 
             Boot();
-            Assert.Equal("1*0*0*BoxTruck,Driver", SaveLoadSystem.LoadPlayerStatus().delBaysInfoListFromOrig[0][1]);
+            Assert.Equal("1*0*0*tT459,Driver", SaveLoadSystem.LoadPlayerStatus().delBaysInfoListFromOrig[0][1]);
             Assert.Equal(0, MyGameManager.instance.CheckIfThereIsAtLeastOneReqdTypeEmptyDelBayInSelectedGarage(0, 0));
             Touch("Driver", "Garage0Bay1", "Exit");
-            Assert.Equal("1*0*0*BoxTruck", MyGameManager.instance.playerRecordFile.delBaysInfoListFromOrig[0][1]);
+            Assert.Equal("1*0*0*tT459", MyGameManager.instance.playerRecordFile.delBaysInfoListFromOrig[0][1]);
         }
     }
 }

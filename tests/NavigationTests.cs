@@ -15,7 +15,7 @@ namespace Tests
         {
             Click("Jobs");
             int[][] quickJobs = MyGameManager.instance.GetAllFreshUpdatedJobsLists()[2];
-            int jobIndex = Array.FindIndex(quickJobs, job => job[2] == 1);
+            int jobIndex = Array.FindIndex(quickJobs, job => job[2] == 3);
             GameObject.Find("Canvas/SelectJobsMenu/QuickJobsTickets/QuickJobs").GetComponentsInChildren<Button>()[jobIndex].onClick.Invoke();
             Click("TakeJobButton");
             Click("CloseJobsButton");

@@ -224,7 +224,7 @@ namespace Tests
             MyGameManager.instance.playerRecordFile.allOrigTrucksIndexes.Add(0);
             MyGameManager.instance.AddNewSemiTruckTrailerJobsInToTheMainList(1);
             VehicleStatus trailerFile = ScriptableObject.CreateInstance<VehicleStatus>();
-            trailerFile.saveLoadName = "BoxTrailer";
+            trailerFile.saveLoadName = "sT202";
             trailerFile.trailersExtAttachmentsStatus = new[] { new[] { 0, 1 }, new[] { 0, 0 } };
             trailerFile.rimsAttachmentsStatus = new[] { new[] { 0, 0, 1 }, new int[2], new int[2] };
             SaveLoadSystem.SaveVehicleFile(trailerFile);

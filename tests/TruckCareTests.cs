@@ -84,7 +84,7 @@ namespace Tests
             Assert.Equal(100f, Tank.amount);
             Assert.Equal(90, Cash);
             Assert.Equal("Current Fuel Amount: 100 / 100", TextOf("Canvas/FuelPumpMenu/CurrFuelAmountText"));
-            Assert.Equal(100f, SaveLoadSystem.LoadVehicleFile(Truck).fuelLevel);
+            Assert.Equal(100f, SaveLoadSystem.LoadVehicleFile("tT380").fuelLevel);
 
             Tank.amount = 70f;
             Click("Free Fuel (Ad)");
@@ -233,7 +233,7 @@ namespace Tests
             Assert.True(dirt > 0f);
             Assert.Equal(dirt, GameObject.Find(Truck + "/Body").GetComponent<MeshRenderer>().sharedMaterials[0].GetFloat("_FinishOpacity"));
             Click("DoorButton");
-            Assert.Equal(dirt * 100f, SaveLoadSystem.LoadVehicleFile(Truck).dirtOpacityValue, 3);
+            Assert.Equal(dirt * 100f, SaveLoadSystem.LoadVehicleFile("tT380").dirtOpacityValue, 3);
 
             BootAndEnterTheTruck();
             Host.Frames(2);
