@@ -1119,16 +1119,16 @@ public class MyGameManager : MonoBehaviour
         GetAllTrucksRecord();
         GetAllTrailersRecord();
 
-        // Only the first owned truck with this prefab index is removed. -1 means none is owned,
-        // and nothing is removed.
-        int truckIndexToRemove = ownedTrucksOrigIndexes.IndexOf(qJobSelectedTruckOrigIndexToUnload);
+        // Only the last truck with this prefab index is removed: the quick job's, added when the job
+        // was taken, after the player's own. -1 means none is there, and nothing is removed.
+        int truckIndexToRemove = ownedTrucksOrigIndexes.LastIndexOf(qJobSelectedTruckOrigIndexToUnload);
 
         if (truckIndexToRemove != -1)
         {
             RemoveValuesFromTrucksRecord(truckIndexToRemove);
         }
 
-        int trailerIndexToRemove = ownedTrailersOrigIndexes.IndexOf(qJobSelectedTrailerOrigIndexToUnload);
+        int trailerIndexToRemove = ownedTrailersOrigIndexes.LastIndexOf(qJobSelectedTrailerOrigIndexToUnload);
 
         if (trailerIndexToRemove != -1)
         {
@@ -1192,6 +1192,22 @@ public class MyGameManager : MonoBehaviour
         else
         {
             allQJobsList[newJobValues[1]][1] = 1;
+
+            //the quick job's vehicles are in the record while the job lasts; RemoveQuickJobVehiclesFromRecord takes them off again...
+            int[] selectedQJob = allQJobsList[newJobValues[1]];
+
+            GetAllTrucksRecord();
+            GetAllTrailersRecord();
+
+            AddValuesToTrucksRecord(selectedQJob[2], (int)allTrucksVProfScripts[selectedQJob[2]].truckType, SceneManager.GetActiveScene().buildIndex, -1, 0);
+
+            if (selectedQJob[5] != -1)
+            {
+                AddValuesToTrailersRecord(selectedQJob[5], selectedQJob[3], SceneManager.GetActiveScene().buildIndex, -1);
+            }
+
+            SaveAllTrucksRecord();
+            SaveAllTrailersRecord();
 
             playerRecordFile.remTimeForSerialisedVar = 121;
 

@@ -43,6 +43,11 @@ namespace Tests
         public void ASelectedTicketIsLetGoForTheNextTheTakenJobIsKeptOverARestartAndCancellingEndsIt()
         {
             BootAsNewPlayer("Ana");
+            // The player owns a truck of the kind the quick job lends him, which he keeps when the job ends.
+            PlayerStatus owner = MyGameManager.instance.playerRecordFile;
+            owner.allOrigTrucksIndexes.Add(MyGameManager.instance.GetAllFreshUpdatedJobsLists()[2][1][2]);
+            owner.allTrucksTypes.Add(0); owner.allTrucksPos.Add(new float[3]); owner.allTrucksRot.Add(new float[3]);
+            owner.allTrucksCurrSceneIds.Add(1); owner.allTrucksConnGarageIds.Add(0); owner.allTrucksDirtOpacity.Add(0f); owner.allTrucksEngineTemp.Add(0f);
             Click("Jobs");
             Button[] tickets = QuickJobTickets();
             tickets[0].onClick.Invoke();
@@ -69,6 +74,8 @@ namespace Tests
             Assert.Null(record.activeJobValues);
             Assert.Equal(0, record.savedQJobArraysListDone[1][1]);
             Assert.Equal(1, record.numberOfTimesPlayedAndFinishedJob[2][1]);
+            Assert.Equal(new[] { taken[2] }, record.allOrigTrucksIndexes);
+            Assert.Equal(0, record.allTrucksConnGarageIds[0]);
             Assert.Empty(Host.Errors);
         }
 
