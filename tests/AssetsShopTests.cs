@@ -9,11 +9,6 @@ namespace Tests
 
         static PlayerStatus Record { get { return MyGameManager.instance.playerRecordFile; } }
 
-        static bool Interactable(string path)
-        {
-            return GameObject.Find(path).GetComponent<UnityEngine.UI.Button>().interactable;
-        }
-
         void OpenTheShop()
         {
             Click("Pause");

@@ -8,8 +8,6 @@ namespace Tests
 {
     public class CameraTests : GameTest
     {
-        const string Truck = "SemiTruck_PeterBilt579";
-
         static T Field<T>(object o, string name)
         {
             return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);

@@ -6,10 +6,7 @@ namespace Tests
     /// <summary>The driver on foot and in the sleep cab, his teleport to a garage, his stamina and sleep, and the truck's recovery.</summary>
     public class DriverTests : GameTest
     {
-        const string Truck = "SemiTruck_PeterBilt579";
         const string Recovery = "Canvas/VehicleRecoveryMenu";
-
-        static Transform Find(string path) { return GameObject.Find(path).transform; }
 
         static float StaminaBar { get { return GameObject.Find("Canvas/DriverStaminaAndSleepMenu/DriverStaminaBar").GetComponent<UnityEngine.UI.Image>().fillAmount; } }
 
@@ -23,13 +20,6 @@ namespace Tests
         {
             Start.Program.Press(joystick, false);
             Host.Frames(Start.Program.FramesAfterInput);
-        }
-
-        void BootAndEnterTheTruck()
-        {
-            Boot();
-            Touch("Driver", "DriverDoorZone", "Enter");
-            Click("DoorButton");
         }
 
         void GoToTheSleeperBed()

@@ -1,4 +1,3 @@
-using PELLANOR.VehiclePhysics2;
 using UnityEngine;
 using Xunit;
 
@@ -6,25 +5,6 @@ namespace Tests
 {
     public class DrivingTests : GameTest
     {
-        const string Truck = "SemiTruck_PeterBilt579";
-
-        static VehicleController TruckVC { get { return GameObject.Find(Truck).GetComponent<VehicleController>(); } }
-
-        static void Press(string name, int frames)
-        {
-            Start.Program.Press(name, true);
-            Host.Frames(frames);
-            Start.Program.Press(name, false);
-            Host.Frames(Start.Program.FramesAfterInput);
-        }
-
-        void BootAndEnterTheTruck()
-        {
-            Boot();
-            Touch("Driver", "DriverDoorZone", "Enter");
-            Click("DoorButton");
-        }
-
         static bool Dim(string button)
         {
             return Start.ScreenText.Describe(GameObject.Find(button).transform).Contains("(dim)");
@@ -191,9 +171,7 @@ namespace Tests
             Assert.True(Shown("Canvas/DrivingHUD/DrivingButtons/GearUpButton"));
             Assert.Equal(PELLANOR.VehiclePhysics2.Powertrain.TransmissionComponent.TransmissionType.Manual, TruckVC.powertrain.transmission.transmissionType);
 
-            Boot();
-            Touch("Driver", "DriverDoorZone", "Enter");
-            Click("DoorButton");
+            BootAndEnterTheTruck();
             Assert.True(Shown("Canvas/DrivingHUD/SteeringControls/TapSteering"));
             Assert.False(Shown("Canvas/DrivingHUD/DrivingButtons/OnScreenPedals"));
             Assert.True(Shown("Canvas/DrivingHUD/DrivingButtons/GearUpButton"));
@@ -220,9 +198,7 @@ namespace Tests
             float mileage = SaveLoadSystem.LoadVehicleFile("tT380").dashDisplayMilage;
             Assert.True(mileage > 0f);
 
-            Boot();
-            Touch("Driver", "DriverDoorZone", "Enter");
-            Click("DoorButton");
+            BootAndEnterTheTruck();
             Assert.True(TruckVC.powertrain.engine.IsRunning);
             Assert.False(Dim("EngineButton"));
             Assert.False(Dim("FogLightsButton"));

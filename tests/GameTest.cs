@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using PELLANOR.VehiclePhysics2;
 using UnityEngine;
 using Xunit;
 
@@ -11,6 +12,12 @@ namespace Tests
     public abstract class GameTest : IDisposable
     {
         protected readonly string DataFolder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+
+        /// <summary>The level's truck.</summary>
+        protected const string Truck = "SemiTruck_PeterBilt579";
+
+        /// <summary>The level's truck's vehicle controller.</summary>
+        protected static VehicleController TruckVC { get { return GameObject.Find(Truck).GetComponent<VehicleController>(); } }
 
         protected void Boot()
         {
@@ -42,6 +49,22 @@ namespace Tests
             Host.Frames(Start.Program.FramesAfterInput);
         }
 
+        /// <summary>Holds the button down for these frames, then lets it go.</summary>
+        protected static void Press(string name, int frames)
+        {
+            Start.Program.Press(name, true);
+            Host.Frames(frames);
+            Start.Program.Press(name, false);
+            Host.Frames(Start.Program.FramesAfterInput);
+        }
+
+        /// <summary>The phone's back key.</summary>
+        protected static void Back()
+        {
+            Start.Program.Back();
+            Host.Frames(Start.Program.FramesAfterInput);
+        }
+
         /// <summary>A new player's first launch through the profile and language menus.</summary>
         protected void BootAsNewPlayer(string name)
         {
@@ -50,6 +73,54 @@ namespace Tests
             Click("SaveProfileButton");
             Click("English");
         }
+
+        /// <summary>The driver gets into the level's truck at its door.</summary>
+        protected void BootAndEnterTheTruck()
+        {
+            Boot();
+            Touch("Driver", "DriverDoorZone", "Enter");
+            Click("DoorButton");
+        }
+
+        /// <summary>A player with this cash, in the garage scene.</summary>
+        protected void BootInGarage(int cash)
+        {
+            Boot();
+            MyGameManager.instance.AddRemoveCash(cash);
+            MyGameManager.instance.SavePlayerCashAndFile();
+            Click("Pause");
+            Click("Garage");
+        }
+
+        /// <summary>The Volvos of an open vehicles menu.</summary>
+        protected static void ShowVolvos()
+        {
+            Click("Semi Trucks");
+            Click("Volvo");
+        }
+
+        /// <summary>Buys the vehicle the buy menu shows into Garage 2.</summary>
+        protected static void BuyTheShownVehicle()
+        {
+            Click("BuyVehicleButton");
+            Click("Garage 2");
+            Click("ConfirmPurchaseButton");
+        }
+
+        /// <summary>Takes the first quick job of the box truck, whose cargo rides on the truck itself.</summary>
+        protected static int[] TakeABoxTruckJob()
+        {
+            Click("Jobs");
+            int[][] quickJobs = MyGameManager.instance.GetAllFreshUpdatedJobsLists()[2];
+            int jobIndex = Array.FindIndex(quickJobs, job => job[2] == 3);
+            GameObject.Find("Canvas/SelectJobsMenu/QuickJobsTickets/QuickJobs").GetComponentsInChildren<UnityEngine.UI.Button>()[jobIndex].onClick.Invoke();
+            Click("TakeJobButton");
+            Click("CloseJobsButton");
+            return quickJobs[jobIndex];
+        }
+
+        /// <summary>Where a vehicle's file lies in the data folder.</summary>
+        protected string VehicleFile(string name) { return Path.Combine(DataFolder, "Vehicles", name + ".sav"); }
 
         protected static string TextOf(string path)
         {
@@ -60,6 +131,15 @@ namespace Tests
         {
             return GameObject.Find(path) != null;
         }
+
+        /// <summary>Whether the button at this path takes clicks.</summary>
+        protected static bool Interactable(string path)
+        {
+            return GameObject.Find(path).GetComponent<UnityEngine.UI.Button>().interactable;
+        }
+
+        /// <summary>The transform of the object at this path.</summary>
+        protected static Transform Find(string path) { return GameObject.Find(path).transform; }
 
         public void Dispose()
         {

@@ -15,11 +15,8 @@ namespace Tests
             Click("Pause");
             Click("Garage");
             Click("BuyVehiclesMenu");
-            Click("Semi Trucks");
-            Click("Volvo");
-            Click("BuyVehicleButton");
-            Click("Garage 2");
-            Click("ConfirmPurchaseButton");
+            ShowVolvos();
+            BuyTheShownVehicle();
             Click("PaintMenu");
             Click("Red");
             Start.Program.Tap(960, 540);
@@ -33,9 +30,7 @@ namespace Tests
             Click("Install Rims");
 
             // The garage's first Volvo (tT380) is the level's truck: its file gives it the rims and the skin.
-            Boot();
-            Touch("Driver", "DriverDoorZone", "Enter");
-            Click("DoorButton");
+            BootAndEnterTheTruck();
             Assert.True(Shown("SemiTruck_PeterBilt579/Wheels/Chromerims"));
             Assert.False(Shown("SemiTruck_PeterBilt579/Wheels/Steelrims"));
             var skin = (Texture2D)GameObject.Find("SemiTruck_PeterBilt579/Body").GetComponent<Renderer>().sharedMaterials[0].mainTexture;

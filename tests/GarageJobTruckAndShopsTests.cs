@@ -8,34 +8,6 @@ namespace Tests
 {
     public class GarageJobTruckAndShopsTests : GameTest
     {
-        /// <summary>A player with this cash, in the garage scene.</summary>
-        void BootInGarage(int cash)
-        {
-            Boot();
-            MyGameManager.instance.AddRemoveCash(cash);
-            MyGameManager.instance.SavePlayerCashAndFile();
-            Click("Pause");
-            Click("Garage");
-        }
-
-        void ShowVolvos()
-        {
-            Click("Semi Trucks");
-            Click("Volvo");
-        }
-
-        void BuyTheShownVehicle()
-        {
-            Click("BuyVehicleButton");
-            Click("Garage 2");
-            Click("ConfirmPurchaseButton");
-        }
-
-        static bool Interactable(string path)
-        {
-            return GameObject.Find(path).GetComponent<Button>().interactable;
-        }
-
         [Fact]
         public void AnotherTruckForTheOwnedVehicleJobsCancelsTheJobInProgressFirstAndIsKeptForTheJobsNotTaken()
         {

@@ -8,25 +8,17 @@ namespace Tests
         [Fact]
         public void ATruckChosenForTheOwnedVehicleJobsLeavesNoTrailerCoupledInTheTrucksFiles()
         {
-            Boot();
-            MyGameManager.instance.AddRemoveCash(40000);
-            MyGameManager.instance.SavePlayerCashAndFile();
-            Click("Pause");
-            Click("Garage");
+            BootInGarage(40000);
             Click("BuyVehiclesMenu");
-            Click("Semi Trucks");
-            Click("Volvo");
-            Click("BuyVehicleButton");
-            Click("Garage 2");
-            Click("ConfirmPurchaseButton");
+            ShowVolvos();
+            BuyTheShownVehicle();
             MyGameManager.allVehicleStatusVariables[0].connTrailerSaveLoadName = "sT200";
             SaveLoadSystem.SaveVehicleFile(MyGameManager.allVehicleStatusVariables[0]);
             Click("ExitBuyVehiclesButton");
 
             Click("OwnedVehiclesMenu");
             Click("Select Truck for Job");
-            Click("Semi Trucks");
-            Click("Volvo");
+            ShowVolvos();
             Assert.Equal("", SaveLoadSystem.LoadVehicleFile("tT380").connTrailerSaveLoadName);
             Assert.Empty(Host.Errors);
         }

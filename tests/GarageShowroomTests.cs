@@ -7,38 +7,6 @@ namespace Tests
 {
     public class GarageShowroomTests : GameTest
     {
-        string VehicleFile(string name) { return Path.Combine(DataFolder, "Vehicles", name + ".sav"); }
-
-        /// <summary>A player with this cash, in the garage scene.</summary>
-        void BootInGarage(int cash)
-        {
-            Boot();
-            MyGameManager.instance.AddRemoveCash(cash);
-            MyGameManager.instance.SavePlayerCashAndFile();
-            Click("Pause");
-            Click("Garage");
-        }
-
-        void ShowVolvos()
-        {
-            Click("BuyVehiclesMenu");
-            Click("Semi Trucks");
-            Click("Volvo");
-        }
-
-        void BuyTheShownVehicle()
-        {
-            Click("BuyVehicleButton");
-            Click("Garage 2");
-            Click("ConfirmPurchaseButton");
-        }
-
-        static void Back()
-        {
-            Start.Program.Back();
-            Host.Frames(Start.Program.FramesAfterInput);
-        }
-
         [Fact]
         public void TheGarageStartsWithTheProfilePanelAndEachMenuOpensAndClosesWithTheBackKey()
         {
@@ -69,6 +37,7 @@ namespace Tests
         public void TheShowroomStepsThroughABrandsVehiclesAndReleasesTheOneItLeaves()
         {
             BootInGarage(0);
+            Click("BuyVehiclesMenu");
             ShowVolvos();
             Assert.Equal("For sale: $40000", TextOf("tT380(Clone)/ForSaleSign"));
 
@@ -93,6 +62,7 @@ namespace Tests
         public void ABoughtVehicleCostsItsPriceAndIsOwnedAfterARestartAndTooLittleCashBuysNothing()
         {
             BootInGarage(50000);
+            Click("BuyVehiclesMenu");
             ShowVolvos();
             // The back key closes the confirm first, and leaves the menu under it open.
             Click("BuyVehicleButton");
@@ -126,6 +96,7 @@ namespace Tests
         public void ASoldVehiclePaysAThirdOfItsPriceAndIsGoneAfterARestart()
         {
             BootInGarage(40000);
+            Click("BuyVehiclesMenu");
             ShowVolvos();
             BuyTheShownVehicle();
             Back();

@@ -1,25 +1,11 @@
-using System;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 namespace Tests
 {
     public class JobRunTests : GameTest
     {
-        /// <summary>Takes the first quick job of the box truck, whose cargo rides on the truck itself.</summary>
-        static int[] TakeABoxTruckJob()
-        {
-            Click("Jobs");
-            int[][] quickJobs = MyGameManager.instance.GetAllFreshUpdatedJobsLists()[2];
-            int jobIndex = Array.FindIndex(quickJobs, job => job[2] == 3);
-            GameObject.Find("Canvas/SelectJobsMenu/QuickJobsTickets/QuickJobs").GetComponentsInChildren<Button>()[jobIndex].onClick.Invoke();
-            Click("TakeJobButton");
-            Click("CloseJobsButton");
-            return quickJobs[jobIndex];
-        }
-
         static string PointName(int pointIndex)
         {
             return GameObject.Find("JobPoints").GetComponentsInChildren<JobTask>(true)[pointIndex].name;

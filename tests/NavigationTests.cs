@@ -10,18 +10,6 @@ namespace Tests
 {
     public class NavigationTests : GameTest
     {
-        /// <summary>Takes the first quick job of the box truck.</summary>
-        static int[] TakeABoxTruckJob()
-        {
-            Click("Jobs");
-            int[][] quickJobs = MyGameManager.instance.GetAllFreshUpdatedJobsLists()[2];
-            int jobIndex = Array.FindIndex(quickJobs, job => job[2] == 3);
-            GameObject.Find("Canvas/SelectJobsMenu/QuickJobsTickets/QuickJobs").GetComponentsInChildren<Button>()[jobIndex].onClick.Invoke();
-            Click("TakeJobButton");
-            Click("CloseJobsButton");
-            return quickJobs[jobIndex];
-        }
-
         static Transform Point(int pointIndex)
         {
             return GameObject.Find("JobPoints").GetComponentsInChildren<JobTask>(true)[pointIndex].transform;

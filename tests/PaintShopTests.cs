@@ -21,11 +21,8 @@ namespace Tests
             Click("Pause");
             Click("Garage");
             Click("BuyVehiclesMenu");
-            Click("Semi Trucks");
-            Click("Volvo");
-            Click("BuyVehicleButton");
-            Click("Garage 2");
-            Click("ConfirmPurchaseButton");
+            ShowVolvos();
+            BuyTheShownVehicle();
             Click("PaintMenu");
         }
 

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -11,17 +10,11 @@ namespace Tests
         /// <summary>A player with this cash who has bought a Volvo (40000) or, with trailer, a Brenar trailer (15000), shown in the garage.</summary>
         void BuyAVehicleInTheGarage(int cash, bool trailer = false)
         {
-            Boot();
-            MyGameManager.instance.AddRemoveCash(cash);
-            MyGameManager.instance.SavePlayerCashAndFile();
-            Click("Pause");
-            Click("Garage");
+            BootInGarage(cash);
             Click("BuyVehiclesMenu");
             Click(trailer ? "Trailers" : "Semi Trucks");
             Click(trailer ? "Brenar" : "Volvo");
-            Click("BuyVehicleButton");
-            Click("Garage 2");
-            Click("ConfirmPurchaseButton");
+            BuyTheShownVehicle();
             Back();
         }
 
@@ -35,14 +28,6 @@ namespace Tests
             Click("OwnedVehicle0");
             Back();
         }
-
-        static void Back()
-        {
-            Start.Program.Back();
-            Host.Frames(Start.Program.FramesAfterInput);
-        }
-
-        string VehicleFile(string name) { return Path.Combine(DataFolder, "Vehicles", name + ".sav"); }
 
         [Fact]
         public void ABoughtPartIsInstalledAndKeptAndAWornPartIsRepairedForTheShareOfItsPriceItsMileageUsed()
@@ -98,9 +83,7 @@ namespace Tests
             Click("BuyVehiclesMenu");
             Click("Trailers");
             Click("Brenar");
-            Click("BuyVehicleButton");
-            Click("Garage 2");
-            Click("ConfirmPurchaseButton");
+            BuyTheShownVehicle();
             Back();
             Click("PartsMenuButton");
             Click("Parts Shop");

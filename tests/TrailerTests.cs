@@ -8,7 +8,7 @@ namespace Tests
 {
     public class TrailerTests : GameTest
     {
-        const string Truck = "SemiTruck_PeterBilt579", Trailer = "SemiTrailer", Stand = Trailer + "/--> TrailerStandAndCables/";
+        const string Trailer = "SemiTrailer", Stand = Trailer + "/--> TrailerStandAndCables/";
 
         static VehicleProfiles TruckProfile { get { return GameObject.Find(Truck).GetComponent<VehicleProfiles>(); } }
         static float StandHeight { get { return GameObject.Find(Stand + "TrailerStand").transform.localPosition.y; } }
@@ -16,9 +16,7 @@ namespace Tests
 
         void BootAndBackTheTruckUnderTheTrailer()
         {
-            Boot();
-            Touch("Driver", "DriverDoorZone", "Enter");
-            Click("DoorButton");
+            BootAndEnterTheTruck();
             Touch(Truck + "/FifthWheel", Trailer + "/KingPin", "Enter");
         }
 
@@ -70,9 +68,7 @@ namespace Tests
             BootAndBackTheTruckUnderTheTrailer();
             Click("CoupleTrailerButton");
 
-            Boot();
-            Touch("Driver", "DriverDoorZone", "Enter");
-            Click("DoorButton");
+            BootAndEnterTheTruck();
             Host.Frames(150);
             Assert.Same(GameObject.Find(Trailer).transform, TruckProfile.ConnectedTrailer);
             Assert.Equal(0.5f, StandHeight, 3);
@@ -81,9 +77,7 @@ namespace Tests
 
             Boot();
             MyGameManager.instance.DisconnectTrailerManually(99);
-            Boot();
-            Touch("Driver", "DriverDoorZone", "Enter");
-            Click("DoorButton");
+            BootAndEnterTheTruck();
             Assert.Null(TruckProfile.ConnectedTrailer);
             Assert.False(Shown("Canvas/DrivingHUD/DrivingButtons/UncoupleTrailerButton"));
             Assert.Empty(Host.Errors);
@@ -147,9 +141,7 @@ namespace Tests
 
             Touch(Truck + "/FifthWheel", Trailer + "/KingPin", "Enter");
             Click("CoupleTrailerButton");
-            Boot();
-            Touch("Driver", "DriverDoorZone", "Enter");
-            Click("DoorButton");
+            BootAndEnterTheTruck();
             Touch(Truck + "/FifthWheel", Trailer + "/KingPin", "Enter");
             Assert.True(Shown("Canvas/DrivingHUD/FifthWheelCamDisplay"));
             Assert.DoesNotContain(Host.Log, l => l.Contains("colour mismatch"));

@@ -1,5 +1,4 @@
 using System.IO;
-using PELLANOR.VehiclePhysics2;
 using PELLANOR.VehiclePhysics2.Modules.Fuel;
 using UnityEngine;
 using Xunit;
@@ -9,29 +8,11 @@ namespace Tests
     /// <summary>The truck's fuel, wash, rain, screenshot, functions menu and cab window, dirt and engine sounds.</summary>
     public class TruckCareTests : GameTest
     {
-        const string Truck = "SemiTruck_PeterBilt579";
-
-        static VehicleController TruckVC { get { return GameObject.Find(Truck).GetComponent<VehicleController>(); } }
         static FuelModule Tank { get { return TruckVC.GetModule<FuelModule>(); } }
         static MyVehicleDirtManager Dirt { get { return GameObject.Find(Truck).GetComponent<MyVehicleDirtManager>(); } }
         static int Cash { get { return MyGameManager.instance.playerCash; } }
 
-        static void Press(string name, int frames)
-        {
-            Start.Program.Press(name, true);
-            Host.Frames(frames);
-            Start.Program.Press(name, false);
-            Host.Frames(Start.Program.FramesAfterInput);
-        }
-
         static AudioSource Sound(string path) { return GameObject.Find(path).GetComponent<AudioSource>(); }
-
-        void BootAndEnterTheTruck()
-        {
-            Boot();
-            Touch("Driver", "DriverDoorZone", "Enter");
-            Click("DoorButton");
-        }
 
         /// <summary>The engine runs on the little fuel left until the tank is empty.</summary>
         static void RunOutOfFuel()

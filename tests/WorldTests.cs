@@ -7,10 +7,6 @@ namespace Tests
     /// <summary>The world along the road: weather, the railway crossing, the animals, the stations and the tunnel.</summary>
     public class WorldTests : GameTest
     {
-        const string Truck = "SemiTruck_PeterBilt579";
-
-        static Transform Find(string path) { return GameObject.Find(path).transform; }
-
         static float Turned(string path, int axis) { return Find(path).localEulerAngles[axis]; }
 
         [Fact]
