@@ -42,6 +42,11 @@ public partial class JobCompletedMenu
         {
             RewardThePlayer(false);
         }
+        // Leaving before the count has reached the XP: the level that the brackets give for it.
+        while (CurrXPLevel < 50 && PlayerPrefs.GetInt("PlayerXP") >= TargetXPLevelEndPoint)
+        {
+            SetNextXpLevel();
+        }
 
         ProceedToCustomizationScene();
     }

@@ -14,6 +14,7 @@ public partial class JobCompletedMenu : MonoBehaviour
     private int CurrJobCash;
     [SerializeField] private Text CurrJobCashText;
     private int CurrTotalCash;
+    private int CurrTotalXP;
     [SerializeField] private Text TotalCashText;
     private int XPLevelIncreament;
     private int CurrXPLevel;
@@ -83,7 +84,9 @@ public partial class JobCompletedMenu : MonoBehaviour
         CurrJobCashText.text = currJobValues[0].ToString();
         CurrJobXPText.text = currJobValues[1].ToString();
         CurrJobParkingRewardXPText.text = (currJobValues[2]*currJobValues[3]).ToString();
-
+        // The player's cash and XP before the job's reward, which the totals count up from.
+        CurrTotalCash = myGameMangScript.playerRecordFile.playerCash;
+        CurrTotalXP = PlayerPrefs.GetInt("PlayerXP");
 
         // The coroutine is started by name, so renaming CalculateRewards breaks this call
         // silently.
@@ -92,30 +95,28 @@ public partial class JobCompletedMenu : MonoBehaviour
     IEnumerator CalculateRewards()
     {
         yield return null;
-        // Arms the one-time level-up check in ShowXPReward.
+        // Arms the level-up check in ShowXPReward.
         SettingUpNxtXPLevel = true;
         float TransactionTime = 1f;
         //CALCULATING TOTAL CASH
-        StartCoroutine(ShowCashReward(myGameMangScript.playerRecordFile.playerCash, myGameMangScript.playerRecordFile.playerCash+CurrJobCash, TotalCashText,0.5f));
+        StartCoroutine(ShowCashReward(CurrTotalCash, CurrTotalCash+CurrJobCash, TotalCashText,0.5f));
         yield return ShowCashReward(0, CurrJobCash, CurrJobCashText,TransactionTime);
         while (DoingRewardWorks) yield return null;
 
         //CALCULATING PARKING REWARD CASH
-        StartCoroutine(ShowCashReward(myGameMangScript.playerRecordFile.playerCash, myGameMangScript.playerRecordFile.playerCash + CurrJobParkingRewardXP * PerfectParkingRewardXPForEachTask, TotalCashText, 0.5f));
+        StartCoroutine(ShowCashReward(CurrTotalCash + CurrJobCash, CurrTotalCash + CurrJobCash + CurrJobParkingRewardXP * PerfectParkingRewardXPForEachTask, TotalCashText, 0.5f));
         yield return ShowCashReward(0,CurrJobParkingRewardXP * PerfectParkingRewardXPForEachTask,CurrJobParkingRewardXPText, TransactionTime);
         while (DoingRewardWorks) yield return null;
 
         //CALCULATING TOTAL XP
         SetNextXpLevel();
         yield return new WaitForSecondsRealtime(1);
-        // Subtracting XPLevelIncreament gives the player's progress inside the current level
-        // rather than lifetime XP.
-        StartCoroutine(ShowXPReward(PlayerPrefs.GetInt("PlayerXP") - XPLevelIncreament, PlayerPrefs.GetInt("PlayerXP") - XPLevelIncreament + CurrJobXP, CurrProgressInTargetXPLevelText, true,0.5f));
+        StartCoroutine(ShowXPReward(CurrTotalXP, CurrTotalXP + CurrJobXP, CurrProgressInTargetXPLevelText, true,0.5f));
         yield return ShowXPReward(0, CurrJobXP, CurrJobXPText, false, TransactionTime);
         while (DoingRewardWorks) yield return null;
 
         //CALCULATING XP ADD UP BY PARKING PERFECTLY
-        StartCoroutine(ShowXPReward(PlayerPrefs.GetInt("PlayerXP") - XPLevelIncreament, PlayerPrefs.GetInt("PlayerXP") - XPLevelIncreament + CurrJobParkingRewardXP * PerfectParkingRewardXPForEachTask, CurrProgressInTargetXPLevelText, false, 0.5f));
+        StartCoroutine(ShowXPReward(CurrTotalXP + CurrJobXP, CurrTotalXP + CurrJobXP + CurrJobParkingRewardXP * PerfectParkingRewardXPForEachTask, CurrProgressInTargetXPLevelText, false, 0.5f));
         yield return ShowXPReward(0, CurrJobParkingRewardXP* PerfectParkingRewardXPForEachTask, CurrJobParkingRewardXPText, false,0f);
         while (DoingRewardWorks) yield return null;
     }
@@ -162,8 +163,6 @@ public partial class JobCompletedMenu : MonoBehaviour
         int xp = 0;
         float time = transactionTime;
         var posYTranslation = 0.8f;
-        // Read once, so saved XP changing mid-count does not move this bar.
-        float playerXP = PlayerPrefs.GetInt("PlayerXP");
 
         bool higherThanTargetXP = false;
         Color textColor = XPText.color;
@@ -174,20 +173,21 @@ public partial class JobCompletedMenu : MonoBehaviour
 
         while (time > 0)
         {
-            // Stops the count once the projected XP reaches the level end point. This only fires
-            // while SettingUpNxtXPLevel is set, and the flag is cleared here, so at most one
-            // level-up per CalculateRewards run.
-            if(((playerXP+currXP+((targetXP- currXP) * (1 - (time / transactionTime)))) >= TargetXPLevelEndPoint)&& SettingUpNxtXPLevel)
+            // Stops the count at the projected XP once it reaches the level end point, for the
+            // level-up branch to go on with it. This only fires while SettingUpNxtXPLevel is set;
+            // the flag is cleared here and armed again by the level-up branch, so the count goes
+            // up one level at each end point it passes.
+            if(((currXP+((targetXP- currXP) * (1 - (time / transactionTime)))) >= TargetXPLevelEndPoint)&& SettingUpNxtXPLevel)
             {
                 Debug.Log("Target Reached");
                 SettingUpNxtXPLevel = false;
                 higherThanTargetXP = true;
-                time = 0;
+                currXP += (targetXP - currXP) * (1 - (time / transactionTime));
                 break;
             }
             xp = (int)(currXP+ ((targetXP- currXP) * (1 - (time / transactionTime))));
             posYTranslation = 0.8f * (time / transactionTime);
-            XPText.text = "+" + (xp+currXP).ToString();
+            XPText.text = "+" + (xp).ToString();
             XPText.color = Color.Lerp(Color.blue, textColor, posYTranslation * 2);
 
             XPText.transform.position += new Vector3(0, posYTranslation, 0);
@@ -197,43 +197,42 @@ public partial class JobCompletedMenu : MonoBehaviour
             if (ShowProgressBar)
             {
                 CurrProgressInTargetXPLevelText.text = xp.ToString();
-                PlayerXPBar.fillAmount = ((((playerXP - XPLevelIncreament) + xp)) / (float)((TargetXPLevelEndPoint - XPLevelIncreament)));
+                PlayerXPBar.fillAmount = (((xp - XPLevelIncreament)) / (float)((TargetXPLevelEndPoint - XPLevelIncreament)));
             }
             time -= 0.01f* myGameMangScript.AlternateTimeScavel;
         }
 
         xp = (int)(currXP + ((targetXP-currXP)));
         XPText.color = textColor;
+        // The count's last value reaches the level end point too.
+        if ((xp >= TargetXPLevelEndPoint) && SettingUpNxtXPLevel)
+        {
+            SettingUpNxtXPLevel = false;
+            higherThanTargetXP = true;
+        }
 
         if(!higherThanTargetXP)
         {
             if (ShowProgressBar)
             {
       
-                CurrProgressInTargetXPLevelText.text = ((playerXP - XPLevelIncreament) + xp).ToString();
-                PlayerXPBar.fillAmount = ((((playerXP - XPLevelIncreament) + xp)) / (float)((TargetXPLevelEndPoint - XPLevelIncreament)));
+                CurrProgressInTargetXPLevelText.text = xp.ToString();
+                PlayerXPBar.fillAmount = (((xp - XPLevelIncreament)) / (float)((TargetXPLevelEndPoint - XPLevelIncreament)));
             }
-            XPText.text = "+" + (currXP + targetXP).ToString();
+            XPText.text = "+" + (xp).ToString();
             DoingRewardWorks = false;
         }
         else
         {
-            // The level-up branch: currXP is reduced by the amount computed here, the next level
-            // bracket is set, and a new half-second count-up starts from zero on the progress
-            // text.
-            if (currXP + XPLevelIncreament + playerXP >= (playerXP - XPLevelIncreament) + TargetXPLevelEndPoint)
-            {
-                currXP -= (playerXP - XPLevelIncreament) + TargetXPLevelEndPoint-XPLevelIncreament;
-                Debug.Log("Level Increased, curr XP Level = " + CurrXPLevel);
-                DoingRewardWorks = false;
-                SetNextXpLevel();
-                yield return null;
-                StartCoroutine(ShowXPReward(0, currXP, CurrProgressInTargetXPLevelText, ShowProgressBar, 0.5f));
-            }
-            else
-            {
-                DoingRewardWorks = false;
-            }
+            // The level-up branch: the next level bracket is set, and a new count goes on from
+            // where this one stopped to the target in the time left, armed for the next end point
+            // until the last level.
+            Debug.Log("Level Increased, curr XP Level = " + CurrXPLevel);
+            DoingRewardWorks = false;
+            SetNextXpLevel();
+            SettingUpNxtXPLevel = CurrXPLevel < 50;
+            yield return null;
+            StartCoroutine(ShowXPReward(currXP, targetXP, XPText, ShowProgressBar, time));
 
             yield return null;
         }
@@ -288,21 +287,21 @@ public partial class JobCompletedMenu : MonoBehaviour
         DoingRewardWorks = true;
         // The total counts up by twice the job amount, while the job label still counts the single
         // amount.
-        StartCoroutine(ShowCashReward(myGameMangScript.playerRecordFile.playerCash, myGameMangScript.playerRecordFile.playerCash + CurrJobCash * 2, TotalCashText, 2));
+        StartCoroutine(ShowCashReward(CurrTotalCash, CurrTotalCash + CurrJobCash * 2, TotalCashText, 2));
         StartCoroutine(ShowCashReward(0, CurrJobCash, CurrJobCashText, 2));
         // WaitForSeconds follows Time.timeScale, unlike the real-time steps inside the counters.
         // The 2.5 s wait outlasts each 2 s count.
         yield return new WaitForSeconds(2.5f);
 
-        StartCoroutine(ShowCashReward(myGameMangScript.playerRecordFile.playerCash, myGameMangScript.playerRecordFile.playerCash + CurrJobParkingRewardXP * PerfectParkingRewardXPForEachTask * 2, TotalCashText, 2f));
+        StartCoroutine(ShowCashReward(CurrTotalCash + CurrJobCash * 2, CurrTotalCash + (CurrJobCash + CurrJobParkingRewardXP * PerfectParkingRewardXPForEachTask) * 2, TotalCashText, 2f));
         StartCoroutine(ShowCashReward(0, CurrJobParkingRewardXP * PerfectParkingRewardXPForEachTask, CurrJobParkingRewardXPText, 2f));
         yield return new WaitForSeconds(2.5f);
 
-        StartCoroutine(ShowXPReward(PlayerPrefs.GetInt("PlayerXP"), PlayerPrefs.GetInt("PlayerXP") + CurrJobXP * 2, CurrProgressInTargetXPLevelText, true, 2));
+        StartCoroutine(ShowXPReward(CurrTotalXP, CurrTotalXP + CurrJobXP * 2, CurrProgressInTargetXPLevelText, true, 2));
         StartCoroutine(ShowXPReward(0, CurrJobXP, CurrJobXPText, false, 2));
         yield return new WaitForSeconds(2.5f);
 
-        StartCoroutine(ShowXPReward(PlayerPrefs.GetInt("PlayerXP"), PlayerPrefs.GetInt("PlayerXP") + CurrJobParkingRewardXP * PerfectParkingRewardXPForEachTask * 2, CurrProgressInTargetXPLevelText, false, 2));
+        StartCoroutine(ShowXPReward(CurrTotalXP + CurrJobXP * 2, CurrTotalXP + (CurrJobXP + CurrJobParkingRewardXP * PerfectParkingRewardXPForEachTask) * 2, CurrProgressInTargetXPLevelText, false, 2));
         StartCoroutine(ShowXPReward(0, CurrJobParkingRewardXP * PerfectParkingRewardXPForEachTask, CurrJobParkingRewardXPText, false, 2));
         yield return new WaitForSeconds(2.5f);
 

@@ -42,34 +42,52 @@ namespace Tests
         }
 
         [Fact]
-        public void TheCompletedJobsCashAndXPAreKeptOnContinueAndTheBonusDoublesThem()
+        public void TheCompletedJobsScreenCountsUpToTheCashXPAndLevelKeptOnContinueWithoutAndWithTheBonusThatDoublesThem()
         {
             BootAsNewPlayer("Ana");
+            Click("AllowAdsButton");
+            int cash = 0, xp = 0, level = 1;
+            foreach (bool bonus in new[] { false, true })
+            {
+                int[] job = TakeABoxTruckJob();
+                Touch("BoxTruck(Clone)", PointName(job[6]), "Enter");
+                Click("NormalParkingButton");
+                Touch("BoxTruck(Clone)", PointName(job[7]), "Enter");
+                Click("PerfectParkingButton");
+                Click("FinishParkingButton");
+                if (bonus) Click("GetBonusButton");
+                Host.Frames(700);
+                string[] shown = { TextOf("Canvas/JobCompletedMenu/TotalCashText"), TextOf("Canvas/JobCompletedMenu/CurrProgressInTargetXPLevelText"), TextOf("Canvas/JobCompletedMenu/CurrXPLevelText") };
+                Click("ContinueButton");
+                Assert.Equal("GarageArea", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+
+                cash += (job[11] + 100) * (bonus ? 2 : 1);
+                xp += (job[12] + 100) * (bonus ? 2 : 1);
+                while (xp >= 2500 + 500 * level) level++;   // where JobCompletedMenu.SetNextXpLevel's brackets end
+                Boot();
+                Assert.Equal(cash, SaveLoadSystem.LoadPlayerStatus().playerCash);
+                Assert.Equal(xp, PlayerPrefs.GetInt("PlayerXP"));
+                Assert.Equal(level, PlayerPrefs.GetInt("PlayerXPLevel"));
+                Assert.Equal(new[] { "$" + cash, "+" + xp, "Level-" + level }, shown);
+            }
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void LeavingTheCompletedJobsScreenBeforeItsCountEndsKeepsTheLevelTheBracketsGiveForTheXP()
+        {
+            BootAsNewPlayer("Ana");
+            PlayerPrefs.SetInt("PlayerXP", 2950);
             int[] job = TakeABoxTruckJob();
             Touch("BoxTruck(Clone)", PointName(job[6]), "Enter");
             Click("NormalParkingButton");
             Touch("BoxTruck(Clone)", PointName(job[7]), "Enter");
-            Click("PerfectParkingButton");
-            Click("FinishParkingButton");
-            Host.Frames(300);
-
+            Click("NormalParkingButton");
             Click("ContinueButton");
-            Assert.Equal("GarageArea", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
-            Assert.Equal(job[11] + 100, SaveLoadSystem.LoadPlayerStatus().playerCash);
-            Assert.Equal(job[12] + 100, PlayerPrefs.GetInt("PlayerXP"));
-            Assert.Equal(1, PlayerPrefs.GetInt("PlayerXPLevel"));
 
-            Boot();
-            Click("AllowAdsButton");
-            job = TakeABoxTruckJob();
-            Touch("BoxTruck(Clone)", PointName(job[6]), "Enter");
-            Click("NormalParkingButton");
-            Touch("BoxTruck(Clone)", PointName(job[7]), "Enter");
-            Click("NormalParkingButton");
-            int cashBefore = MyGameManager.instance.playerCash;
-            Click("GetBonusButton");
-            Assert.Equal(cashBefore + 2 * job[11], SaveLoadSystem.LoadPlayerStatus().playerCash);
-            Assert.Equal(1, PlayerPrefs.GetInt("PlayerXPLevel"));
+            int level = 1;
+            while (2950 + job[12] >= 2500 + 500 * level) level++;
+            Assert.Equal(level, PlayerPrefs.GetInt("PlayerXPLevel"));
         }
 
         [Fact]
