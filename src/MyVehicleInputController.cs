@@ -467,6 +467,47 @@ public class MyVehicleInputController : MonoBehaviour
 
         // A truck set active for the start before this Start.
         GetSetNewVehicle();
+
+        StartCoroutine(PlaceDriverAsRecorded());
+    }
+
+    /// <summary>
+    /// Coroutine. It only advances when started with StartCoroutine, and it stops if this
+    /// GameObject is deactivated or destroyed.
+    /// The driver is where the record left him: in the seat or the sleep cab of the level's
+    /// truck, its door button at hand, else on foot.
+    /// </summary>
+    private IEnumerator PlaceDriverAsRecorded()
+    {
+        // The truck's own Start runs first.
+        yield return null;
+
+        if (MyGameManager.instance.playerRecordFile.driverCurrPosStatus != -1)
+        {
+            ChangeEnterVehicleButtStatus(true, MyReferencesManager.instance.TruckController.transform);
+            MechFunc14(false, MyGameManager.instance.playerRecordFile.driverCurrPosStatus);
+        }
+    }
+
+    /// <summary>
+    /// The active truck's state is saved as the level scene goes and as the game ends.
+    /// </summary>
+    private void OnDisable()
+    {
+        if (currTruckT == null)
+        {
+            return;
+        }
+
+        SaveCurrVehiclesStatus();
+    }
+
+    /// <summary>
+    /// As the game ends the record keeps where the driver is, for the next start.
+    /// </summary>
+    private void OnApplicationQuit()
+    {
+        SaveLoadSystem.SaveRecordForGame(MyGameManager.instance.playerRecordFile);
     }
 
     /// <summary>

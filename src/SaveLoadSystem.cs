@@ -62,6 +62,8 @@ public static class SaveLoadSystem
         PlayerStatus newRecord = new PlayerStatus();
 
         newRecord.playerSelPlatformTypeIndexOnFirstTime = 0;
+        // A new player starts on foot.
+        newRecord.driverCurrPosStatus = -1;
 
         newRecord.mLTrSingle = new List<int>();
         newRecord.mLTrDouble = new List<int>();

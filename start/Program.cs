@@ -41,6 +41,9 @@ namespace Start
                 }
                 shownLog = ShowErrors(shownLog);
             }
+            // The game ends as Unity ends it, so the saves it makes there run.
+            Host.Quit();
+            ShowErrors(shownLog);
             PlayerPrefs.Save();
             return 0;
         }

@@ -207,5 +207,80 @@ namespace Tests
             Assert.Equal(mileage, MyVehicleInputController.instance.GetReqdActiveVehicle(0).GetComponent<MyVehicleFunctions>().GetTruckRecordFile().dashDisplayMilage, 4);
             Assert.Empty(Host.Errors);
         }
+
+        [Fact]
+        public void GoingToTheGarageFromTheCabSavesTheTrucksStateAndTheNextLevelShowsIt()
+        {
+            BootAndEnterTheTruck();
+            Click("Engine");
+            Click("TagLift");
+            Click("HeadLights");
+            Press("ThrottlePedal", 100);
+            Click("Pause");
+            float fuel = MyVehicleInputController.instance.GetCurrFuellevel();
+            Click("Garage");
+            VehicleStatus file = SaveLoadSystem.LoadVehicleFile("tT380");
+            Assert.Equal(new[] { 1, 1 }, new[] { file.mechFuncStatus[1], file.mechFuncStatus[3] });
+            Assert.Equal(1, file.lightsFuncStatus[0]);
+            Assert.Equal(fuel, file.fuelLevel, 3);
+            Assert.True(file.dashDisplayMilage > 0f);
+
+            BootAndEnterTheTruck();
+            Assert.True(TruckVC.powertrain.engine.IsRunning);
+            Assert.False(Dim("TagLiftButton"));
+            Assert.False(Dim("HeadLightsButton"));
+            Assert.Equal(fuel, MyVehicleInputController.instance.GetCurrFuellevel(), 3);
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void EndingTheGameInTheCabKeepsTheTruckAndTheStaminaAndTheNextStartFindsTheDriverInTheCab()
+        {
+            BootAndEnterTheTruck();
+            Click("FogLights");
+            Host.Frames(200);
+            var staminaBar = GameObject.Find("Canvas/DriverStaminaAndSleepMenu/DriverStaminaBar").GetComponent<UnityEngine.UI.Image>();
+            float stamina = staminaBar.fillAmount;
+            Host.Quit();
+
+            Boot();
+            Assert.Same(GameObject.Find(Truck).transform, MyVehicleInputController.instance.GetReqdActiveVehicle(0));
+            Assert.False(Shown("Driver/DriverBody"));
+            Assert.True(Shown("Canvas/DrivingHUD/DrivingButtons"));
+            Assert.True(Shown("Canvas/DrivingHUD/DoorButton"));
+            Assert.False(Dim("FogLightsButton"));
+            staminaBar = GameObject.Find("Canvas/DriverStaminaAndSleepMenu/DriverStaminaBar").GetComponent<UnityEngine.UI.Image>();
+            Assert.InRange(staminaBar.fillAmount, stamina - 0.002f, stamina);
+            Assert.Empty(Host.Errors);
+        }
+
+        /// <summary>The gears the automatic takes at full throttle from rest, with this gear-skip choice.</summary>
+        string GearsFromRest(string gearSkip)
+        {
+            BootAndEnterTheTruck();
+            Click("Pause");
+            Click("Settings");
+            Select("AutoTransGearSkip", gearSkip);
+            Click("CloseSettingsButton");
+            Click("CloseMenuButton");
+            Click("Engine");
+            Start.Program.Press("ThrottlePedal", true);
+            string gears = "";
+            for (int i = 0; i < 900; i++)
+            {
+                Host.Frames(1);
+                string gear = TruckVC.powertrain.transmission.Gear.ToString();
+                if (!gears.EndsWith(gear)) gears += gear;
+            }
+            return gears;
+        }
+
+        [Fact]
+        public void TheAutomaticSkipsGearsOrTakesThemOneByOneAsChosen()
+        {
+            Assert.Equal("0123456", GearsFromRest("One By One"));
+            Assert.Equal("0123457", GearsFromRest("Skip Gears"));
+            Assert.Empty(Host.Errors);
+        }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for PELLANOR.VehiclePhysics2's VehicleController: holds its modules, powertrain and input, and in
 // FixedUpdate turns the input it is given into speed, engine rpm, gear and fuel use, simply (one body along its
-// forward axis, no wheels; the rigidbody's drag holds it back). A hitched trailer takes the speed of the vehicle that
-// tows it.
+// forward axis, no wheels; the rigidbody's drag holds it back). Its automatic gearbox shifts by rpm, skipping gears
+// unless it is the sequential one. A hitched trailer takes the speed of the vehicle that tows it.
 using System.Collections.Generic;
 using PELLANOR.Common.Vehicles;
 using PELLANOR.VehiclePhysics2.Cameras;
@@ -119,9 +119,20 @@ namespace PELLANOR.VehiclePhysics2
 
                 if (gearbox.transmissionType != TransmissionComponent.TransmissionType.Manual)
                 {
+                    float upRPM = engine.revLimiterRPM * 0.92f, downRPM = engine.idleRPM + (engine.revLimiterRPM - engine.idleRPM) * 0.3f;
+                    int step = gearbox.Gear > 0 && engine.RPM > upRPM ? 1 : gearbox.Gear > 1 && engine.RPM < downRPM ? -1 : 0;
                     if (gearbox.Gear == 0 && throttle > 0f) gearbox.Gear = 1;
-                    else if (gearbox.Gear > 0 && engine.RPM > engine.revLimiterRPM * 0.92f) gearbox.ShiftUp();
-                    else if (gearbox.Gear > 1 && engine.RPM < engine.idleRPM + (engine.revLimiterRPM - engine.idleRPM) * 0.3f) gearbox.ShiftDown();
+                    else if (step != 0)
+                    {
+                        // The sequential automatic takes the next gear; the other skips on while the gear after that
+                        // keeps the rpm between the shift points.
+                        int gear = gearbox.Gear + step;
+                        while (gearbox.transmissionType == TransmissionComponent.TransmissionType.Automatic && gear + step >= 1 && gear + step <= gearbox.forwardGears.Length
+                            && engine.RPM * gearbox.forwardGears[gear + step - 1] / gearbox.forwardGears[gearbox.Gear - 1] >= downRPM
+                            && engine.RPM * gearbox.forwardGears[gear + step - 1] / gearbox.forwardGears[gearbox.Gear - 1] <= upRPM)
+                            gear += step;
+                        gearbox.ShiftInto(gear);
+                    }
                 }
 
                 float ratio = gearbox.CurrentRatio;

@@ -315,6 +315,14 @@ namespace UnityEngine
 
         public static void Frames(int n) { for (int i = 0; i < n; i++) Frame(); }
 
+        /// <summary>Ends the game as the player does: OnApplicationQuit on every live behaviour, then every object goes,
+        /// kept ones too, each behaviour with its OnDisable and OnDestroy.</summary>
+        public static void Quit()
+        {
+            foreach (var b in Live()) Call(b, "OnApplicationQuit", null);
+            foreach (var g in RootObjects().ToList()) DestroyNow(g);
+        }
+
         // ---------- destroy ----------
 
         internal static void Destroy(Object obj, float t) { pendingDestroys.Add((obj, Time.time + t)); }
