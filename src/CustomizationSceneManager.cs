@@ -336,6 +336,7 @@ public class CustomizationSceneManager : MonoBehaviour
         }
         buyVehicleMenuButts[0].onClick.AddListener(BuySelectedVehicle);
         buyVehicleMenuButts[1].onClick.AddListener(ConfirmVehiclePurchase);
+        notEnoughGarageSpaceMenuButts[0].onClick.AddListener(CloseNotEnoughGarageMenu);
         for (int i = 0; i < buyVehicleConfirmMenuSelectGarageButts.Length; i++)
         {
             int garageIndex = i;
@@ -491,7 +492,7 @@ public class CustomizationSceneManager : MonoBehaviour
         intToCompareArrayIndex = 0;
 
         //Check which menu should be opened
-        if (myGameMangScript.onFreeModeCustomizationScene)
+        if (MyGameManager.onFreeModeCustomizationScene)
         {
             //freemode is setUp here everything else is same
             InitialSetUpForFreeMode();
@@ -661,7 +662,7 @@ public class CustomizationSceneManager : MonoBehaviour
         myGameMangScript.ShowPlayerCashStatsOnCurrVehicle();
 
         //show vehicle name on scene vehicle if not active 2 or 3
-        if (myGameMangScript.onFreeModeCustomizationScene == false && (myGameMangScript.acquireVehicleS3JobActivated == false
+        if (MyGameManager.onFreeModeCustomizationScene == false && (myGameMangScript.acquireVehicleS3JobActivated == false
             && myGameMangScript.acquireVehicleS2JobActivated == false))
         {
             myGameMangScript.DisablePreviousVehicleNameText();
@@ -707,7 +708,7 @@ public class CustomizationSceneManager : MonoBehaviour
         SortOutTagsArrays();
 
         //based on current free mode menu switch, call its initialization function etc
-        switch (myGameMangScript.currActiveFreeModeScene)
+        switch (MyGameManager.currActiveFreeModeScene)
         {
             //trucks scene
             case 1:
@@ -1446,17 +1447,20 @@ public class CustomizationSceneManager : MonoBehaviour
                 //check if confirm menu needs to be opened
                 if (myGameMangScript.markerForPurchaseVehiclesListChooser == 0 || myGameMangScript.markerForPurchaseVehiclesListChooser == 2)
                 {
-                    //find its free land available to spawn from the players current truck holdin garage dele bays array
-                    vehiclePurchaseConnGarageIndex = myGameMangScript.FindEmptyDelBayInTruckGarage(0);
+                    //find its free land available to spawn from the garages' del bays of its own type
+                    int delBayType = (int)k.GetComponent<VehicleProfiles>().vehicleType;
+                    vehiclePurchaseConnGarageIndex = myGameMangScript.FindEmptyDelBayInTruckGarage(delBayType);
 
-                    // A value of -1 means the truck garage has no empty delivery bay.
+                    // A value of -1 means no garage has an empty delivery bay of its type: nothing is bought.
                     if (vehiclePurchaseConnGarageIndex != -1)
                     {
-                        myGameMangScript.SetSimplerCanConnPossibilityStatusTrueForAllConnAre();
+                        myGameMangScript.SetSimplerCanConnPossibilityStatusTrueForAllConnAre(delBayType);
                     }
                     else
                     {
                         myGameMangScript.SetBothAreConnTheseTavcKillTheseRightAway(true);
+                        RejectPurchase(notEnoughGarageSpaceMenuButts[0].transform.parent.gameObject);
+                        return;
                     }
 
                     for (int j = 0; j < 4; j++)
@@ -1472,9 +1476,9 @@ public class CustomizationSceneManager : MonoBehaviour
                         }
                     }
 
-                    // Selecting garage 0 also moves the camera rig to that garage's scene
-                    // position.
-                    SelectConnGarageForVehiclePurchase(0);
+                    // The first garage with room is selected, which also moves the camera rig to
+                    // that garage's scene position.
+                    SelectConnGarageForVehiclePurchase(vehiclePurchaseConnGarageIndex);
                     myGameMangScript.BackUpPosForOneGarage();
                     if (myGameMangScript.CanRespectGarageIndexZeroNotAllOpen)
                     {
@@ -1603,6 +1607,14 @@ public class CustomizationSceneManager : MonoBehaviour
         // long as the buttons array.
         if (selectedGarageIndex >= 0 && selectedGarageIndex < buyVehicleConfirmMenuSelectGarageButts.Length)
         {
+            // A garage not offered (no empty bay of the vehicle's type) refuses the purchase.
+            if (!myGameMangScript.currTimeCanBuySimpler[selectedGarageIndex])
+            {
+                buyVehicleConfirmMenuObj.SetActive(false);
+                RejectPurchase(notEnoughGarageSpaceMenuButts[0].transform.parent.gameObject);
+                return;
+            }
+
             for (int i = 0; i < buyVehicleConfirmMenuSelectGarageButts.Length; i++)
             {
                 if (i == selectedGarageIndex)
@@ -1746,8 +1758,9 @@ public class CustomizationSceneManager : MonoBehaviour
 
         int thisOwnedVehicleOrigIndex = currVehiclesOrigIndexesList[currVehicleToDisplayIndex];
 
-        // This works out to cash plus price. For example, 2000 + 500 gives 2500.
-        myGameMangScript.playerCash = ((myGameMangScript.playerCash * 1000) + (selectedSellVehiclePrice * 1000)) / 1000;
+        // This works out to cash plus price, and the 7K an ad watched to its end adds. For example,
+        // 2000 + 500 gives 2500, and 9500 after the ad.
+        myGameMangScript.playerCash = ((myGameMangScript.playerCash * 1000) + (selectedSellVehiclePrice * 1000) + (myGameMangScript.rewardForSellOrUpgradingVehiclesByWatchingAdVar * 7000 * 1000)) / 1000;
 
         myGameMangScript.IncrePlayerXP(100);
 
@@ -1782,16 +1795,15 @@ public class CustomizationSceneManager : MonoBehaviour
 
     private void GetNormalSellValue()
     {
-        // A value of 0 marks a normal sale, and 1 marks a sale where an ad was requested.
+        // A value of 0 marks a normal sale, and 1 marks a sale where an ad was watched to its end.
         myGameMangScript.rewardForSellOrUpgradingVehiclesByWatchingAdVar = 0;
         sellVehicleMenuPriceTexts[2].text = "0K";
+        vehicleInfoAndPriceTexts[1].text = selectedSellVehiclePrice + "K";
     }
 
     private void ShowAdForXtraSellValue()
     {
-        myGameMangScript.rewardForSellOrUpgradingVehiclesByWatchingAdVar = 1;
-
-        // When no reward video exists or none can be shown, the flag stays 1 and no ad plays.
+        // When no reward video exists or none can be shown, no ad plays and the sale stays normal.
         if (myGameMangScript.rewardVideo != null)
         {
             if (myGameMangScript.rewardVideo.CanShowAd())
@@ -1805,9 +1817,10 @@ public class CustomizationSceneManager : MonoBehaviour
     {
         if (watchedFullAd)
         {
-            // Only the label changes here. selectedSellVehiclePrice is not touched, and the flag
-            // stays 1 when the ad was watched in full.
+            // The sale now pays 7K more, which ConfirmVehicleSale adds by the flag.
+            myGameMangScript.rewardForSellOrUpgradingVehiclesByWatchingAdVar = 1;
             sellVehicleMenuPriceTexts[3].text = "7K".ToString();
+            vehicleInfoAndPriceTexts[1].text = (selectedSellVehiclePrice + 7000) + "K";
         }
         else
         {
@@ -2008,11 +2021,11 @@ public class CustomizationSceneManager : MonoBehaviour
         // leave the flag unchanged.
         if (myGameMangScript.markerForBool == 0)
         {
-            myGameMangScript.onFreeModeCustomizationScene = true;
+            MyGameManager.onFreeModeCustomizationScene = true;
         }
         else if (myGameMangScript.markerForBool == 1)
         {
-            myGameMangScript.onFreeModeCustomizationScene = false;
+            MyGameManager.onFreeModeCustomizationScene = false;
         }
 
         myGameMangScript.Fc3 = "";

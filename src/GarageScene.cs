@@ -22,6 +22,7 @@ public class GarageScene : MonoBehaviour
     public static void AddressableSceneLoad(string sceneName, float gasInTank, int playerCash)
     {
         new GameObject("GarageSceneLoader").AddComponent<GarageScene>().CachedSaveSiteObj_Loader = new GameObject("CachedSaveSiteObj_Loader");
+        MyGameManager.onFreeModeCustomizationScene = false;   //the garage opened from the road is the career one
 
         SceneManager.LoadScene(sceneName);
     }

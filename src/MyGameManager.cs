@@ -1427,8 +1427,8 @@ public class MyGameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Frees every bay in every garage whose field 3 equals the name, by writing "0*10*0*0". The
-    /// record is changed but not saved here.
+    /// Frees every bay in every garage whose field 3 equals the name: the bay keeps its type and
+    /// place and only becomes empty. The record is changed but not saved here.
     /// </summary>
     public void CheckAndEmptyTheDelBayIfReqd(string nameToRemoveFromRecord)
     {
@@ -1451,7 +1451,6 @@ public class MyGameManager : MonoBehaviour
                     Debug.Log("removal occured");
 
                     myStrArray[0] = "0";
-                    myStrArray[1] = "10";
                     myStrArray[2] = "0";
                     myStrArray[3] = "0";
 
@@ -1751,6 +1750,8 @@ public class MyGameManager : MonoBehaviour
     [Header("CustomizationSceneManager :")]
     public static int trucksTotalLenght = 22, semiTrailersTotalLenght = 10, rigidTrailersTotalLenght = 8, vehiclesTotalLenght = 41;   //global vehicle index: trucks, semi trailers, rigid trailers, then the excavator
     public static int tempIntForCurrPlayerLocation;
+    public static bool onFreeModeCustomizationScene;   //the mode and the free mode garage (1 onward) the next garage scene loads with
+    public static int currActiveFreeModeScene;
     public int playerCash { get { return playerRecordFile.playerCash; } set { AddRemoveCash(value - playerRecordFile.playerCash); } }   //a change shows in the cash texts
     public int saveFileVersion { get { return playerRecordFile.thisFileVer; } }
     public MyAdsManager rewardVideo { get { return myAdsMangScript; } }
@@ -1771,7 +1772,7 @@ public class MyGameManager : MonoBehaviour
     [HideInInspector]
     public GameObject tempGOToStoreMana;
     [HideInInspector]
-    public bool onFreeModeCustomizationScene, thisScreenIsCarrerScene, isPostPaidApp, currOnActiveJob, acquireVehicleS2JobActivated, acquireVehicleS3JobActivated,
+    public bool thisScreenIsCarrerScene, isPostPaidApp, currOnActiveJob, acquireVehicleS2JobActivated, acquireVehicleS3JobActivated,
         noVehicleTrailerOtherChangeWithNewVehicleSelection, nextPrvVehicleButtonsObjStatus, rateTheAppIsActive, CanRespectGarageIndexZeroNotAllOpen,
         SpawnMyPersGoInTheScene, androidHardwareBackButtPressed, noInputSignalsFound, showmyBackKeyButton;
     [HideInInspector]
@@ -1784,7 +1785,7 @@ public class MyGameManager : MonoBehaviour
     [HideInInspector]
     public int currTimeCanBuyTruckInTruckList = -1, currTimeCanBuySemiInSemiList = -1, currTimeCanBuyRigidInRigidList = -1, markerForPurchaseVehiclesListChooser;
     [HideInInspector]
-    public int currActiveFreeModeScene, VehiclesToSpawnPrefabIndex, markRandomGarageIndex, markerForBool = -1, rewardForSellOrUpgradingVehiclesByWatchingAdVar;
+    public int VehiclesToSpawnPrefabIndex, markRandomGarageIndex, markerForBool = -1, rewardForSellOrUpgradingVehiclesByWatchingAdVar;
     [HideInInspector]
     public string Fc3, Cxb;
     [HideInInspector]
@@ -1892,7 +1893,8 @@ public class MyGameManager : MonoBehaviour
 
     /// <summary>
     /// A bought vehicle of the list's block (secondListStart, listLength) that the record does not hold yet
-    /// joins it, connected to the garage, and takes an empty bay of its type there if one is left.
+    /// joins it, connected to the garage, and takes an empty bay of its type there (the purchase offers only
+    /// a garage that has one).
     /// </summary>
     public void AssignEmptyDelBayPosRotToNewVehicle(int selectedGarageIndex, int firstListStart, int secondListStart, int listLength)
     {
@@ -1916,12 +1918,9 @@ public class MyGameManager : MonoBehaviour
                 }
 
                 int bayType = (int)thisVehicleProfile.vehicleType;
-                int bayIndex = selectedGarageIndex == -1 ? -1 : CheckIfThereIsAtLeastOneReqdTypeEmptyDelBayInSelectedGarage(selectedGarageIndex, bayType);
+                int bayIndex = CheckIfThereIsAtLeastOneReqdTypeEmptyDelBayInSelectedGarage(selectedGarageIndex, bayType);
 
-                if (bayIndex != -1)
-                {
-                    playerRecordFile.delBaysInfoListFromOrig[selectedGarageIndex][bayIndex] = "1*" + bayType + "*" + i + "*" + allVehicleStatusVariables[i].saveLoadName;
-                }
+                playerRecordFile.delBaysInfoListFromOrig[selectedGarageIndex][bayIndex] = "1*" + bayType + "*" + i + "*" + allVehicleStatusVariables[i].saveLoadName;
             }
         }
     }
@@ -1992,22 +1991,43 @@ public class MyGameManager : MonoBehaviour
             }
         }
     }
-    public void SetBothAreConnTheseTavcKillTheseRightAway(bool newStatus) { }
+
+    /// <summary>
+    /// No garage is offered for the purchase (true), or every one is (false).
+    /// </summary>
+    public void SetBothAreConnTheseTavcKillTheseRightAway(bool newStatus)
+    {
+        for (int g = 0; g < currTimeCanBuySimpler.Length; g++)
+        {
+            currTimeCanBuySimpler[g] = !newStatus;
+        }
+    }
+
     public void ChangeCompareWithUssedDropDownMenuStatus(bool newStatus) { }
     public void SetRandVehicleIndexSureStatus(bool newStatus) { }
 
     /// <summary>
-    /// The garage's scene loads, to start in free mode (CustomizationSceneManager.OnDestroy reads the marker).
+    /// The garage's scene loads, to start in free mode (CustomizationSceneManager.OnDestroy reads the marker)
+    /// in that garage.
     /// </summary>
     public void SelectGarageForFreeModeScene(int selectedGarageIndex)
     {
         markerForBool = 0;
+        currActiveFreeModeScene = selectedGarageIndex + 1;
         SceneManager.LoadScene(allGaragesSceneIndexes[selectedGarageIndex]);
     }
 
     public void ControlRatingsTimer(int timerIndex) { }
     public void SetRotateSpeedOfMainVehicle(float rotateSpeed, float rotateOffset) { }
-    public void ZoomCamForChassisPosCamSelection(float zoomSpeed, float zoomDistance) { }
+
+    /// <summary>
+    /// The garage camera comes in to the chassis: its outside view at this distance.
+    /// </summary>
+    public void ZoomCamForChassisPosCamSelection(float zoomSpeed, float zoomDistance)
+    {
+        FindObjectOfType<MyGarageSceneCamera>().MakeThisOutSideCamera(zoomDistance);
+    }
+
     [SerializeField] private AudioSource clickAudSource;
     [SerializeField] private AudioClip click1AudClip, click2AudClip, click3AudClip, click4AudClip;   //the menus' four click sounds...
     public void PlayClick1AudClip() { PlayClickAudClip(click1AudClip); }
@@ -2101,9 +2121,41 @@ public class MyGameManager : MonoBehaviour
 
     public void DisconnectAllMainTrailersWhenChangingOwnedVehicleType() { DisconnectTrailerManually(99); }
     public void TurnOffCanBuyAtOnceCapIfHit() { }
-    public void SetSimplerCanConnPossibilityStatusTrueForAllConnAre() { }
-    public void BackUpPosForOneGarage() { }
-    public void OpenCloseAllGaragesForVehiclesPos() { }
+
+    /// <summary>
+    /// A garage is offered for the purchase while it has an empty delivery bay of the vehicle's type.
+    /// </summary>
+    public void SetSimplerCanConnPossibilityStatusTrueForAllConnAre(int delBayType)
+    {
+        for (int g = 0; g < currTimeCanBuySimpler.Length; g++)
+        {
+            currTimeCanBuySimpler[g] = g < playerRecordFile.delBaysInfoListFromOrig.Length && CheckIfThereIsAtLeastOneReqdTypeEmptyDelBayInSelectedGarage(g, delBayType) != -1;
+        }
+    }
+
+    /// <summary>
+    /// The garages' places on the canvas, which the purchase's confirm menu is placed by.
+    /// </summary>
+    public void BackUpPosForOneGarage()
+    {
+        allGaragesOnCanvasBackUpPos = new Vector3[allCarGaragesOnCanvasHolder.Length];
+        for (int g = 0; g < allCarGaragesOnCanvasHolder.Length; g++)
+        {
+            allGaragesOnCanvasBackUpPos[g] = allCarGaragesOnCanvasHolder[g].GetComponent<RectTransform>().localPosition;
+        }
+    }
+
+    /// <summary>
+    /// Each garage on the canvas shows while it is offered for the purchase.
+    /// </summary>
+    public void OpenCloseAllGaragesForVehiclesPos()
+    {
+        for (int g = 0; g < allCarGaragesOnCanvasHolder.Length; g++)
+        {
+            allCarGaragesOnCanvasHolder[g].SetActive(currTimeCanBuySimpler[g]);
+        }
+    }
+
     public void DecrementNoOfOwnedTrucks() { }
     public void DecrementNoOfOwnedSemiTrailers() { }
     public void DecrementNoOfOwnedRigidTrailers() { }
@@ -2189,6 +2241,7 @@ public class MyGameManager : MonoBehaviour
 
     public void OpenCustomizationScene()
     {
+        onFreeModeCustomizationScene = false;   //the garage opened from the road is the career one
         SceneManager.LoadScene("GarageArea");
     }
 

@@ -174,6 +174,9 @@ public class MyGarageSceneCamera : MonoBehaviour
 		allowPinchZoom = true;
 		mySpecialRotCamTouchID = -1;
 		_isFirstFrame = true;
+		// The outside view starts at the distance the camera is placed from its target, before any
+		// Start (the garage's free mode sets its own).
+		MakeThisOutSideCamera(Vector3.Distance(transform.position, targetTransform.position + targetPositionOffset));
 	}
 
 	[Token(Token = "0x60004B5")]
@@ -182,8 +185,6 @@ public class MyGarageSceneCamera : MonoBehaviour
 	{
 		// The player's touch speed setting, as the driving camera reads it.
 		myCamSpeed = PlayerPrefs.GetFloat("ThisGameCamSpeed", 2f);
-		// The outside view starts at the distance the camera is placed from its target.
-		MakeThisOutSideCamera(Vector3.Distance(transform.position, targetTransform.position + targetPositionOffset));
 	}
 
 	[Token(Token = "0x60004B6")]

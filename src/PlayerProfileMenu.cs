@@ -37,6 +37,11 @@ public class PlayerProfileMenu : MonoBehaviour
 	private void SavePlayerName()
 	{
 		this.myGameMangScript.ChangePlayerNick(this.EditPlayerNameInpField.text);
+		// The garage's profile panel shows the saved name and photo at once.
+		if (CustomizationSceneManager.instance != null)
+		{
+			CustomizationSceneManager.instance.UpdatePlayerProfileStats();
+		}
 	}
 
 	public void ImportAndShowNewProfilePhotoFromPhone()

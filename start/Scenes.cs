@@ -1866,6 +1866,10 @@ namespace Start
             wiring.Set("MyGarageSceneCamera.verticalMinAngle", (c, f) => 0f);
             wiring.Set("MyGarageSceneCamera.verticalMaxAngle", (c, f) => 60f);
             wiring.Set("MyGarageSceneCamera.initXRotation", (c, f) => 15f);
+            // The view buttons, as the scene's OnClick lists hold them: the cabin, and the outside orbit at its distance.
+            var sceneCam = UnityEngine.Object.FindObjectOfType<MyGarageSceneCamera>();
+            ButtonWithLabel(mainMenu.transform, "CabinViewButton", "Cabin View").onClick.AddListener(sceneCam.MakeThisCabinCamera);
+            ButtonWithLabel(mainMenu.transform, "OutsideViewButton", "Outside View").onClick.AddListener(() => sceneCam.MakeThisOutSideCamera(10f));
 
             // The profile panel on the main menu: photo, name, XP level and its progress, the profile, cloud and rate buttons.
             Transform profile = Obj("ProfilePanel", mainMenu.transform).transform;
@@ -1945,6 +1949,18 @@ namespace Start
             wiring.Set("CustomizationSceneManager.buyVehicleConfirmMenuSelectGarageButtsOutlines", (c, f) => garageOutlines);
             wiring.Set("CustomizationSceneManager.buyVehicleConfirmMenuSelectGarageButtsTexts", (c, f) => garageButtons.Select(b => b.GetComponentInChildren<Text>(true)).ToArray());
             wiring.Set("CustomizationSceneManager.buyVehicleMenuButts", (c, f) => new[] { buyButton, confirmPurchase });
+            // Each garage's place on the canvas, shown while it has room for the vehicle; the confirm menu is placed by
+            // them on the canvas.
+            GameObject[] garageRooms = Enumerable.Range(1, garageButtons.Length).Select(n => Label(buyConfirm.transform, "Garage" + n + "RoomText", "Garage " + n + " has room").gameObject).ToArray();
+            for (int i = 0; i < garageRooms.Length; i++) garageRooms[i].AddComponent<RectTransform>().localPosition = new Vector3(400f * i - 200f, 0f, 0f);
+            canvas.AddComponent<RectTransform>();   // the canvas's own, which the confirm menu's placing moves
+            wiring.Set("MyGameManager.allCarGaragesOnCanvasHolder", (c, f) => garageRooms);
+            // No garage with an empty bay of the vehicle's type: the purchase is refused with this popup (0 closes it).
+            GameObject notEnoughGarage = Obj("NotEnoughGarageSpaceMenu", canvas.transform);
+            Label(notEnoughGarage.transform, "Text", "Not enough garage space: no empty bay for this vehicle there.");
+            Button[] notEnoughGarageButtons = { ButtonWithLabel(notEnoughGarage.transform, "CloseNotEnoughGarageButton", "OK") };
+            notEnoughGarage.SetActive(false);
+            wiring.Set("CustomizationSceneManager.notEnoughGarageSpaceMenuButts", (c, f) => notEnoughGarageButtons);
 
             // The sale: the sell button on menu 0, the price menu (0YesSell, 1ConfirmSell, 2YesCustomSell, 3ConfirmCustomSell,
             // 4NoSell, 5NevermindCustomSell); the price texts of vehicleInfoAndPriceTexts (1, 5 and 9) are on it, the others hidden.
@@ -1967,8 +1983,9 @@ namespace Start
             foreach (GameObject menu in menus) Label(menu.transform, "Title", System.Text.RegularExpressions.Regex.Replace(menu.name, "(?<=[a-z])(?=[A-Z])", " "));
             Obj("AssettsListMenu", menus[7].transform, "AssettsListMenu");
 
-            // The back key closes the popups first, then the open menu.
-            wiring.Set("CustomizationSceneManager.allMiniMenusToClose", (c, f) => new[] { buyConfirm, sellMenu }.Concat(menus).ToArray());
+            // The back key closes the popups first (the purchase's, the sale's, the profile and cloud menus), then the open menu.
+            GameObject[] popups = { notEnoughGarage, buyConfirm, sellMenu, canvas.transform.Find("EditPlayerProfileMenu").gameObject, canvas.transform.Find("CloudSaveLoadMenu").gameObject };
+            wiring.Set("CustomizationSceneManager.allMiniMenusToClose", (c, f) => popups.Concat(menus).ToArray());
         }
 
         // The garage's vehicles' top speeds, which the report shows.

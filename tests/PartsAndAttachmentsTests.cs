@@ -11,6 +11,8 @@ namespace Tests
         void BuyAVehicleInTheGarage(int cash, bool trailer = false)
         {
             BootInGarage(cash);
+            // The new player's profile, open over the garage, would take the back key first.
+            Click("CloseProfileButton");
             Click("BuyVehiclesMenu");
             Click(trailer ? "Trailers" : "Semi Trucks");
             Click(trailer ? "Brenar" : "Volvo");
