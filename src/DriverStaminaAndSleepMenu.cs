@@ -123,6 +123,8 @@ public class DriverStaminaAndSleepMenu : MonoBehaviour
         }
 
         SoundScript.instance.StopDrivingSleepNapCo();
+        // The game time slept goes on the weather's countdown.
+        RainManager.instance.ApplyCurrSessionSleepRecoveryTimeToRainFogCountDownTime(currSessionSleepRecoveryTotalGameTimeInSecs);
 
         //reset everything here
         BodyMovementScript.instance.currMoodText.text = BodyMovementScript.instance.driverModerateMoodString;
@@ -253,7 +255,11 @@ public class DriverStaminaAndSleepMenu : MonoBehaviour
     /// </summary>
     public void RewardThePlayer(bool watchedFullAd) {
 
-        if (watchedFullAd) currSessionSleepRecoveryTotalGameTimeInSecs += fullSleepRecoveryTimeInGameSecs; //add 6 or more hours of sleep recovery
+        if (watchedFullAd)
+        {
+            currSessionSleepRecoveryTotalGameTimeInSecs += fullSleepRecoveryTimeInGameSecs; //add 6 or more hours of sleep recovery
+            RainManager.instance.ApplyCurrSessionSleepRecoveryTimeToRainFogCountDownTime(currSessionSleepRecoveryTotalGameTimeInSecs);
+        }
 
         currStaminaLevel = maxStamina; //applies immediately
 

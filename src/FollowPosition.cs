@@ -17,6 +17,14 @@ public class FollowPosition : MonoBehaviour
     }
 
     /// <summary>
+    /// The vehicle the driver gets into is followed from now on.
+    /// </summary>
+    public void ChangeObjectToFollow(Transform newObjectToFollow)
+    {
+        ObjectToFollow = newObjectToFollow;
+    }
+
+    /// <summary>
     /// LateUpdate runs after every Update, so the followed object's movement for this frame has
     /// already happened.
     /// </summary>

@@ -403,7 +403,7 @@ public partial class MyMinimapRoutes : MonoBehaviour
                                 MyWayPoint currWaypoint = storageForTemporaryDataOfThisProcessment.waypointsOfRoute[i];
                                 Vector3 currWaypointPos = currWaypoint.transform.localPosition;
 
-                                // The first route entry adds no line point, distance or id.
+                                // The first route entry adds no distance or id; its line point follows the vehicle's.
                                 if (i > 0)
                                 {
                                     if (i == storageForTemporaryDataOfThisProcessment.waypointsOfRoute.Count - 1)
@@ -421,11 +421,10 @@ public partial class MyMinimapRoutes : MonoBehaviour
                                         totalDistanceOfRouteSinceStartPointToDestination += Vector3.Distance(storageForTemporaryDataOfThisProcessment.
                                             waypointsOfRoute[i - 1].transform.position, currWaypoint.transform.position);
                                     }
-                                    showRouteLine.SetPosition(i + 1, currWaypointPos);
-                                    
                                     currentRouteBeingDisplayedAndAllYourData.waypointsIdsThatMakeUpThisRoute.Add(currWaypoint.myId);
                                     currentRouteBeingDisplayedAndAllYourData.positionsThatMakeUpThisRoute.Add(currWaypointPos);
                                 }
+                                showRouteLine.SetPosition(i + 1, currWaypointPos);
                             }
                         }
                         else

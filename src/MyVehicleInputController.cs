@@ -1059,6 +1059,9 @@ public class MyVehicleInputController : MonoBehaviour
             return;
         }
 
+        // The map's player icon follows the truck driven; the minimap camera and the routes follow the icon.
+        MyGameController.instance.activePlayerVehicleBtn.GetComponent<FollowPosition>().ChangeObjectToFollow(currTruckT);
+
         currTruckVCScript = currTruckT.GetComponent<VehicleController>();
         currTruckRB = currTruckT.GetComponent<Rigidbody>();
         currTruckVProfScript = currTruckT.GetComponent<VehicleProfiles>();

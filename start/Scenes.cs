@@ -723,14 +723,15 @@ namespace Start
             Obj("_DynamicDayNightSystem", null, "DynamicDayAndNightSystem", "NormalDayAndNightSystem").GetComponent<NormalDayAndNightSystem>().GameSecs = 43200f;
             wiring.Set("DynamicDayAndNightSystem.lightIntensity", (c, f) => new AnimationCurve(new Keyframe(0f, 0.1f), new Keyframe(12f, 1f), new Keyframe(24f, 0.1f)));
             wiring.Set("DynamicDayAndNightSystem.reflectionIntensityMultiplier", (c, f) => new AnimationCurve(new Keyframe(0f, 0.5f), new Keyframe(12f, 1f), new Keyframe(24f, 0.5f)));
-            // The weather: its countdown's start value, the rain with its light, the fog scatter of the thunder.
+            // The weather: its countdown's start value (it runs some 160 s, so a rain lasts long enough for its thunder), the
+            // rain with its light, the fog scatter of the thunder.
             GameObject weather = Obj("Weather", null, "RainManager", "BetterScatters");
             var rain = SceneWiring.Child<ParticleSystem>(weather.transform, "Rain");
             var rainLights = rain.lights;
             rainLights.light = SceneWiring.Child<Light>(rain.transform, "RainLight");
             rain.Stop();
             wiring.Set("RainManager.RainingEffectSystem", (c, f) => rain);
-            wiring.Set("RainManager.RainOrFogCountDownTimer", (c, f) => 1f);
+            wiring.Set("RainManager.RainOrFogCountDownTimer", (c, f) => 2.5f);
 
             // The railway crossing: a pair of barriers that turn on Z, the second from 0 (open) to 90 (closed), the first
             // mirroring it from 89; and a train sent along its route, a control collider and a stop collider aimed at it.
@@ -2276,14 +2277,15 @@ namespace Start
             wiring.Set("MyAdsManager.adsConsentMenuObj", (c, f) => consent);
         }
 
-        /// <summary>The cloud save menu with the XP leaderboard, its Google and Apple managers (CheckAppPlatform turns one
-        /// on), closed until opened.</summary>
+        /// <summary>The cloud save menu with the XP leaderboard, closed until opened; its manager with the Google and Apple
+        /// managers (CheckAppPlatform turns one on, which signs in) is active from the scene's start.</summary>
         static GameObject BuildCloudMenu(SceneWiring wiring, Transform parent)
         {
-            GameObject menu = Obj("CloudSaveLoadMenu", parent, "MyCloudSaveManager");
+            GameObject menu = Obj("CloudSaveLoadMenu", parent);
             Label(menu.transform, "Title", "Cloud Save");
-            GameObject google = Obj("GoogleCloudManager", menu.transform, "MyGPGSManager");
-            GameObject apple = Obj("AppleCloudManager", menu.transform, "MyIosGCCManager");
+            GameObject manager = Obj("CloudSaveManager", null, "MyCloudSaveManager");
+            GameObject google = Obj("GoogleCloudManager", manager.transform, "MyGPGSManager");
+            GameObject apple = Obj("AppleCloudManager", manager.transform, "MyIosGCCManager");
             google.SetActive(false);
             apple.SetActive(false);
             GameObject saveLoadButtons = Obj("SaveLoadButtons", menu.transform);
@@ -2310,7 +2312,7 @@ namespace Start
             // public buttons wired as the scene's OnClick lists hold them).
             Transform board = SceneWiring.Child<Transform>(menu.transform, "Leaderboard");
             Button showBoard = ButtonWithLabel(board, "ShowLeaderboardButton", "Leaderboard");
-            var cloud = (MyCloudSaveManager)menu.GetComponent(typeof(MyCloudSaveManager));
+            var cloud = (MyCloudSaveManager)manager.GetComponent(typeof(MyCloudSaveManager));
             ButtonWithLabel(board, "SubmitXPButton", "Submit XP").onClick.AddListener(cloud.SubmitScoreToLeaderBoard);
             ButtonWithLabel(board, "TopTenButton", "Top 10").onClick.AddListener(cloud.GetUpdatedXPScores);
             var testScore = SceneWiring.Child<InputField>(board, "TestScoreInput");

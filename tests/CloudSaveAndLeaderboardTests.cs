@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -74,6 +75,24 @@ namespace Tests
             Assert.Equal("Player", TextOf(CloudMenu + "/Leaderboard/Rank1/Name"));
             Assert.Equal("2300", TextOf(CloudMenu + "/Leaderboard/Rank1/XP"));
             Assert.Equal("", TextOf(CloudMenu + "/Leaderboard/Rank2/Name"));
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void ThePlayerIsSignedInFromTheStartSoClosingTheCashShopSubmitsTheXPBeforeTheCloudMenuWasOpened()
+        {
+            // A new start of the app: no one is signed in yet.
+            typeof(Social).GetField("active", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            BootAsNewPlayer("Ana");
+            PlayerPrefs.SetInt("PlayerXP", 1200);
+            Click("Pause");
+            Click("BuyCashButton");
+            Click("CloseCashShopButton");
+
+            Click("Pause");
+            Click("CloudSaveButton");
+            Click("TopTenButton");
+            Assert.Equal("1200", TextOf(CloudMenu + "/Leaderboard/Rank1/XP"));
             Assert.Empty(Host.Errors);
         }
 

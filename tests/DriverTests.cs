@@ -159,6 +159,21 @@ namespace Tests
         }
 
         [Fact]
+        public void TheSleepsSixHoursOfGameTimeGoOnTheWeathersCountdown()
+        {
+            BootAndEnterTheTruck();
+            var countDown = typeof(RainManager).GetField("RainOrFogCountDownTimer", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            GoToTheSleeperBed();
+            Click("Sleep");
+            float before = (float)countDown.GetValue(RainManager.instance);
+            Click("Sleep Now");
+            Host.Frames(100);
+            Assert.False(Shown("Canvas/DriverStaminaAndSleepMenu/SleepingScreen"));
+            Assert.InRange((float)countDown.GetValue(RainManager.instance) - before, 21598f, 21600f);
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
         public void SkippingSleepAfterTheAdRefillsAtOnceAndLeavesOneDrainGoing()
         {
             BootAndEnterTheTruck();

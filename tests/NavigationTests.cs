@@ -31,7 +31,7 @@ namespace Tests
             Vector3[] line = RouteLine();
             Vector3[] roads = GameObject.Find("MapWaypoints").GetComponentsInChildren<MyWayPoint>().Select(w => w.transform.position).ToArray();
             Assert.Equal(Point(job[6]).position, line.Last());
-            Assert.All(line.Skip(2).Take(line.Length - 3), p => Assert.Contains(p, roads));
+            Assert.All(line.Skip(1).Take(line.Length - 2), p => Assert.Contains(p, roads));
             Assert.Equal(3f, GameObject.Find("MinimapItems/ShowRouteLine").GetComponent<LineRenderer>().startWidth);
             float distance = Vector3.Distance(GameObject.Find("SemiTruck_PeterBilt579").transform.position, Point(job[6]).position) - 4f;
             Assert.Equal(((int)Math.Round(distance, MidpointRounding.AwayFromZero)).ToString(), TextOf("Canvas/DestDistanceText"));
@@ -40,6 +40,35 @@ namespace Tests
             Click("NormalParkingButton");
             Host.Frames(130);
             Assert.Equal(Point(job[7]).position, RouteLine().Last());
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void InAJobsTruckTheMapFollowsItAndTheRecalculatedRouteStartsAtItAndItsNearestRoad()
+        {
+            BootAsNewPlayer("Ana");
+            Click("Jobs");
+            int[][] quickJobs = MyGameManager.instance.GetAllFreshUpdatedJobsLists()[2];
+            int jobIndex = Array.FindIndex(quickJobs, job => job[2] == 0);
+            GameObject.Find("Canvas/SelectJobsMenu/QuickJobsTickets/QuickJobs").GetComponentsInChildren<Button>()[jobIndex].onClick.Invoke();
+            Click("TakeJobButton");
+            Click("CloseJobsButton");
+            Touch("Driver", Truck + "(Clone)/DriverDoorZone", "Enter");
+            Click("DoorButton");
+
+            Transform jobTruck = Find(Truck + "(Clone)");
+            jobTruck.position = new Vector3(200f, 0f, -90f);
+            Host.Frames(2);
+            Assert.Equal(jobTruck.position, Find("MinimapItems/PlayerMapIcon").position);
+            Assert.Equal(new Vector3(200f, 50f, -90f), Find("MinimapCamera").position);
+
+            Click("PauseButton");
+            Click("OpenBigMiniMapButton");
+            Click("ReCalculateCurrRouteButton");
+            Host.Frames(130);
+            Vector3[] line = RouteLine();
+            Assert.Equal(new Vector3(200f, -16f, -90f), line[0]);
+            Assert.Equal(GameObject.Find("Waypoint6").transform.position, line[1]);
             Assert.Empty(Host.Errors);
         }
 

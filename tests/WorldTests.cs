@@ -16,7 +16,7 @@ namespace Tests
             Host.Frames(200);
             Assert.False(RenderSettings.fog);
 
-            for (int i = 0; i < 40 && !RenderSettings.fog; i++) Host.Frames(50);
+            for (int i = 0; i < 170 && !RenderSettings.fog; i++) Host.Frames(50);
             Host.Frames(50);
             Assert.True(RenderSettings.fog);
             Assert.Equal(0.7f, RenderSettings.fogDensity, 3);
@@ -24,15 +24,13 @@ namespace Tests
         }
 
         [Fact]
-        public void RainWetsTheRoadsAndBringsThunderWithASoundAndStoppingItClearsThemAgain()
+        public void RainWetsTheRoadsAndBringsThunderWithASoundAndALightBeforeItEndsAndStoppingItClearsThemAgain()
         {
             Boot();
             var rain = GameObject.Find("Weather/Rain").GetComponent<ParticleSystem>();
             var thunderSound = GameObject.Find("Weather/ThunderSound").GetComponent<AudioSource>();
-            // Once the countdown is over, the rain goes on until it is stopped.
-            for (int i = 0; i < 40 && !RenderSettings.fog; i++) Host.Frames(50);
-            Host.Frames(200);
-            RainManager.instance.StartTheRain();
+            GameObject thunderLight = Find("Weather").Find("ThunderLight").gameObject;
+            Start.Program.Set("Weather", "startRainManually", "true");
             Host.Frames(100);
             Assert.False(RenderSettings.fog);
             Assert.True(rain.isPlaying);
@@ -40,9 +38,13 @@ namespace Tests
             Assert.True(rain.lights.light.enabled);
             Assert.Equal(1f, RainManager.instance.RainingEffectSound.volume);
 
-            for (int i = 0; i < 2000 && !thunderSound.isPlaying; i++) Host.Frames(10);
-            Assert.True(thunderSound.isPlaying && thunderSound.enabled);
+            // The rain lasts as long as the countdown runs, and its thunder strikes before then; its light shows a few
+            // seconds after the sound.
+            for (int i = 0; i < 800 && !thunderSound.isPlaying; i++) Host.Frames(10);
+            Assert.True(rain.isPlaying && thunderSound.isPlaying && thunderSound.enabled);
             Assert.NotNull(thunderSound.clip);
+            for (int i = 0; i < 600 && !thunderLight.activeSelf; i++) Host.Frames(1);
+            Assert.True(thunderLight.activeSelf);
 
             RainManager.instance.StopTheRain();
             Host.Frames(200);
