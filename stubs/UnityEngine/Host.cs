@@ -52,6 +52,7 @@ namespace UnityEngine
             objects.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroys.Clear(); Log.Clear(); Errors.Clear();
             pendingScene = null; building = 0; ActiveScene = 0;
             Time.Reset();
+            Random.Reset();
             Application.dataFolder = dataFolder;
             PlayerPrefs.Reload();
             Resources.Registered.Clear();

@@ -336,6 +336,8 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random rng = new System.Random(1);
+        /// <summary>Each start of the player draws the same numbers.</summary>
+        internal static void Reset() { rng = new System.Random(1); }
         /// <summary>Integers: min inclusive, max exclusive, as in Unity.</summary>
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
