@@ -49,6 +49,12 @@ public class JobManager : MonoBehaviour
     [SerializeField]
     private Transform allJobPointsHolder;
 
+    /// <summary>
+    /// How far behind its truck a quick job's trailer waits, its king pin over the truck's fifth wheel.
+    /// </summary>
+    [SerializeField]
+    private float quickJobTrailerDistFromTruck;
+
     private void Awake()
     {
         instance = this;
@@ -83,6 +89,7 @@ public class JobManager : MonoBehaviour
 
         if (currTaskSeq < GetCurrJobTaskScripts(activeJobValues).Length)
         {
+            MyGameManager.instance.activeJobTaskSeq = currTaskSeq;
             AssignNewJobValuesToTaskScripts();
         }
         else
@@ -96,22 +103,45 @@ public class JobManager : MonoBehaviour
 
     /// <summary>
     /// The job's values are in the layout of MyJobsOrganizer.MakeAJobWithRandomValues; its vehicle
-    /// is connJobVehicle, set before the job starts; a quick job's vehicle waits at the pick-up.
-    /// The cargo is off until the pick-up.
+    /// is connJobVehicle, set before the job starts; a quick job's vehicles wait at the pick-up, the
+    /// trailer behind the truck, ready to couple. The job goes on from the task the record keeps (a
+    /// job taken again in a new scene); the cargo is off until the pick-up.
     /// </summary>
     public void StartActiveJob(int[] newJobValues)
     {
         activeJobValues = newJobValues;
-        currTaskSeq = 0;
+        currTaskSeq = MyGameManager.instance.activeJobTaskSeq;
         currJobPerfectParkingsCount = 0;
 
         if (activeJobValues[0] == (int)MyGameManager.VehicleJobType.QuickJobs)
         {
             connJobVehicle.position = GetCurrJobTaskScripts(activeJobValues)[0].quickJobPosPoint.position;
+
+            for (int i = 0; i < MyGameManager.instance.actualInstantiatedTrailers.Count; i++)
+            {
+                MyGameManager.instance.actualInstantiatedTrailers[i].transform.position = connJobVehicle.position - connJobVehicle.forward * quickJobTrailerDistFromTruck;
+            }
         }
 
         AssignNewJobValuesToTaskScripts();
-        CheckAndSortCargoItems(false);
+        CheckAndSortCargoItems(currTaskSeq > 0);
+    }
+
+    /// <summary>
+    /// The job has ended: its points, the parking question and the quick finish are put away, and
+    /// its route is cleared.
+    /// </summary>
+    public void CloseActiveJob()
+    {
+        for (int i = 0; i < AllTaskScripts.Length; i++)
+        {
+            AllTaskScripts[i].gameObject.SetActive(false);
+        }
+
+        parkingQueryMsg.SetActive(false);
+        quicklyFinishTaskButton.gameObject.SetActive(false);
+
+        MyNavigationManager.instance.miniMapRoutesScript.StopCalculatingAndHideRotesToDestination();
     }
 
     private void AssignNewJobValuesToTaskScripts()
@@ -142,6 +172,12 @@ public class JobManager : MonoBehaviour
     private void CheckAndSortCargoItems(bool loadingCargo)
     {
         GetCurrJobTaskScripts(activeJobValues)[0].LoadOrUnloadCargoQuickly(connJobVehicle, loadingCargo);
+
+        // The job's trailers carry it too, coupled yet or not.
+        for (int i = 0; i < MyGameManager.instance.actualInstantiatedTrailers.Count; i++)
+        {
+            GetCurrJobTaskScripts(activeJobValues)[0].LoadOrUnloadCargoQuickly(MyGameManager.instance.actualInstantiatedTrailers[i].transform, loadingCargo);
+        }
     }
 
     private void SelectPerfectParking()

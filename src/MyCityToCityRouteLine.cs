@@ -39,23 +39,29 @@ public class MyCityToCityRouteLine : MonoBehaviour
     }
 
     /// <summary>
-    /// Any of the player's trucks can take a job that needs one.
+    /// The trucks that can take the job: its own (a quick job's, a rigid truck's, or the truck chosen for
+    /// the owned-vehicle jobs), else the player's semi trucks, which pull its trailer.
     /// </summary>
     public void GetSuitableTruckTypesForEndedJobs(List<int> playerTrucksOrigIndexes)
     {
-        RequiredTrucksForHighWayEndJob = playerTrucksOrigIndexes.ToArray();
+        int[] jobValues = GetJobValues();
+
+        RequiredTrucksForHighWayEndJob = jobValues[2] != -1 ? new int[] { jobValues[2] }
+            : playerTrucksOrigIndexes.FindAll(truckOrigIndex => MyGameManager.instance.allTrucksVProfScripts[truckOrigIndex].truckType == MyGameManager.TruckType.SemiTruck).ToArray();
     }
 
     /// <summary>
-    /// The first three config indexes of the job: its pick-up point, its truck (the job's own, or
-    /// else the player's first truck) and its drop-off point.
+    /// The first three config indexes of the job: its pick-up point, its truck (the first that suits
+    /// it, -1 with none) and its drop-off point.
     /// </summary>
     public void AssignActiveCurrentCityAndActiveCurrentPlayerTruckIfSceneMatchesElseSetFirst3()
     {
         int[] jobValues = GetJobValues();
 
+        GetSuitableTruckTypesForEndedJobs(MyGameManager.instance.playerRecordFile.allOrigTrucksIndexes);
+
         activeStartCityConfigCheckOrigIndex = jobValues[6];
-        activeCurrentPlayerTruckOrigIndex = jobValues[2] != -1 ? jobValues[2] : MyGameManager.instance.playerRecordFile.allOrigTrucksIndexes[0];
+        activeCurrentPlayerTruckOrigIndex = RequiredTrucksForHighWayEndJob.Length > 0 ? RequiredTrucksForHighWayEndJob[0] : -1;
         activeDestCityConfigCheckOrigIndex = jobValues[7];
     }
 }

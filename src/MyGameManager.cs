@@ -325,6 +325,12 @@ public class MyGameManager : MonoBehaviour
         AddRemoveCash(0);   //shows the record's cash in this scene's cash texts...
 
         DoFreshSceneSetup();
+
+        //a job in the record goes on where the scene has its job manager (the level), with its vehicles and its current task...
+        if (playerRecordFile.activeJobValues != null && JobManager.instance != null)
+        {
+            StartCoroutine(LoadJobVehiclesAndStartTheJob(playerRecordFile.activeJobValues));
+        }
     }
 
 
@@ -541,6 +547,7 @@ public class MyGameManager : MonoBehaviour
             playerRecordFile.currXtraTrRot = new List<float[][]>();
 
             playerRecordFile.savedNormJobArraysListDone = new List<int[]>();
+            playerRecordFile.savedRigidJobArraysListDone = new List<int[]>();
             playerRecordFile.savedQJobArraysListDone = new List<int[]>();
         }
         else
@@ -548,6 +555,7 @@ public class MyGameManager : MonoBehaviour
             // These copy only the lists. The int[] job arrays inside are shared, so setting
             // element [1] of a job here also changes it inside savedNormJobArraysListDone.
             allSemiTruckTrailersJobsList = new List<int[]>(playerRecordFile.savedNormJobArraysListDone);
+            allRigidTrucksJobsList = new List<int[]>(playerRecordFile.savedRigidJobArraysListDone);
             allQJobsList = new List<int[]>(playerRecordFile.savedQJobArraysListDone);
         }
     }
@@ -569,6 +577,17 @@ public class MyGameManager : MonoBehaviour
         }
 
         allSemiTruckTrailersJobsList.RemoveAll(job => job[1] == 0 && !playerRecordFile.mLTrSingle.Contains(job[5]));
+
+        //and every owned rigid truck, which carries the cargo itself...
+        for (int t = 0; t < playerRecordFile.mLTruck.Count; t++)
+        {
+            if (!allRigidTrucksJobsList.Exists(job => job[2] == playerRecordFile.mLTruck[t]))
+            {
+                allRigidTrucksJobsList.AddRange(myJobsOrganizerScript.CreateJobsForAnyVehicleCategory(playerRecordFile.mLTruck[t], -1, totJobsForAnyOwnedVehicleType, false));
+            }
+        }
+
+        allRigidTrucksJobsList.RemoveAll(job => job[1] == 0 && !playerRecordFile.mLTruck.Contains(job[2]));
 
         if (!allQJobsList.Exists(job => job[1] == 0))
         {
@@ -766,6 +785,7 @@ public class MyGameManager : MonoBehaviour
         }
 
         currLoadedTrucksOPHandles.Clear();
+        actualInstantiatedTrucks.Clear();
     }
 
     void UnLoadPrevTrailersList()
@@ -782,6 +802,7 @@ public class MyGameManager : MonoBehaviour
         }
 
         currLoadedTrailersOPHandles.Clear();
+        actualInstantiatedTrailers.Clear();
     }
 
     public void ReleaseAllAddressables()
@@ -799,6 +820,8 @@ public class MyGameManager : MonoBehaviour
     public void LoadVehiclesForNewJobAndApplySettings(int[] newJobValues)
     {
         SaveSomeValuesBforTakingNewJob(newJobValues);   //this saves and its also part of reseting records for this next job system...
+
+        playerRecordFile.activeJobValues = (int[])GetAllFreshUpdatedJobsLists()[newJobValues[0]][newJobValues[1]].Clone();   //the job in progress, taken...
 
         StartCoroutine(LoadJobVehiclesAndStartTheJob(GetAllFreshUpdatedJobsLists()[newJobValues[0]][newJobValues[1]]));
     }
@@ -1085,9 +1108,9 @@ public class MyGameManager : MonoBehaviour
     {
         // Element [1] of a job array is its taken flag: SaveSomeValuesBforTakingNewJob sets it to
         // 1, and this sets it back to 0.
-        if (selectedJobListIndex == 0)	//Normal Jobs
+        if (selectedJobListIndex != 2)	//Normal Jobs, a trailer's or a rigid truck's
         {
-            allSemiTruckTrailersJobsList[selectedJobIndex][1] = 0;
+            GetAllFreshUpdatedJobsLists()[selectedJobListIndex][selectedJobIndex][1] = 0;
         }
 
         else
@@ -1141,17 +1164,17 @@ public class MyGameManager : MonoBehaviour
 
 
     /// <summary>
-    /// newJobValues[0] is the category and [1] is the job index, used both into the job list and
-    /// into the per-job status tables.
+    /// newJobValues[0] is the job's list (GetAllFreshUpdatedJobsLists) and [1] is the job index, used both
+    /// into the job list and into the per-job status tables.
     /// </summary>
     void SaveSomeValuesBforTakingNewJob(int[] newJobValues)
     {
         //jobSelStatus
         int jobSelectedCategory = newJobValues[0];
 
-        if (jobSelectedCategory == 0)
+        if (jobSelectedCategory != 2)	//the owned vehicles' jobs, a trailer's or a rigid truck's
         {
-            allSemiTruckTrailersJobsList[newJobValues[1]][1] = 1;
+            GetAllFreshUpdatedJobsLists()[jobSelectedCategory][newJobValues[1]][1] = 1;
 
             // Both branches start the delivery timer at the same 121.
             playerRecordFile.remTimeForSerialisedVar = 121;
@@ -1246,14 +1269,14 @@ public class MyGameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Category 0 copies the job-time fuel and temperature values back to the main list. Other
-    /// categories clear that list and the extra-trailer positions instead.
+    /// The owned vehicles' lists (0 and 1) copy the job-time fuel and temperature values back to the main
+    /// list. The quick jobs' list clears that list and the extra-trailer positions instead.
     /// </summary>
     void LoadSomeValuesAfterFinishingActiveJob(int[] currJobValues)
     {
         int jobSelectedCategory = currJobValues[0];
 
-        if (jobSelectedCategory == 0)
+        if (jobSelectedCategory != 2)
         {
             Debug.Log("dgf : " + jobSelectedCategory);
 
@@ -1945,7 +1968,45 @@ public class MyGameManager : MonoBehaviour
     }
     public void SetSellingOrRandomPoints(int vehicleOrigIndex) { }
     public void SetSellingOrRandomPointsFromSavedData(int vehicleOrigIndex) { }
-    public void IncrementVehicleTypeOwnedCap(int listType) { }
+    /// <summary>
+    /// The vehicle bought, the one the garage shows, brings its owned-vehicle jobs.
+    /// </summary>
+    public void IncrementVehicleTypeOwnedCap(int listType)
+    {
+        ChangeOwnedVehicleJobsOfVehicleOnDisplay(true);
+    }
+
+    /// <summary>
+    /// A semi trailer's jobs go with the trailer, and a rigid truck's with the truck (a semi truck only pulls
+    /// the trailers' jobs): the vehicle the garage shows, bought or sold.
+    /// </summary>
+    void ChangeOwnedVehicleJobsOfVehicleOnDisplay(bool vehicleBought)
+    {
+        VehicleProfiles thisVehicleProfile = CustomizationSceneManager.instance.GetCurrOnDisplayVehicleProfileScript();
+
+        if (thisVehicleProfile.vehicleType == VehicleType.Trailer)
+        {
+            if (vehicleBought)
+            {
+                AddNewSemiTruckTrailerJobsInToTheMainList(thisVehicleProfile.ThisVehicleOrigArrayIndex);
+            }
+            else
+            {
+                RemoveSelectedSemiTruckTrailerJobsFromTheMainList(thisVehicleProfile.ThisVehicleOrigArrayIndex);
+            }
+        }
+        else if (thisVehicleProfile.truckType != TruckType.SemiTruck)
+        {
+            if (vehicleBought)
+            {
+                AddNewRigidTruckJobsInToTheMainList(thisVehicleProfile.ThisVehicleOrigArrayIndex);
+            }
+            else
+            {
+                RemoveSelectedRigidTruckJobsFromTheMainList(thisVehicleProfile.ThisVehicleOrigArrayIndex);
+            }
+        }
+    }
 
     public void IncrementOwnedTotal(int vehicleOrigIndex)
     {
@@ -2104,9 +2165,9 @@ public class MyGameManager : MonoBehaviour
     public void SetSimplerCanConnPossibilityStatusTrueForAllConnAre() { }
     public void BackUpPosForOneGarage() { }
     public void OpenCloseAllGaragesForVehiclesPos() { }
-    public void DecrementNoOfOwnedTrucks() { }
-    public void DecrementNoOfOwnedSemiTrailers() { }
-    public void DecrementNoOfOwnedRigidTrailers() { }
+    public void DecrementNoOfOwnedTrucks() { ChangeOwnedVehicleJobsOfVehicleOnDisplay(false); }
+    public void DecrementNoOfOwnedSemiTrailers() { ChangeOwnedVehicleJobsOfVehicleOnDisplay(false); }
+    public void DecrementNoOfOwnedRigidTrailers() { ChangeOwnedVehicleJobsOfVehicleOnDisplay(false); }
     public void SeverAllOwnedJobLinkedVehicles() { }
 
     /// <summary>
@@ -2211,15 +2272,44 @@ public class MyGameManager : MonoBehaviour
             return;
         }
 
-        int activeJobListIndex = activeJobValues[0] == (int)VehicleJobType.QuickJobs ? 2 : 0;
-        int activeJobIndex = Array.FindIndex(GetAllFreshUpdatedJobsLists()[activeJobListIndex], job => System.Linq.Enumerable.SequenceEqual(job, activeJobValues));
+        int activeJobListIndex = GetJobsListIndex(activeJobValues);
+        int activeJobIndex = GetActiveJobIndexInItsList();
 
         playerRecordFile.activeJobValues = null;
         ReleaseAllAddressables();
 
+        //the level's job manager puts the job's points, questions and route away...
+        if (JobManager.instance != null)
+        {
+            JobManager.instance.CloseActiveJob();
+        }
+
         GetAllFreshUpdatedJobsLists()[activeJobListIndex][activeJobIndex][1] = 0;  //a quick job can be taken again too...
 
         ResetActiveJobValuesRecordAndApplySettings(activeJobListIndex, activeJobIndex);
+    }
+
+    /// <summary>
+    /// A job's list in GetAllFreshUpdatedJobsLists: 2 the quick jobs, 1 an owned rigid truck's (a job with no
+    /// trailer), 0 an owned trailer's.
+    /// </summary>
+    public int GetJobsListIndex(int[] jobValues)
+    {
+        return jobValues[0] == (int)VehicleJobType.QuickJobs ? 2 : jobValues[5] == -1 ? 1 : 0;
+    }
+
+    int GetActiveJobIndexInItsList()
+    {
+        return Array.FindIndex(GetAllFreshUpdatedJobsLists()[GetJobsListIndex(playerRecordFile.activeJobValues)], job => System.Linq.Enumerable.SequenceEqual(job, playerRecordFile.activeJobValues));
+    }
+
+    /// <summary>
+    /// The task the job in progress is at (0 its pick-up, 1 its drop-off), which the record keeps as the job's status.
+    /// </summary>
+    public int activeJobTaskSeq
+    {
+        get { return playerRecordFile.jobStatusList[GetJobsListIndex(playerRecordFile.activeJobValues)][GetActiveJobIndexInItsList()]; }
+        set { playerRecordFile.jobStatusList[GetJobsListIndex(playerRecordFile.activeJobValues)][GetActiveJobIndexInItsList()] = value; SaveLoadSystem.SaveRecordForGame(playerRecordFile); }
     }
 
     [Header("MyIAPManager :")]

@@ -214,8 +214,6 @@ public class MyJobsOrganizer : MonoBehaviour
 		selectedJobValues[2] = activeConfigCheckOrigIndexes[1];
 
 		MyGameManager.instance.LoadVehiclesForNewJobAndApplySettings(selectedJobListAndIndex);
-
-		MyGameManager.instance.playerRecordFile.activeJobValues = (int[])selectedJobValues.Clone();
 		MyGameManager.instance.SavePlayerCashAndFile();
 	}
 
@@ -251,7 +249,7 @@ public class MyJobsOrganizer : MonoBehaviour
 		routeLineObj.SetActive(false);
 
 		int[][][] allJobsLists = MyGameManager.instance.GetAllFreshUpdatedJobsLists();
-		int jobListIndex = jobValues[0] == (int)MyGameManager.VehicleJobType.QuickJobs ? 2 : 0;
+		int jobListIndex = MyGameManager.instance.GetJobsListIndex(jobValues);
 
 		MyCityToCityRouteLine routeLineScript = routeLineObj.GetComponent<MyCityToCityRouteLine>();
 		routeLineScript.ReturnLoadType = jobTicketObj.GetComponent<MyCaseToCityJobTicket>().ReturnLoadType;

@@ -47,7 +47,8 @@ public class MyTrailerFunctions : MonoBehaviour
 
     void Start()
     {
-        AttachmentsScript = gameObject.GetComponent<MyVehicleActiveAttachments>();
+        // The attachments sit on the trailer itself, as its parts do.
+        AttachmentsScript = this.transform.parent.gameObject.GetComponent<MyVehicleActiveAttachments>();
 
         // Slot order is the contract for SetMyLights and PlayBlinkers: 0 reverse, 1 brake, 2 tail,
         // 3 left blinkers, 4 right blinkers. Calls made before Start runs find this null.

@@ -166,6 +166,8 @@ public class PlayerStatus
 
     public List<int[]> savedNormJobArraysListDone;
 
+    public List<int[]> savedRigidJobArraysListDone;
+
     public List<int[]> savedQJobArraysListDone;
 
     public List<int[]> stypeTrValuesInJobList;

@@ -127,6 +127,10 @@ public static class SaveLoadSystem
         {
             MyPlayerStatus.savedNormJobArraysListDone = new List<int[]>(MyJobsList);
         }
+        else if (MyJobsListKind == 2)
+        {
+            MyPlayerStatus.savedRigidJobArraysListDone = new List<int[]>(MyJobsList);
+        }
         else if (MyJobsListKind == 3)
         {
             MyPlayerStatus.savedQJobArraysListDone = new List<int[]>(MyJobsList);

@@ -374,6 +374,13 @@ public partial class SelectJobsMenu : MonoBehaviour
             // Slot 4 is always reset to -1 when a job is taken here.
             MyAppControllerScript.instance.activeConfigCheckOrigIndexes[4] = -1;
 
+            // With no truck of the player's that suits the job, he is told so, and no job is taken.
+            if (MyAppControllerScript.instance.activeConfigCheckOrigIndexes[1] == -1)
+            {
+                noOwnedVehiclesMsg.SetActive(true);
+                return;
+            }
+
             AssignSelectedJobValuesToActiveJobValuesNow();
         }
     }
@@ -490,7 +497,8 @@ public partial class SelectJobsMenu : MonoBehaviour
                 SpawnedObject.GetComponent<MyCaseToCityJobTicket>().ReturnLoadType = MyCityToCityRouteLine.CityToCityJobReturnLoadType.OnlyOugoing;
             }
 
-            Button thisJobTicketButton = SpawnedObject.GetComponentInChildren<Button>();
+            // The list's panel may be closed, its tickets with it.
+            Button thisJobTicketButton = SpawnedObject.GetComponentInChildren<Button>(true);
             thisJobTicketButton.onClick.AddListener(() => SelectNewJob(thisJobTicketButton));
 
             MyCityToCityRouteLine tempRouteLineScript = myJobsOrganizerScript.SpawnCityToCityRouteLineFromJobValues(jobValuesArray[i], SpawnedObject);
@@ -499,7 +507,7 @@ public partial class SelectJobsMenu : MonoBehaviour
 
         selectedJobCategorySeq = selectedJobCategoryTickHolderObjIndex;
         // The active job ticket is found at the same child index used to pick the holder.
-        activeJobTicketButton = selectedJobTickHolder.GetChild(jobValuesArray[0][0]).GetComponentInChildren<Button>();
+        activeJobTicketButton = selectedJobTickHolder.GetChild(jobValuesArray[0][0]).GetComponentInChildren<Button>(true);
         activeJobCityToCityRouteLineObj = activeJobTicketButton.GetComponentInParent<Transform>().GetChild(0).gameObject;
        
         // A load that has no entry in MineralWorkerNameArray marks the job as a jumble job on both

@@ -108,7 +108,7 @@ public class VehicleStatus : ScriptableObject
 
     public int currChosenRimType;
 
-    public byte[] light_colour_change;
+    public byte[] light_colour_change = { 255, 128, 0 };   //the trailer's lamps' colour, amber as they come
 
     public int trailersLightsEquals;
 

@@ -664,11 +664,15 @@ namespace Start
                 kingPin.GetComponent<BoxCollider>().isTrigger = true;
                 kingPin.transform.localPosition = new Vector3(0f, 1.2f, 5f);
 
-                // The lamps, dark until the truck lights them; a blinker side has a lit lamp (0, hidden but while it
-                // flashes) and an unlit one (1).
+                // The lamps, dark until the truck lights them, each with its material (the file's light colour tints it);
+                // a blinker side has a lit lamp (0, hidden but while it flashes) and an unlit one (1).
                 Transform lights = Obj("--> TrailerLights", trailer, "MyTrailerFunctions").transform;
                 foreach (string lamp in new[] { "TrailerReverseLight", "TrailerBrakeLight", "TrailerTailLight", "TrailerLeftBlinker0", "TrailerLeftBlinker1", "TrailerRightBlinker0", "TrailerRightBlinker1" })
-                    Obj(lamp, lights, "MeshRenderer").GetComponent<MeshRenderer>().enabled = false;
+                {
+                    MeshRenderer lampRenderer = Obj(lamp, lights, "MeshRenderer").GetComponent<MeshRenderer>();
+                    lampRenderer.enabled = false;
+                    lampRenderer.sharedMaterial = new Material((Shader)null) { name = lamp };
+                }
                 lights.Find("TrailerLeftBlinker0").gameObject.SetActive(false);
                 lights.Find("TrailerRightBlinker0").gameObject.SetActive(false);
 
@@ -1053,6 +1057,10 @@ namespace Start
             BuildPartsAndAttachments(wiring, canvas, menus);
             BuildPaintShop(wiring, canvas, menus);
             BuildBuyAssettsMenu(wiring, canvas.transform.Find("BuyAssettsMenu"));
+
+            // The job organizer, which makes a bought vehicle's jobs from the level's job points, here out of the world.
+            Obj("Jobs", null, "MyJobsOrganizer", "TestCalculateDistances");
+            BuildJobPoints(wiring).SetActive(false);
         }
 
         /// <summary>
@@ -1804,7 +1812,7 @@ namespace Start
         static readonly (int index, string saveName, string name, int price, int type, int kind)[] gameVehicles =
         {
             (0, "tT380", "Volvo VNL 300", 40000, 1, 0), (1, "tT401", "Volvo VNL 640", 60000, 1, 0), (2, "tT422", "Volvo VNL 860", 90000, 1, 0),
-            (3, "tT459", "Box Truck", 0, 1, (int)MyGameManager.TruckType.BoxTruck),
+            (3, "tT459", "Box Truck", 35000, 1, (int)MyGameManager.TruckType.BoxTruck),
             (22, "sT200", "Brenar Dump 28", 15000, 2, (int)MyGameManager.TrailerType.FlatbedTrailerUnique),
             (23, "sT202", "Brenar Dump 34", 20000, 2, (int)MyGameManager.TrailerType.BoxTrailerSingle),
         };
@@ -1844,6 +1852,8 @@ namespace Start
                 Label(prefab.transform, "NamePlate", v.name);
                 Label(prefab.transform, "SelectSign", "Select for the job").gameObject.SetActive(false);
                 Label(prefab.transform, "ForSaleSign", "For sale: $" + v.price).gameObject.SetActive(false);
+                // A rigid truck's cab holds the coupling module its profile looks for, as the level's box truck does.
+                if (v.type == 1 && v.kind != (int)MyGameManager.TruckType.SemiTruck) Obj("Semi_Truck_Cabin_Only", prefab.transform, "PELLANOR.VehiclePhysics2.Modules.Trailer.TrailerModule");
                 prefab.SetActive(false);
                 return profile;
             }).ToArray();
@@ -2070,23 +2080,12 @@ namespace Start
             wiring.Set("RejectCustomizationMenu.CloseThisMenuButton", (c, f) => closeReject);
         }
 
-        /// <summary>The job points of three cities with their distances, the cargo, the city route lines, the game's
-        /// vehicles for the jobs, and the jobs menu with its ticket, opened by the Jobs button.</summary>
-        static void BuildJobsObjects(SceneWiring wiring, GameObject canvas)
+        static readonly string[] cargoNames = { "Logs", "Containers", "Fruit" };
+
+        /// <summary>The job points of three cities with their route distances and the cargo they load, which the job
+        /// organizer makes the jobs from: in the level, and in the garage, which makes a bought vehicle's jobs.</summary>
+        static GameObject BuildJobPoints(SceneWiring wiring)
         {
-            // The prefabs sit under an inactive root, as assets do: not in the scene, made only by a copy.
-            GameObject prefabs = Obj("Prefabs", null);
-            prefabs.SetActive(false);
-
-            GameObject[] mapHubs = Enum.GetNames(typeof(MyGameManager.CityNames)).Select((city, i) => Obj(city + "Hub", prefabs.transform, "MapHub")).ToArray();
-            for (int i = 0; i < mapHubs.Length; i++)
-            {
-                var hub = (MapHub)mapHubs[i].GetComponent(typeof(MapHub));
-                hub.SelfIndex = i;
-                hub.CityModelRef.CityData.CityName = mapHubs[i].name.Replace("Hub", "");
-            }
-            wiring.Set("MyAppControllerScript.mapHubScriptArray", (c, f) => mapHubs.Select(h => h.GetComponent(typeof(MapHub))).Cast<MapHub>().ToArray());
-
             // Job points: city, cargo it loads (none: a drop-off only), and the route distances between them in m.
             GameObject points = Obj("JobPoints", null);
             foreach (var (name, city, cargo) in new[] { ("MedfordDepot", MyGameManager.CityNames.Medford, new[] { 0, 1 }), ("PortlandPort", MyGameManager.CityNames.Portland, new[] { 1, 2 }),
@@ -2107,13 +2106,33 @@ namespace Start
             wiring.Set("AccurateParkingTrigger.parentTaskScript", (c, f) => c.transform.parent.GetComponent(typeof(JobTask)));
             wiring.Set("AccurateParkingTrigger.ThisAccuParkingColl", (c, f) => c.GetComponent<BoxCollider>());
             wiring.Set("MyJobsOrganizer.allJobPointsHolder", (c, f) => points.transform);
-            wiring.Set("JobManager.allJobPointsHolder", (c, f) => points.transform);
             wiring.Set("TestCalculateDistances.routeDistPoints1UniqueNames", (c, f) => new[] { "MedfordDepot", "MedfordDepot", "MedfordDepot", "PortlandPort", "PortlandMarket", "PortlandPort" });
             wiring.Set("TestCalculateDistances.routeDistPoints2UniqueNames", (c, f) => new[] { "PortlandPort", "PortlandMarket", "SalemYard", "SalemYard", "SalemYard", "PortlandMarket" });
             wiring.Set("TestCalculateDistances.allRouteDistances", (c, f) => new[] { 12000, 13500, 21000, 9000, 9800, 1500 });
 
-            string[] cargoNames = { "Logs", "Containers", "Fruit" };
             wiring.Set("MyJobsOrganizer.allCargosMassInKgs", (c, f) => new[] { 18000f, 24000f, 9000f });
+            return points;
+        }
+
+        /// <summary>The job points of three cities with their distances, the cargo, the city route lines, the game's
+        /// vehicles for the jobs, and the jobs menu with its ticket, opened by the Jobs button.</summary>
+        static void BuildJobsObjects(SceneWiring wiring, GameObject canvas)
+        {
+            // The prefabs sit under an inactive root, as assets do: not in the scene, made only by a copy.
+            GameObject prefabs = Obj("Prefabs", null);
+            prefabs.SetActive(false);
+
+            GameObject[] mapHubs = Enum.GetNames(typeof(MyGameManager.CityNames)).Select((city, i) => Obj(city + "Hub", prefabs.transform, "MapHub")).ToArray();
+            for (int i = 0; i < mapHubs.Length; i++)
+            {
+                var hub = (MapHub)mapHubs[i].GetComponent(typeof(MapHub));
+                hub.SelfIndex = i;
+                hub.CityModelRef.CityData.CityName = mapHubs[i].name.Replace("Hub", "");
+            }
+            wiring.Set("MyAppControllerScript.mapHubScriptArray", (c, f) => mapHubs.Select(h => h.GetComponent(typeof(MapHub))).Cast<MapHub>().ToArray());
+
+            GameObject points = BuildJobPoints(wiring);
+            wiring.Set("JobManager.allJobPointsHolder", (c, f) => points.transform);
             wiring.Set("MyJobsOrganizer.allCargoImageTextures", (c, f) => cargoNames.Select(n => new Texture2D(2, 2) { name = n }).ToArray());
             int cities = mapHubs.Length;
             GameObject[] routeLines = Enumerable.Range(0, cities * cities).Select(i => Obj("RouteLine" + i / cities + "to" + i % cities, prefabs.transform, "MyCityToCityRouteLine")).ToArray();
@@ -2121,25 +2140,38 @@ namespace Start
 
             // The game's vehicles (gameVehicles, as the garage's) for the jobs, under the names the level knows them by:
             // the level's semi truck (tT380, built with the driving objects), two more semi trucks, a box truck and two
-            // trailers; the first semi truck's prefab is the truck itself, so a job's copy drives as it does.
-            // Each has its parking collider, which the job points and bays detect, and a cargo holder with one object a cargo.
+            // trailers. The semi trucks' prefab is the level's truck, fifth wheel and all, so a job's copy drives and
+            // couples as it does: the other two are copies of it, made once it is wired, under their own profiles.
+            // Each has its parking collider, which the job points and bays detect, and a cargo holder with one object a
+            // cargo, shown once loaded.
             VehicleProfiles Vehicle(string name, int index)
             {
                 GameObject vehicle = Obj(name, prefabs.transform, "Rigidbody", "VehicleProfiles");
                 Obj("--> ParkingTrigCollObj", vehicle.transform, "BoxCollider");
                 GameObject cargoHolder = Obj("CargoHolder", vehicle.transform);
-                foreach (string cargoName in cargoNames) Obj(cargoName, cargoHolder.transform);
+                foreach (string cargoName in cargoNames) Obj(cargoName, cargoHolder.transform).SetActive(false);
                 return GameVehicle((VehicleProfiles)vehicle.GetComponent(typeof(VehicleProfiles)), index);
             }
-            VehicleProfiles[] moreTrucks = { Vehicle("tT401", 1), Vehicle("tT422", 2), Vehicle("BoxTruck", 3) };
-            Obj("Semi_Truck_Cabin_Only", moreTrucks[2].transform, "PELLANOR.VehiclePhysics2.Modules.Trailer.TrailerModule");
-            Func<VehicleProfiles[]> trucks = () => moreTrucks.Prepend(GameObject.Find("SemiTruck_PeterBilt579").GetComponent<VehicleProfiles>()).ToArray();
+            VehicleProfiles[] trucks = { null, null, null, Vehicle("BoxTruck", 3) };
+            Obj("Semi_Truck_Cabin_Only", trucks[3].transform, "PELLANOR.VehiclePhysics2.Modules.Trailer.TrailerModule");
+            var truckRefs = new UnityEngine.AddressableAssets.AssetReference[trucks.Length];
+            wiring.AfterWiring(() =>
+            {
+                GameObject levelTruck = GameObject.Find("SemiTruck_PeterBilt579");
+                trucks[0] = levelTruck.GetComponent<VehicleProfiles>();
+                for (int i = 1; i < 3; i++)
+                {
+                    trucks[i] = GameVehicle(UnityEngine.Object.Instantiate(levelTruck, prefabs.transform).GetComponent<VehicleProfiles>(), i);
+                    trucks[i].gameObject.name = trucks[i].SaveLoadName;
+                }
+                for (int i = 0; i < trucks.Length; i++) truckRefs[i] = new UnityEngine.AddressableAssets.AssetReference(trucks[i].gameObject);
+            });
             VehicleProfiles[] trailers = { Vehicle("FlatbedTrailer", 22), Vehicle("BoxTrailer", 23) };
             wiring.Set("VehicleProfiles.ConnectedTrailer", (c, f) => null);
-            wiring.Set("MyGameManager.allTrucksVProfScripts", (c, f) => trucks());
+            wiring.Set("MyGameManager.allTrucksVProfScripts", (c, f) => trucks);
             wiring.Set("MyGameManager.allTrailersVProfScripts", (c, f) => trailers);
             wiring.Set("MyGameManager.allVehicleNamesSaleInfo", (c, f) => GameVehicleNames());
-            wiring.Set("MyGameManager.allTrucksPrefabsRefs", (c, f) => trucks().Select(v => new UnityEngine.AddressableAssets.AssetReference(v.gameObject)).ToArray());
+            wiring.Set("MyGameManager.allTrucksPrefabsRefs", (c, f) => truckRefs);
             wiring.Set("MyGameManager.allTrailersPrefabsRefs", (c, f) => trailers.Select(v => new UnityEngine.AddressableAssets.AssetReference(v.gameObject)).ToArray());
 
             // The ticket: a button with the route line at child 0 (added when made), the cargo image and the job's texts.
@@ -2152,14 +2184,15 @@ namespace Start
             wiring.Set("SelectJobsMenu.jobTicketPrefabObj", (c, f) => ticket.transform);
 
             // The menu: a tab and a list of tickets for each job list (trailer jobs, truck jobs, quick jobs), each list
-            // holding a place for normal and for quick jobs; take, cancel, refresh and close; the job-in-progress message.
+            // holding a place for normal and for quick jobs; take, cancel, refresh and close; the job-in-progress message
+            // and the message that the player owns no truck for the job, which its OK button hides.
             Transform menu = canvas.transform.Find("SelectJobsMenu");
             Label(menu, "Title", "Jobs");
             string[] categories = { "TrailerJobs", "TruckJobs", "QuickJobs" };
             Button[] tabs = categories.Select(n => ButtonWithLabel(menu, n + "Tab", n)).ToArray();
             GameObject[] lists = categories.Select(n => Obj(n + "List", menu)).ToArray();
             for (int i = 0; i < lists.Length; i++) Label(lists[i].transform, "Text", categoryTexts[i]);
-            Transform[] holders = categories.Select(n => SceneWiring.Child<Transform>(menu, n + "Tickets")).ToArray();
+            Transform[] holders = categories.Select((n, i) => SceneWiring.Child<Transform>(lists[i].transform, n + "Tickets")).ToArray();
             foreach (Transform holder in holders)
             {
                 SceneWiring.Child<Transform>(holder, "NormalJobs");
@@ -2175,6 +2208,11 @@ namespace Start
             Button inProgressOK = ButtonWithLabel(inProgress.transform, "JobInProgressOKButton", "OK");
             Button inProgressCancel = ButtonWithLabel(inProgress.transform, "JobInProgressCancelButton", "Back");
             inProgress.SetActive(false);
+            GameObject noVehicles = Obj("NoOwnedVehiclesMsg", menu);
+            Label(noVehicles.transform, "Text", "You own no truck for this job. Buy one in the garage.");
+            ButtonWithLabel(noVehicles.transform, "NoOwnedVehiclesOKButton", "OK").onClick.AddListener(() => noVehicles.SetActive(false));
+            noVehicles.SetActive(false);
+            wiring.Set("SelectJobsMenu.noOwnedVehiclesMsg", (c, f) => noVehicles);
             wiring.Set("SelectJobsMenu.JobsCategoryButtons", (c, f) => tabs);
             wiring.Set("SelectJobsMenu.JobsCategoryMenus", (c, f) => lists);
             wiring.Set("SelectJobsMenu.jobsListTicketHolders", (c, f) => holders);
@@ -2187,13 +2225,17 @@ namespace Start
             wiring.Set("SelectJobsMenu.currJobInProgressCancelButton", (c, f) => inProgressCancel);
             ButtonWithLabel(canvas.transform, "JobsButton", "Jobs").onClick.AddListener(() => menu.gameObject.SetActive(true));
 
-            // Running a job: the parking question, the quick finish, the cargo message; the job-completed screen.
+            // Running a job: the parking question, the quick finish (out while a perfect parking goes on), the cargo message,
+            // a quick job's trailer behind its truck; the job-completed screen.
             GameObject parkingQuery = Obj("ParkingQueryMsg", canvas.transform);
             Label(parkingQuery.transform, "Text", "Park here?");
             wiring.Set("JobManager.parkNormalButton", (c, f) => ButtonWithLabel(parkingQuery.transform, "NormalParkingButton", "Normal Parking"));
             wiring.Set("JobManager.parkPerfectButton", (c, f) => ButtonWithLabel(parkingQuery.transform, "PerfectParkingButton", "Perfect Parking"));
             wiring.Set("JobManager.parkingQueryMsg", (c, f) => parkingQuery);
-            wiring.Set("JobManager.quicklyFinishTaskButton", (c, f) => ButtonWithLabel(canvas.transform, "FinishParkingButton", "Finish Parking"));
+            Button finishParking = ButtonWithLabel(canvas.transform, "FinishParkingButton", "Finish Parking");
+            finishParking.gameObject.SetActive(false);
+            wiring.Set("JobManager.quicklyFinishTaskButton", (c, f) => finishParking);
+            wiring.Set("JobManager.quickJobTrailerDistFromTruck", (c, f) => 8f);
             GameObject cargoMsg = Obj("CargoMsg", canvas.transform);
             Label(cargoMsg.transform, "Text", "Cargo handled");
             cargoMsg.SetActive(false);

@@ -107,13 +107,34 @@ namespace Tests
             Click("ConfirmPurchaseButton");
         }
 
+        /// <summary>Buys the first Brenar trailer (the flatbed, sT200) and, with the showroom's fourth Volvo list entry, the box
+        /// truck, each into Garage 2.</summary>
+        protected static void BuyABrenarTrailerAndTheBoxTruck()
+        {
+            Click("BuyVehiclesMenu");
+            Click("TrailersTab");
+            Click("BrenarButton");
+            BuyTheShownVehicle();
+            Click("TruckTypesTab");
+            ShowVolvos();
+            for (int i = 0; i < 3; i++) Click("NextVehicleButton");
+            BuyTheShownVehicle();
+        }
+
+        /// <summary>The name of a job point by its index.</summary>
+        protected static string PointName(int pointIndex)
+        {
+            return GameObject.Find("JobPoints").GetComponentsInChildren<JobTask>(true)[pointIndex].name;
+        }
+
         /// <summary>Takes the first quick job of the box truck, whose cargo rides on the truck itself.</summary>
         protected static int[] TakeABoxTruckJob()
         {
             Click("Jobs");
+            Click("QuickJobsTab");
             int[][] quickJobs = MyGameManager.instance.GetAllFreshUpdatedJobsLists()[2];
             int jobIndex = Array.FindIndex(quickJobs, job => job[2] == 3);
-            GameObject.Find("Canvas/SelectJobsMenu/QuickJobsTickets/QuickJobs").GetComponentsInChildren<UnityEngine.UI.Button>()[jobIndex].onClick.Invoke();
+            GameObject.Find("Canvas/SelectJobsMenu/QuickJobsList/QuickJobsTickets/QuickJobs").GetComponentsInChildren<UnityEngine.UI.Button>()[jobIndex].onClick.Invoke();
             Click("TakeJobButton");
             Click("CloseJobsButton");
             return quickJobs[jobIndex];

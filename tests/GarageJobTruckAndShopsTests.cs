@@ -26,7 +26,7 @@ namespace Tests
             // A job for the owned trailer, taken in the level scene with the first truck (tT380).
             Boot();
             Click("Jobs");
-            GameObject.Find("Canvas/SelectJobsMenu/TrailerJobsTickets/NormalJobs").GetComponentInChildren<Button>().onClick.Invoke();
+            GameObject.Find("Canvas/SelectJobsMenu/TrailerJobsList/TrailerJobsTickets/NormalJobs").GetComponentInChildren<Button>().onClick.Invoke();
             Click("TakeJobButton");
             Assert.Equal(0, SaveLoadSystem.LoadPlayerStatus().activeJobValues[2]);
 

@@ -45,16 +45,17 @@ namespace Tests
             Assert.False(Shown("tT380(Clone)"));
             Assert.Equal("Volvo VNL 640", TextOf("tT401(Clone)/NamePlate"));
             Click("Next");
-            Assert.True(Shown("tT422(Clone)"));
+            Click("Next");
+            Assert.Equal("Box Truck", TextOf("tT459(Clone)/NamePlate"));
             Click("Next");
             Assert.False(GameObject.Find("Canvas/BuyVehiclesMenu/ShowroomButtons/NextVehicleButton").GetComponent<Button>().interactable);
             Click("Previous");
-            Assert.True(Shown("tT401(Clone)"));
-            Assert.False(Shown("tT422(Clone)"));
+            Assert.True(Shown("tT422(Clone)"));
+            Assert.False(Shown("tT459(Clone)"));
 
             // A brand the garage holds no vehicle of leaves the showroom as it is.
             Click("Peterbilt");
-            Assert.True(Shown("tT401(Clone)"));
+            Assert.True(Shown("tT422(Clone)"));
             Assert.Empty(Host.Errors);
         }
 

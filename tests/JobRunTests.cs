@@ -6,11 +6,6 @@ namespace Tests
 {
     public class JobRunTests : GameTest
     {
-        static string PointName(int pointIndex)
-        {
-            return GameObject.Find("JobPoints").GetComponentsInChildren<JobTask>(true)[pointIndex].name;
-        }
-
         [Fact]
         public void TheJobsTruckLoadsAtThePickUpParkingNormallyAndUnloadsAtTheDropOffParkedPerfectlyInsideTheMark()
         {
@@ -70,6 +65,56 @@ namespace Tests
             Click("GetBonusButton");
             Assert.Equal(cashBefore + 2 * job[11], SaveLoadSystem.LoadPlayerStatus().playerCash);
             Assert.Equal(1, PlayerPrefs.GetInt("PlayerXPLevel"));
+        }
+
+        [Fact]
+        public void AQuickJobsTruckAndTrailerWaitAtThePickUpAndTheLoadedJobGoesOnToTheDropOffAfterARestart()
+        {
+            BootAsNewPlayer("Ana");
+            Click("Jobs");
+            Click("QuickJobsTab");
+            int[][] quickJobs = MyGameManager.instance.GetAllFreshUpdatedJobsLists()[2];
+            int jobIndex = System.Array.FindIndex(quickJobs, j => j[2] == 1 && j[5] == 0);
+            int[] job = quickJobs[jobIndex];
+            GameObject.Find("Canvas/SelectJobsMenu/QuickJobsList/QuickJobsTickets/QuickJobs").GetComponentsInChildren<UnityEngine.UI.Button>()[jobIndex].onClick.Invoke();
+            Click("TakeJobButton");
+            Click("CloseJobsButton");
+            Transform cargo = Find("FlatbedTrailer(Clone)/CargoHolder");
+            Assert.Equal(Find("JobPoints/" + PointName(job[6]) + "/QuickJobPosPoint").position, Find("tT401(Clone)").position);
+            Assert.Equal(8f, Vector3.Distance(Find("tT401(Clone)").position, Find("FlatbedTrailer(Clone)").position), 3);
+            Assert.False(cargo.GetChild(job[8]).gameObject.activeSelf);
+
+            Touch("Driver", "tT401(Clone)/DriverDoorZone", "Enter");
+            Click("DoorButton");
+            Touch("tT401(Clone)/FifthWheel", "FlatbedTrailer(Clone)/KingPin", "Enter");
+            Click("CoupleTrailerButton");
+            Touch("tT401(Clone)", PointName(job[6]), "Enter");
+            Click("NormalParkingButton");
+            Assert.True(cargo.GetChild(job[8]).gameObject.activeSelf);
+
+            Boot();
+            Assert.True(Find("FlatbedTrailer(Clone)/CargoHolder").GetChild(job[8]).gameObject.activeSelf);
+            Assert.False(Shown("JobPoints/" + PointName(job[6])));
+            Touch("tT401(Clone)", PointName(job[7]), "Enter");
+            Click("NormalParkingButton");
+            Assert.True(Shown("Canvas/JobCompletedMenu"));
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void ACancelledJobLeavesNoPointNorRouteAndFinishParkingIsOfferedOnlyInAPerfectParking()
+        {
+            BootAsNewPlayer("Ana");
+            Assert.False(Shown("Canvas/FinishParkingButton"));
+            int[] job = TakeABoxTruckJob();
+            Host.Frames(130);
+            Assert.True(Shown("ShowRouteLine"));
+
+            Click("Pause");
+            Click("CancelActiveJobButton");
+            Assert.False(Shown("JobPoints/" + PointName(job[6])));
+            Assert.False(Shown("ShowRouteLine"));
+            Assert.Empty(Host.Errors);
         }
 
         [Fact]

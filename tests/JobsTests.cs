@@ -9,7 +9,8 @@ namespace Tests
     {
         static Button[] QuickJobTickets()
         {
-            return GameObject.Find("Canvas/SelectJobsMenu/QuickJobsTickets/QuickJobs").GetComponentsInChildren<Button>();
+            Click("QuickJobsTab");
+            return GameObject.Find("Canvas/SelectJobsMenu/QuickJobsList/QuickJobsTickets/QuickJobs").GetComponentsInChildren<Button>();
         }
 
         [Fact]
@@ -114,13 +115,30 @@ namespace Tests
 
             Boot();
             Click("Jobs");
-            GameObject.Find("Canvas/SelectJobsMenu/TrailerJobsTickets/NormalJobs").GetComponentInChildren<Button>().onClick.Invoke();
+            GameObject.Find("Canvas/SelectJobsMenu/TrailerJobsList/TrailerJobsTickets/NormalJobs").GetComponentInChildren<Button>().onClick.Invoke();
             Click("TakeJobButton");
             Assert.Equal(0, SaveLoadSystem.LoadPlayerStatus().activeJobValues[2]);
             Assert.Single(MyGameManager.instance.actualInstantiatedTrailers);
 
             MyGameManager.instance.RemoveSelectedSemiTruckTrailerJobsFromTheMainList(1);
             Assert.Single(MyGameManager.instance.GetAllFreshUpdatedJobsLists()[0]);
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void ATrailerJobWithNoSemiTruckOwnedSaysSoAndIsNotTaken()
+        {
+            BootInGarage(50000);
+            BuyABrenarTrailerAndTheBoxTruck();
+
+            Boot();
+            Click("Jobs");
+            GameObject.Find("Canvas/SelectJobsMenu/TrailerJobsList/TrailerJobsTickets/NormalJobs").GetComponentInChildren<Button>().onClick.Invoke();
+            Click("TakeJobButton");
+            Assert.True(Shown("Canvas/SelectJobsMenu/NoOwnedVehiclesMsg"));
+            Assert.Null(SaveLoadSystem.LoadPlayerStatus().activeJobValues);
+            Click("NoOwnedVehiclesOKButton");
+            Assert.False(Shown("Canvas/SelectJobsMenu/NoOwnedVehiclesMsg"));
             Assert.Empty(Host.Errors);
         }
 

@@ -212,7 +212,7 @@ namespace Tests
             trailerFile.rimsAttachmentsStatus = new[] { new[] { 0, 0, 1 }, new int[2], new int[2] };
             SaveLoadSystem.SaveVehicleFile(trailerFile);
             Click("Jobs");
-            GameObject.Find("Canvas/SelectJobsMenu/TrailerJobsTickets/NormalJobs").GetComponentInChildren<Button>().onClick.Invoke();
+            GameObject.Find("Canvas/SelectJobsMenu/TrailerJobsList/TrailerJobsTickets/NormalJobs").GetComponentInChildren<Button>().onClick.Invoke();
             Click("TakeJobButton");
             Assert.True(Shown("BoxTrailer(Clone)/ExtAttachments/Aeroskirts"));
             Assert.True(Shown("BoxTrailer(Clone)/Wheels/Goldrims"));

@@ -88,9 +88,10 @@ namespace Tests
         {
             BootAsNewPlayer("Ana");
             Click("Jobs");
+            Click("QuickJobsTab");
             int[][] quickJobs = MyGameManager.instance.GetAllFreshUpdatedJobsLists()[2];
             int jobIndex = Array.FindIndex(quickJobs, job => job[2] == 0 && job[5] == 0);
-            GameObject.Find("Canvas/SelectJobsMenu/QuickJobsTickets/QuickJobs").GetComponentsInChildren<Button>()[jobIndex].onClick.Invoke();
+            GameObject.Find("Canvas/SelectJobsMenu/QuickJobsList/QuickJobsTickets/QuickJobs").GetComponentsInChildren<Button>()[jobIndex].onClick.Invoke();
             Click("TakeJobButton");
             Click("CloseJobsButton");
             Touch("Driver", Truck + "(Clone)/DriverDoorZone", "Enter");
