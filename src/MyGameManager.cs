@@ -1863,7 +1863,8 @@ public class MyGameManager : MonoBehaviour
     /// </summary>
     public bool GetOwnedVehicleInJobDealStatus(int vehicleOrigIndex)
     {
-        return allSemiTruckTrailersJobsList.Exists(job => job[2] == vehicleOrigIndex || (job[5] != -1 && job[5] + trucksTotalLenght == vehicleOrigIndex));
+        return allSemiTruckTrailersJobsList.Exists(job => job[2] == vehicleOrigIndex || (job[5] != -1 && job[5] + trucksTotalLenght == vehicleOrigIndex))
+            || allRigidTrucksJobsList.Exists(job => job[2] == vehicleOrigIndex);
     }
 
     /// <summary>
