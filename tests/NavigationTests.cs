@@ -47,12 +47,7 @@ namespace Tests
         public void InAJobsTruckTheMapFollowsItAndTheRecalculatedRouteStartsAtItAndItsNearestRoad()
         {
             BootAsNewPlayer("Ana");
-            Click("Jobs");
-            int[][] quickJobs = MyGameManager.instance.GetAllFreshUpdatedJobsLists()[2];
-            int jobIndex = Array.FindIndex(quickJobs, job => job[2] == 0);
-            GameObject.Find("Canvas/SelectJobsMenu/QuickJobsTickets/QuickJobs").GetComponentsInChildren<Button>()[jobIndex].onClick.Invoke();
-            Click("TakeJobButton");
-            Click("CloseJobsButton");
+            TakeAQuickJob(job => job[2] == 0);
             Touch("Driver", Truck + "(Clone)/DriverDoorZone", "Enter");
             Click("DoorButton");
 
