@@ -776,6 +776,15 @@ public class MyGameManager : MonoBehaviour
             {
                 if (currLoadedTrailersOPHandles[i].Result != null)
                 {
+                    //a set's extra trailers stand free of it, they go with it...
+                    MyXtraTrailers xtraTrailersScript = ((GameObject)currLoadedTrailersOPHandles[i].Result).GetComponent<MyXtraTrailers>();
+                    if (xtraTrailersScript != null)
+                    {
+                        for (int k = 0; k < xtraTrailersScript.xtraTrailersT.Length; k++)
+                        {
+                            Destroy(xtraTrailersScript.xtraTrailersT[k].gameObject);
+                        }
+                    }
                     Addressables.ReleaseInstance((GameObject)currLoadedTrailersOPHandles[i].Result);
                 }
             }
@@ -814,6 +823,15 @@ public class MyGameManager : MonoBehaviour
 
         JobManager.instance.connJobVehicle = actualInstantiatedTrucks[actualInstantiatedTrucks.Count - 1].transform;
         JobManager.instance.StartActiveJob(newJob);
+
+        //a set of trailers, where the job has put it: its extra trailers stand free behind the first, each hitched to the one before...
+        MyXtraTrailers xtraTrailersScript = newJob[4] != 0 ? actualInstantiatedTrailers[actualInstantiatedTrailers.Count - 1].GetComponent<MyXtraTrailers>() : null;
+        if (xtraTrailersScript != null)
+        {
+            xtraTrailersScript.SetParentForXtraTrailers(0);
+            xtraTrailersScript.SetUpXtraTrailers(true, null, null);
+            xtraTrailersScript.WakeAllXtraTrailers();
+        }
     }
 
     /// <summary>

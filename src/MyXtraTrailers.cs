@@ -34,7 +34,8 @@ public class MyXtraTrailers : MonoBehaviour {
 	[Header("Supply Below 1x only from the trailers,Not Dollies")]
 	public Collider[] xtraTrailersParkingColl;
 
-	void Start()
+	// Sized as the set is made: a vehicle's file sets up its looks (MyVehicleActiveAttachments) before its Start runs.
+	void Awake()
 	{
 		totXtraTrailers = firstTrailerVProfScript.GetTotalTrailersForThisTrailer();
 
@@ -50,11 +51,6 @@ public class MyXtraTrailers : MonoBehaviour {
 		{
 			allExtAttachments[k] = new GameObject[totXtraTrailers][];
 		}
-	}
-
-	void Awake()
-	{
-
 	}
 
 	void GetAllVisualWheels()

@@ -1,4 +1,5 @@
 using UnityEngine;
+using PELLANOR.VehiclePhysics2;
 using UnityEngine.InputSystem;
 using UnityEngine.InputSystem.EnhancedTouch;
 
@@ -78,6 +79,7 @@ public class TrailerAwareCamera : MonoBehaviour
         transform.rotation = Quaternion.Slerp(transform.rotation, rotation, rotationSpeed * Time.deltaTime);
 
         // Adjust distance based on the number of trailers
+        totalConnectedTrailers = targetVehicle.GetComponent<VehicleController>().totalConnectedTrailers;
         float trailerLengthCompensation = totalConnectedTrailers * perTrailerLength * trailerDistanceMultiplier;
         // Target is 1 + trailers × length × multiplier / maxDistance: 2 trailers × 8 × 1 / 40
         // gives 1.4. It is used from the next frame's position.

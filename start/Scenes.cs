@@ -452,10 +452,9 @@ namespace Start
             var vc = truck.GetComponent<PELLANOR.VehiclePhysics2.VehicleController>();
             Transform cabin = truck.transform.Find("Cabin");
 
-            // The body's paint carries the dirt.
-            Material paint = truck.transform.Find("Body").GetComponent<MeshRenderer>().sharedMaterials[0];
+            // The body's paint carries the dirt, each vehicle's its own.
             truck.AddComponent<MyVehicleDirtManager>();
-            wiring.Set("MyVehicleDirtManager.allVehicleDirtMats", (c, f) => new[] { paint });
+            wiring.Set("MyVehicleDirtManager.allVehicleDirtMats", (c, f) => new[] { c.transform.Find("Body").GetComponent<MeshRenderer>().sharedMaterials[0] });
 
             // The windscreen's glass and its rain glass, the two wipers and the cab window that slides up to close.
             Material glass = new Material((Shader)null) { name = "WindscreenGlass" }, rainGlass = new Material((Shader)null) { name = "WindscreenRainGlass" };
@@ -635,9 +634,10 @@ namespace Start
 
         /// <summary>
         /// Trailers as the game's prefabs hold them: a controller, the coupling module, the lights, the stand and cables
-        /// that work on their own on coupling, and the king pin ("FifthAttach") that the truck's fifth wheel backs under;
-        /// on the jobs' trailers and on a trailer standing behind the level's truck. The truck gets its fifth wheel, with
-        /// the camera that shows it on the screen and the points the cables reach; the HUD its trailer buttons.
+        /// that work on their own on coupling, the king pin ("FifthAttach") that the truck's fifth wheel backs under, and
+        /// their dirt; on the jobs' trailers (the double set's second trailer behind its first) and on a trailer standing
+        /// behind the level's truck. The truck gets its fifth wheel, with the camera that shows it on the screen and the
+        /// points the cables reach; the HUD its trailer buttons.
         /// </summary>
         static void BuildTrailerObjects(SceneWiring wiring, GameObject canvas)
         {
@@ -652,10 +652,11 @@ namespace Start
             Obj("ElectricLinePoint", cablePoints);
 
             Transform prefabs = Host.AllObjects().First(o => o.name == "Prefabs").transform;
-            foreach (string name in new[] { "FlatbedTrailer", "BoxTrailer" })
+            foreach (string name in new[] { "FlatbedTrailer", "BoxTrailer", "DoubleTrailer" })
             {
                 Transform trailer = prefabs.Find(name);
                 var vc = trailer.gameObject.AddComponent<PELLANOR.VehiclePhysics2.VehicleController>();
+                trailer.gameObject.AddComponent<MyVehicleDirtManager>();
                 vc.powertrain.engine.runOnStart = false;
                 Obj("Semi_Truck_Cabin_Only", trailer, "PELLANOR.VehiclePhysics2.Modules.Trailer.TrailerModule")
                     .GetComponent<PELLANOR.VehiclePhysics2.Modules.Trailer.TrailerModule>().connector = trailer.GetComponent<Rigidbody>();
@@ -685,6 +686,33 @@ namespace Start
             foreach (var (field, lamps) in new[] { ("reverseLights", new[] { "TrailerReverseLight" }), ("brakeLights", new[] { "TrailerBrakeLight" }), ("tailLights", new[] { "TrailerTailLight" }),
                 ("leftBlinkerLights", new[] { "TrailerLeftBlinker0", "TrailerLeftBlinker1" }), ("rightBlinkersLights", new[] { "TrailerRightBlinker0", "TrailerRightBlinker1" }) })
                 wiring.Set("MyTrailerFunctions." + field, (c, f) => lamps.Select(l => c.transform.Find(l).gameObject).ToArray());
+
+            // The double set: its second trailer stands behind the first, as the set's prefab holds it, with its own coupling
+            // module and hitch (whose joint holds it to the body before it), parking collider, connection points, cargo
+            // holder, dirt and attachment slots; MyXtraTrailers on the first trailer knows it.
+            Transform set = prefabs.Find("DoubleTrailer");
+            Obj("Back_Connection_Point", set).transform.localPosition = new Vector3(0f, 0f, -14f);
+            GameObject second = Obj("SecondTrailer", set, "Rigidbody", "PELLANOR.VehiclePhysics2.VehicleController", "PELLANOR.VehiclePhysics2.Modules.Trailer.TrailerModule",
+                "PELLANOR.VehiclePhysics2.Modules.Trailer.TrailerHitchModule", "FixedJoint", "MyVehicleDirtManager");
+            second.transform.localPosition = new Vector3(0f, 0f, -14f);
+            var secondVC = second.GetComponent<PELLANOR.VehiclePhysics2.VehicleController>();
+            secondVC.powertrain.engine.runOnStart = false;
+            second.GetComponent<PELLANOR.VehiclePhysics2.Modules.Trailer.TrailerHitchModule>().connJoint = second.GetComponent<FixedJoint>();
+            BoxCollider secondParking = Obj("--> ParkingTrigCollObj", second.transform, "BoxCollider").GetComponent<BoxCollider>();
+            Transform secondFront = Obj("Front_Connection_Point", second.transform).transform, secondBack = Obj("Back_Connection_Point", second.transform).transform;
+            Transform secondCargo = Obj("CargoHolder", second.transform).transform;
+            foreach (Transform cargo in set.Find("CargoHolder")) Obj(cargo.name, secondCargo);
+            AddAttachmentSlots(second, false);
+            set.gameObject.AddComponent<MyXtraTrailers>();
+            wiring.Set("MyXtraTrailers.firstTrailerRB", (c, f) => c.GetComponent<Rigidbody>());
+            wiring.Set("MyXtraTrailers.firstTrailerBackConnPoint", (c, f) => c.transform.Find("Back_Connection_Point"));
+            wiring.Set("MyXtraTrailers.firstTrailerVProfScript", (c, f) => c.GetComponent<VehicleProfiles>());
+            wiring.Set("MyXtraTrailers.xtraTrailersRB", (c, f) => new[] { second.GetComponent<Rigidbody>() });
+            wiring.Set("MyXtraTrailers.xtraTrailersT", (c, f) => new[] { second.transform });
+            wiring.Set("MyXtraTrailers.xtraTrailersVCScript", (c, f) => new[] { secondVC });
+            wiring.Set("MyXtraTrailers.xtraTrailersFrontConnPoint", (c, f) => new[] { secondFront });
+            wiring.Set("MyXtraTrailers.xtraTrailersBackConnPoint", (c, f) => new[] { secondBack });
+            wiring.Set("MyXtraTrailers.xtraTrailersParkingColl", (c, f) => new Collider[] { secondParking });
 
             // A flatbed standing behind the truck, a trailer of its own with its own save name.
             GameObject standing = UnityEngine.Object.Instantiate(prefabs.Find("FlatbedTrailer").gameObject);
@@ -1552,7 +1580,8 @@ namespace Start
             }
         }
 
-        static readonly string[] rimKinds = { "Steel", "Chrome", "Gold" }, boltKinds = { "Plain", "Spiked" }, tyreArtKinds = { "Plain", "Flame" };
+        // Rims and rim bolts come in as many kinds, as a rim kind's bolts are its pair (MyVehicleActiveAttachments, MyXtraTrailers).
+        static readonly string[] rimKinds = { "Steel", "Chrome", "Gold" }, boltKinds = { "Plain", "Spiked", "Chrome" }, tyreArtKinds = { "Plain", "Flame" };
         static readonly (string Key, (string Key, string[] Value)[] Value)[] truckExtAttachments =
         {
             ("Roof", new[] { ("RoofLights", new[] { "Light bar", "Beacon lights" }), ("SunVisors", new[] { "Sun visor" }) }),
@@ -1807,6 +1836,7 @@ namespace Start
             (3, "tT459", "Box Truck", 0, 1, (int)MyGameManager.TruckType.BoxTruck),
             (22, "sT200", "Brenar Dump 28", 15000, 2, (int)MyGameManager.TrailerType.FlatbedTrailerUnique),
             (23, "sT202", "Brenar Dump 34", 20000, 2, (int)MyGameManager.TrailerType.BoxTrailerSingle),
+            (24, "sT201", "Brenar Dump Double", 25000, 2, (int)MyGameManager.TrailerType.TipperTrailerDouble),
         };
 
         /// <summary>A vehicle's profile as the game's table gives it, by global index.</summary>
@@ -1974,7 +2004,7 @@ namespace Start
         // The garage's vehicles' top speeds, which the report shows.
         static readonly System.Collections.Generic.Dictionary<string, float> garageTopSpeeds = new System.Collections.Generic.Dictionary<string, float>
         {
-            { "tT380", 110f }, { "tT401", 120.4f }, { "tT422", 129.6f }, { "sT200", 90f }, { "sT202", 90f },
+            { "tT380", 110f }, { "tT401", 120.4f }, { "tT422", 129.6f }, { "sT200", 90f }, { "sT202", 90f }, { "sT201", 85f },
         };
 
         /// <summary>The garage's choice of the truck for the owned-vehicle jobs with its job-in-progress message, the
@@ -2120,8 +2150,9 @@ namespace Start
             wiring.Set("MyJobsOrganizer.allCitiesRouteLinesObj", (c, f) => routeLines);
 
             // The game's vehicles (gameVehicles, as the garage's) for the jobs, under the names the level knows them by:
-            // the level's semi truck (tT380, built with the driving objects), two more semi trucks, a box truck and two
-            // trailers; the first semi truck's prefab is the truck itself, so a job's copy drives as it does.
+            // the level's semi truck (tT380, built with the driving objects), two more semi trucks, a box truck, two
+            // trailers and a double set of trailers; the first semi truck's prefab is the truck itself, so a job's copy
+            // drives as it does.
             // Each has its parking collider, which the job points and bays detect, and a cargo holder with one object a cargo.
             VehicleProfiles Vehicle(string name, int index)
             {
@@ -2134,7 +2165,7 @@ namespace Start
             VehicleProfiles[] moreTrucks = { Vehicle("tT401", 1), Vehicle("tT422", 2), Vehicle("BoxTruck", 3) };
             Obj("Semi_Truck_Cabin_Only", moreTrucks[2].transform, "PELLANOR.VehiclePhysics2.Modules.Trailer.TrailerModule");
             Func<VehicleProfiles[]> trucks = () => moreTrucks.Prepend(GameObject.Find("SemiTruck_PeterBilt579").GetComponent<VehicleProfiles>()).ToArray();
-            VehicleProfiles[] trailers = { Vehicle("FlatbedTrailer", 22), Vehicle("BoxTrailer", 23) };
+            VehicleProfiles[] trailers = { Vehicle("FlatbedTrailer", 22), Vehicle("BoxTrailer", 23), Vehicle("DoubleTrailer", 24) };
             wiring.Set("VehicleProfiles.ConnectedTrailer", (c, f) => null);
             wiring.Set("MyGameManager.allTrucksVProfScripts", (c, f) => trucks());
             wiring.Set("MyGameManager.allTrailersVProfScripts", (c, f) => trailers);

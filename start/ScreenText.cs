@@ -43,8 +43,9 @@ namespace Start
         }
 
         /// <summary>How the world looks: with no name the sky (fog, sun, reflections, shadow distance); else the object of
-        /// that name (or path from its root), shown or hidden, where it stands, how it is turned and scaled, how fast its body
-        /// goes, and what its particles, light, renderer, materials (their textures and the dirt on them), sound, camera and line do.</summary>
+        /// that name (a shown one first) or path from its root, shown or hidden, where it stands, how it is turned and scaled,
+        /// how fast its body goes, and what its particles, light, renderer, materials (their textures and the dirt on them),
+        /// sound, camera and line do.</summary>
         public static string Look(string name)
         {
             if (name.Length == 0)
@@ -52,7 +53,7 @@ namespace Start
                     + ", reflections " + RenderSettings.reflectionIntensity.ToString("0.00") + ", shadows to " + QualitySettings.shadowDistance + " m\n";
             string[] path = name.Split(new[] { '/' }, 2);
             GameObject g = path.Length > 1 ? Host.RootObjects().Where(o => o.name == path[0]).Select(o => o.transform.Find(path[1])).FirstOrDefault(t => t != null)?.gameObject
-                : Host.AllObjects().FirstOrDefault(o => o.name == name);
+                : Host.AllObjects().Where(o => o.name == name).OrderByDescending(o => o.activeInHierarchy).FirstOrDefault();
             if (g == null) throw new System.ArgumentException("no object '" + name + "'");
             var sb = new StringBuilder(name + ": " + (g.activeInHierarchy ? "shown" : "hidden") + " at " + g.transform.position + ", turned " + g.transform.localEulerAngles);
             var particles = g.GetComponent<ParticleSystem>();

@@ -31,6 +31,20 @@ namespace Tests
         }
 
         [Fact]
+        public void TheOrbitCameraStandsFartherOffOnceATrailerIsCoupled()
+        {
+            BootAndEnterTheTruck();
+            Host.Frames(300);
+            Transform orbit = Find("OrbitCamera"), truck = Find(Truck);
+            float alone = Vector3.Distance(orbit.position, truck.position);
+            Touch(Truck + "/FifthWheel", "SemiTrailer/KingPin", "Enter");
+            Click("CoupleTrailerButton");
+            Host.Frames(300);
+            Assert.True(Vector3.Distance(orbit.position, truck.position) > alone + 1f);
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
         public void TheTrucksCameraTakesTheSettingsMenusRotationAndSpeedAfterARestartAndZoomsWithTwoFingers()
         {
             Boot();

@@ -19,8 +19,8 @@ namespace Tests
             JobTask[] points = GameObject.Find("JobPoints").GetComponentsInChildren<JobTask>(true);
             int[][] quickJobs = MyGameManager.instance.GetAllFreshUpdatedJobsLists()[2];
 
-            // three semi trucks with each of two trailers and a box truck alone, two jobs each
-            Assert.Equal(14, quickJobs.Length);
+            // three semi trucks with each of two trailers and the double set, and a box truck alone, two jobs each
+            Assert.Equal(20, quickJobs.Length);
             Assert.Equal(2, quickJobs.Count(job => job[2] == 3 && job[5] == -1 && job[4] == 0));
             foreach (int[] job in quickJobs)
             {
@@ -93,11 +93,11 @@ namespace Tests
             Host.Frames(2);
 
             int[][] after = MyGameManager.instance.GetAllFreshUpdatedJobsLists()[2];
-            Assert.Equal(15, after.Length);
+            Assert.Equal(21, after.Length);
             Assert.Equal(taken, after[0]);
             Assert.DoesNotContain(after.Skip(1), job => before.Contains(job));
-            Assert.Equal(15, QuickJobTickets().Length);
-            Assert.Equal(15, SaveLoadSystem.LoadPlayerStatus().savedQJobArraysListDone.Count);
+            Assert.Equal(21, QuickJobTickets().Length);
+            Assert.Equal(21, SaveLoadSystem.LoadPlayerStatus().savedQJobArraysListDone.Count);
         }
 
         [Fact]

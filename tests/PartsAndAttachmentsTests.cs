@@ -278,7 +278,7 @@ namespace Tests
             Click("Tyre Arts");
             Assert.True(Shown("tT380(Clone)/Wheels/Plainbolts"));
             Assert.Equal(8500, MyGameManager.instance.playerCash);
-            Assert.Equal(new[] { 1, -1 }, SaveLoadSystem.LoadVehicleFile("tT380").rimsAttachmentsStatus[1]);
+            Assert.Equal(new[] { 1, -1, 0 }, SaveLoadSystem.LoadVehicleFile("tT380").rimsAttachmentsStatus[1]);
             Assert.Empty(Host.Errors);
         }
     }

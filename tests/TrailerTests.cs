@@ -106,6 +106,98 @@ namespace Tests
         }
 
         [Fact]
+        public void AWashWithTheTrailerCoupledCleansTruckAndTrailerForTwoVehiclesAndTheTruckDrivesOn()
+        {
+            BootAndBackTheTruckUnderTheTrailer();
+            Click("CoupleTrailerButton");
+            var trailerDirt = GameObject.Find(Trailer).GetComponent<MyVehicleDirtManager>();
+            trailerDirt.SetReqdDirtOpacity(0.5f);
+            GameObject.Find(Truck).GetComponent<MyVehicleDirtManager>().SetReqdDirtOpacity(0.5f);
+            MyGameManager.instance.AddRemoveCash(250);
+            Touch(Truck, "WashBay", "Enter");
+            Click("Wash Truck");
+            Click("Wash");
+            Assert.Equal(50, MyGameManager.instance.playerCash);
+
+            Host.Frames(160);
+            Assert.Equal(0f, trailerDirt.GetCurrDirtOpacity());
+            Assert.Equal(0f, GameObject.Find(Trailer + "/Body").GetComponent<MeshRenderer>().sharedMaterials[0].GetFloat("_FinishOpacity"));
+            Assert.Equal(0f, GameObject.Find(Truck).GetComponent<MyVehicleDirtManager>().GetCurrDirtOpacity());
+            Click("EngineButton");
+            Press("ThrottlePedal", true);
+            Host.Frames(30);
+            Assert.True(GameObject.Find(Trailer).GetComponent<VehicleController>().Speed > 1f);
+            Press("ThrottlePedal", false);
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void ADoubleSetsQuickJobStandsItsSecondTrailerBehindTheFirstFollowingTheTruckWithTheCargoUntilTheJobEnds()
+        {
+            BootAsNewPlayer("Ana");
+            Click("Jobs");
+            int[][] quickJobs = MyGameManager.instance.GetAllFreshUpdatedJobsLists()[2];
+            int jobIndex = Array.FindIndex(quickJobs, job => job[2] == 0 && job[5] == 2);
+            GameObject.Find("Canvas/SelectJobsMenu/QuickJobsTickets/QuickJobs").GetComponentsInChildren<Button>()[jobIndex].onClick.Invoke();
+            Click("TakeJobButton");
+            Click("CloseJobsButton");
+            Transform first = Find("DoubleTrailer(Clone)"), second = Find("SecondTrailer");
+            Assert.Null(second.parent);
+            Assert.Equal(first.position - 14f * first.forward, second.position);
+
+            Touch("Driver", Truck + "(Clone)/DriverDoorZone", "Enter");
+            Click("DoorButton");
+            Touch(Truck + "(Clone)/FifthWheel", "DoubleTrailer(Clone)/KingPin", "Enter");
+            Click("CoupleTrailerButton");
+            Click("EngineButton");
+            Press("ThrottlePedal", true);
+            Host.Frames(60);
+            Assert.True(second.GetComponent<VehicleController>().Speed > 1f);
+            Assert.Equal(14f, Vector3.Distance(first.position, second.position), 0);
+            Press("ThrottlePedal", false);
+
+            Touch(Truck + "(Clone)", GameObject.Find("JobPoints").GetComponentsInChildren<JobTask>(true)[quickJobs[jobIndex][6]].name, "Enter");
+            Click("NormalParkingButton");
+            foreach (Transform cargo in new[] { first.Find("CargoHolder"), second.Find("CargoHolder") })
+                for (int i = 0; i < cargo.childCount; i++) Assert.Equal(i == quickJobs[jobIndex][8], cargo.GetChild(i).gameObject.activeSelf);
+
+            Click("Pause");
+            Click("CancelActiveJobButton");
+            Assert.False(Shown("SecondTrailer"));
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void ABoughtDoubleSetsJobShowsTheAttachmentInstalledOnItOnBothTrailers()
+        {
+            BootInGarage(30000);
+            Click("BuyVehiclesMenu");
+            Click("Trailers");
+            Click("Brenar");
+            Click("Next");
+            Click("Next");
+            BuyTheShownVehicle();
+            Back();
+            Click("AttachmentsMenuButton");
+            Click("Trailer Exterior");
+            Click("Lights Section");
+            Click("LED Strips");
+            Click("Buy Trailer Attachment");
+            Click("Install Trailer Attachment");
+
+            // Its jobs are the owned trailer type's (the owned-vehicle jobs' count is not kept on a purchase yet).
+            Boot();
+            MyGameManager.instance.playerRecordFile.allOrigTrucksIndexes.Add(0);
+            MyGameManager.instance.AddNewSemiTruckTrailerJobsInToTheMainList(2);
+            Click("Jobs");
+            GameObject.Find("Canvas/SelectJobsMenu/TrailerJobsTickets/NormalJobs").GetComponentInChildren<Button>().onClick.Invoke();
+            Click("TakeJobButton");
+            Assert.True(Shown("DoubleTrailer(Clone)/ExtAttachments/LEDstrips"));
+            Assert.True(Shown("SecondTrailer/ExtAttachments/LEDstrips"));
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
         public void ATrailerSetToBeWorkedByHandKeepsItsStandAndCablesUntilTheirButtonsAndStaysCoupledAtSpeed()
         {
             BootAndBackTheTruckUnderTheTrailer();

@@ -1,7 +1,7 @@
 // Stand-in for PELLANOR.VehiclePhysics2's VehicleController: holds its modules, powertrain and input, and in
 // FixedUpdate turns the input it is given into speed, engine rpm, gear and fuel use, simply (one body along its
 // forward axis, no wheels; the rigidbody's drag holds it back). A hitched trailer takes the speed of the vehicle that
-// tows it.
+// tows it, and so does a trailer whose connector is another vehicle's body (a set's extra trailer, on the one before).
 using System.Collections.Generic;
 using PELLANOR.Common.Vehicles;
 using PELLANOR.VehiclePhysics2.Cameras;
@@ -103,8 +103,10 @@ namespace PELLANOR.VehiclePhysics2
             var engine = powertrain.engine;
             var gearbox = powertrain.transmission;
             var trailer = modules.trailer;
-            if (trailer != null && trailer.connectedVehicle != null)
-                speed = trailer.connectedVehicle.speed;
+            var towing = trailer == null ? null : trailer.connectedVehicle != null ? trailer.connectedVehicle
+                : trailer.connector != null && trailer.connector.gameObject != gameObject ? trailer.connector.GetComponent<VehicleController>() : null;
+            if (towing != null)
+                speed = towing.speed;
             else
             {
                 if (input.ShiftUp) { gearbox.ShiftUp(); input.ShiftUp = false; }
