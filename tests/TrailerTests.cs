@@ -87,22 +87,102 @@ namespace Tests
         public void AQuickJobsCargoLoadsOnTheTrailerItsTruckCoupled()
         {
             BootAsNewPlayer("Ana");
-            Click("Jobs");
-            Click("QuickJobsTab");
-            int[][] quickJobs = MyGameManager.instance.GetAllFreshUpdatedJobsLists()[2];
-            int jobIndex = Array.FindIndex(quickJobs, job => job[2] == 0 && job[5] == 0);
-            GameObject.Find("Canvas/SelectJobsMenu/QuickJobsList/QuickJobsTickets/QuickJobs").GetComponentsInChildren<Button>()[jobIndex].onClick.Invoke();
-            Click("TakeJobButton");
-            Click("CloseJobsButton");
+            int[] job = TakeAQuickJob(j => j[2] == 0 && j[5] == 0);
             Touch("Driver", Truck + "(Clone)/DriverDoorZone", "Enter");
             Click("DoorButton");
             Touch(Truck + "(Clone)/FifthWheel", "FlatbedTrailer(Clone)/KingPin", "Enter");
             Click("CoupleTrailerButton");
 
-            Touch(Truck + "(Clone)", GameObject.Find("JobPoints").GetComponentsInChildren<JobTask>(true)[quickJobs[jobIndex][6]].name, "Enter");
+            Touch(Truck + "(Clone)", PointName(job[6]), "Enter");
             Click("NormalParkingButton");
             Transform cargo = GameObject.Find("FlatbedTrailer(Clone)/CargoHolder").transform;
-            for (int i = 0; i < cargo.childCount; i++) Assert.Equal(i == quickJobs[jobIndex][8], cargo.GetChild(i).gameObject.activeSelf);
+            for (int i = 0; i < cargo.childCount; i++) Assert.Equal(i == job[8], cargo.GetChild(i).gameObject.activeSelf);
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void AWashWithTheTrailerCoupledCleansTruckAndTrailerForTwoVehiclesAndTheTruckDrivesOn()
+        {
+            BootAndBackTheTruckUnderTheTrailer();
+            Click("CoupleTrailerButton");
+            var trailerDirt = GameObject.Find(Trailer).GetComponent<MyVehicleDirtManager>();
+            trailerDirt.SetReqdDirtOpacity(0.5f);
+            GameObject.Find(Truck).GetComponent<MyVehicleDirtManager>().SetReqdDirtOpacity(0.5f);
+            MyGameManager.instance.AddRemoveCash(250);
+            Touch(Truck, "WashBay", "Enter");
+            Click("Wash Truck");
+            Click("Wash");
+            Assert.Equal(50, MyGameManager.instance.playerCash);
+
+            Host.Frames(160);
+            Assert.Equal(0f, trailerDirt.GetCurrDirtOpacity());
+            Assert.Equal(0f, GameObject.Find(Trailer + "/Body").GetComponent<MeshRenderer>().sharedMaterials[0].GetFloat("_FinishOpacity"));
+            Assert.Equal(0f, GameObject.Find(Truck).GetComponent<MyVehicleDirtManager>().GetCurrDirtOpacity());
+            Click("EngineButton");
+            Press("ThrottlePedal", true);
+            Host.Frames(30);
+            Assert.True(GameObject.Find(Trailer).GetComponent<VehicleController>().Speed > 1f);
+            Press("ThrottlePedal", false);
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void ADoubleSetsQuickJobStandsItsSecondTrailerBehindTheFirstFollowingTheTruckWithTheCargoUntilTheJobEnds()
+        {
+            BootAsNewPlayer("Ana");
+            int[] job = TakeAQuickJob(j => j[2] == 0 && j[5] == 2);
+            Transform first = Find("DoubleTrailer(Clone)"), second = Find("SecondTrailer");
+            Assert.Null(second.parent);
+            Assert.Equal(first.position - 14f * first.forward, second.position);
+
+            Touch("Driver", Truck + "(Clone)/DriverDoorZone", "Enter");
+            Click("DoorButton");
+            Touch(Truck + "(Clone)/FifthWheel", "DoubleTrailer(Clone)/KingPin", "Enter");
+            Click("CoupleTrailerButton");
+            Click("EngineButton");
+            Press("ThrottlePedal", true);
+            Host.Frames(60);
+            Assert.True(second.GetComponent<VehicleController>().Speed > 1f);
+            Assert.Equal(14f, Vector3.Distance(first.position, second.position), 0);
+            Press("ThrottlePedal", false);
+
+            Touch(Truck + "(Clone)", PointName(job[6]), "Enter");
+            Click("NormalParkingButton");
+            foreach (Transform cargo in new[] { first.Find("CargoHolder"), second.Find("CargoHolder") })
+                for (int i = 0; i < cargo.childCount; i++) Assert.Equal(i == job[8], cargo.GetChild(i).gameObject.activeSelf);
+
+            Click("Pause");
+            Click("CancelActiveJobButton");
+            Assert.False(Shown("SecondTrailer"));
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void ABoughtDoubleSetsJobShowsTheAttachmentInstalledOnItOnBothTrailers()
+        {
+            BootInGarage(70000);
+            Click("BuyVehiclesMenu");
+            ShowVolvos();
+            BuyTheShownVehicle();
+            Click("Trailers");
+            Click("Brenar");
+            Click("Next");
+            Click("Next");
+            BuyTheShownVehicle();
+            Back();
+            Click("AttachmentsMenuButton");
+            Click("Trailer Exterior");
+            Click("Lights Section");
+            Click("LED Strips");
+            Click("Buy Trailer Attachment");
+            Click("Install Trailer Attachment");
+
+            Boot();
+            Click("Jobs");
+            GameObject.Find("Canvas/SelectJobsMenu/TrailerJobsList/TrailerJobsTickets/NormalJobs").GetComponentInChildren<Button>().onClick.Invoke();
+            Click("TakeJobButton");
+            Assert.True(Shown("DoubleTrailer(Clone)/ExtAttachments/LEDstrips"));
+            Assert.True(Shown("SecondTrailer/ExtAttachments/LEDstrips"));
             Assert.Empty(Host.Errors);
         }
 
