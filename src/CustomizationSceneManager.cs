@@ -35,6 +35,8 @@ public class CustomizationSceneManager : MonoBehaviour
     private string[] vehicleSaveLoadNameInitials;
 
     private int skinMakerShopPrice;
+    [SerializeField]
+    private BuySkinMakerMsgMenu buySkinMakerMsgMenuScript;
 
     [Space(10)]
     [Header("Other Scene Items")]
@@ -794,6 +796,15 @@ public class CustomizationSceneManager : MonoBehaviour
     private void OpenActiveMenu(int NewMenuIndex)
     {
         myGameMangScript.PlayClick3AudClip();
+        // The paint shop (menu 2) unbought only offers its purchase, over the shop's buttons, which stay off until that
+        // message is closed.
+        if (NewMenuIndex == 2 && !myGameMangScript.playerRecordFile.purchasedSkinMaker)
+        {
+            ToggleShopMenuButtons(false);
+            buySkinMakerMsgMenuScript.gameObject.SetActive(true);
+            activeMenuIndex = NewMenuIndex;
+            return;
+        }
         // Only the new menu is activated. The menu that was active before keeps its state.
         activeMenu = allMenus[NewMenuIndex];
         if (!activeMenu.activeInHierarchy)
@@ -2231,6 +2242,13 @@ public class CustomizationSceneManager : MonoBehaviour
     {
         MyVehicleActiveAttachments currVehicleAttachsScript = currOnDisplayVehicle.GetComponentInChildren<MyVehicleActiveAttachments>();
         ChangeIntAttachSectionMat(1, currVehicleAttachsScript.truckDefaultSteerWheelMats[newMatIndex]);
+        SaveCurrOnDisplayVehicleAppliedColours();
+    }
+
+    //the colours and materials applied to the vehicle on display go into its file
+    public void SaveCurrOnDisplayVehicleAppliedColours()
+    {
+        SaveLoadSystem.SaveVehicleFile(currOnDisplayVehicle.GetComponentInChildren<MyVehicleActiveAttachments>().UpdateAllCurrAppliedColoursInRecord(currOnDisplayVehicleFile));
     }
 
     //shows this interior attachment of the section on the vehicle on display, in place of the others

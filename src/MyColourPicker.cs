@@ -246,7 +246,7 @@ public class MyColourPicker : MonoBehaviour
         objMatToChangeColour.SetFloat("_Glossiness", origColSmoothnessValue);
     }
 
-    //a charged colour asks first; then it is paid for, or refused when the cash is short
+    //a charged colour asks first; then it is paid for, or refused when the cash is short; an applied colour is kept in the vehicle's file
     private void CheckApplyNewColour()
     {
         if (needToChargeForColourApply)
@@ -269,6 +269,7 @@ public class MyColourPicker : MonoBehaviour
         }
 
         playerHasAppliedANewColour = true;
+        CustomizationSceneManager.instance.SaveCurrOnDisplayVehicleAppliedColours();
         SaveNewQuickColour();
         gameObject.SetActive(false);
     }

@@ -136,17 +136,8 @@ public class MyPartsMenuManager : MonoBehaviour
 
 	private void GetInstalledPartsIndexesOfAllSections()
 	{
+		// The vehicle on display has its parts from its file (MyVehicleActiveParts.NormalSetup).
 		VehicleStatus currVehicleFile = this.sceneManagerScript.currOnDisplayVehicleFile;
-		// A vehicle new to the shop comes with the first part of each section installed, unworn.
-		if (currVehicleFile.allPartsStatus == null)
-		{
-			currVehicleFile.allPartsStatus = this.allPartsPrices.Select(p => new int[p.Length]).ToArray();
-			currVehicleFile.allPartsCurrMilage = this.allPartsPrices.Select(p => new float[p.Length]).ToArray();
-			foreach (int[] sectionPartsStatus in currVehicleFile.allPartsStatus)
-			{
-				sectionPartsStatus[0] = 1;
-			}
-		}
 		this.allPartsStatus = currVehicleFile.allPartsStatus;
 		this.allPartsCurrMilage = currVehicleFile.allPartsCurrMilage;
 		this.installedPartIndexes = this.allPartsStatus.Select(p => System.Array.IndexOf(p, 1)).ToArray();

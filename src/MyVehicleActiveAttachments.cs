@@ -94,7 +94,7 @@ public class MyVehicleActiveAttachments: MonoBehaviour
 
 
     /// <summary>
-    /// shows on this vehicle what its record holds: its attachments, rims, colours and skin
+    /// shows on this vehicle what its record holds: its attachments, rims, colours, skin and parts
     /// (a new record gets its empty attachment tables here, sized to this vehicle)
     /// </summary>
     public void NormalSetup(VehicleStatus myVehicleFile)
@@ -129,6 +129,8 @@ public class MyVehicleActiveAttachments: MonoBehaviour
 
         EnableActiveAttachments(myVehicleFile.trucksExtAttachmentsStatus, myVehicleFile.trucksIntAttachmentsStatus, myVehicleFile.trailersExtAttachmentsStatus, myVehicleFile.rimsAttachmentsStatus);
         ApplyAllInstalledColoursToVehicle(myVehicleFile);
+        // its installed parts too, the tyres on the wheels found above
+        GetComponent<MyVehicleActiveParts>().NormalSetup(myVehicleFile, this);
     }
 
     public void SpecialSetup()
@@ -653,7 +655,7 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     /// it will update everything in vehicle file and make it ready to save to memory
     ///
     /// we need to update all the info in vehicle file
-    /// if we do this while deselecting a vehicle in vehicle menu, all what we have on our vehicle will be saved to file
+    /// we do this whenever a colour, material or attachment is applied, so all what we have on our vehicle will be saved to file
     /// </summary>
     public VehicleStatus UpdateAllCurrAppliedColoursInRecord(VehicleStatus newVehicleFile)
     {

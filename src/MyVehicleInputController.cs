@@ -1511,7 +1511,7 @@ public class MyVehicleInputController : MonoBehaviour
 
     /// <summary>
     /// Functions, lights, fuel, window and seat into the truck's file (the mileage is counted
-    /// into it as the truck goes).
+    /// into it as the truck goes, and what it drove since the last save onto its installed parts).
     /// </summary>
     public void SaveCurrVehiclesStatus()
     {
@@ -1522,6 +1522,7 @@ public class MyVehicleInputController : MonoBehaviour
         currTruckSavedRecordFile.driverSeatPos = currTruckVFScript.GetDriverSeatPos();
         currTruckSavedRecordFile.dirtOpacityValue = currTruckDirtMangScript.GetCurrDirtOpacity() * 100f;
         currTruckSavedRecordFile.connTrailerSaveLoadName = currTruckTrailerAttached ? currTrailerVProfScript.SaveLoadName : "";
+        currTruckAVPScript.AddDrivenMilageToInstalledParts(currTruckSavedRecordFile);
         SaveLoadSystem.SaveVehicleFile(currTruckSavedRecordFile);
     }
 

@@ -475,10 +475,9 @@ namespace Start
             wiring.Set("InteriorWindow.FullClosePos", (c, f) => 0.4f);
             wiring.Set("InteriorWindow.AxisToMove", (c, f) => 1);
 
-            // The installed engine and horn with their clips; the engine brake's pitch; the horn and the exhaust's crackle.
-            Transform parts = Obj("Parts", truck.transform).transform;
-            Obj("Engine", parts, "MyEngine").GetComponent<MyEngine>().engineBrakeClip = new AudioClip { name = "EngineBrakeClip" };
-            Obj("Horn", parts, "MyHorn").GetComponent<MyHorn>().hornClip = new AudioClip { name = "HornClip" };
+            // The engine and horn of its parts with their clips; the engine brake's pitch; the horn and the exhaust's crackle.
+            truck.GetComponentInChildren<MyEngine>(true).engineBrakeClip = new AudioClip { name = "EngineBrakeClip" };
+            truck.GetComponentInChildren<MyHorn>(true).hornClip = new AudioClip { name = "HornClip" };
             var engineBrake = (PELLANOR.VehiclePhysics2.Sound.SoundComponents.EngineBrakeComponent)vc.soundComponents.Find(s => s is PELLANOR.VehiclePhysics2.Sound.SoundComponents.EngineBrakeComponent);
             engineBrake.basePitch = 0.8f;
             engineBrake.pitchRange = 1.2f;
@@ -1316,7 +1315,7 @@ namespace Start
             string[] colourNames = paintColours.Select(p => p.name).ToArray();
 
             // The paint menu: its tabs and their panels, the mirror and camera buttons, save, clear, import and export.
-            Transform paintMenu = menus[4].transform;
+            Transform paintMenu = menus[2].transform;
             paintMenu.gameObject.AddComponent<SkinMakerMenu>();
             string[] tabs = { "Colours", "Patterns", "Decals", "Texts", "Gallery" };
             Button[] tabButtons = Buttons(paintMenu, "Tabs", tabs);
@@ -1525,6 +1524,15 @@ namespace Start
             GameObject tyres = Obj("Tyres", wheels);
             Painted(tyres, "TyreRubber");
             vehicle.AddComponent<TyreSizeChanger>().playerAttachmentSections = new[] { Section(tyres) };
+            // Its parts, a section a kind as the parts shop sells them, which MyVehicleActiveParts shows as its file installs them.
+            if (vehicle.GetComponent<MyVehicleActiveParts>() == null) vehicle.AddComponent<MyVehicleActiveParts>();
+            Transform parts = Obj("Parts", root).transform;
+            foreach (var kind in partKinds)
+            {
+                Transform section = Obj(kind.section, parts).transform;
+                foreach (string part in kind.parts)
+                    if (Obj(part.Replace(" ", ""), section, kind.script).GetComponent<MyVehiclePart>() is MyTyres tyre) tyre.thisTyreTexture = new Texture2D(2, 2) { name = part.Replace(" ", "") };
+            }
 
             // A truck's exterior sections hold categories, one attachment of a category on at a time; a trailer's hold the attachments.
             var ext = vehicle.AddComponent<MyExtTrailerAttachments>();
@@ -1614,7 +1622,8 @@ namespace Start
                 {
                     var part = (MyVehiclePart)ButtonWithLabel(menu.transform, kind.parts[i].Replace(" ", "") + "Button", kind.parts[i]).gameObject.AddComponent(SceneWiring.GameAssembly.GetType(kind.script));
                     part.Price = 2000 + 4000 * i;
-                    part.TotalLifeSpan = 100000f;
+                    // km: a part shows its wear after a short drive here
+                    part.TotalLifeSpan = 20f;
                     if (part is MyTyres tyre) tyre.thisTyreTexture = new Texture2D(2, 2) { name = kind.parts[i].Replace(" ", "") };
                     if (part is MyHorn horn) horn.hornClip = (AudioClip)SceneWiring.Placeholder(typeof(AudioClip), null, kind.parts[i].Replace(" ", ""));
                 }
@@ -2062,7 +2071,7 @@ namespace Start
 
             // A customization of a damaged body is rejected: the popup repairs the body in the parts shop, or closes.
             GameObject rejectCustomization = Popup("RejectCustomizationMenu", canvas.transform, "The body is damaged: repair it before painting it.");
-            Shows(menus[4].transform, "PaintBodyButton", "Paint the Body", rejectCustomization, true);
+            Shows(menus[2].transform, "PaintBodyButton", "Paint the Body", rejectCustomization, true);
             Button repairBody = ButtonWithLabel(rejectCustomization.transform, "RepairBodyButton", "Repair Body"), closeReject = ButtonWithLabel(rejectCustomization.transform, "CloseRejectButton", "Close");
             // As the scene's OnClick list holds it, the repair first opens the parts menu that holds the parts shop.
             repairBody.onClick.AddListener(() => mainMenu.transform.Find("PartsMenuButton").GetComponent<Button>().onClick.Invoke());
@@ -2222,8 +2231,9 @@ namespace Start
         static readonly string[] categoryTexts = { "Jobs for your trailers", "Jobs for your trucks", "Quick jobs with the game's vehicles" };
         static readonly string[] tutorialSlideTexts = { "Welcome, driver! What is your name?", "Drive with the wheel and the pedals.", "Deliver the cargo to earn cash and XP." };
 
-        // The garage's menus by their index in CustomizationSceneManager.allMenus, and the scripts on them.
-        static readonly string[] garageMenuNames = { "OwnedVehiclesMenu", "BuyVehiclesMenu", "TrailersMenu", "PartsMenu", "PaintMenu", "AttachmentsMenu", "JobsMenu", "BuyAssettsMenu", "ReportMenu" };
+        // The garage's menus by their index in CustomizationSceneManager.allMenus, and the scripts on them; the paint menu is 2,
+        // the menu whose closed purchase popup (BuySkinMakerMsgMenu) gives the main menu's buttons back.
+        static readonly string[] garageMenuNames = { "OwnedVehiclesMenu", "BuyVehiclesMenu", "PaintMenu", "PartsMenu", "TrailersMenu", "AttachmentsMenu", "JobsMenu", "BuyAssettsMenu", "ReportMenu" };
         static readonly System.Collections.Generic.Dictionary<string, string[]> garageMenuScripts = new System.Collections.Generic.Dictionary<string, string[]>
         {
             { "BuyVehiclesMenu", new[] { "MyBuyVehiclesMenu" } }, { "BuyAssettsMenu", new[] { "BuyAssettsMenu" } },

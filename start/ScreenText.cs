@@ -44,7 +44,7 @@ namespace Start
 
         /// <summary>How the world looks: with no name the sky (fog, sun, reflections, shadow distance); else the object of
         /// that name (or path from its root), shown or hidden, where it stands, how it is turned and scaled, how fast its body
-        /// goes, and what its particles, light, renderer, materials (their textures and the dirt on them), sound, camera and line do.</summary>
+        /// goes, and what its particles, light, renderer, materials (their colours, textures and the dirt on them), sound, camera and line do.</summary>
         public static string Look(string name)
         {
             if (name.Length == 0)
@@ -60,7 +60,7 @@ namespace Start
             var light = g.GetComponent<Light>();
             if (light != null) sb.Append(", light " + (light.enabled ? light.intensity.ToString("0.00") : "off"));
             var renderer = g.GetComponent<Renderer>();
-            if (renderer != null) sb.Append(", materials " + string.Join(" ", renderer.sharedMaterials.Select(m => m == null ? "none" : m.name + (m.mainTexture != null ? (" (texture " + m.mainTexture.name).TrimEnd() + " " + m.mainTexture.width + "x" + m.mainTexture.height + ")" : "") + (m.GetFloat("_FinishOpacity") > 0f ? " (dirt " + (m.GetFloat("_FinishOpacity") * 100f).ToString("0.00") + "%)" : ""))));
+            if (renderer != null) sb.Append(", materials " + string.Join(" ", renderer.sharedMaterials.Select(m => m == null ? "none" : m.name + (m.color != Color.white ? " (colour " + Hex(m.color) + ")" : "") + (m.mainTexture != null ? (" (texture " + m.mainTexture.name).TrimEnd() + " " + m.mainTexture.width + "x" + m.mainTexture.height + ")" : "") + (m.GetFloat("_FinishOpacity") > 0f ? " (dirt " + (m.GetFloat("_FinishOpacity") * 100f).ToString("0.00") + "%)" : ""))));
             if (renderer != null) sb.Append(", renderer " + (renderer.enabled ? "on" : "off"));
             var sound = g.GetComponent<AudioSource>();
             if (sound != null) sb.Append(", sound " + (sound.isPlaying && sound.enabled ? "playing" + (sound.clip != null ? " " + sound.clip.name : "") : "off"));
@@ -73,6 +73,8 @@ namespace Start
             if (line != null) sb.Append(", line " + line.startWidth + " wide:" + string.Concat(Enumerable.Range(0, line.positionCount).Select(i => " " + line.GetPosition(i))));
             return sb.AppendLine().ToString();
         }
+
+        static string Hex(Color32 c) { return "#" + c.r.ToString("X2") + c.g.ToString("X2") + c.b.ToString("X2"); }
 
         /// <summary>One line for an object that shows something, else null.</summary>
         public static string Describe(Transform t)

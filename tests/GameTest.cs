@@ -58,6 +58,13 @@ namespace Tests
             Host.Frames(Start.Program.FramesAfterInput);
         }
 
+        /// <summary>One finger on the screen at X, Y pixels for a frame.</summary>
+        protected static void Tap(float x, float y)
+        {
+            Start.Program.Tap(x, y);
+            Host.Frames(Start.Program.FramesAfterInput);
+        }
+
         /// <summary>The phone's back key.</summary>
         protected static void Back()
         {
@@ -90,6 +97,14 @@ namespace Tests
             MyGameManager.instance.SavePlayerCashAndFile();
             Click("Pause");
             Click("Garage");
+        }
+
+        /// <summary>Buys the paint shop ($25000) from the garage's main menu and closes its message.</summary>
+        protected static void BuyThePaintShop()
+        {
+            Click("Paint Shop");
+            Click("Buy Paint Shop");
+            Click("ClosePaintShopButton");
         }
 
         /// <summary>The Volvos of an open vehicles menu.</summary>

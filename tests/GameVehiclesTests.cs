@@ -8,19 +8,14 @@ namespace Tests
         [Fact]
         public void ATruckPaintedAndFittedOutInTheGarageIsTheLevelsTruckAndShowsItsLooksThere()
         {
-            Boot();
-            MyGameManager.instance.AddRemoveCash(50000);
-            MyGameManager.instance.playerRecordFile.purchasedSkinMaker = true;
-            MyGameManager.instance.SavePlayerCashAndFile();
-            Click("Pause");
-            Click("Garage");
+            BootInGarage(75000);
+            BuyThePaintShop();
             Click("BuyVehiclesMenu");
             ShowVolvos();
             BuyTheShownVehicle();
             Click("PaintMenu");
             Click("Red");
-            Start.Program.Tap(960, 540);
-            Host.Frames(Start.Program.FramesAfterInput);
+            Tap(960, 540);
             Click("Save Skin");
             Click("AttachmentsMenuButton");
             Click("Wheels");

@@ -146,6 +146,31 @@ namespace Tests
         }
 
         [Fact]
+        public void ThePaintShopUnboughtOnlyOffersItsPurchaseAndBoughtItPaints()
+        {
+            BootInGarage(65000);
+            Click("BuyVehiclesMenuButton");
+            ShowVolvos();
+            BuyTheShownVehicle();
+            Click("PaintMenuButton");
+            Assert.True(Shown("Canvas/BuySkinMakerMsgMenu"));
+            Assert.False(Shown("Canvas/PaintMenu"));
+            Assert.False(Interactable("Canvas/MainMenu/OwnedVehiclesMenuButton"));
+            Click("ClosePaintShopButton");
+            Assert.True(Interactable("Canvas/MainMenu/OwnedVehiclesMenuButton"));
+
+            Click("PaintMenuButton");
+            Click("Buy Paint Shop");
+            Click("ClosePaintShopButton");
+            Click("PaintMenuButton");
+            Click("Red");
+            Tap(960, 540);
+            Click("Save Skin");
+            Assert.NotNull(SaveLoadSystem.LoadVehicleFile("tT380").playerMadeBodySkinTexture);
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
         public void FreeModeLoadsTheOwnedGaragesSceneOrTheGarageThePlayerPicks()
         {
             BootInGarage(0);
@@ -166,7 +191,8 @@ namespace Tests
         [Fact]
         public void TheRejectedCustomizationRepairsTheBodyInThePartsShopOrCloses()
         {
-            BootInGarage(0);
+            BootInGarage(25000);
+            BuyThePaintShop();
             Click("BuyVehiclesMenuButton");
             ShowVolvos();
             Click("PaintMenuButton");

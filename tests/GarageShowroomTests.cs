@@ -22,8 +22,9 @@ namespace Tests
             Assert.Equal(30, GameObject.Find("Canvas/MainMenu/ProfilePanel/ProfilePhoto").GetComponent<RawImage>().texture.height);
             Assert.Equal("4", TextOf("Canvas/MainMenu/ProfilePanel/CurrXPLevelText"));
             Assert.Equal("40%", TextOf("Canvas/MainMenu/ProfilePanel/CurrProgressInTargetXPLevelText"));
-            // The assets shop (another job's) is left out: its tabs have no target graphic yet.
-            foreach (string menu in new[] { "OwnedVehiclesMenu", "BuyVehiclesMenu", "TrailersMenu", "PartsMenu", "PaintMenu", "AttachmentsMenu", "JobsMenu", "ReportMenu" })
+            // The assets shop (another job's) is left out: its tabs have no target graphic yet; so is the paint menu, which
+            // opens once the paint shop is bought.
+            foreach (string menu in new[] { "OwnedVehiclesMenu", "BuyVehiclesMenu", "TrailersMenu", "PartsMenu", "AttachmentsMenu", "JobsMenu", "ReportMenu" })
             {
                 Click(menu + "Button");
                 Assert.True(Shown("Canvas/" + menu));

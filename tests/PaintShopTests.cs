@@ -13,13 +13,9 @@ namespace Tests
         /// <summary>A player who has bought the paint shop and a Volvo, with this cash left, in the paint menu; nothing picked from the gallery yet.</summary>
         void OpenThePaintShop(int cashLeft = 10000)
         {
-            Boot();
-            MyGameManager.instance.AddRemoveCash(40000 + cashLeft);
-            MyGameManager.instance.playerRecordFile.purchasedSkinMaker = true;
-            MyGameManager.instance.SavePlayerCashAndFile();
             GalImgPaintWorks.imageToSave = null;
-            Click("Pause");
-            Click("Garage");
+            BootInGarage(65000 + cashLeft);
+            BuyThePaintShop();
             Click("BuyVehiclesMenu");
             ShowVolvos();
             BuyTheShownVehicle();
@@ -30,12 +26,6 @@ namespace Tests
 
         /// <summary>The skin's colour under this point of the screen.</summary>
         static Color32 At(float x, float y) { return Skin.GetPixel((int)(x * 256 / 1920), (int)(y * 256 / 1080)); }
-
-        static void Tap(float x, float y)
-        {
-            Start.Program.Tap(x, y);
-            Host.Frames(Start.Program.FramesAfterInput);
-        }
 
         static void Slide(string name, float value)
         {

@@ -45,7 +45,7 @@ namespace Tests
             // Driving wears the engine out by half.
             VehicleStatus file = SaveLoadSystem.LoadVehicleFile("tT380");
             Assert.Equal(new[] { -1, 1 }, file.allPartsStatus[0]);
-            file.allPartsCurrMilage[0][1] = 50000f;
+            file.allPartsCurrMilage[0][1] = 10f;
             SaveLoadSystem.SaveVehicleFile(file);
 
             RestartInTheGarage();
@@ -64,6 +64,75 @@ namespace Tests
             Click("Back to Parts");
             Click("Damage Report");
             Assert.Equal("100%", TextOf("Canvas/VehicleDamageReport/EngineCondition/Text"));
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void PaidColoursAndInstalledTyresAreOnTheTruckAfterARestartInTheGarageAndOnTheLevel()
+        {
+            BuyAVehicleInTheGarage(50000);
+            Click("AttachmentsMenuButton");
+            Click("Wheels");
+            Click("Rims");
+            Click("Rim Colour");
+            Tap(1150, 540);
+            Click("Apply Colour");
+            Click("Pay");
+            Click("ExitMyRimsAttachsMenuManager");
+            Click("Exterior");
+            Click("Body Colour");
+            Tap(1000, 600);
+            Click("Apply Colour");
+            Click("Pay");
+            Back();
+            Click("PartsMenuButton");
+            Click("Parts Shop");
+            Click("Tyres");
+            Click("Offroad Tyres");
+            Click("Buy Part");
+            Click("Install Part");
+            Assert.Equal(0, MyGameManager.instance.playerCash);
+            Color rim = GameObject.Find("tT380(Clone)/Wheels/Steelrims").GetComponent<Renderer>().sharedMaterial.color;
+            Color body = GameObject.Find("tT380(Clone)/Body").GetComponent<Renderer>().sharedMaterial.color;
+            Assert.NotEqual(Color.white, rim);
+            Assert.NotEqual(Color.white, body);
+
+            // The garage's first Volvo is the level's truck too.
+            foreach (string truck in new[] { "tT380(Clone)", Truck })
+            {
+                if (truck == Truck) BootAndEnterTheTruck(); else RestartInTheGarage();
+                Assert.Equal(rim, GameObject.Find(truck + "/Wheels/Steelrims").GetComponent<Renderer>().sharedMaterial.color);
+                Assert.Equal(body, GameObject.Find(truck + "/Body").GetComponent<Renderer>().sharedMaterial.color);
+                Assert.Equal("OffroadTyres", GameObject.Find(truck + "/Wheels/Tyres").GetComponent<Renderer>().material.mainTexture.name);
+            }
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void ADriveWearsTheTrucksInstalledPartsSoTheReportShowsThemWornAndARepairCosts()
+        {
+            BuyAVehicleInTheGarage(41000);
+            BootAndEnterTheTruck();
+            Click("Engine");
+            Press("ThrottlePedal", 1000);
+            Press("BrakePedal", 400);
+            Click("DoorButton");
+
+            Click("Pause");
+            Click("Garage");
+            Click("OwnedVehiclesMenu");
+            Click("OwnedVehicle0");
+            Back();
+            Click("PartsMenuButton");
+            Click("Parts Shop");
+            Click("Damage Report");
+            Assert.Equal("98%", TextOf("Canvas/VehicleDamageReport/EngineCondition/Text"));
+            Click("Close Report");
+            Click("Engine");
+            Click("Repair");
+            Click("Confirm Repair");
+            Assert.Equal(1000 - 46, MyGameManager.instance.playerCash);
+            Assert.Equal("100%", TextOf("Canvas/PartsMenu/MyPartsMenuManager/AllPartsMenus/PartCondition/PartConditionText"));
             Assert.Empty(Host.Errors);
         }
 
