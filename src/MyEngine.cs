@@ -1,7 +1,11 @@
 using UnityEngine;
 
-public class MyEngine : MyVehiclePart
+public class MyEngine : MonoBehaviour
 {
+    public int Price;
+
+    public float TotalLifeSpan;
+
     /// <summary>
     /// Header only groups fields in the inspector, so defaultMaxPower sits under this heading
     /// although it is not a clip.

@@ -1,8 +1,12 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class MyGearBox : MyVehiclePart
+public class MyGearBox : MonoBehaviour
 {
+    public int Price;
+
+    public float TotalLifeSpan;
+
     public float finalGearRatio;
 
     /// <summary>

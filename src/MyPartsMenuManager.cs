@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -140,10 +139,19 @@ public class MyPartsMenuManager : MonoBehaviour
 		VehicleStatus currVehicleFile = this.sceneManagerScript.currOnDisplayVehicleFile;
 		this.allPartsStatus = currVehicleFile.allPartsStatus;
 		this.allPartsCurrMilage = currVehicleFile.allPartsCurrMilage;
-		this.installedPartIndexes = this.allPartsStatus.Select(p => System.Array.IndexOf(p, 1)).ToArray();
+		this.installedPartIndexes = new int[this.allPartsStatus.Length];
+		for (int i = 0; i < this.allPartsStatus.Length; i++)
+		{
+			this.installedPartIndexes[i] = System.Array.IndexOf(this.allPartsStatus[i], 1);
+		}
 		this.onDisplayPartIndexes = (int[])this.installedPartIndexes.Clone();
 		// The damage report reads the condition of the installed parts from the vehicle's profile.
-		this.sceneManagerScript.GetCurrOnDisplayVehicleProfileScript().vehiclePartsMilageLeftAtStartPercent = Enumerable.Range(0, this.allPartsMenus.Length).Select(i => this.GetPartMilageLeftPercent(i, this.installedPartIndexes[i])).ToArray();
+		float[] milageLeftPercent = new float[this.allPartsMenus.Length];
+		for (int i = 0; i < this.allPartsMenus.Length; i++)
+		{
+			milageLeftPercent[i] = this.GetPartMilageLeftPercent(i, this.installedPartIndexes[i]);
+		}
+		this.sceneManagerScript.GetCurrOnDisplayVehicleProfileScript().vehiclePartsMilageLeftAtStartPercent = milageLeftPercent;
 	}
 
 	private void CheckVehicleAndEnabDisabSections()
@@ -195,18 +203,59 @@ public class MyPartsMenuManager : MonoBehaviour
 		this.allPartsMaxMilage = new float[totalSections][];
 		for (int i = 0; i < totalSections; i++)
 		{
-			MyVehiclePart[] sectionParts = this.allPartsMenus[i].GetComponentsInChildren<MyVehiclePart>(true);
-			this.allPartsButts[i] = sectionParts.Select(p => p.GetComponent<Button>()).ToArray();
-			this.allPartsPrices[i] = sectionParts.Select(p => p.Price).ToArray();
-			this.allPartsMaxMilage[i] = sectionParts.Select(p => p.TotalLifeSpan).ToArray();
-			if (sectionParts[0] is MyHorn)
+			Button[] sectionButts = this.allPartsMenus[i].GetComponentsInChildren<Button>(true);
+			this.allPartsButts[i] = sectionButts;
+			this.allPartsPrices[i] = new int[sectionButts.Length];
+			this.allPartsMaxMilage[i] = new float[sectionButts.Length];
+			if (sectionButts[0].GetComponent<MyHorn>() != null)
 			{
 				this.hornSectionIndex = i;
-				this.allhornClips = sectionParts.Select(p => ((MyHorn)p).hornClip).ToArray();
+				this.allhornClips = new AudioClip[sectionButts.Length];
 			}
-			else if (sectionParts[0] is MyTyres)
+			else if (sectionButts[0].GetComponent<MyTyres>() != null)
 			{
-				this.allTyresTextures = sectionParts.Select(p => ((MyTyres)p).thisTyreTexture).ToArray();
+				this.allTyresTextures = new Texture[sectionButts.Length];
+			}
+			for (int j = 0; j < sectionButts.Length; j++)
+			{
+				GameObject part = sectionButts[j].gameObject;
+				if (part.GetComponent<MyEngine>() != null)
+				{
+					this.allPartsPrices[i][j] = part.GetComponent<MyEngine>().Price;
+					this.allPartsMaxMilage[i][j] = part.GetComponent<MyEngine>().TotalLifeSpan;
+				}
+				else if (part.GetComponent<MyGearBox>() != null)
+				{
+					this.allPartsPrices[i][j] = part.GetComponent<MyGearBox>().Price;
+					this.allPartsMaxMilage[i][j] = part.GetComponent<MyGearBox>().TotalLifeSpan;
+				}
+				else if (part.GetComponent<MyTurboSystem>() != null)
+				{
+					this.allPartsPrices[i][j] = part.GetComponent<MyTurboSystem>().Price;
+					this.allPartsMaxMilage[i][j] = part.GetComponent<MyTurboSystem>().TotalLifeSpan;
+				}
+				else if (part.GetComponent<MyBattery>() != null)
+				{
+					this.allPartsPrices[i][j] = part.GetComponent<MyBattery>().Price;
+					this.allPartsMaxMilage[i][j] = part.GetComponent<MyBattery>().TotalLifeSpan;
+				}
+				else if (part.GetComponent<MyBrakes>() != null)
+				{
+					this.allPartsPrices[i][j] = part.GetComponent<MyBrakes>().Price;
+					this.allPartsMaxMilage[i][j] = part.GetComponent<MyBrakes>().TotalLifeSpan;
+				}
+				else if (part.GetComponent<MyTyres>() != null)
+				{
+					this.allPartsPrices[i][j] = part.GetComponent<MyTyres>().Price;
+					this.allPartsMaxMilage[i][j] = part.GetComponent<MyTyres>().TotalLifeSpan;
+					this.allTyresTextures[j] = part.GetComponent<MyTyres>().thisTyreTexture;
+				}
+				else if (part.GetComponent<MyHorn>() != null)
+				{
+					this.allPartsPrices[i][j] = part.GetComponent<MyHorn>().Price;
+					this.allPartsMaxMilage[i][j] = part.GetComponent<MyHorn>().TotalLifeSpan;
+					this.allhornClips[j] = part.GetComponent<MyHorn>().hornClip;
+				}
 			}
 		}
 	}

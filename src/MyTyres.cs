@@ -1,7 +1,11 @@
 using UnityEngine;
 
-public class MyTyres : MyVehiclePart
+public class MyTyres : MonoBehaviour
 {
+    public int Price;
+
+    public float TotalLifeSpan;
+
     /// <summary>
     /// Unity serializes a reference to the texture asset, not its pixels.
     /// </summary>

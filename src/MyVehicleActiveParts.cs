@@ -9,7 +9,7 @@ public class MyVehicleActiveParts : MonoBehaviour
     /// Filled at runtime from the vehicle's parts object: one child a section of parts, in the parts shop's order,
     /// with its parts under it. Unity does not serialize a nested array.
     /// </summary>
-    [HideInInspector] public MyVehiclePart[][] allParts; // [partsection][part], the installed one of each section is shown
+    [HideInInspector] public GameObject[][] allParts; // [partsection][part], the installed one of each section is shown
     private float dashDisplayMilageAtLastSave; // the vehicle's mileage when its parts last took what it drove
 
     /// <summary>
@@ -19,10 +19,15 @@ public class MyVehicleActiveParts : MonoBehaviour
     public void NormalSetup(VehicleStatus myVehicleFile, MyVehicleActiveAttachments myAttachmentsScript)
     {
         Transform allPartsParent = transform.Find("Parts");
-        allParts = new MyVehiclePart[allPartsParent.childCount][];
+        allParts = new GameObject[allPartsParent.childCount][];
         for (int i = 0; i < allParts.Length; i++)
         {
-            allParts[i] = allPartsParent.GetChild(i).GetComponentsInChildren<MyVehiclePart>(true);
+            Transform partsSection = allPartsParent.GetChild(i);
+            allParts[i] = new GameObject[partsSection.childCount];
+            for (int j = 0; j < partsSection.childCount; j++)
+            {
+                allParts[i][j] = partsSection.GetChild(j).gameObject;
+            }
         }
 
         if (myVehicleFile.allPartsStatus == null)
@@ -42,10 +47,10 @@ public class MyVehicleActiveParts : MonoBehaviour
             for (int j = 0; j < allParts[i].Length; j++)
             {
                 bool partIsInstalled = myVehicleFile.allPartsStatus[i][j] == 1;
-                allParts[i][j].gameObject.SetActive(partIsInstalled);
-                if (partIsInstalled && allParts[i][j] is MyTyres)
+                allParts[i][j].SetActive(partIsInstalled);
+                if (partIsInstalled && allParts[i][j].GetComponent<MyTyres>() != null)
                 {
-                    myAttachmentsScript.ChangeTyres(((MyTyres)allParts[i][j]).thisTyreTexture);
+                    myAttachmentsScript.ChangeTyres(allParts[i][j].GetComponent<MyTyres>().thisTyreTexture);
                 }
             }
         }

@@ -1568,7 +1568,10 @@ namespace Start
             {
                 Transform section = Obj(kind.section, parts).transform;
                 foreach (string part in kind.parts)
-                    if (Obj(part.Replace(" ", ""), section, kind.script).GetComponent<MyVehiclePart>() is MyTyres tyre) tyre.thisTyreTexture = new Texture2D(2, 2) { name = part.Replace(" ", "") };
+                {
+                    MyTyres tyre = Obj(part.Replace(" ", ""), section, kind.script).GetComponent<MyTyres>();
+                    if (tyre != null) tyre.thisTyreTexture = new Texture2D(2, 2) { name = part.Replace(" ", "") };
+                }
             }
 
             // A truck's exterior sections hold categories, one attachment of a category on at a time; a trailer's hold the attachments.
@@ -1658,10 +1661,10 @@ namespace Start
                 GameObject menu = Panel(partsMenusParent.transform, kind.section + "Parts", false);
                 for (int i = 0; i < kind.parts.Length; i++)
                 {
-                    var part = (MyVehiclePart)ButtonWithLabel(menu.transform, kind.parts[i].Replace(" ", "") + "Button", kind.parts[i]).gameObject.AddComponent(SceneWiring.GameAssembly.GetType(kind.script));
-                    part.Price = 2000 + 4000 * i;
+                    Component part = ButtonWithLabel(menu.transform, kind.parts[i].Replace(" ", "") + "Button", kind.parts[i]).gameObject.AddComponent(SceneWiring.GameAssembly.GetType(kind.script));
+                    part.GetType().GetField("Price").SetValue(part, 2000 + 4000 * i);
                     // km: a part shows its wear after a short drive here
-                    part.TotalLifeSpan = 20f;
+                    part.GetType().GetField("TotalLifeSpan").SetValue(part, 20f);
                     if (part is MyTyres tyre) tyre.thisTyreTexture = new Texture2D(2, 2) { name = kind.parts[i].Replace(" ", "") };
                     if (part is MyHorn horn) horn.hornClip = (AudioClip)SceneWiring.Placeholder(typeof(AudioClip), null, kind.parts[i].Replace(" ", ""));
                 }
