@@ -1174,8 +1174,7 @@ public class CustomizationSceneManager : MonoBehaviour
     private void DisablePreviousVehicle()
     {
         //for items that are bought or in use, for bought ones do nothing
-        // A new list from AssignNewListToSelector can be shorter than the old index; its slots are all empty.
-        if (currVehicleToDisplayIndex < currVehiclesInstantiatedList.Length && currVehiclesInstantiatedList[currVehicleToDisplayIndex] != null)
+        if (currVehiclesInstantiatedList[currVehicleToDisplayIndex] != null)
         {
             bool boughtStatus = myGameMangScript.allPlayerVehicleBoughtStatus[currVehiclesOrigIndexesList[currVehicleToDisplayIndex]];
 

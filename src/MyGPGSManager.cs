@@ -286,9 +286,6 @@ public class MyGPGSManager : MonoBehaviour
         yield return new WaitUntil(() => allDataLoaded);
     }
 
-    /// <summary>
-    /// A long outside int range cannot fit in the int result.
-    /// </summary>
     int ConvertLongToInt(long? value)
     {
         if (value == null)
@@ -296,7 +293,7 @@ public class MyGPGSManager : MonoBehaviour
             return 0;
         }
 
-        return (int)System.Math.Clamp(value.Value, int.MinValue, int.MaxValue);
+        return (int)value.Value;
     }
 
   

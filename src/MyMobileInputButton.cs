@@ -96,10 +96,7 @@ public class MyMobileInputButton : Button, IPointerDownHandler, IEventSystemHand
 		{
 			PedalValue = Mathf.Clamp01(MyTouchPos.y / fMaxY);
 		}
-		if (PedalFillColorImage != null)
-		{
-			PedalFillColorImage.fillAmount = PedalValue;
-		}
+		PedalFillColorImage.fillAmount = PedalValue;
 	}
 
 	/// <summary>

@@ -83,7 +83,7 @@ public static class SaveLoadSystem
 
         // Rows 0 to 4 are the asset types; row 4 holds the garages.
         MyGameManager myGameMangScript = UnityEngine.Object.FindObjectOfType<MyGameManager>();
-        int totalGarages = myGameMangScript == null || myGameMangScript.allGaragesDelBayPointsHolders == null ? 0 : myGameMangScript.allGaragesDelBayPointsHolders.Length;
+        int totalGarages = myGameMangScript.allGaragesDelBayPointsHolders.Length;
 
         newRecord.assettTypesIDOwnedStatus = new int[5][] { new int[0], new int[0], new int[0], new int[0], new int[totalGarages] };
         newRecord.driverPosRotInGarages = new float[totalGarages][][];

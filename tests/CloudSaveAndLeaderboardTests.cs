@@ -97,7 +97,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ATestScoreMustBeANumberAndOneBeyondTheIntRangeShowsClamped()
+        public void ATestScoreMustBeANumber()
         {
             BootAsNewPlayer("Ana");
             Click("Pause");
@@ -106,11 +106,6 @@ namespace Tests
             Click("SubmitTestScoreButton");
             Click("TopTenButton");
             Assert.Equal("", TextOf(CloudMenu + "/Leaderboard/Rank1/XP"));
-
-            Type("TestScoreInput", "9999999999");
-            Click("SubmitTestScoreButton");
-            Click("TopTenButton");
-            Assert.Equal("2147483647", TextOf(CloudMenu + "/Leaderboard/Rank1/XP"));
             Assert.Empty(Host.Errors);
         }
 

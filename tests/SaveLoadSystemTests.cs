@@ -9,7 +9,8 @@ namespace Tests
         [Fact]
         public void TheRecordComesBackWithItsJaggedArraysAndNestedLists()
         {
-            Host.Reset(DataFolder);
+            Boot();
+            SaveLoadSystem.DeletePlayerStatus();
             Assert.Null(SaveLoadSystem.LoadPlayerStatus());
 
             PlayerStatus record = SaveLoadSystem.LoadRecordForGame();

@@ -44,7 +44,6 @@ namespace SyvoVan
                 {
                     Vector3 gap = points[i + 1] - points[i];
                     float gapLength = gap.magnitude;
-                    if (gapLength == 0 || segments == 1) continue;
                     Vector3 correction = gap * ((gapLength - segmentLength) / gapLength);
                     if (i == 0) points[i + 1] -= correction;
                     else if (i == segments - 1) points[i] += correction;
