@@ -32,8 +32,7 @@ namespace GooglePlayGames
             var all = Scores(leaderboardId);
             callback?.Invoke(new LeaderboardScoreData
             {
-                Id = leaderboardId, Valid = IsAuthenticated(), ApproximateCount = (ulong)all.Length,
-                PlayerScore = all.FirstOrDefault(s => s.userID == localUser.id), Scores = all.Take(rowCount).ToArray<IScore>()
+                Valid = IsAuthenticated(), Scores = all.Take(rowCount).ToArray<IScore>()
             });
         }
     }
@@ -49,10 +48,7 @@ namespace GooglePlayGames.BasicApi
 
     public class LeaderboardScoreData
     {
-        public string Id { get; internal set; }
         public bool Valid { get; internal set; }
-        public ulong ApproximateCount { get; internal set; }
-        public IScore PlayerScore { get; internal set; }
         public IScore[] Scores { get; internal set; }
     }
 }
@@ -66,21 +62,13 @@ namespace GooglePlayGames.BasicApi.SavedGame
     {
         bool IsOpen { get; }
         string Filename { get; }
-        string Description { get; }
-        TimeSpan TotalTimePlayed { get; }
-        DateTime LastModifiedTimestamp { get; }
     }
 
     public struct SavedGameMetadataUpdate
     {
-        public string UpdatedDescription { get; private set; }
-        public TimeSpan? UpdatedPlayedTime { get; private set; }
-
         public class Builder
         {
-            string description;
-            TimeSpan? playedTime;
-            public SavedGameMetadataUpdate Build() { return new SavedGameMetadataUpdate { UpdatedDescription = description, UpdatedPlayedTime = playedTime }; }
+            public SavedGameMetadataUpdate Build() { return new SavedGameMetadataUpdate(); }
         }
     }
 
@@ -95,9 +83,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
     {
         public bool IsOpen { get; set; }
         public string Filename { get; set; }
-        public string Description { get; set; }
-        public TimeSpan TotalTimePlayed { get; set; }
-        public DateTime LastModifiedTimestamp { get; set; }
     }
 
     /// <summary>Each saved game is a file; the player must be signed in; a new game reads as empty.</summary>
@@ -116,8 +101,7 @@ namespace GooglePlayGames.BasicApi.SavedGame
         {
             if (!SignedIn) { callback(SavedGameRequestStatus.AuthenticationError, null); return; }
             if (string.IsNullOrEmpty(filename)) { callback(SavedGameRequestStatus.BadInputError, null); return; }
-            string file = PathOf(filename);
-            callback(SavedGameRequestStatus.Success, new SavedGameMetadata { IsOpen = true, Filename = filename, LastModifiedTimestamp = File.Exists(file) ? File.GetLastWriteTime(file) : DateTime.Now });
+            callback(SavedGameRequestStatus.Success, new SavedGameMetadata { IsOpen = true, Filename = filename });
         }
 
         public void ReadBinaryData(ISavedGameMetadata metadata, Action<SavedGameRequestStatus, byte[]> completedCallback)
@@ -133,11 +117,7 @@ namespace GooglePlayGames.BasicApi.SavedGame
             if (!SignedIn) { callback(SavedGameRequestStatus.AuthenticationError, null); return; }
             if (metadata == null || !metadata.IsOpen || updatedBinaryData == null) { callback(SavedGameRequestStatus.BadInputError, null); return; }
             File.WriteAllBytes(PathOf(metadata.Filename), updatedBinaryData);
-            callback(SavedGameRequestStatus.Success, new SavedGameMetadata
-            {
-                Filename = metadata.Filename, Description = updateForMetadata.UpdatedDescription ?? metadata.Description,
-                TotalTimePlayed = updateForMetadata.UpdatedPlayedTime ?? metadata.TotalTimePlayed, LastModifiedTimestamp = DateTime.Now
-            });
+            callback(SavedGameRequestStatus.Success, new SavedGameMetadata { Filename = metadata.Filename });
         }
     }
 }

@@ -69,7 +69,7 @@ namespace UnityEngine
     public static class RenderSettings
     {
         public static bool fog;
-        public static Color fogColor = Color.gray;
+        public static Color fogColor = new Color(0.5f, 0.5f, 0.5f);
         public static FogMode fogMode = FogMode.ExponentialSquared;
         public static float fogDensity = 0.01f, reflectionIntensity = 1f;
         public static Light sun;

@@ -54,10 +54,6 @@ namespace UnityEngine
         public void SetTexture(int id, Texture t) { props[Id(id)] = t; }
         public Texture GetTexture(string name) { return Get<Texture>(name, null); }
         public Texture GetTexture(int id) { return Get<Texture>(Id(id), null); }
-        public void SetTextureOffset(string name, Vector2 v) { props[name + "_ST_offset"] = v; }
-        public Vector2 GetTextureOffset(string name) { return Get(name + "_ST_offset", Vector2.zero); }
-        public void SetTextureScale(string name, Vector2 v) { props[name + "_ST_scale"] = v; }
-        public Vector2 GetTextureScale(string name) { return Get(name + "_ST_scale", Vector2.one); }
     }
 
     public class MaterialPropertyBlock
@@ -190,14 +186,6 @@ namespace UnityEngine
             }
         }
 
-        public byte[] EncodeToJPG(int quality)
-        {
-            using (var ms = new MemoryStream())
-            {
-                new StbImageWriteSharp.ImageWriter().WriteJpg(TopDownBytes(), w, h, StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha, ms, quality);
-                return ms.ToArray();
-            }
-        }
     }
 
 

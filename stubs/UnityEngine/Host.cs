@@ -189,7 +189,7 @@ namespace UnityEngine
             }
             catch (TargetInvocationException ex)
             {
-                Debug.LogException(ex.InnerException ?? ex);
+                Debug.Write("exception: ", ex.InnerException ?? ex);
                 return null;
             }
         }
@@ -230,7 +230,7 @@ namespace UnityEngine
                 IEnumerator top = c.Stack.Peek();
                 bool more;
                 try { more = top.MoveNext(); }
-                catch (Exception ex) { Debug.LogException(ex); Finish(c); return; }
+                catch (Exception ex) { Debug.Write("exception: ", ex); Finish(c); return; }
                 if (c.Done) return;
                 if (!more)
                 {
@@ -480,7 +480,6 @@ namespace UnityEngine
             BeginBuild();
             SceneBuilder?.Invoke(index);
             EndBuild();
-            SceneManagement.SceneManager.Loaded(index);
             AsyncOperation op = pendingLoad;
             pendingLoad = null;
             op?.Complete();

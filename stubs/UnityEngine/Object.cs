@@ -51,8 +51,6 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object { return FindObjectOfType<T>(false); }
         public static T FindObjectOfType<T>(bool includeInactive) where T : Object { return FindObjectsOfType<T>(includeInactive).FirstOrDefault(); }
-        public static T FindAnyObjectByType<T>() where T : Object { return FindObjectOfType<T>(false); }
-        public static T FindFirstObjectByType<T>() where T : Object { return FindObjectOfType<T>(false); }
         public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType<T>(false); }
         public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object { return Host.FindAll(typeof(T), includeInactive).Cast<T>().ToArray(); }
         public static Object FindObjectOfType(Type type) { return Host.FindAll(type, false).FirstOrDefault(); }
@@ -127,9 +125,7 @@ namespace UnityEngine
 
         /// <summary>A name finds the first active object with it; a path with '/' goes down from a root.</summary>
         public static GameObject Find(string name) { return Host.Find(name); }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-        public static GameObject[] FindGameObjectsWithTag(string tag) { return Host.AllObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray(); }
+        public static GameObject FindWithTag(string tag) { return Host.AllObjects().FirstOrDefault(g => g.activeInHierarchy && g.tag == tag); }
     }
 
 
@@ -211,7 +207,6 @@ namespace UnityEngine
         public void StopAllCoroutines() { Host.StopCoroutines(this, c => true); }
 
         public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time, -1f); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.AddInvoke(this, methodName, time, repeatRate); }
         public void CancelInvoke() { Host.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
         public bool IsInvoking() { return Host.IsInvoking(this, null); }

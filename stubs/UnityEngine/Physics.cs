@@ -28,15 +28,12 @@ namespace UnityEngine
         public bool enabled = true, isTrigger;
         public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
         public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
-        public PhysicMaterial material, sharedMaterial;
     }
 
     public class BoxCollider : Collider { public Vector3 center, size = Vector3.one; }
     public class CapsuleCollider : Collider { public Vector3 center; public float radius = 0.5f, height = 2f; public int direction = 1; }
-    public class PhysicMaterial : Object { public float dynamicFriction, staticFriction, bounciness; }
 
 
-    public struct ContactPoint { public Vector3 point, normal; public Collider thisCollider, otherCollider; }
 
     public struct RaycastHit
     {

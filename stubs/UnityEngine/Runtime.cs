@@ -103,7 +103,7 @@ namespace UnityEngine
 
     public static class Debug
     {
-        static void Write(string kind, object message)
+        internal static void Write(string kind, object message)
         {
             string line = kind + message;
             Host.Log.Add(line);
@@ -115,7 +115,6 @@ namespace UnityEngine
         public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Write("error: ", message); }
         public static void LogError(object message, Object context) { Write("error: ", message); }
-        public static void LogException(Exception e) { Write("exception: ", e); }
         public static void DrawLine(Vector3 a, Vector3 b) { }
         public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
         public static void DrawLine(Vector3 a, Vector3 b, Color c, float d) { }
@@ -128,7 +127,6 @@ namespace UnityEngine
         public static readonly Dictionary<string, Object> Registered = new Dictionary<string, Object>();
         public static T Load<T>(string path) where T : Object { return Registered.TryGetValue(path, out Object o) ? o as T : null; }
         public static Object Load(string path) { return Registered.TryGetValue(path, out Object o) ? o : null; }
-        public static T[] LoadAll<T>(string path) where T : Object { return Registered.Where(kv => kv.Key.StartsWith(path)).Select(kv => kv.Value).OfType<T>().ToArray(); }
         public static T[] FindObjectsOfTypeAll<T>() where T : Object { return Object.FindObjectsOfType<T>(true); }
     }
 

@@ -1,6 +1,6 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing): a local store. Initialize answers OnInitialized with the products
 // added to the builder; a purchase is declined (OnPurchaseFailed) unless a test sets UnityPurchasing.PurchasesSucceed,
-// then it is paid and handed to ProcessPurchase. Prices come from UnityPurchasing.Prices, else DefaultPrice.
+// then it is paid and handed to ProcessPurchase. Prices come from UnityPurchasing.Prices.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -31,7 +31,6 @@ namespace UnityEngine.Purchasing
     {
         ProductCollection products { get; }
         void InitiatePurchase(string productId);
-        void InitiatePurchase(Product product);
     }
 
     public interface IStoreExtension { }
@@ -47,8 +46,7 @@ namespace UnityEngine.Purchasing
     public class ProductDefinition
     {
         public string id { get; }
-        public ProductType type { get; }
-        public ProductDefinition(string id, ProductType type) { this.id = id; this.type = type; }
+        public ProductDefinition(string id) { this.id = id; }
     }
 
     public class ProductMetadata
@@ -62,7 +60,6 @@ namespace UnityEngine.Purchasing
         public ProductDefinition definition { get; }
         public ProductMetadata metadata { get; }
         public string receipt { get; internal set; }
-        public string transactionID { get; internal set; }
         internal Product(ProductDefinition definition, ProductMetadata metadata) { this.definition = definition; this.metadata = metadata; }
     }
 
@@ -70,7 +67,6 @@ namespace UnityEngine.Purchasing
     {
         readonly List<Product> list;
         internal ProductCollection(List<Product> list) { this.list = list; }
-        public Product[] all { get { return list.ToArray(); } }
         public Product WithID(string id) { return list.FirstOrDefault(p => p.definition.id == id); }
     }
 
@@ -84,7 +80,7 @@ namespace UnityEngine.Purchasing
     {
         internal readonly List<ProductDefinition> products = new List<ProductDefinition>();
         public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest) { return new ConfigurationBuilder(); }
-        public ConfigurationBuilder AddProduct(string id, ProductType type) { products.Add(new ProductDefinition(id, type)); return this; }
+        public ConfigurationBuilder AddProduct(string id, ProductType type) { products.Add(new ProductDefinition(id)); return this; }
     }
 
     public static class UnityPurchasing
@@ -92,11 +88,10 @@ namespace UnityEngine.Purchasing
         /// <summary>Set by a test to have purchases paid; otherwise every purchase is declined.</summary>
         public static bool PurchasesSucceed;
         public static readonly Dictionary<string, string> Prices = new Dictionary<string, string>();
-        public static string DefaultPrice = "$0.99";
 
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
-            var products = builder.products.Select(d => new Product(d, new ProductMetadata(Prices.TryGetValue(d.id, out var price) ? price : DefaultPrice))).ToList();
+            var products = builder.products.Select(d => new Product(d, new ProductMetadata(Prices[d.id]))).ToList();
             var store = new LocalStore(listener, new ProductCollection(products));
             listener.OnInitialized(store, store);
         }
@@ -109,20 +104,18 @@ namespace UnityEngine.Purchasing
         public ProductCollection products { get; }
         public LocalStore(IStoreListener listener, ProductCollection products) { this.listener = listener; this.products = products; }
 
-        public void InitiatePurchase(string productId) { InitiatePurchase(products.WithID(productId)); }
-
-        public void InitiatePurchase(Product product)
+        public void InitiatePurchase(string productId)
         {
+            Product product = products.WithID(productId);
             if (product == null || !UnityPurchasing.PurchasesSucceed)
             {
                 var reason = product == null ? PurchaseFailureReason.ProductUnavailable : PurchaseFailureReason.PaymentDeclined;
                 if (listener is IDetailedStoreListener detailed)
-                    detailed.OnPurchaseFailed(product, new PurchaseFailureDescription(product?.definition.id, reason, "declined by the local store"));
+                    detailed.OnPurchaseFailed(product, new PurchaseFailureDescription(reason));
                 else listener.OnPurchaseFailed(product, reason);
                 return;
             }
-            product.transactionID = "local-" + (++transactions);
-            product.receipt = "{\"Store\":\"Local\",\"TransactionID\":\"" + product.transactionID + "\"}";
+            product.receipt = "{\"Store\":\"Local\",\"TransactionID\":\"local-" + (++transactions) + "\"}";
             listener.ProcessPurchase(new PurchaseEventArgs(product));
         }
 
@@ -137,14 +130,12 @@ namespace UnityEngine.Purchasing.Extension
 {
     public class PurchaseFailureDescription
     {
-        public string productId { get; }
         public PurchaseFailureReason reason { get; }
-        public string message { get; }
-        public PurchaseFailureDescription(string productId, PurchaseFailureReason reason, string message) { this.productId = productId; this.reason = reason; this.message = message; }
+        public PurchaseFailureDescription(PurchaseFailureReason reason) { this.reason = reason; }
     }
 }
 
 namespace UnityEngine.Purchasing.Security
 {
-    public class IAPSecurityException : Exception { }
+    class IAPSecurityException : Exception { }
 }

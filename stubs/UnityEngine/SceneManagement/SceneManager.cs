@@ -15,8 +15,6 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        public static event Action<Scene, LoadSceneMode> sceneLoaded;
-
         public static Scene GetActiveScene() { return new Scene { buildIndex = Host.ActiveScene }; }
         public static void LoadScene(int sceneBuildIndex) { Host.RequestScene(sceneBuildIndex); }
         public static void LoadScene(string sceneName) { Host.RequestScene(IndexOf(sceneName)); }
@@ -41,6 +39,5 @@ namespace UnityEngine.SceneManagement
             return op;
         }
 
-        internal static void Loaded(int index) { sceneLoaded?.Invoke(new Scene { buildIndex = index }, LoadSceneMode.Single); }
     }
 }

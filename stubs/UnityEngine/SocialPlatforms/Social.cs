@@ -23,9 +23,7 @@ namespace UnityEngine
 
 namespace UnityEngine.SocialPlatforms
 {
-    public enum UserState { Online, OnlineAndAway, OnlineAndBusy, Offline, Playing }
-
-    public interface IUserProfile { string userName { get; } string id { get; } bool isFriend { get; } UserState state { get; } Texture2D image { get; } }
+    public interface IUserProfile { string userName { get; } string id { get; } }
     public interface ILocalUser : IUserProfile { bool authenticated { get; } void Authenticate(Action<bool> callback); }
 
     public interface IScore
@@ -33,10 +31,6 @@ namespace UnityEngine.SocialPlatforms
         string leaderboardID { get; set; }
         long value { get; set; }
         string userID { get; }
-        string formattedValue { get; }
-        DateTime date { get; }
-        int rank { get; }
-        void ReportScore(Action<bool> callback);
     }
 
     public interface ISocialPlatform
@@ -52,9 +46,6 @@ namespace UnityEngine.SocialPlatforms
     {
         public string userName { get; internal set; }
         public string id { get; internal set; }
-        public bool isFriend { get { return false; } }
-        public UserState state { get { return UserState.Online; } }
-        public Texture2D image { get { return null; } }
     }
 
     public class LocalUser : UserProfile, ILocalUser
@@ -68,10 +59,6 @@ namespace UnityEngine.SocialPlatforms
         public string leaderboardID { get; set; }
         public long value { get; set; }
         public string userID { get; internal set; }
-        public string formattedValue { get { return value.ToString(); } }
-        public DateTime date { get; internal set; }
-        public int rank { get; internal set; }
-        public void ReportScore(Action<bool> callback) { Social.ReportScore(value, leaderboardID, callback); }
     }
 
     /// <summary>The local platform: one player (LocalPlayerName, id "local-player"), scores in files.</summary>
@@ -109,7 +96,7 @@ namespace UnityEngine.SocialPlatforms
 
         protected static Score[] Scores(string board)
         {
-            return ReadBoard(board).Select((r, i) => new Score { leaderboardID = board, userID = r[0], value = long.Parse(r[2]), rank = i + 1, date = DateTime.Now }).ToArray();
+            return ReadBoard(board).Select(r => new Score { leaderboardID = board, userID = r[0], value = long.Parse(r[2]) }).ToArray();
         }
 
         public void LoadScores(string leaderboardID, Action<IScore[]> callback) { callback?.Invoke(Scores(leaderboardID)); }

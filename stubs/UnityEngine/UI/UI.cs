@@ -96,39 +96,16 @@ namespace UnityEngine.UI
         public class ToggleEvent : UnityEvent<bool> { }
         ToggleEvent m_OnValueChanged;
         [SerializeField] bool m_IsOn;
-        ToggleGroup m_Group;
         public ToggleEvent onValueChanged { get { return Own(this, ref m_OnValueChanged); } set { m_OnValueChanged = value; value.owner = this; } }
         public bool isOn { get { return m_IsOn; } set { Set(value, true); } }
         public void SetIsOnWithoutNotify(bool value) { Set(value, false); }
-        public ToggleGroup group
-        {
-            get { return m_Group; }
-            set { if (m_Group != null) m_Group.toggles.Remove(this); m_Group = value; if (value != null) { value.toggles.Add(this); if (m_IsOn) value.NotifyToggleOn(this, true); } }
-        }
-
         void Set(bool value, bool notify)
         {
             if (m_IsOn == value) return;
             m_IsOn = value;
-            if (m_Group != null && m_Group.isActiveAndEnabled && IsActive() && (m_IsOn || (!m_Group.AnyTogglesOn() && !m_Group.allowSwitchOff)))
-            {
-                m_IsOn = true;
-                m_Group.NotifyToggleOn(this, notify);
-            }
             if (notify) onValueChanged.Invoke(m_IsOn);
         }
         public virtual void OnPointerClick(PointerEventData eventData) { if (IsActive() && IsInteractable()) isOn = !isOn; }
-    }
-
-    public class ToggleGroup : UIBehaviour
-    {
-        internal readonly List<Toggle> toggles = new List<Toggle>();
-        public bool allowSwitchOff;
-        public bool AnyTogglesOn() { return toggles.Exists(t => t.isOn); }
-        internal void NotifyToggleOn(Toggle on, bool sendCallback)
-        {
-            foreach (var t in toggles.ToArray()) if (t != on) { if (sendCallback) t.isOn = false; else t.SetIsOnWithoutNotify(false); }
-        }
     }
 
     public class Slider : Selectable
@@ -164,7 +141,6 @@ namespace UnityEngine.UI
         DropdownEvent m_OnValueChanged;
         [SerializeField] int m_Value;
         [SerializeField] List<OptionData> m_Options = new List<OptionData>();
-        public Text captionText;
         public DropdownEvent onValueChanged { get { return Own(this, ref m_OnValueChanged); } set { m_OnValueChanged = value; value.owner = this; } }
         public List<OptionData> options { get { return m_Options; } set { m_Options = value; RefreshShownValue(); } }
         public int value { get { return m_Value; } set { Set(value, true); } }
@@ -177,11 +153,7 @@ namespace UnityEngine.UI
             RefreshShownValue();
             if (notify) onValueChanged.Invoke(m_Value);
         }
-        public void RefreshShownValue()
-        {
-            OptionData d = m_Value >= 0 && m_Value < m_Options.Count ? m_Options[m_Value] : null;
-            if (captionText != null) captionText.text = d?.text ?? "";
-        }
+        public void RefreshShownValue() { }
     }
 
     /// <summary>Typing is the host's: it activates the field, sets text (onValueChanged fires) and deactivates it (onEndEdit fires).</summary>
@@ -192,9 +164,7 @@ namespace UnityEngine.UI
         OnChangeEvent m_OnValueChanged;
         SubmitEvent m_OnEndEdit;
         [SerializeField] string m_Text = "";
-        public int characterLimit;
         public Text textComponent;
-        public bool isFocused { get; private set; }
         public OnChangeEvent onValueChanged { get { return Own(this, ref m_OnValueChanged); } set { m_OnValueChanged = value; value.owner = this; } }
         public SubmitEvent onEndEdit { get { return Own(this, ref m_OnEndEdit); } set { m_OnEndEdit = value; value.owner = this; } }
         public string text { get { return m_Text; } set { SetText(value, true); } }
@@ -202,7 +172,6 @@ namespace UnityEngine.UI
         void SetText(string input, bool notify)
         {
             input = input ?? "";
-            if (characterLimit > 0 && input.Length > characterLimit) input = input.Substring(0, characterLimit);
             if (m_Text == input) return;
             m_Text = input;
             if (textComponent != null) textComponent.text = input;
