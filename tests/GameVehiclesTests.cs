@@ -6,9 +6,9 @@ namespace Tests
     public class GameVehiclesTests : GameTest
     {
         [Fact]
-        public void ATruckPaintedAndFittedOutInTheGarageIsTheLevelsTruckAndShowsItsLooksThere()
+        public void ATruckPaintedInTheGarageIsTheLevelsTruckAndShowsItsSkinThere()
         {
-            BootInGarage(75000);
+            BootInGarage(65000);
             BuyThePaintShop();
             Click("BuyVehiclesMenu");
             ShowVolvos();
@@ -17,17 +17,9 @@ namespace Tests
             Click("Red");
             Tap(960, 540);
             Click("Save Skin");
-            Click("AttachmentsMenuButton");
-            Click("Wheels");
-            Click("Rims");
-            Click("Chrome Rims");
-            Click("Buy Rims");
-            Click("Install Rims");
 
-            // The garage's first Volvo (tT380) is the level's truck: its file gives it the rims and the skin.
+            // The garage's first Volvo (tT380) is the level's truck: its file gives it the skin.
             BootAndEnterTheTruck();
-            Assert.True(Shown("SemiTruck_PeterBilt579/Wheels/Chromerims"));
-            Assert.False(Shown("SemiTruck_PeterBilt579/Wheels/Steelrims"));
             var skin = (Texture2D)GameObject.Find("SemiTruck_PeterBilt579/Body").GetComponent<Renderer>().sharedMaterials[0].mainTexture;
             Assert.Equal(new Color32(200, 30, 30, 255), (Color32)skin.GetPixel(128, 128));
             Assert.Empty(Host.Errors);

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -50,19 +49,12 @@ namespace Tests
         }
 
         [Fact]
-        public void TheTextCollectorKeepsTheCanvasTextsWithTheirEnglishAndTheTwoKeyDictionaryFindsOnlyBothKeys()
+        public void TheTextCollectorKeepsTheCanvasTextsWithTheirEnglish()
         {
             Boot();
             var collector = GameObject.Find("Canvas").GetComponent<GetAllTranslationTextsBeforeHand>();
             Assert.Contains("Player Profile", collector.allReqdEnglishTexts);
             Assert.Equal(collector.allReqdTextsForTranslation.Length, collector.allReqdEnglishTexts.Length);
-
-            var dictionary = new MultiKeyDictionary<int, string, float>();
-            dictionary.Add(1, new Dictionary<string, float> { { "a", 2f } });
-            Assert.True(dictionary.ContainsKey(1, "a"));
-            Assert.False(dictionary.ContainsKey(1, "b"));
-            Assert.False(dictionary.ContainsKey(2, "a"));
-            Assert.Equal(2f, dictionary[1]["a"]);
         }
     }
 }

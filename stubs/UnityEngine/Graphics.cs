@@ -99,8 +99,7 @@ namespace UnityEngine
     public class LineRenderer : Renderer
     {
         Vector3[] points = new Vector3[0];
-        public float startWidth, endWidth, widthMultiplier = 1f;
-        public Color startColor, endColor;
+        public float startWidth, endWidth;
         public int positionCount { get { return points.Length; } set { Array.Resize(ref points, value); } }
         public void SetPosition(int i, Vector3 p) { points[i] = p; }
         public Vector3 GetPosition(int i) { return points[i]; }

@@ -10,10 +10,10 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public Vector3 velocity, angularVelocity, centerOfMass, inertiaTensor;
+        public Vector3 velocity, angularVelocity, centerOfMass;
         public int solverIterations = 6, solverVelocityIterations = 1;
         public float mass = 1f, drag, angularDrag = 0.05f, maxAngularVelocity = 7f, sleepThreshold;
-        public bool isKinematic, useGravity = true, detectCollisions = true, freezeRotation;
+        public bool isKinematic;
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
         public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
         public void MovePosition(Vector3 p) { transform.position = p; }

@@ -12,7 +12,6 @@ namespace UnityEngine
         Vector3 localPos = Vector3.zero;
         Quaternion localRot = Quaternion.identity;
         Vector3 localScl = Vector3.one;
-        public bool hasChanged { get; set; }
 
         public Transform parent
         {
@@ -64,9 +63,9 @@ namespace UnityEngine
             return t;
         }
 
-        public Vector3 localPosition { get { return localPos; } set { localPos = value; hasChanged = true; } }
-        public Quaternion localRotation { get { return localRot; } set { localRot = value.normalized; hasChanged = true; } }
-        public Vector3 localScale { get { return localScl; } set { localScl = value; hasChanged = true; } }
+        public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
+        public Quaternion localRotation { get { return localRot; } set { localRot = value.normalized; } }
+        public Vector3 localScale { get { return localScl; } set { localScl = value; } }
         public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 
         public Vector3 position
@@ -130,7 +129,7 @@ namespace UnityEngine
 
     public class RectTransform : Transform
     {
-        public Vector2 anchoredPosition, sizeDelta, anchorMin, anchorMax, pivot = new Vector2(0.5f, 0.5f), offsetMin, offsetMax;
+        public Vector2 anchoredPosition, sizeDelta, pivot = new Vector2(0.5f, 0.5f);
         public Rect rect { get { return new Rect(0, 0, sizeDelta.x, sizeDelta.y); } }
         public enum Axis { Horizontal, Vertical }
     }
