@@ -503,14 +503,6 @@ public class MyVehicleInputController : MonoBehaviour
     }
 
     /// <summary>
-    /// As the game ends the record keeps where the driver is, for the next start.
-    /// </summary>
-    private void OnApplicationQuit()
-    {
-        SaveLoadSystem.SaveRecordForGame(MyGameManager.instance.playerRecordFile);
-    }
-
-    /// <summary>
     /// Instance field declared between methods; it starts at 0 until something assigns it.
     /// </summary>
     float steeringSensitivitySliderValue;
@@ -905,6 +897,7 @@ public class MyVehicleInputController : MonoBehaviour
         {
             driverCurrPosStatus = driverNewPosStatus;
             MyGameManager.instance.playerRecordFile.driverCurrPosStatus = driverCurrPosStatus;
+            SaveLoadSystem.SaveRecordForGame(MyGameManager.instance.playerRecordFile);   //the record keeps where the driver is, for the next start
             StartCoroutine(CheckDriverPosition());
         }
     }
@@ -1016,6 +1009,7 @@ public class MyVehicleInputController : MonoBehaviour
 
         driverCurrPosStatus = -1;
         MyGameManager.instance.playerRecordFile.driverCurrPosStatus = driverCurrPosStatus;
+        SaveLoadSystem.SaveRecordForGame(MyGameManager.instance.playerRecordFile);   //the record keeps where the driver is, for the next start
 
         ChangeVehicleControlsStatus(false);
         currTruckSleepCabDriverObj.SetActive(false);
@@ -1232,6 +1226,7 @@ public class MyVehicleInputController : MonoBehaviour
 
         driverCurrPosStatus = driverNewPosStatus;
         MyGameManager.instance.playerRecordFile.driverCurrPosStatus = driverCurrPosStatus;
+        SaveLoadSystem.SaveRecordForGame(MyGameManager.instance.playerRecordFile);   //the record keeps where the driver is, for the next start
 
         myDriver.gameObject.SetActive(false);
         truckDriverScript.enabled = false;

@@ -171,7 +171,8 @@ namespace Tests
             Assert.True(Shown("Canvas/DrivingHUD/DrivingButtons/GearUpButton"));
             Assert.Equal(PELLANOR.VehiclePhysics2.Powertrain.TransmissionComponent.TransmissionType.Manual, TruckVC.powertrain.transmission.transmissionType);
 
-            BootAndEnterTheTruck();
+            // The restart finds the driver in the cab.
+            Boot();
             Assert.True(Shown("Canvas/DrivingHUD/SteeringControls/TapSteering"));
             Assert.False(Shown("Canvas/DrivingHUD/DrivingButtons/OnScreenPedals"));
             Assert.True(Shown("Canvas/DrivingHUD/DrivingButtons/GearUpButton"));
@@ -225,7 +226,7 @@ namespace Tests
             Assert.Equal(fuel, file.fuelLevel, 3);
             Assert.True(file.dashDisplayMilage > 0f);
 
-            BootAndEnterTheTruck();
+            Boot();
             Assert.True(TruckVC.powertrain.engine.IsRunning);
             Assert.False(Dim("TagLiftButton"));
             Assert.False(Dim("HeadLightsButton"));
@@ -254,10 +255,10 @@ namespace Tests
             Assert.Empty(Host.Errors);
         }
 
-        /// <summary>The gears the automatic takes at full throttle from rest, with this gear-skip choice.</summary>
+        /// <summary>The gears the automatic takes at full throttle from rest, with this gear-skip choice, after a restart in the cab.</summary>
         string GearsFromRest(string gearSkip)
         {
-            BootAndEnterTheTruck();
+            Boot();
             Click("Pause");
             Click("Settings");
             Select("AutoTransGearSkip", gearSkip);
@@ -278,6 +279,7 @@ namespace Tests
         [Fact]
         public void TheAutomaticSkipsGearsOrTakesThemOneByOneAsChosen()
         {
+            BootAndEnterTheTruck();
             Assert.Equal("0123456", GearsFromRest("One By One"));
             Assert.Equal("0123457", GearsFromRest("Skip Gears"));
             Assert.Empty(Host.Errors);

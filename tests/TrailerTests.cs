@@ -68,7 +68,8 @@ namespace Tests
             BootAndBackTheTruckUnderTheTrailer();
             Click("CoupleTrailerButton");
 
-            BootAndEnterTheTruck();
+            // The restart finds the driver in the cab.
+            Boot();
             Host.Frames(150);
             Assert.Same(GameObject.Find(Trailer).transform, TruckProfile.ConnectedTrailer);
             Assert.Equal(0.5f, StandHeight, 3);
@@ -77,7 +78,7 @@ namespace Tests
 
             Boot();
             MyGameManager.instance.DisconnectTrailerManually(99);
-            BootAndEnterTheTruck();
+            Boot();
             Assert.Null(TruckProfile.ConnectedTrailer);
             Assert.False(Shown("Canvas/DrivingHUD/DrivingButtons/UncoupleTrailerButton"));
             Assert.Empty(Host.Errors);
