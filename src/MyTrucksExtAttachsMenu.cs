@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -91,9 +90,31 @@ public class MyTrucksExtAttachsMenu : MonoBehaviour
 		for (int i = 0; i < this.allExtAttachSectionsMenus.Length; i++)
 		{
 			MyAttachmentsLibraryButton[] libraryButts = this.allExtAttachSectionsMenus[i].GetComponentsInChildren<MyAttachmentsLibraryButton>(true);
-			Transform[] allCategories = libraryButts.Select(b => b.transform.parent).Distinct().ToArray();
-			this.allExtMainAttachsButts[i] = allCategories.Select(c => libraryButts.Where(b => b.transform.parent == c).Select(b => new Button[] { b.GetComponent<Button>() }).ToArray()).ToArray();
-			this.allExtMainAttachsPrices[i] = allCategories.Select(c => libraryButts.Where(b => b.transform.parent == c).Select(b => new int[] { b.GetComponent<MyVehicleAttachment>().thisAttachmentPrice }).ToArray()).ToArray();
+			List<Transform> allCategories = new List<Transform>();
+			for (int b = 0; b < libraryButts.Length; b++)
+			{
+				if (!allCategories.Contains(libraryButts[b].transform.parent))
+				{
+					allCategories.Add(libraryButts[b].transform.parent);
+				}
+			}
+			this.allExtMainAttachsButts[i] = new Button[allCategories.Count][][];
+			this.allExtMainAttachsPrices[i] = new int[allCategories.Count][][];
+			for (int c = 0; c < allCategories.Count; c++)
+			{
+				List<Button[]> categoryButts = new List<Button[]>();
+				List<int[]> categoryPrices = new List<int[]>();
+				for (int b = 0; b < libraryButts.Length; b++)
+				{
+					if (libraryButts[b].transform.parent == allCategories[c])
+					{
+						categoryButts.Add(new Button[] { libraryButts[b].GetComponent<Button>() });
+						categoryPrices.Add(new int[] { libraryButts[b].GetComponent<MyVehicleAttachment>().thisAttachmentPrice });
+					}
+				}
+				this.allExtMainAttachsButts[i][c] = categoryButts.ToArray();
+				this.allExtMainAttachsPrices[i][c] = categoryPrices.ToArray();
+			}
 		}
 	}
 
@@ -220,7 +241,14 @@ public class MyTrucksExtAttachsMenu : MonoBehaviour
 		{
 			return 1;
 		}
-		return this.allExtOnDisplayAttachsAddresses.Any(a => this.GetAttachStatus(a) == -1) ? 2 : 0;
+		foreach (int[] attachAddress in this.allExtOnDisplayAttachsAddresses)
+		{
+			if (this.GetAttachStatus(attachAddress) == -1)
+			{
+				return 2;
+			}
+		}
+		return 0;
 	}
 
 	private void ChangeMainExtAttachButtStatus(int[] attachAddress, bool newStatus)

@@ -117,12 +117,32 @@ public class MyVehicleActiveAttachments: MonoBehaviour
         {
             if (itsATruck)
             {
-                myVehicleFile.trucksExtAttachmentsStatus = trucksExtAttachments.Select(c => c.Select(a => a.Select(p => new int[p.Length]).ToArray()).ToArray()).ToArray();
-                myVehicleFile.trucksIntAttachmentsStatus = trucksIntAttachments.Select(a => new int[a.Length]).ToArray();
+                myVehicleFile.trucksExtAttachmentsStatus = new int[trucksExtAttachments.Length][][][];
+                for (int s = 0; s < trucksExtAttachments.Length; s++)
+                {
+                    myVehicleFile.trucksExtAttachmentsStatus[s] = new int[trucksExtAttachments[s].Length][][];
+                    for (int c = 0; c < trucksExtAttachments[s].Length; c++)
+                    {
+                        myVehicleFile.trucksExtAttachmentsStatus[s][c] = new int[trucksExtAttachments[s][c].Length][];
+                        for (int a = 0; a < trucksExtAttachments[s][c].Length; a++)
+                        {
+                            myVehicleFile.trucksExtAttachmentsStatus[s][c][a] = new int[trucksExtAttachments[s][c][a].Length];
+                        }
+                    }
+                }
+                myVehicleFile.trucksIntAttachmentsStatus = new int[trucksIntAttachments.Length][];
+                for (int i = 0; i < trucksIntAttachments.Length; i++)
+                {
+                    myVehicleFile.trucksIntAttachmentsStatus[i] = new int[trucksIntAttachments[i].Length];
+                }
             }
             else
             {
-                myVehicleFile.trailersExtAttachmentsStatus = trailersExtAttachments.Select(a => new int[a.Length]).ToArray();
+                myVehicleFile.trailersExtAttachmentsStatus = new int[trailersExtAttachments.Length][];
+                for (int i = 0; i < trailersExtAttachments.Length; i++)
+                {
+                    myVehicleFile.trailersExtAttachmentsStatus[i] = new int[trailersExtAttachments[i].Length];
+                }
             }
             myVehicleFile.rimsAttachmentsStatus = new int[][] { new int[allRimsAttachments.Length], new int[allRimBoltsAttachments.Length], new int[allTyreArtsAttachments.Length] };
         }
@@ -170,11 +190,35 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     {
         // each section's attachments sit under one parent, the one shown there is the installed one
         MyInstalledAttachment[] allIntAttachs = GetComponentsInChildren<MyInstalledAttachment>(true);
-        NumOfInstalledIntAttachInEachIntAttachSelection = allIntAttachs.Select(a => a.transform.parent.gameObject).Distinct().ToArray();
-        trucksIntAttachments = NumOfInstalledIntAttachInEachIntAttachSelection.Select(h => allIntAttachs.Where(a => a.transform.parent == h.transform).Select(a => a.gameObject).ToArray()).ToArray();
+        List<GameObject> allIntAttachsHolders = new List<GameObject>();
+        for (int i = 0; i < allIntAttachs.Length; i++)
+        {
+            if (!allIntAttachsHolders.Contains(allIntAttachs[i].transform.parent.gameObject))
+            {
+                allIntAttachsHolders.Add(allIntAttachs[i].transform.parent.gameObject);
+            }
+        }
+        NumOfInstalledIntAttachInEachIntAttachSelection = allIntAttachsHolders.ToArray();
+        trucksIntAttachments = new GameObject[NumOfInstalledIntAttachInEachIntAttachSelection.Length][];
+        for (int i = 0; i < NumOfInstalledIntAttachInEachIntAttachSelection.Length; i++)
+        {
+            List<GameObject> sectionIntAttachs = new List<GameObject>();
+            for (int j = 0; j < allIntAttachs.Length; j++)
+            {
+                if (allIntAttachs[j].transform.parent == NumOfInstalledIntAttachInEachIntAttachSelection[i].transform)
+                {
+                    sectionIntAttachs.Add(allIntAttachs[j].gameObject);
+                }
+            }
+            trucksIntAttachments[i] = sectionIntAttachs.ToArray();
+        }
         // the steering wheel's section (1) offers its wheel materials, the first one is on the wheel
         truckDefaultSteerWheelMats = NumOfInstalledIntAttachInEachIntAttachSelection[1].GetComponent<Renderer>().sharedMaterials;
-        truckIntAttachMats = NumOfInstalledIntAttachInEachIntAttachSelection.Select(h => GetSharedMatsCopies(new GameObject[] { h })[0]).ToArray();
+        truckIntAttachMats = new Material[NumOfInstalledIntAttachInEachIntAttachSelection.Length];
+        for (int i = 0; i < NumOfInstalledIntAttachInEachIntAttachSelection.Length; i++)
+        {
+            truckIntAttachMats[i] = GetSharedMatsCopies(new GameObject[] { NumOfInstalledIntAttachInEachIntAttachSelection[i] })[0];
+        }
     }
 
 
@@ -185,8 +229,24 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     {
         // on a truck each attachment of a section is a category, whose children are its attachments, each at one point
         MyExtTrailerAttachments.AttachmentSection[] allSections = GetComponent<MyExtTrailerAttachments>().allAttachmentSections;
-        trucksExtAttachments = allSections.Select(s => s.attachment.Select(c => c.Cast<Transform>().Select(a => new GameObject[] { a.gameObject }).ToArray()).ToArray()).ToArray();
-        truckExtAttachMats = trucksExtAttachments.Select(s => GetSharedMatsCopies(s.SelectMany(c => c).SelectMany(a => a))).ToArray();
+        trucksExtAttachments = new GameObject[allSections.Length][][][];
+        truckExtAttachMats = new Material[allSections.Length][];
+        for (int s = 0; s < allSections.Length; s++)
+        {
+            List<GameObject> sectionExtAttachs = new List<GameObject>();
+            trucksExtAttachments[s] = new GameObject[allSections[s].attachment.Length][][];
+            for (int c = 0; c < allSections[s].attachment.Length; c++)
+            {
+                Transform category = allSections[s].attachment[c];
+                trucksExtAttachments[s][c] = new GameObject[category.childCount][];
+                for (int a = 0; a < category.childCount; a++)
+                {
+                    trucksExtAttachments[s][c][a] = new GameObject[] { category.GetChild(a).gameObject };
+                    sectionExtAttachs.Add(category.GetChild(a).gameObject);
+                }
+            }
+            truckExtAttachMats[s] = GetSharedMatsCopies(sectionExtAttachs);
+        }
     }
 
 
@@ -219,7 +279,16 @@ public class MyVehicleActiveAttachments: MonoBehaviour
         allRimBoltsAttachments = GetAttachmentsObjs(rimsAndBoltsScript.rimBoltsAttachments);
         allTyreArtsAttachments = GetAttachmentsObjs(rimsAndBoltsScript.tyreArtsAttachments);
         allTyreSizeAttachments = GetAttachmentsObjs(GetComponent<TyreSizeChanger>().playerAttachmentSections);
-        allRimAndBoltsAndTyreArtMats = GetSharedMatsCopies(allRimsAttachments.Concat(allRimBoltsAttachments).Concat(allTyreArtsAttachments).SelectMany(a => a));
+        GameObject[][][] allWheelAttachments = { allRimsAttachments, allRimBoltsAttachments, allTyreArtsAttachments };
+        List<GameObject> allWheelAttachmentsObjs = new List<GameObject>();
+        for (int i = 0; i < allWheelAttachments.Length; i++)
+        {
+            for (int j = 0; j < allWheelAttachments[i].Length; j++)
+            {
+                allWheelAttachmentsObjs.AddRange(allWheelAttachments[i][j]);
+            }
+        }
+        allRimAndBoltsAndTyreArtMats = GetSharedMatsCopies(allWheelAttachmentsObjs);
         if (xtraTrailersScript)
         {
             xtraTrailersScript.GetAllRimsAndTyreArtsAttachmentsForXtraTrailers();
@@ -229,7 +298,16 @@ public class MyVehicleActiveAttachments: MonoBehaviour
 
     GameObject[][] GetAttachmentsObjs(MyExtTrailerAttachments.AttachmentSection[] allSections)
     {
-        return allSections.Select(s => s.attachment.Select(t => t.gameObject).ToArray()).ToArray();
+        GameObject[][] allAttachmentsObjs = new GameObject[allSections.Length][];
+        for (int i = 0; i < allSections.Length; i++)
+        {
+            allAttachmentsObjs[i] = new GameObject[allSections[i].attachment.Length];
+            for (int j = 0; j < allSections[i].attachment.Length; j++)
+            {
+                allAttachmentsObjs[i][j] = allSections[i].attachment[j].gameObject;
+            }
+        }
+        return allAttachmentsObjs;
     }
 
 
@@ -238,12 +316,37 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     /// </summary>
     Material[] GetSharedMatsCopies(IEnumerable<GameObject> allObjs)
     {
-        Renderer[] allRends = allObjs.SelectMany(o => o.GetComponentsInChildren<Renderer>(true)).ToArray();
-        Material[] origMats = allRends.SelectMany(r => r.sharedMaterials).Distinct().ToArray();
-        Material[] matsCopies = origMats.Select(m => new Material(m)).ToArray();
+        List<Renderer> allRends = new List<Renderer>();
+        foreach (GameObject obj in allObjs)
+        {
+            allRends.AddRange(obj.GetComponentsInChildren<Renderer>(true));
+        }
+        List<Material> origMats = new List<Material>();
+        for (int i = 0; i < allRends.Count; i++)
+        {
+            Material[] rendMats = allRends[i].sharedMaterials;
+            for (int j = 0; j < rendMats.Length; j++)
+            {
+                if (!origMats.Contains(rendMats[j]))
+                {
+                    origMats.Add(rendMats[j]);
+                }
+            }
+        }
+        Material[] matsCopies = new Material[origMats.Count];
+        for (int i = 0; i < origMats.Count; i++)
+        {
+            matsCopies[i] = new Material(origMats[i]);
+        }
         foreach (Renderer rend in allRends)
         {
-            rend.sharedMaterials = rend.sharedMaterials.Select(m => matsCopies[System.Array.IndexOf(origMats, m)]).ToArray();
+            Material[] rendMats = rend.sharedMaterials;
+            Material[] rendMatsCopies = new Material[rendMats.Length];
+            for (int i = 0; i < rendMats.Length; i++)
+            {
+                rendMatsCopies[i] = matsCopies[origMats.IndexOf(rendMats[i])];
+            }
+            rend.sharedMaterials = rendMatsCopies;
         }
         return matsCopies;
     }
@@ -441,13 +544,23 @@ public class MyVehicleActiveAttachments: MonoBehaviour
 
     byte[][] GetMatsColours(Material[] allMats)
     {
-        return allMats.Select(m => MyGameManager.instance.GetByteArrayFromColour(m.color)).ToArray();
+        byte[][] allCols = new byte[allMats.Length][];
+        for (int i = 0; i < allMats.Length; i++)
+        {
+            allCols[i] = MyGameManager.instance.GetByteArrayFromColour(allMats[i].color);
+        }
+        return allCols;
     }
 
 
     float[][] GetMatsFloats(Material[] allMats)
     {
-        return allMats.Select(m => new float[] { m.GetFloat("_Metallic"), m.GetFloat("_Glossiness") }).ToArray();
+        float[][] allColsFloats = new float[allMats.Length][];
+        for (int i = 0; i < allMats.Length; i++)
+        {
+            allColsFloats[i] = new float[] { allMats[i].GetFloat("_Metallic"), allMats[i].GetFloat("_Glossiness") };
+        }
+        return allColsFloats;
     }
 
 
@@ -509,9 +622,15 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     /// <param name="newTexture"></param>
     public void ChangeTyres(UnityEngine.Texture newTexture)
     {
-        foreach (Renderer tyreRend in allTyreSizeAttachments.SelectMany(a => a).SelectMany(t => t.GetComponentsInChildren<Renderer>(true)))
+        for (int i = 0; i < allTyreSizeAttachments.Length; i++)
         {
-            tyreRend.material.mainTexture = newTexture;
+            for (int j = 0; j < allTyreSizeAttachments[i].Length; j++)
+            {
+                foreach (Renderer tyreRend in allTyreSizeAttachments[i][j].GetComponentsInChildren<Renderer>(true))
+                {
+                    tyreRend.material.mainTexture = newTexture;
+                }
+            }
         }
     }
 
@@ -666,8 +785,13 @@ public class MyVehicleActiveAttachments: MonoBehaviour
             newVehicleFile.truckBodyAndChasisCols = GetMatsColours(bodyAndChasisMats);
             newVehicleFile.truckBodyAndChasisColsFloats = GetMatsFloats(bodyAndChasisMats);
             newVehicleFile.trucksIntAttachmentsCols = GetMatsColours(truckIntAttachMats);
-            newVehicleFile.trucksExtAttachCols = truckExtAttachMats.Select(GetMatsColours).ToArray();
-            newVehicleFile.trucksExtAttachColsFloats = truckExtAttachMats.Select(GetMatsFloats).ToArray();
+            newVehicleFile.trucksExtAttachCols = new byte[truckExtAttachMats.Length][][];
+            newVehicleFile.trucksExtAttachColsFloats = new float[truckExtAttachMats.Length][][];
+            for (int i = 0; i < truckExtAttachMats.Length; i++)
+            {
+                newVehicleFile.trucksExtAttachCols[i] = GetMatsColours(truckExtAttachMats[i]);
+                newVehicleFile.trucksExtAttachColsFloats[i] = GetMatsFloats(truckExtAttachMats[i]);
+            }
             newVehicleFile.trucksHeadAndFogLightsEmmisionCols = GetMatsColours(headAndFogLightsMats);
         }
         else

@@ -46,8 +46,26 @@ public class MyVehicleDirtManager : MonoBehaviour
             thisVehicleTypeDirtOpacitySavedRecord = itsATrailer ? playerRecord.ownedTrailersDirtOpacity : playerRecord.ownedTrucksDirtOpacity;
         }
         // A vehicle set up from its file wears its own copies of its paints (MyVehicleActiveAttachments): the dirt goes on those.
-        Material[] shownMats = GetComponentsInChildren<Renderer>(true).SelectMany(r => r.sharedMaterials).ToArray();
-        allVehicleDirtMats = allVehicleDirtMats.Select(m => System.Array.Find(shownMats, s => s != null && s.name == m.name) ?? m).ToArray();
+        Renderer[] allRends = GetComponentsInChildren<Renderer>(true);
+        List<Material> shownMats = new List<Material>();
+        for (int i = 0; i < allRends.Length; i++)
+        {
+            shownMats.AddRange(allRends[i].sharedMaterials);
+        }
+        Material[] shownDirtMats = new Material[allVehicleDirtMats.Length];
+        for (int i = 0; i < allVehicleDirtMats.Length; i++)
+        {
+            shownDirtMats[i] = allVehicleDirtMats[i];
+            for (int j = 0; j < shownMats.Count; j++)
+            {
+                if (shownMats[j] != null && shownMats[j].name == allVehicleDirtMats[i].name)
+                {
+                    shownDirtMats[i] = shownMats[j];
+                    break;
+                }
+            }
+        }
+        allVehicleDirtMats = shownDirtMats;
     }
 
     public float GetCurrDirtOpacity()

@@ -270,20 +270,64 @@ public class MyVehicleInputController : MonoBehaviour
     {
         get
         {
-            float rawSteering = testingOnKeyboard || currSteeringControlIndex == 3 ? Input.GetAxis("Horizontal")
-                : currSteeringControlIndex == 0 ? steeringWheelScript.GetClampedValue()
-                : currSteeringControlIndex == 1 ? newSteerButtsValue
-                : currSteeringControlIndex == 2 ? Input.acceleration.x
-                : steeringJoyStickScript.inputVector.x;
+            float rawSteering;
+            if (testingOnKeyboard || currSteeringControlIndex == 3)
+            {
+                rawSteering = Input.GetAxis("Horizontal");
+            }
+            else if (currSteeringControlIndex == 0)
+            {
+                rawSteering = steeringWheelScript.GetClampedValue();
+            }
+            else if (currSteeringControlIndex == 1)
+            {
+                rawSteering = newSteerButtsValue;
+            }
+            else if (currSteeringControlIndex == 2)
+            {
+                rawSteering = Input.acceleration.x;
+            }
+            else
+            {
+                rawSteering = steeringJoyStickScript.inputVector.x;
+            }
             return Mathf.Abs(rawSteering) < deadzone ? 0f : Mathf.Clamp(rawSteering * steeringSensitivitySliderValue, -1f, 1f);
         }
     }
     /// <summary>
     /// The on-screen pedals, or the keyboard's up and down; a forced brake locks the throttle.
     /// </summary>
-    public float Throttle { get { return !ThrottleIsUnlocked ? 0f : testingOnKeyboard || currPedalsControlIndex != 0 ? Mathf.Clamp01(Input.GetAxis("Vertical")) : allMobileInputButtons[0].PedalValue; } }
+    public float Throttle
+    {
+        get
+        {
+            if (!ThrottleIsUnlocked)
+            {
+                return 0f;
+            }
+            if (testingOnKeyboard || currPedalsControlIndex != 0)
+            {
+                return Mathf.Clamp01(Input.GetAxis("Vertical"));
+            }
+            return allMobileInputButtons[0].PedalValue;
+        }
+    }
 
-    public float Brakes { get { return !ThrottleIsUnlocked ? 1f : testingOnKeyboard || currPedalsControlIndex != 0 ? Mathf.Clamp01(-Input.GetAxis("Vertical")) : allMobileInputButtons[1].PedalValue; } }
+    public float Brakes
+    {
+        get
+        {
+            if (!ThrottleIsUnlocked)
+            {
+                return 1f;
+            }
+            if (testingOnKeyboard || currPedalsControlIndex != 0)
+            {
+                return Mathf.Clamp01(-Input.GetAxis("Vertical"));
+            }
+            return allMobileInputButtons[1].PedalValue;
+        }
+    }
     public float Handbrake { get { return allFuncStatus[2]; } }
     /// <summary>
     /// The pedals as PELLANOR's swap-in-reverse has them: in reverse the throttle and the brake
