@@ -1174,7 +1174,8 @@ public class CustomizationSceneManager : MonoBehaviour
     private void DisablePreviousVehicle()
     {
         //for items that are bought or in use, for bought ones do nothing
-        if (currVehiclesInstantiatedList[currVehicleToDisplayIndex] != null)
+        // A new list from AssignNewListToSelector can be shorter than the old index; its slots are all empty.
+        if (currVehicleToDisplayIndex < currVehiclesInstantiatedList.Length && currVehiclesInstantiatedList[currVehicleToDisplayIndex] != null)
         {
             bool boughtStatus = myGameMangScript.allPlayerVehicleBoughtStatus[currVehiclesOrigIndexesList[currVehicleToDisplayIndex]];
 
