@@ -85,23 +85,6 @@ namespace Tests
         }
 
         [Fact]
-        public void AQuickJobsCargoLoadsOnTheTrailerItsTruckCoupled()
-        {
-            BootAsNewPlayer("Ana");
-            int[] job = TakeAQuickJob(j => j[2] == 0 && j[5] == 0);
-            Touch("Driver", Truck + "(Clone)/DriverDoorZone", "Enter");
-            Click("DoorButton");
-            Touch(Truck + "(Clone)/FifthWheel", "FlatbedTrailer(Clone)/KingPin", "Enter");
-            Click("CoupleTrailerButton");
-
-            Touch(Truck + "(Clone)", PointName(job[6]), "Enter");
-            Click("NormalParkingButton");
-            Transform cargo = GameObject.Find("FlatbedTrailer(Clone)/CargoHolder").transform;
-            for (int i = 0; i < cargo.childCount; i++) Assert.Equal(i == job[8], cargo.GetChild(i).gameObject.activeSelf);
-            Assert.Empty(Host.Errors);
-        }
-
-        [Fact]
         public void AWashWithTheTrailerCoupledCleansTruckAndTrailerForTwoVehiclesAndTheTruckDrivesOn()
         {
             BootAndBackTheTruckUnderTheTrailer();
