@@ -107,6 +107,19 @@ namespace Tests
             Click("ClosePaintShopButton");
         }
 
+        /// <summary>A player with this cash who has bought a Volvo (40000) or, with trailer, a Brenar trailer (15000), shown in the garage.</summary>
+        protected void BuyAVehicleInTheGarage(int cash, bool trailer = false)
+        {
+            BootInGarage(cash);
+            // The new player's profile, open over the garage, would take the back key first.
+            Click("CloseProfileButton");
+            Click("BuyVehiclesMenu");
+            Click(trailer ? "Trailers" : "Semi Trucks");
+            Click(trailer ? "Brenar" : "Volvo");
+            BuyTheShownVehicle();
+            Back();
+        }
+
         /// <summary>The Volvos of an open vehicles menu.</summary>
         protected static void ShowVolvos()
         {

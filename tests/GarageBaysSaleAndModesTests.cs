@@ -69,12 +69,8 @@ namespace Tests
         [Fact]
         public void ASaleWithAnAdWatchedToItsEndPaysThePriceItShows()
         {
-            BootInGarage(40000);
+            BuyAVehicleInTheGarage(40000);
             Click("Allow Ads");
-            Click("BuyVehiclesMenu");
-            ShowVolvos();
-            BuyTheShownVehicle();
-            Back();
             Click("OwnedVehiclesMenu");
             Click("OwnedVehicle0");
             Click("Sell");

@@ -97,11 +97,7 @@ namespace Tests
         [Fact]
         public void ASoldVehiclePaysAThirdOfItsPriceAndIsGoneAfterARestart()
         {
-            BootInGarage(40000);
-            Click("BuyVehiclesMenu");
-            ShowVolvos();
-            BuyTheShownVehicle();
-            Back();
+            BuyAVehicleInTheGarage(40000);
             Click("OwnedVehiclesMenu");
             Click("OwnedVehicle0");
 

@@ -7,17 +7,15 @@ namespace Tests
 {
     public class PartsAndAttachmentsTests : GameTest
     {
-        /// <summary>A player with this cash who has bought a Volvo (40000) or, with trailer, a Brenar trailer (15000), shown in the garage.</summary>
-        void BuyAVehicleInTheGarage(int cash, bool trailer = false)
+        /// <summary>Buys and installs the parts shop's off-road tyres on the vehicle shown.</summary>
+        static void InstallTheOffroadTyres()
         {
-            BootInGarage(cash);
-            // The new player's profile, open over the garage, would take the back key first.
-            Click("CloseProfileButton");
-            Click("BuyVehiclesMenu");
-            Click(trailer ? "Trailers" : "Semi Trucks");
-            Click(trailer ? "Brenar" : "Volvo");
-            BuyTheShownVehicle();
-            Back();
+            Click("PartsMenuButton");
+            Click("Parts Shop");
+            Click("Tyres");
+            Click("Offroad Tyres");
+            Click("Buy Part");
+            Click("Install Part");
         }
 
         /// <summary>The game started again, in the garage with the owned vehicle shown.</summary>
@@ -87,12 +85,7 @@ namespace Tests
             Click("Apply Colour");
             Click("Pay");
             Back();
-            Click("PartsMenuButton");
-            Click("Parts Shop");
-            Click("Tyres");
-            Click("Offroad Tyres");
-            Click("Buy Part");
-            Click("Install Part");
+            InstallTheOffroadTyres();
             Assert.Equal(0, MyGameManager.instance.playerCash);
             Color rim = GameObject.Find("tT380(Clone)/Wheels/Steelrims").GetComponent<Renderer>().sharedMaterial.color;
             Color body = GameObject.Find("tT380(Clone)/Body").GetComponent<Renderer>().sharedMaterial.color;
@@ -142,12 +135,7 @@ namespace Tests
         public void InstalledTyresShowTheirTextureOnTheVehicleAndATrailerHasOnlyBrakesAndTyres()
         {
             BuyAVehicleInTheGarage(70000);
-            Click("PartsMenuButton");
-            Click("Parts Shop");
-            Click("Tyres");
-            Click("Offroad Tyres");
-            Click("Buy Part");
-            Click("Install Part");
+            InstallTheOffroadTyres();
             Assert.Equal("OffroadTyres", GameObject.Find("tT380(Clone)/Wheels/Tyres").GetComponent<Renderer>().material.mainTexture.name);
 
             Back();
