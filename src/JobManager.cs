@@ -103,8 +103,8 @@ public class JobManager : MonoBehaviour
 
     /// <summary>
     /// The job's values are in the layout of MyJobsOrganizer.MakeAJobWithRandomValues; its vehicle
-    /// is connJobVehicle, set before the job starts; a quick job's vehicles wait at the pick-up, the
-    /// trailer behind the truck, ready to couple. The job goes on from the task the record keeps (a
+    /// is connJobVehicle, set before the job starts; a quick job's vehicles wait at the pick-up, and
+    /// a job's trailer waits behind its truck, ready to couple. The job goes on from the task the record keeps (a
     /// job taken again in a new scene); the cargo is off until the pick-up.
     /// </summary>
     public void StartActiveJob(int[] newJobValues)
@@ -116,11 +116,11 @@ public class JobManager : MonoBehaviour
         if (activeJobValues[0] == (int)MyGameManager.VehicleJobType.QuickJobs)
         {
             connJobVehicle.position = GetCurrJobTaskScripts(activeJobValues)[0].quickJobPosPoint.position;
+        }
 
-            for (int i = 0; i < MyGameManager.instance.actualInstantiatedTrailers.Count; i++)
-            {
-                MyGameManager.instance.actualInstantiatedTrailers[i].transform.position = connJobVehicle.position - connJobVehicle.forward * quickJobTrailerDistFromTruck;
-            }
+        for (int i = 0; i < MyGameManager.instance.actualInstantiatedTrailers.Count; i++)
+        {
+            MyGameManager.instance.actualInstantiatedTrailers[i].transform.position = connJobVehicle.position - connJobVehicle.forward * quickJobTrailerDistFromTruck;
         }
 
         AssignNewJobValuesToTaskScripts();

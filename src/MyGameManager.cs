@@ -845,6 +845,9 @@ public class MyGameManager : MonoBehaviour
         else { yield return StartCoroutine(LoadOwnedVehiclesForActiveJob(newJob)); }
 
         JobManager.instance.connJobVehicle = actualInstantiatedTrucks[actualInstantiatedTrucks.Count - 1].transform;
+
+        //a job taken again as the level loads is routed once the scene has started: its waypoints, and the map icon on the driver...
+        yield return null;
         JobManager.instance.StartActiveJob(newJob);
 
         //a set of trailers, where the job has put it: its extra trailers stand free behind the first, each hitched to the one before...
@@ -2348,6 +2351,14 @@ public class MyGameManager : MonoBehaviour
         int activeJobIndex = GetActiveJobIndexInItsList();
 
         playerRecordFile.activeJobValues = null;
+
+        //the driver's truck in the level lets a job's trailer go before the job's vehicles are released...
+        Transform towedTrailerT = MyVehicleInputController.instance != null ? MyVehicleInputController.instance.GetReqdActiveVehicle(1) : null;
+        if (towedTrailerT != null && actualInstantiatedTrailers.Contains(towedTrailerT.gameObject))
+        {
+            MyVehicleInputController.instance.MechFunc13();
+            MyVehicleInputController.instance.SupplyNearbyTrailerToConnect(null);
+        }
         ReleaseAllAddressables();
 
         //the level's job manager puts the job's points, questions and route away...

@@ -518,8 +518,8 @@ public class MyVehicleInputController : MonoBehaviour
     /// <summary>
     /// Coroutine. It only advances when started with StartCoroutine, and it stops if this
     /// GameObject is deactivated or destroyed.
-    /// The driver is where the record left him: in the seat or the sleep cab of the level's
-    /// truck, its door button at hand, else on foot.
+    /// The driver is where the record left him: in the seat or the sleep cab of the truck he was
+    /// in (the level's, or a job's the record names), its door button at hand, else on foot.
     /// </summary>
     private IEnumerator PlaceDriverAsRecorded()
     {
@@ -528,8 +528,24 @@ public class MyVehicleInputController : MonoBehaviour
 
         if (MyGameManager.instance.playerRecordFile.driverCurrPosStatus != -1)
         {
-            ChangeEnterVehicleButtStatus(true, MyReferencesManager.instance.TruckController.transform);
+            Transform truckToEnter = MyReferencesManager.instance.TruckController.transform;
+            int[] recordedVehicleIndexes = MyGameManager.instance.playerRecordFile.activeVehicleIndexes;
+            if (MyGameManager.instance.playerRecordFile.activeJobValues != null && recordedVehicleIndexes != null && recordedVehicleIndexes[0] != -1)
+            {
+                //a job's truck, once the job has made it, and the truck's own Start has run...
+                yield return new WaitUntil(() => JobManager.instance.connJobVehicle != null);
+                yield return null;
+                truckToEnter = MyGameManager.instance.actualInstantiatedTrucks[recordedVehicleIndexes[0]].transform;
+            }
+            ChangeEnterVehicleButtStatus(true, truckToEnter);
             MechFunc14(false, MyGameManager.instance.playerRecordFile.driverCurrPosStatus);
+
+            if (truckToEnter != MyReferencesManager.instance.TruckController.transform)
+            {
+                //the job's route runs from the job's truck, once the map icon follows it...
+                yield return null;
+                MyNavigationManager.instance.ReCalculateCurrDestRoute();
+            }
         }
     }
 
@@ -912,7 +928,7 @@ public class MyVehicleInputController : MonoBehaviour
     /// Uncouples the trailer: it goes dark, and a trailer set to work on its own disconnects its
     /// cables and lowers its stand.
     /// </summary>
-    private void MechFunc13()
+    public void MechFunc13()
     {
         currTrailerVFScript.StopCoroutine("PlayBlinkers");
         currTrailerVFScript.SwitchOffAllLights();
@@ -1270,6 +1286,7 @@ public class MyVehicleInputController : MonoBehaviour
 
         driverCurrPosStatus = driverNewPosStatus;
         MyGameManager.instance.playerRecordFile.driverCurrPosStatus = driverCurrPosStatus;
+        MyGameManager.instance.playerRecordFile.activeVehicleIndexes = new int[] { MyGameManager.instance.actualInstantiatedTrucks.IndexOf(currTruckT.gameObject) };   //a job's truck, or -1 the level's
         SaveLoadSystem.SaveRecordForGame(MyGameManager.instance.playerRecordFile);   //the record keeps where the driver is, for the next start
 
         myDriver.gameObject.SetActive(false);

@@ -106,9 +106,36 @@ namespace Tests
             Boot();
             Assert.True(Find("FlatbedTrailer(Clone)/CargoHolder").GetChild(job[8]).gameObject.activeSelf);
             Assert.False(Shown("JobPoints/" + PointName(job[6])));
+            Assert.Equal(Find("tT401(Clone)"), MyVehicleInputController.instance.GetReqdActiveVehicle(0));
+            Host.Frames(130);
+            LineRenderer route = GameObject.Find("MinimapItems/ShowRouteLine").GetComponent<LineRenderer>();
+            Assert.Equal(Find("tT401(Clone)").position.z, route.GetPosition(0).z);
+            Assert.True(Vector3.Distance(Find("JobPoints/" + PointName(job[7])).position, route.GetPosition(route.positionCount - 1)) < 20f);
             Touch("tT401(Clone)", PointName(job[7]), "Enter");
             Click("NormalParkingButton");
             Assert.True(Shown("Canvas/JobCompletedMenu"));
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void AJobsTrailerCoupledToTheLevelsTruckIsLetGoAsTheJobIsCancelledAndTheTruckDrivesOn()
+        {
+            BootAsNewPlayer("Ana");
+            TakeAQuickJob(j => j[2] == 1 && j[5] == 0);
+            Touch("Driver", "DriverDoorZone", "Enter");
+            Click("DoorButton");
+            Touch(Truck + "/FifthWheel", "FlatbedTrailer(Clone)/KingPin", "Enter");
+            Click("CoupleTrailerButton");
+
+            Click("Pause");
+            Click("CancelActiveJobButton");
+            Click("CloseMenuButton");
+            Assert.False(Shown("Canvas/DrivingHUD/DrivingButtons/UncoupleTrailerButton"));
+            Assert.False(Shown("Canvas/DrivingHUD/DrivingButtons/CoupleTrailerButton"));
+            Click("EngineButton");
+            Start.Program.Press("ThrottlePedal", true);
+            Host.Frames(30);
+            Assert.True(TruckVC.Speed > 1f);
             Assert.Empty(Host.Errors);
         }
 

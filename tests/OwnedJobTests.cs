@@ -50,6 +50,7 @@ namespace Tests
             Click("TakeJobButton");
             Click("CloseJobsButton");
             int[] job = MyGameManager.instance.playerRecordFile.activeJobValues;
+            Assert.Equal(Find(Truck + "(Clone)").position - 8f * Find(Truck + "(Clone)").forward, Find("FlatbedTrailer(Clone)").position);
             Touch("Driver", Truck + "(Clone)/DriverDoorZone", "Enter");
             Click("DoorButton");
             Touch(Truck + "(Clone)/FifthWheel", "FlatbedTrailer(Clone)/KingPin", "Enter");
