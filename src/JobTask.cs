@@ -160,9 +160,10 @@ public class JobTask : MonoBehaviour
     {
         MyFunc1(VehicleToCheck, loadingTheCargo);
 
-        // The extra trailers behind the first one carry the same cargo.
+        // The extra trailers behind the first one carry the same cargo: the first one is the trailer coupled to the
+        // vehicle given, or the vehicle itself.
         Transform connTrailer = VehicleToCheck.GetComponent<VehicleProfiles>().ConnectedTrailer;
-        MyXtraTrailers myXtraTrailersScript = connTrailer != null ? connTrailer.GetComponent<MyXtraTrailers>() : null;
+        MyXtraTrailers myXtraTrailersScript = (connTrailer != null ? connTrailer : VehicleToCheck).GetComponent<MyXtraTrailers>();
 
         if (myXtraTrailersScript != null)
         {

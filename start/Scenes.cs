@@ -704,7 +704,7 @@ namespace Start
             BoxCollider secondParking = Obj("--> ParkingTrigCollObj", second.transform, "BoxCollider").GetComponent<BoxCollider>();
             Transform secondFront = Obj("Front_Connection_Point", second.transform).transform, secondBack = Obj("Back_Connection_Point", second.transform).transform;
             Transform secondCargo = Obj("CargoHolder", second.transform).transform;
-            foreach (Transform cargo in set.Find("CargoHolder")) Obj(cargo.name, secondCargo);
+            foreach (Transform cargo in set.Find("CargoHolder")) Obj(cargo.name, secondCargo).SetActive(false);
             AddAttachmentSlots(second, false);
             set.gameObject.AddComponent<MyXtraTrailers>();
             wiring.Set("MyXtraTrailers.firstTrailerRB", (c, f) => c.GetComponent<Rigidbody>());

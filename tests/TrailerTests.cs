@@ -111,7 +111,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ADoubleSetsQuickJobStandsItsSecondTrailerBehindTheFirstFollowingTheTruckWithTheCargoUntilTheJobEnds()
+        public void ADoubleSetsQuickJobStandsItsSecondTrailerBehindTheFirstFollowingTheTruckWashedAsTwoTrailersWithTheCargoAcrossARestartUntilTheJobEnds()
         {
             BootAsNewPlayer("Ana");
             int[] job = TakeAQuickJob(j => j[2] == 0 && j[5] == 2);
@@ -123,6 +123,12 @@ namespace Tests
             Click("DoorButton");
             Touch(Truck + "(Clone)/FifthWheel", "DoubleTrailer(Clone)/KingPin", "Enter");
             Click("CoupleTrailerButton");
+            MyGameManager.instance.AddRemoveCash(300);
+            Touch(Truck + "(Clone)", "WashBay", "Enter");
+            Click("Wash Truck");
+            Click("Wash");
+            Assert.Equal(0, MyGameManager.instance.playerCash);
+            Host.Frames(160);
             Click("EngineButton");
             Press("ThrottlePedal", true);
             Host.Frames(60);
@@ -135,6 +141,11 @@ namespace Tests
             foreach (Transform cargo in new[] { first.Find("CargoHolder"), second.Find("CargoHolder") })
                 for (int i = 0; i < cargo.childCount; i++) Assert.Equal(i == job[8], cargo.GetChild(i).gameObject.activeSelf);
 
+            Boot();
+            foreach (Transform cargo in new[] { Find("DoubleTrailer(Clone)/CargoHolder"), Find("SecondTrailer/CargoHolder") })
+                for (int i = 0; i < cargo.childCount; i++) Assert.Equal(i == job[8], cargo.GetChild(i).gameObject.activeSelf);
+
+            Click("DoorButton");
             Click("Pause");
             Click("CancelActiveJobButton");
             Assert.False(Shown("SecondTrailer"));

@@ -14,10 +14,22 @@ namespace PELLANOR.Common.Vehicles
         public MonoBehaviour behavior { get { return this; } }
         /// <summary>Getters of the game's build of the package, read by its escort vehicle.</summary>
         public float GetSetTotalSpeed() { return speed; }
-        /// <summary>The trailers hitched one behind another to this vehicle.</summary>
+        /// <summary>The trailers one behind another to this vehicle: each hitched to the one before it, or hung on it by its
+        /// TrailerModule's connector (a set's extra trailers).</summary>
         public int totalConnectedTrailers
         {
-            get { int n = 0; for (var v = (this as VehiclePhysics2.VehicleController)?.childVehicle; v != null && n < 16; v = (v as VehiclePhysics2.VehicleController)?.childVehicle) n++; return n; }
+            get { int n = 0; for (var v = NextTrailer(this); v != null && n < 16; v = NextTrailer(v)) n++; return n; }
+        }
+        static Vehicle NextTrailer(Vehicle vehicle)
+        {
+            var vc = vehicle as VehiclePhysics2.VehicleController;
+            if (vc == null || vc.childVehicle != null) return vc?.childVehicle;
+            foreach (var hung in FindObjectsOfType<VehiclePhysics2.VehicleController>())
+            {
+                var trailer = hung.modules.trailer;
+                if (hung != vc && trailer != null && trailer.connector != null && trailer.connector.gameObject == vc.gameObject) return hung;
+            }
+            return null;
         }
         public float GetSetMaxSteeringAngle() { var vc = this as VehiclePhysics2.VehicleController; return vc != null ? vc.maxSteerAngle : 0f; }
         public float GetSetFrontMotorTorque() { var vc = this as VehiclePhysics2.VehicleController; return vc != null ? vc.powertrain.engine.maxTorque : 0f; }
