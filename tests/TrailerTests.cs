@@ -145,7 +145,6 @@ namespace Tests
             foreach (Transform cargo in new[] { Find("DoubleTrailer(Clone)/CargoHolder"), Find("SecondTrailer/CargoHolder") })
                 for (int i = 0; i < cargo.childCount; i++) Assert.Equal(i == job[8], cargo.GetChild(i).gameObject.activeSelf);
 
-            Click("DoorButton");
             Click("Pause");
             Click("CancelActiveJobButton");
             Assert.False(Shown("SecondTrailer"));
