@@ -124,7 +124,7 @@ public class DriverStaminaAndSleepMenu : MonoBehaviour
 
         SoundScript.instance.StopDrivingSleepNapCo();
         // The game time slept goes on the weather's countdown.
-        RainManager.instance.ApplyCurrSessionSleepRecoveryTimeToRainFogCountDownTime(currSessionSleepRecoveryTotalGameTimeInSecs);
+        RainManager.instance.ApplyCurrSessionSleepRecoveryTimeToRainFogCountDownTime(fullSleepRecoveryTimeInGameSecs);
 
         //reset everything here
         BodyMovementScript.instance.currMoodText.text = BodyMovementScript.instance.driverModerateMoodString;
@@ -258,7 +258,7 @@ public class DriverStaminaAndSleepMenu : MonoBehaviour
         if (watchedFullAd)
         {
             currSessionSleepRecoveryTotalGameTimeInSecs += fullSleepRecoveryTimeInGameSecs; //add 6 or more hours of sleep recovery
-            RainManager.instance.ApplyCurrSessionSleepRecoveryTimeToRainFogCountDownTime(currSessionSleepRecoveryTotalGameTimeInSecs);
+            RainManager.instance.ApplyCurrSessionSleepRecoveryTimeToRainFogCountDownTime(fullSleepRecoveryTimeInGameSecs);
         }
 
         currStaminaLevel = maxStamina; //applies immediately

@@ -344,6 +344,7 @@ public class MyTrucksIntAttachsMenu : MonoBehaviour
 
 	private void SupplyMatToColourMenuForSteerWheel(int matIndexToUse)
 	{
+		this.attachmentsColourMenuScript.ResetTheColourPicker(this.selectedVehicleAttachScript.truckIntAttachMats[1], 0, true, true, null, this.truckAttachsSteerWheelsMats[0]);
 		for (int i = 0; i < 2; i++)
 		{
 			Button currColourButt = this.attachmentsColourMenuScript.coloursShowcaseButts[i];
@@ -353,6 +354,7 @@ public class MyTrucksIntAttachsMenu : MonoBehaviour
 				this.ChangeColMenuStatus(false);
 				// Both colour buttons apply the same material index to section 1.
 				this.customizationSceneManagerScript.ChangeIntAttachSectionMat(1, matIndexToUse);
+				this.customizationSceneManagerScript.SaveCurrOnDisplayVehicleAppliedColours();
 			});
 		}
 	}

@@ -162,6 +162,7 @@ namespace Tests
         public void TheSleepsSixHoursOfGameTimeGoOnTheWeathersCountdown()
         {
             BootAndEnterTheTruck();
+            Click("Allow Ads");
             var countDown = typeof(RainManager).GetField("RainOrFogCountDownTimer", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             GoToTheSleeperBed();
             Click("Sleep");
@@ -170,6 +171,15 @@ namespace Tests
             Host.Frames(100);
             Assert.False(Shown("Canvas/DriverStaminaAndSleepMenu/SleepingScreen"));
             Assert.InRange((float)countDown.GetValue(RainManager.instance) - before, 21598f, 21600f);
+
+            // Each skip by ad puts its own six hours on, not the session's total again.
+            for (int skip = 0; skip < 2; skip++)
+            {
+                Click("Sleep");
+                before = (float)countDown.GetValue(RainManager.instance);
+                Click("Watch Ad to Skip Sleep");
+                Assert.InRange((float)countDown.GetValue(RainManager.instance) - before, 21599f, 21600f);
+            }
             Assert.Empty(Host.Errors);
         }
 

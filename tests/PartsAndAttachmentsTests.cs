@@ -104,6 +104,25 @@ namespace Tests
         }
 
         [Fact]
+        public void TheSteeringWheelsColourMenuOpensThePickerAndItsMaterialIsKeptAfterARestart()
+        {
+            BuyAVehicleInTheGarage(50000);
+            Click("AttachmentsMenuButton");
+            Click("Interior");
+            Click("Steering Wheel");
+            Click("Red Wheel");
+            Tap(1000, 500);
+            Click("Apply Colour");
+            Click("Pay");
+            Assert.Empty(Host.Errors);
+            Click("Red Wheel");
+            Click("Material 1");
+            RestartInTheGarage();
+            Assert.Equal(Color.red, GameObject.Find("tT380(Clone)/Interior/SteeringWheel").GetComponent<Renderer>().sharedMaterial.color);
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
         public void ADriveWearsTheTrucksInstalledPartsSoTheReportShowsThemWornAndARepairCosts()
         {
             BuyAVehicleInTheGarage(41000);
