@@ -286,6 +286,9 @@ public class MyGPGSManager : MonoBehaviour
         yield return new WaitUntil(() => allDataLoaded);
     }
 
+    /// <summary>
+    /// A long outside int range cannot fit in the int result.
+    /// </summary>
     int ConvertLongToInt(long? value)
     {
         if (value == null)

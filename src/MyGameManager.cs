@@ -570,26 +570,65 @@ public class MyGameManager : MonoBehaviour
         //every owned trailer type keeps its jobs, and there are always quick jobs to take...
         for (int t = 0; t < playerRecordFile.mLTrSingle.Count; t++)
         {
-            if (!allSemiTruckTrailersJobsList.Exists(job => job[5] == playerRecordFile.mLTrSingle[t]))
+            bool trailerHasJobs = false;
+            foreach (int[] job in allSemiTruckTrailersJobsList)
+            {
+                if (job[5] == playerRecordFile.mLTrSingle[t])
+                {
+                    trailerHasJobs = true;
+                }
+            }
+
+            if (!trailerHasJobs)
             {
                 allSemiTruckTrailersJobsList.AddRange(myJobsOrganizerScript.CreateJobsForAnyVehicleCategory(-1, playerRecordFile.mLTrSingle[t], totJobsForAnyOwnedVehicleType, false));
             }
         }
 
-        allSemiTruckTrailersJobsList.RemoveAll(job => job[1] == 0 && !playerRecordFile.mLTrSingle.Contains(job[5]));
+        for (int j = allSemiTruckTrailersJobsList.Count - 1; j >= 0; j--)
+        {
+            if (allSemiTruckTrailersJobsList[j][1] == 0 && !playerRecordFile.mLTrSingle.Contains(allSemiTruckTrailersJobsList[j][5]))
+            {
+                allSemiTruckTrailersJobsList.RemoveAt(j);
+            }
+        }
 
         //and every owned rigid truck, which carries the cargo itself...
         for (int t = 0; t < playerRecordFile.mLTruck.Count; t++)
         {
-            if (!allRigidTrucksJobsList.Exists(job => job[2] == playerRecordFile.mLTruck[t]))
+            bool truckHasJobs = false;
+            foreach (int[] job in allRigidTrucksJobsList)
+            {
+                if (job[2] == playerRecordFile.mLTruck[t])
+                {
+                    truckHasJobs = true;
+                }
+            }
+
+            if (!truckHasJobs)
             {
                 allRigidTrucksJobsList.AddRange(myJobsOrganizerScript.CreateJobsForAnyVehicleCategory(playerRecordFile.mLTruck[t], -1, totJobsForAnyOwnedVehicleType, false));
             }
         }
 
-        allRigidTrucksJobsList.RemoveAll(job => job[1] == 0 && !playerRecordFile.mLTruck.Contains(job[2]));
+        for (int j = allRigidTrucksJobsList.Count - 1; j >= 0; j--)
+        {
+            if (allRigidTrucksJobsList[j][1] == 0 && !playerRecordFile.mLTruck.Contains(allRigidTrucksJobsList[j][2]))
+            {
+                allRigidTrucksJobsList.RemoveAt(j);
+            }
+        }
 
-        if (!allQJobsList.Exists(job => job[1] == 0))
+        bool qJobsToTake = false;
+        foreach (int[] job in allQJobsList)
+        {
+            if (job[1] == 0)
+            {
+                qJobsToTake = true;
+            }
+        }
+
+        if (!qJobsToTake)
         {
             allQJobsList.AddRange(myJobsOrganizerScript.GetMixedQuickJobs(totJobsForAnyQJobVehicleType));
         }
@@ -708,7 +747,13 @@ public class MyGameManager : MonoBehaviour
     {
         if (watchedCompleteAd)
         {
-            allQJobsList.RemoveAll(job => job[1] == 0);
+            for (int j = allQJobsList.Count - 1; j >= 0; j--)
+            {
+                if (allQJobsList[j][1] == 0)
+                {
+                    allQJobsList.RemoveAt(j);
+                }
+            }
 
             UpdateAllJobsListInStart();
 
@@ -1399,7 +1444,13 @@ public class MyGameManager : MonoBehaviour
 
         for (int t = 0; t < playerRecordFile.assettTypesIDOwnedStatus.Length; t++)
         {
-            ownedCount += Array.FindAll(playerRecordFile.assettTypesIDOwnedStatus[t], owned => owned == 1).Length;
+            for (int a = 0; a < playerRecordFile.assettTypesIDOwnedStatus[t].Length; a++)
+            {
+                if (playerRecordFile.assettTypesIDOwnedStatus[t][a] == 1)
+                {
+                    ownedCount++;
+                }
+            }
         }
 
         PlayerPrefs.SetString("VehiclesAndAssettsCount", ownedCount.ToString());
@@ -1885,8 +1936,23 @@ public class MyGameManager : MonoBehaviour
     /// </summary>
     public bool GetOwnedVehicleInJobDealStatus(int vehicleOrigIndex)
     {
-        return allSemiTruckTrailersJobsList.Exists(job => job[2] == vehicleOrigIndex || (job[5] != -1 && job[5] + trucksTotalLenght == vehicleOrigIndex))
-            || allRigidTrucksJobsList.Exists(job => job[2] == vehicleOrigIndex);
+        foreach (int[] job in allSemiTruckTrailersJobsList)
+        {
+            if (job[2] == vehicleOrigIndex || (job[5] != -1 && job[5] + trucksTotalLenght == vehicleOrigIndex))
+            {
+                return true;
+            }
+        }
+
+        foreach (int[] job in allRigidTrucksJobsList)
+        {
+            if (job[2] == vehicleOrigIndex)
+            {
+                return true;
+            }
+        }
+
+        return false;
     }
 
     /// <summary>
@@ -2378,12 +2444,33 @@ public class MyGameManager : MonoBehaviour
     /// </summary>
     public int GetJobsListIndex(int[] jobValues)
     {
-        return jobValues[0] == (int)VehicleJobType.QuickJobs ? 2 : jobValues[5] == -1 ? 1 : 0;
+        if (jobValues[0] == (int)VehicleJobType.QuickJobs)
+        {
+            return 2;
+        }
+
+        return jobValues[5] == -1 ? 1 : 0;
     }
 
     int GetActiveJobIndexInItsList()
     {
-        return Array.FindIndex(GetAllFreshUpdatedJobsLists()[GetJobsListIndex(playerRecordFile.activeJobValues)], job => System.Linq.Enumerable.SequenceEqual(job, playerRecordFile.activeJobValues));
+        int[][] activeJobsList = GetAllFreshUpdatedJobsLists()[GetJobsListIndex(playerRecordFile.activeJobValues)];
+
+        for (int j = 0; j < activeJobsList.Length; j++)
+        {
+            bool sameJob = activeJobsList[j].Length == playerRecordFile.activeJobValues.Length;
+            for (int v = 0; sameJob && v < activeJobsList[j].Length; v++)
+            {
+                sameJob = activeJobsList[j][v] == playerRecordFile.activeJobValues[v];
+            }
+
+            if (sameJob)
+            {
+                return j;
+            }
+        }
+
+        return -1;
     }
 
     /// <summary>

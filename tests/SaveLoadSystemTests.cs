@@ -47,7 +47,7 @@ namespace Tests
             byte[] cloudCopy = SaveLoadSystem.GetByteArrayFromClass();
             SaveLoadSystem.DeletePlayerStatus();
             SaveLoadSystem.DeleteVehicleFile("tT380");
-            PlayerPrefs.DeleteAll();
+            foreach (string key in new[] { "PlayerXP", "ThisGameCamSpeed", "mySavedPlayerName" }) PlayerPrefs.DeleteKey(key);
 
             SaveLoadSystem.ConvertByteArrayToDiskAndReloadScene(cloudCopy);
             MyGameManager before = MyGameManager.instance;

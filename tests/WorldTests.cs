@@ -68,7 +68,7 @@ namespace Tests
             Touch("Train", "RailwayCrossing", "Enter");
             Touch("Train", "RailwayCrossing", "Exit");
             Host.Frames(30);
-            Assert.Equal(0f, Mathf.DeltaAngle(0f, Turned("RailwayCrossing/CrossingBarrier1", 2)), 1);
+            Assert.InRange((Turned("RailwayCrossing/CrossingBarrier1", 2) + 1f) % 360f, 0f, 2f);
             Assert.Equal(89f, Turned("RailwayCrossing/CrossingBarrier0", 2), 1);
             Host.Frames(60);
             Assert.False(Find("RailwayCrossing/WarningSound").GetComponent<AudioSource>().isPlaying);

@@ -60,7 +60,7 @@ namespace UnityEngine
     public class Joint : Component
     {
         public Rigidbody connectedBody;
-        public Vector3 anchor, connectedAnchor;
+        public Vector3 connectedAnchor;
         public bool autoConfigureConnectedAnchor = true;
     }
     public class FixedJoint : Joint { }

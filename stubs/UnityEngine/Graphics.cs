@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     public class Mesh : Object
     {
-        public Vector3[] vertices = new Vector3[0], normals = new Vector3[0];
+        public Vector3[] vertices = new Vector3[0];
         public int[] triangles = new int[0];
         public Color[] colors = new Color[0];
         public Bounds bounds;
@@ -72,7 +72,7 @@ namespace UnityEngine
     /// <summary>Each renderer gets its own copies of its shared materials the first time material(s) is read, as in Unity.</summary>
     public class Renderer : Component
     {
-        public bool enabled = true, receiveShadows = true;
+        public bool enabled = true;
         Material[] shared = new Material[0];
         bool instanced;
         MaterialPropertyBlock block;
