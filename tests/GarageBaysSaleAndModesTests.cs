@@ -76,21 +76,31 @@ namespace Tests
             Click("Sell");
             Click("Watch an Ad for More");
             Assert.Equal("20333K", TextOf("Canvas/SellVehicleMenu/SellPriceText"));
+            Assert.Equal("7K", TextOf("Canvas/SellVehicleMenu/BonusText3"));
             Click("Confirm Ad Sale");
             Assert.Equal(20333, MyGameManager.instance.playerCash);
             Assert.Empty(Host.Errors);
         }
 
         [Fact]
-        public void FreeModeLoadsTheChosenGarageInFreeModeAndTheGarageFromTheRoadIsTheCareerOne()
+        public void FreeModeLoadsTheChosenGarageInFreeModeOrTheOwnedGaragesSceneAndTheGarageFromTheRoadIsTheCareerOne()
         {
             BootInGarage(0);
+            CustomizationSceneManager garage = CustomizationSceneManager.instance;
             Click("Free Mode");
             Click("Free Mode in Garage 2");
             Host.Frames(100);
+            Assert.NotSame(garage, CustomizationSceneManager.instance);
+            Assert.Equal("GarageArea", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
             Assert.False(MyGameManager.instance.thisScreenIsCarrerScene);
             Assert.True(Shown("Canvas/OwnedVehiclesMenu"));
             Assert.InRange(CameraDistance(), 7.9f, 8.1f);
+
+            garage = CustomizationSceneManager.instance;
+            MyGameManager.instance.JustBoughtAnAssett(4, 1);
+            Click("Free Mode");
+            Assert.NotSame(garage, CustomizationSceneManager.instance);
+            Assert.False(Shown("Canvas/SelectGarageFreeModeMenu"));
 
             BootInGarage(0);
             Assert.True(MyGameManager.instance.thisScreenIsCarrerScene);

@@ -171,24 +171,6 @@ namespace Tests
         }
 
         [Fact]
-        public void FreeModeLoadsTheOwnedGaragesSceneOrTheGarageThePlayerPicks()
-        {
-            BootInGarage(0);
-            CustomizationSceneManager garage = CustomizationSceneManager.instance;
-            Click("Free Mode");
-            Click("Free Mode in Garage 2");
-            Assert.NotSame(garage, CustomizationSceneManager.instance);
-            Assert.Equal("GarageArea", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
-
-            garage = CustomizationSceneManager.instance;
-            MyGameManager.instance.JustBoughtAnAssett(4, 1);
-            Click("Free Mode");
-            Assert.NotSame(garage, CustomizationSceneManager.instance);
-            Assert.False(Shown("Canvas/SelectGarageFreeModeMenu"));
-            Assert.Empty(Host.Errors);
-        }
-
-        [Fact]
         public void TheRejectedCustomizationRepairsTheBodyInThePartsShopOrCloses()
         {
             BootInGarage(25000);

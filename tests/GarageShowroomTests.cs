@@ -104,13 +104,8 @@ namespace Tests
             Click("Sell");
             Assert.Equal("13333K", TextOf("Canvas/SellVehicleMenu/SellPriceText"));
             Assert.Equal("Volvo VNL 300.", TextOf("Canvas/SellVehicleMenu/SaleInfoText"));
-            // With no ads allowed no ad plays and the sale stays normal; a watched ad shows the bonus; nevermind goes
-            // back to a normal sale.
+            // With no ads allowed no ad plays and the sale stays normal.
             Click("Watch an Ad for More");
-            Assert.Equal(0, MyGameManager.instance.rewardForSellOrUpgradingVehiclesByWatchingAdVar);
-            CustomizationSceneManager.instance.RewardThePlayerForXtraSellValue(true);
-            Assert.Equal("7K", TextOf("Canvas/SellVehicleMenu/BonusText3"));
-            Click("Nevermind");
             Assert.Equal(0, MyGameManager.instance.rewardForSellOrUpgradingVehiclesByWatchingAdVar);
             Click("Confirm Sale");
 

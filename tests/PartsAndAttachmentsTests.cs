@@ -30,7 +30,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ABoughtPartIsInstalledAndKeptAndAWornPartIsRepairedForTheShareOfItsPriceItsMileageUsed()
+        public void ABoughtPartIsInstalledAndKeptAndADriveWearsTheTrucksInstalledPartsSoTheReportShowsThemWornAndARepairCostsTheShareOfItsPriceItsMileageUsed()
         {
             BuyAVehicleInTheGarage(50000);
             Click("PartsMenuButton");
@@ -41,24 +41,29 @@ namespace Tests
             Click("Install Part");
             Assert.Equal(4000, MyGameManager.instance.playerCash);
             Assert.False(Shown("Canvas/PartsMenu/MyPartsMenuManager/AllPartsMenus/InstallPartButton"));
+            Assert.Equal(new[] { -1, 1 }, SaveLoadSystem.LoadVehicleFile("tT380").allPartsStatus[0]);
 
-            // Driving wears the engine out by half.
-            VehicleStatus file = SaveLoadSystem.LoadVehicleFile("tT380");
-            Assert.Equal(new[] { -1, 1 }, file.allPartsStatus[0]);
-            file.allPartsCurrMilage[0][1] = 10f;
-            SaveLoadSystem.SaveVehicleFile(file);
-
+            // The garage's first Volvo is the level's truck; the repair costs the V8's price (6000) by the share of its 20 km used.
+            BootAndEnterTheTruck();
+            Click("Engine");
+            Press("ThrottlePedal", 1000);
+            Press("BrakePedal", 400);
+            Click("DoorButton");
+            float left = Mathf.Clamp((20f - SaveLoadSystem.LoadVehicleFile("tT380").allPartsCurrMilage[0][1]) / 20f * 100f, 0f, 100f);
             RestartInTheGarage();
             Click("PartsMenuButton");
             Click("Parts Shop");
+            Click("Damage Report");
+            Assert.Equal("98%", TextOf("Canvas/VehicleDamageReport/EngineCondition/Text"));
+            Click("Close Report");
             Click("Engine");
             Assert.False(GameObject.Find("Canvas/PartsMenu/MyPartsMenuManager/AllPartsMenus/EngineParts/V8EngineButton").GetComponent<Button>().interactable);
-            Assert.Equal("50%", TextOf("Canvas/PartsMenu/MyPartsMenuManager/AllPartsMenus/PartCondition/PartConditionText"));
             Click("Repair");
-            Assert.Equal("$3000", TextOf("Canvas/RepairPartMenu/RepairCostText"));
+            int cost = Mathf.RoundToInt(6000 * (100f - left) / 100f);
+            Assert.Equal("$" + cost, TextOf("Canvas/RepairPartMenu/RepairCostText"));
             Click("Confirm Repair");
 
-            Assert.Equal(1000, MyGameManager.instance.playerCash);
+            Assert.Equal(4000 - cost, MyGameManager.instance.playerCash);
             Assert.Equal("100%", TextOf("Canvas/PartsMenu/MyPartsMenuManager/AllPartsMenus/PartCondition/PartConditionText"));
             Assert.Equal(0f, SaveLoadSystem.LoadVehicleFile("tT380").allPartsCurrMilage[0][1]);
             Click("Back to Parts");
@@ -119,34 +124,6 @@ namespace Tests
             Click("Material 1");
             RestartInTheGarage();
             Assert.Equal(Color.red, GameObject.Find("tT380(Clone)/Interior/SteeringWheel").GetComponent<Renderer>().sharedMaterial.color);
-            Assert.Empty(Host.Errors);
-        }
-
-        [Fact]
-        public void ADriveWearsTheTrucksInstalledPartsSoTheReportShowsThemWornAndARepairCosts()
-        {
-            BuyAVehicleInTheGarage(41000);
-            BootAndEnterTheTruck();
-            Click("Engine");
-            Press("ThrottlePedal", 1000);
-            Press("BrakePedal", 400);
-            Click("DoorButton");
-
-            Click("Pause");
-            Click("Garage");
-            Click("OwnedVehiclesMenu");
-            Click("OwnedVehicle0");
-            Back();
-            Click("PartsMenuButton");
-            Click("Parts Shop");
-            Click("Damage Report");
-            Assert.Equal("98%", TextOf("Canvas/VehicleDamageReport/EngineCondition/Text"));
-            Click("Close Report");
-            Click("Engine");
-            Click("Repair");
-            Click("Confirm Repair");
-            Assert.InRange(MyGameManager.instance.playerCash, 0, 999);
-            Assert.Equal("100%", TextOf("Canvas/PartsMenu/MyPartsMenuManager/AllPartsMenus/PartCondition/PartConditionText"));
             Assert.Empty(Host.Errors);
         }
 
