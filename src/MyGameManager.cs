@@ -573,10 +573,7 @@ public class MyGameManager : MonoBehaviour
             bool trailerHasJobs = false;
             foreach (int[] job in allSemiTruckTrailersJobsList)
             {
-                if (job[5] == playerRecordFile.mLTrSingle[t])
-                {
-                    trailerHasJobs = true;
-                }
+                trailerHasJobs = trailerHasJobs || job[5] == playerRecordFile.mLTrSingle[t];
             }
 
             if (!trailerHasJobs)
@@ -599,10 +596,7 @@ public class MyGameManager : MonoBehaviour
             bool truckHasJobs = false;
             foreach (int[] job in allRigidTrucksJobsList)
             {
-                if (job[2] == playerRecordFile.mLTruck[t])
-                {
-                    truckHasJobs = true;
-                }
+                truckHasJobs = truckHasJobs || job[2] == playerRecordFile.mLTruck[t];
             }
 
             if (!truckHasJobs)
@@ -622,10 +616,7 @@ public class MyGameManager : MonoBehaviour
         bool qJobsToTake = false;
         foreach (int[] job in allQJobsList)
         {
-            if (job[1] == 0)
-            {
-                qJobsToTake = true;
-            }
+            qJobsToTake = qJobsToTake || job[1] == 0;
         }
 
         if (!qJobsToTake)
@@ -2458,7 +2449,7 @@ public class MyGameManager : MonoBehaviour
 
         for (int j = 0; j < activeJobsList.Length; j++)
         {
-            bool sameJob = activeJobsList[j].Length == playerRecordFile.activeJobValues.Length;
+            bool sameJob = true;
             for (int v = 0; sameJob && v < activeJobsList[j].Length; v++)
             {
                 sameJob = activeJobsList[j][v] == playerRecordFile.activeJobValues[v];

@@ -18,6 +18,7 @@ namespace Tests
             Assert.True(Shown("Canvas/ParkingQueryMsg"));
             Click("NormalParkingButton");
             Assert.True(cargo.activeSelf);
+            Assert.False(Shown("Canvas/FinishParkingButton"));
             Assert.False(Shown("JobPoints/" + PointName(job[6])));
 
             Touch("BoxTruck(Clone)", PointName(job[7]), "Enter");
@@ -118,10 +119,12 @@ namespace Tests
         }
 
         [Fact]
-        public void AJobsTrailerCoupledToTheLevelsTruckIsLetGoAsTheJobIsCancelledAndTheTruckDrivesOn()
+        public void ACancelledJobLeavesNoPointNorRouteAndItsTrailerCoupledToTheLevelsTruckIsLetGoSoTheTruckDrivesOn()
         {
             BootAsNewPlayer("Ana");
-            TakeAQuickJob(j => j[2] == 1 && j[5] == 0);
+            int[] job = TakeAQuickJob(j => j[2] == 1 && j[5] == 0);
+            Host.Frames(130);
+            Assert.True(Shown("ShowRouteLine"));
             Touch("Driver", "DriverDoorZone", "Enter");
             Click("DoorButton");
             Touch(Truck + "/FifthWheel", "FlatbedTrailer(Clone)/KingPin", "Enter");
@@ -130,28 +133,14 @@ namespace Tests
             Click("Pause");
             Click("CancelActiveJobButton");
             Click("CloseMenuButton");
+            Assert.False(Shown("JobPoints/" + PointName(job[6])));
+            Assert.False(Shown("ShowRouteLine"));
             Assert.False(Shown("Canvas/DrivingHUD/DrivingButtons/UncoupleTrailerButton"));
             Assert.False(Shown("Canvas/DrivingHUD/DrivingButtons/CoupleTrailerButton"));
             Click("EngineButton");
             Start.Program.Press("ThrottlePedal", true);
             Host.Frames(30);
             Assert.True(TruckVC.Speed > 1f);
-            Assert.Empty(Host.Errors);
-        }
-
-        [Fact]
-        public void ACancelledJobLeavesNoPointNorRouteAndFinishParkingIsOfferedOnlyInAPerfectParking()
-        {
-            BootAsNewPlayer("Ana");
-            Assert.False(Shown("Canvas/FinishParkingButton"));
-            int[] job = TakeABoxTruckJob();
-            Host.Frames(130);
-            Assert.True(Shown("ShowRouteLine"));
-
-            Click("Pause");
-            Click("CancelActiveJobButton");
-            Assert.False(Shown("JobPoints/" + PointName(job[6])));
-            Assert.False(Shown("ShowRouteLine"));
             Assert.Empty(Host.Errors);
         }
 
