@@ -2416,6 +2416,13 @@ public class MyGameManager : MonoBehaviour
             MyVehicleInputController.instance.MechFunc13();
             MyVehicleInputController.instance.SupplyNearbyTrailerToConnect(null);
         }
+
+        //...and the driver gets out of a job's truck before it goes...
+        Transform driversTruckT = MyVehicleInputController.instance != null ? MyVehicleInputController.instance.GetReqdActiveVehicle(0) : null;
+        if (driversTruckT != null && playerRecordFile.driverCurrPosStatus != -1 && actualInstantiatedTrucks.Contains(driversTruckT.gameObject))
+        {
+            MyVehicleInputController.instance.MechFunc14(false, -1);
+        }
         ReleaseAllAddressables();
 
         //the level's job manager puts the job's points, questions and route away...

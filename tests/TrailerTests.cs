@@ -148,6 +148,7 @@ namespace Tests
             Click("Pause");
             Click("CancelActiveJobButton");
             Assert.False(Shown("SecondTrailer"));
+            Assert.True(Shown("Driver"));
             Assert.Empty(Host.Errors);
         }
 
