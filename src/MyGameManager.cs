@@ -570,13 +570,7 @@ public class MyGameManager : MonoBehaviour
         //every owned trailer type keeps its jobs, and there are always quick jobs to take...
         for (int t = 0; t < playerRecordFile.mLTrSingle.Count; t++)
         {
-            bool trailerHasJobs = false;
-            foreach (int[] job in allSemiTruckTrailersJobsList)
-            {
-                trailerHasJobs = trailerHasJobs || job[5] == playerRecordFile.mLTrSingle[t];
-            }
-
-            if (!trailerHasJobs)
+            if (!JobsListHasValue(allSemiTruckTrailersJobsList, 5, playerRecordFile.mLTrSingle[t]))
             {
                 allSemiTruckTrailersJobsList.AddRange(myJobsOrganizerScript.CreateJobsForAnyVehicleCategory(-1, playerRecordFile.mLTrSingle[t], totJobsForAnyOwnedVehicleType, false));
             }
@@ -593,13 +587,7 @@ public class MyGameManager : MonoBehaviour
         //and every owned rigid truck, which carries the cargo itself...
         for (int t = 0; t < playerRecordFile.mLTruck.Count; t++)
         {
-            bool truckHasJobs = false;
-            foreach (int[] job in allRigidTrucksJobsList)
-            {
-                truckHasJobs = truckHasJobs || job[2] == playerRecordFile.mLTruck[t];
-            }
-
-            if (!truckHasJobs)
+            if (!JobsListHasValue(allRigidTrucksJobsList, 2, playerRecordFile.mLTruck[t]))
             {
                 allRigidTrucksJobsList.AddRange(myJobsOrganizerScript.CreateJobsForAnyVehicleCategory(playerRecordFile.mLTruck[t], -1, totJobsForAnyOwnedVehicleType, false));
             }
@@ -613,13 +601,7 @@ public class MyGameManager : MonoBehaviour
             }
         }
 
-        bool qJobsToTake = false;
-        foreach (int[] job in allQJobsList)
-        {
-            qJobsToTake = qJobsToTake || job[1] == 0;
-        }
-
-        if (!qJobsToTake)
+        if (!JobsListHasValue(allQJobsList, 1, 0))
         {
             allQJobsList.AddRange(myJobsOrganizerScript.GetMixedQuickJobs(totJobsForAnyQJobVehicleType));
         }
@@ -1935,9 +1917,17 @@ public class MyGameManager : MonoBehaviour
             }
         }
 
-        foreach (int[] job in allRigidTrucksJobsList)
+        return JobsListHasValue(allRigidTrucksJobsList, 2, vehicleOrigIndex);
+    }
+
+    /// <summary>
+    /// Whether a job of the list has this value at this place of its values ([1] 0 an untaken job, [2] its truck, [5] its trailer).
+    /// </summary>
+    bool JobsListHasValue(List<int[]> jobsList, int valueIndex, int value)
+    {
+        foreach (int[] job in jobsList)
         {
-            if (job[2] == vehicleOrigIndex)
+            if (job[valueIndex] == value)
             {
                 return true;
             }
@@ -2409,19 +2399,21 @@ public class MyGameManager : MonoBehaviour
 
         playerRecordFile.activeJobValues = null;
 
-        //the driver's truck in the level lets a job's trailer go before the job's vehicles are released...
-        Transform towedTrailerT = MyVehicleInputController.instance != null ? MyVehicleInputController.instance.GetReqdActiveVehicle(1) : null;
-        if (towedTrailerT != null && actualInstantiatedTrailers.Contains(towedTrailerT.gameObject))
+        //in the level, the driver's truck lets a job's trailer go, and the driver gets out of a job's truck, before the job's vehicles are released...
+        if (MyVehicleInputController.instance != null)
         {
-            MyVehicleInputController.instance.MechFunc13();
-            MyVehicleInputController.instance.SupplyNearbyTrailerToConnect(null);
-        }
+            Transform towedTrailerT = MyVehicleInputController.instance.GetReqdActiveVehicle(1);
+            if (towedTrailerT != null && actualInstantiatedTrailers.Contains(towedTrailerT.gameObject))
+            {
+                MyVehicleInputController.instance.MechFunc13();
+                MyVehicleInputController.instance.SupplyNearbyTrailerToConnect(null);
+            }
 
-        //...and the driver gets out of a job's truck before it goes...
-        Transform driversTruckT = MyVehicleInputController.instance != null ? MyVehicleInputController.instance.GetReqdActiveVehicle(0) : null;
-        if (driversTruckT != null && playerRecordFile.driverCurrPosStatus != -1 && actualInstantiatedTrucks.Contains(driversTruckT.gameObject))
-        {
-            MyVehicleInputController.instance.MechFunc14(false, -1);
+            Transform driversTruckT = MyVehicleInputController.instance.GetReqdActiveVehicle(0);
+            if (driversTruckT != null && playerRecordFile.driverCurrPosStatus != -1 && actualInstantiatedTrucks.Contains(driversTruckT.gameObject))
+            {
+                MyVehicleInputController.instance.MechFunc14(false, -1);
+            }
         }
         ReleaseAllAddressables();
 

@@ -530,7 +530,8 @@ public class MyVehicleInputController : MonoBehaviour
         {
             Transform truckToEnter = MyReferencesManager.instance.TruckController.transform;
             int[] recordedVehicleIndexes = MyGameManager.instance.playerRecordFile.activeVehicleIndexes;
-            if (MyGameManager.instance.playerRecordFile.activeJobValues != null && recordedVehicleIndexes != null && recordedVehicleIndexes[0] != -1)
+            bool inAJobsTruck = MyGameManager.instance.playerRecordFile.activeJobValues != null && recordedVehicleIndexes != null && recordedVehicleIndexes[0] != -1;
+            if (inAJobsTruck)
             {
                 //a job's truck, once the job has made it, and the truck's own Start has run...
                 yield return new WaitUntil(() => JobManager.instance.connJobVehicle != null);
@@ -540,7 +541,7 @@ public class MyVehicleInputController : MonoBehaviour
             ChangeEnterVehicleButtStatus(true, truckToEnter);
             MechFunc14(false, MyGameManager.instance.playerRecordFile.driverCurrPosStatus);
 
-            if (truckToEnter != MyReferencesManager.instance.TruckController.transform)
+            if (inAJobsTruck)
             {
                 //the job's route runs from the job's truck, once the map icon follows it...
                 yield return null;

@@ -24,12 +24,9 @@ namespace PELLANOR.Common.Vehicles
         {
             var vc = vehicle as VehiclePhysics2.VehicleController;
             if (vc == null || vc.childVehicle != null) return vc?.childVehicle;
-            foreach (var hung in FindObjectsOfType<VehiclePhysics2.VehicleController>())
-            {
-                var trailer = hung.modules.trailer;
-                if (hung != vc && trailer != null && trailer.connector != null && trailer.connector.gameObject == vc.gameObject) return hung;
-            }
-            return null;
+            var hung = vc.hungTrailer;
+            var trailer = hung != null ? hung.modules.trailer : null;
+            return trailer != null && trailer.connector != null && trailer.connector.gameObject == vc.gameObject ? hung : null;
         }
         public float GetSetMaxSteeringAngle() { var vc = this as VehiclePhysics2.VehicleController; return vc != null ? vc.maxSteerAngle : 0f; }
         public float GetSetFrontMotorTorque() { var vc = this as VehiclePhysics2.VehicleController; return vc != null ? vc.powertrain.engine.maxTorque : 0f; }

@@ -69,6 +69,9 @@ namespace PELLANOR.VehiclePhysics2
             get { var hitch = GetModule<TrailerHitchModule>(true); return hitch != null && hitch.attachedTrailer != null ? hitch.attachedTrailer.vc : null; }
         }
 
+        /// <summary>The vehicle last found towed by this one through its TrailerModule's connector (a set's extra trailer).</summary>
+        internal VehicleController hungTrailer;
+
         /// <summary>The vehicle that tows this one, or this one.</summary>
         public Vehicle ParentVehicle
         {
@@ -107,7 +110,10 @@ namespace PELLANOR.VehiclePhysics2
             var towing = trailer == null ? null : trailer.connectedVehicle != null ? trailer.connectedVehicle
                 : trailer.connector != null && trailer.connector.gameObject != gameObject ? trailer.connector.GetComponent<VehicleController>() : null;
             if (towing != null)
+            {
                 speed = towing.speed;
+                towing.hungTrailer = this;
+            }
             else
             {
                 if (input.ShiftUp) { gearbox.ShiftUp(); input.ShiftUp = false; }

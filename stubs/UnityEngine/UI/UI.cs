@@ -97,12 +97,12 @@ namespace UnityEngine.UI
         ToggleEvent m_OnValueChanged;
         [SerializeField] bool m_IsOn;
         public ToggleEvent onValueChanged { get { return Own(this, ref m_OnValueChanged); } set { m_OnValueChanged = value; value.owner = this; } }
-        public bool isOn { get { return m_IsOn; } set { Set(value, true); } }
-        void Set(bool value, bool notify)
+        public bool isOn { get { return m_IsOn; } set { Set(value); } }
+        void Set(bool value)
         {
             if (m_IsOn == value) return;
             m_IsOn = value;
-            if (notify) onValueChanged.Invoke(m_IsOn);
+            onValueChanged.Invoke(m_IsOn);
         }
         public virtual void OnPointerClick(PointerEventData eventData) { if (IsActive() && IsInteractable()) isOn = !isOn; }
     }
