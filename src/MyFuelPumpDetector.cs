@@ -38,10 +38,8 @@ public class MyFuelPumpDetector : MonoBehaviour
         Debug.Log("ok");
         if (MyVehicleInputController.instance.GetReqdActiveVehicle(0))
         {
-            // Each press moves the current car 0.2 units along world X, and only while driving.
-            Vector3 offset = new Vector3(0.2f, 0f, 0f);
-            MyVehicleInputController.instance.GetReqdActiveVehicle(0).position
-            = MyVehicleInputController.instance.GetReqdActiveVehicle(0).position + offset;
+            // Each press opens the pump's menu, and only while there is a current truck.
+            MyVehicleInputController.instance.ChangeNormalFuelMenuStatus(true);
         }
     }    //OpenNormalFuelMenu
 }

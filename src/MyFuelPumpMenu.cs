@@ -56,7 +56,7 @@ public class MyFuelPumpMenu : MonoBehaviour
 			currActualFilledFuel * NormalFuelPrice;
 
 		currFilledFuelChargeText.text =
-			currActualFilledFuel + " $ ";
+			currActualFilledFuelTotalCharge + " $ ";
 	}    //UpdateRefillCalculationsAndTexts
 
 	private void Start ()
@@ -68,7 +68,7 @@ public class MyFuelPumpMenu : MonoBehaviour
 
 	private void BuyFuelWithCash ()
 	{
-		if (MyGameManager.instance.playerRecordFile.playerCash >= NormalFuelPrice)
+		if (MyGameManager.instance.playerRecordFile.playerCash >= currActualFilledFuelTotalCharge)
 		{
 			if ((int)(currFuelAmountInLitres / 1f) >= (int)(fuelTankFullCapacity / 1f))
 			{
@@ -97,10 +97,10 @@ public class MyFuelPumpMenu : MonoBehaviour
 
 			// Cash and tank level are checked again because either may change during the
 			// five-second wait.
-			if (MyGameManager.instance.playerRecordFile.playerCash >= NormalFuelPrice
+			if (MyGameManager.instance.playerRecordFile.playerCash >= currActualFilledFuelTotalCharge
 				&& ((int)(currFuelAmountInLitres / 1f) < (int)(fuelTankFullCapacity / 1f)))
 			{
-                // One pass fills the whole tank and charges NormalFuelPrice once. The next pass
+                // One pass fills the whole tank and charges the price shown for it. The next pass
                 // finds the tank full and ends the loop.
                 MyVehicleInputController.instance.RefillFuelWithSelectedAmount(fuelTankFullCapacity - MyVehicleInputController.instance.GetCurrFuellevel());
                 currFuelAmountInLitres = (int)MyVehicleInputController.instance.GetCurrFuellevel();
@@ -114,7 +114,7 @@ public class MyFuelPumpMenu : MonoBehaviour
 					((int)(fuelTankFullCapacity / 1f) - (int)(currFuelAmountInLitres / 1f)) + " $ ";
 				FillFuelSound.Play();
 
-				MyGameManager.instance.AddRemoveCash(-NormalFuelPrice);
+				MyGameManager.instance.AddRemoveCash(-currActualFilledFuelTotalCharge);
 				MyGameManager.instance.SavePlayerCashAndFile();
 			}
 			else

@@ -476,8 +476,8 @@ public partial class SelectJobsMenu : MonoBehaviour
             {
                 SpawnedObject.GetComponent<MyCaseToCityJobTicket>().ReturnLoadType = MyCityToCityRouteLine.CityToCityJobReturnLoadType.NoReturnLoad;
 
-                // The last row is only set up as an area delivery while server jobs are open.
-                // Otherwise the rest of the setup is skipped for it.
+                // The last row is set up as an area delivery while server jobs are open, else as
+                // any other ticket.
                 if (i == jobValuesArray.Length - 1)
                 {
                     if (MyAppControllerScript.instance.GetOrChangeServerJobsOpen())
@@ -485,10 +485,6 @@ public partial class SelectJobsMenu : MonoBehaviour
                         DeleteAllJobTicketsInQjobsListExceptTheCurrJob();
                         SpawnedObject.tag = MyCityToCityRouteLine.CityToCityJobReturnLoadType.IsAreaDelivery.ToString(); // If an area deilvery then I need this. else this tag is not needed (may cause issues as well is so)
                         SpawnedObject.GetComponentInChildren<MyCaseToCityJobTicket>().ReturnLoadType = MyCityToCityRouteLine.CityToCityJobReturnLoadType.IsAreaDelivery; // will need this as well
-                    }
-                    else
-                    {
-                        continue;
                     }
                 }
             }

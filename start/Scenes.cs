@@ -526,6 +526,9 @@ namespace Start
             Transform hud = canvas.transform.Find("DrivingHUD");
             Button openWash = HudButton<Button>(hud, "OpenWashMenuButton", "Wash Truck");
             openWash.gameObject.SetActive(false);
+            // The pump's own button opens its menu from the cab.
+            Button openPumpMenu = HudButton<Button>(hud.Find("DrivingButtons"), "OpenFuelMenuButton", "Fuel Menu");
+            wiring.Set("MyFuelPumpDetector.openNormalFuelMenuButton", (c, f) => openPumpMenu);
             GameObject washMenu = Obj("WashMenu", canvas.transform);
             Label(washMenu.transform, "Title", "Wash: $100 for the truck and $100 for each trailer");
             Button wash = ButtonWithLabel(washMenu.transform, "WashButton", "Wash");

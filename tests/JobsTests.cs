@@ -37,6 +37,10 @@ namespace Tests
             Assert.Equal(points[quickJobs[0][6]].thisPointCityName + " - " + points[quickJobs[0][7]].thisPointCityName, info[0].text);
             Assert.Equal(quickJobs[0][10] + " m", info[1].text);
             Assert.Equal(quickJobs[0][9] + " kg", info[2].text);
+            Button last = QuickJobTickets()[19];
+            Assert.Equal(quickJobs[19][10] + " m", last.transform.Find("Info").GetComponentsInChildren<Text>()[1].text);
+            last.onClick.Invoke();
+            Assert.False(last.interactable);
             Assert.Empty(Host.Errors);
         }
 

@@ -52,25 +52,30 @@ namespace Tests
         {
             BootAndEnterTheTruck();
             Click("Allow Ads");
+            Vector3 parked = Find(Truck).position;
+            Click("Fuel Menu");
+            Assert.True(Shown("Canvas/FuelPumpMenu"));
+            Assert.Equal(parked, Find(Truck).position);
+            Click("Close Pump");
             Click("DoorButton");
             Tank.amount = 40f;
-            MyGameManager.instance.AddRemoveCash(100);
+            MyGameManager.instance.AddRemoveCash(700);
             Assert.False(Shown("Canvas/FuelPumpMenu"));
             Touch("Driver", "FuelPump", "Enter");
             Assert.Equal("Current Fuel Amount: 40 / 100", TextOf("Canvas/FuelPumpMenu/CurrFuelAmountText"));
-            Assert.Equal("60 $ ", TextOf("Canvas/FuelPumpMenu/FuelChargeText"));
+            Assert.Equal("600 $ ", TextOf("Canvas/FuelPumpMenu/FuelChargeText"));
 
             Click("Buy Fuel");
             Host.Frames(260);
             Assert.Equal(100f, Tank.amount);
-            Assert.Equal(90, Cash);
+            Assert.Equal(100, Cash);
             Assert.Equal("Current Fuel Amount: 100 / 100", TextOf("Canvas/FuelPumpMenu/CurrFuelAmountText"));
             Assert.Equal(100f, SaveLoadSystem.LoadVehicleFile("tT380").fuelLevel);
 
             Tank.amount = 70f;
             Click("Free Fuel (Ad)");
             Assert.Equal(100f, Tank.amount);
-            Assert.Equal(90, Cash);
+            Assert.Equal(100, Cash);
             Touch("Driver", "FuelPump", "Exit");
             Assert.False(Shown("Canvas/FuelPumpMenu"));
             Assert.Empty(Host.Errors);
