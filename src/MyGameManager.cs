@@ -423,9 +423,10 @@ public class MyGameManager : MonoBehaviour
 
         yield return null;
 
-        // Moves the value from 0 to 1, so once the record is saved, later launches take the else
-        // branch in LoadNewScene.
+        // Moves the value from 0 to 1 and saves it, so later launches take the else branch in
+        // LoadNewScene, even when the player quits before choosing a language.
         playerRecordFile.playerSelPlatformTypeIndexOnFirstTime++;	//newIndex is 1 and not 0...
+        SaveLoadSystem.SaveRecordForGame(playerRecordFile);
 
         CheckAppPlatform();
     }

@@ -552,9 +552,9 @@ public partial class SelectJobsMenu : MonoBehaviour
         {
             for (int t = 0; t < jobsListTicketHolders[c].childCount; t++)
             {
-                // A holder is kept only when its index matches currJobSeq. A value of -1 clears
-                // every holder.
-                if (currJobSeq == -1 || currJobSeq != t)
+                // A holder is kept only when it holds the current job, the open list of the open
+                // category. A currJobSeq of -1 clears every holder.
+                if (currJobSeq == -1 || c != activeJobCategorySeq || t != activeOwnedVehiclesJobTypeListSeq)
                 {
                     for (int i = 0; i < jobsListTicketHolders[c].GetChild(t).childCount; i++) // Child 0 is the city to city route, 1 is the ticket
                     {
@@ -582,11 +582,16 @@ public partial class SelectJobsMenu : MonoBehaviour
     /// <summary>
     /// Returns category times four plus the ticket's sibling index. For example, category 1 with
     /// sibling 2 gives 6. It returns -1 when the active job transform is not under the open vehicle
-    /// type list, or when the category is not 0, 1 or 2.
+    /// type list, when none is open, or when the category is not 0, 1 or 2.
     /// </summary>
     public int GetCurrActiveJobSeqIfItsAQJob()
     {
         int currJobSeq = -1;
+
+        if (activeOwnedVehiclesJobTypeListSeq == -1)
+        {
+            return currJobSeq;
+        }
 
         if (activeJobCategorySeq == 0)
         {
