@@ -1275,13 +1275,21 @@ public class CustomizationSceneManager : MonoBehaviour
             // Trucks come first in the global index; the trailers follow them, counted from
             // trucksTotalLenght.
             bool itsTruck = thisDisplayVehicleOrigIndex < MyGameManager.trucksTotalLenght;
+            int thisDisplayIndex = currVehicleToDisplayIndex;
             GameObject i = await myGameMangScript.LoadNewVehicleForCistomizationScene((itsTruck ? (int)MyGameManager.VehicleType.Truck : SelectJobsMenu.trailerType), (itsTruck ? thisDisplayVehicleOrigIndex : thisDisplayVehicleOrigIndex - MyGameManager.trucksTotalLenght));
             if (i != null)
-            currVehiclesInstantiatedList[currVehicleToDisplayIndex] = i;
+            currVehiclesInstantiatedList[thisDisplayIndex] = i;
             Debug.Log("instatiating veh without issues though");
 
             //disable some trailer vehicles extra stuff, hides trailers extra stuff injob linked tags as well (only enable for connected trailers when loading a job deal, and for only 1 trailers linked with first one too if it had extra stuff)
-            currVehiclesInstantiatedList[currVehicleToDisplayIndex].GetComponent<JobVehiclesExtraSettings>().DisableExtraLightsAndTrailerAndFuelCovers();
+            currVehiclesInstantiatedList[thisDisplayIndex].GetComponent<JobVehiclesExtraSettings>().DisableExtraLightsAndTrailerAndFuelCovers();
+
+            // Stepped on while it loaded: it stays hidden in its own slot, and the later call shows
+            // the vehicle now chosen.
+            if (thisDisplayIndex != currVehicleToDisplayIndex)
+            {
+                return;
+            }
         }
 
         //show current vehicle, status and cleanliness on script (its file first, for what it shows on enabling)

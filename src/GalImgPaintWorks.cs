@@ -117,9 +117,9 @@ public class GalImgPaintWorks : MonoBehaviour
 
      // Iterate Through All The Gallery Image Buttons And Fill If Gallery Images Already Available
      for (int j = 0; j < TotalGalImgButtons; j++) {
-     // A slot that has any sprite is read from AllGalleryImages[j], so a sprite in slot j needs a
-     // gallery image at index j.
-     if (! (GalImgButtsImages[j].sprite == null)) {
+     // A slot with a gallery image and a sprite is filled from AllGalleryImages[j]; a slot past the
+     // gallery images keeps its scene sprite, unfilled.
+     if (j < TotalMenuImages && ! (GalImgButtsImages[j].sprite == null)) {
 
        // If Gallery Image Not Filled, Fill Gallery Images
        if (! GalImgsButtonFilled[j]) {
@@ -220,7 +220,8 @@ public class GalImgPaintWorks : MonoBehaviour
      // Apply uploads the copied pixels; without it the brush would get the blank new texture.
      MainGalImgTexture.Apply();
 
-     // Set The Decal's Texture
+     // Destroy The Brush's Previous Copy, Then Set The Decal's Texture
+     Destroy(ThisBrushDecalScript.Graphic);
      ThisBrushDecalScript.Graphic = MainGalImgTexture;
 
      // Enable This Brush

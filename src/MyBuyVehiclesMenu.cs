@@ -461,7 +461,7 @@ public class MyBuyVehiclesMenu : MonoBehaviour
         {
             for (int f = 0; f < usedRigidTrucksIndexesList.Length; f++)
             {
-                usedSemiTrucksIndexesList[f] = LoadTrucksTrailersData.instance.prefabTruckIndexesListToShuffle[usedRigidTrucksIndexesList[f]];
+                usedRigidTrucksIndexesList[f] = LoadTrucksTrailersData.instance.prefabTruckIndexesListToShuffle[usedRigidTrucksIndexesList[f]];
             }
         }
     }

@@ -51,7 +51,7 @@ public class MyTrucksIntAttachsMenu : MonoBehaviour
 			this.allIntAttachSectionsMenus[i].SetActive(false);
 		}
 		// Buttons 0 and 1 apply their material straight away. Button 2 opens the colour menu
-		// instead, and the colour menu applies the material later.
+		// instead, whose colour buttons each apply their own material later.
 		this.steerWheelMatChangeButts[0].onClick.AddListener(delegate()
 		{
 			this.customizationSceneManagerScript.ChangeSteerWheelMaterial(this.steerWheelMatChangeButts[0].GetComponent<MyMatChangeButton>().matIndex);
@@ -173,13 +173,13 @@ public class MyTrucksIntAttachsMenu : MonoBehaviour
 	{
 		this.onDisplayAttachIndexesFromEachSection[this.activeIntAttachMenuIndex] = newAttachindex;
 		this.customizationSceneManagerScript.SetInsIntAttachMesh(this.activeIntAttachMenuIndex, newAttachindex);
-		// This compares the new index against both section slots of the installed array, not only
-		// the active section.
-		if (this.installedAttachIndexFromEachSection[0] == newAttachindex)
+		// The new index is compared with the installed one of the active section only; another
+		// section's installed index says nothing of this one.
+		if (this.activeIntAttachMenuIndex == 0 && this.installedAttachIndexFromEachSection[0] == newAttachindex)
 		{
 			this.ChangeIntAttachmentButtStatus(0, true);
 		}
-		else if (this.installedAttachIndexFromEachSection[1] == newAttachindex)
+		else if (this.activeIntAttachMenuIndex == 1 && this.installedAttachIndexFromEachSection[1] == newAttachindex)
 		{
 			this.ChangeIntAttachmentButtStatus(1, true);
 		}
@@ -345,15 +345,16 @@ public class MyTrucksIntAttachsMenu : MonoBehaviour
 	private void SupplyMatToColourMenuForSteerWheel(int matIndexToUse)
 	{
 		this.attachmentsColourMenuScript.ResetTheColourPicker(this.selectedVehicleAttachScript.truckIntAttachMats[1], 0, true, true, null, this.truckAttachsSteerWheelsMats[0]);
-		for (int i = 0; i < 2; i++)
+		for (int i = 0; i < 3; i++)
 		{
+			// Each colour button applies its own material to section 1.
+			int matIndex = i;
 			Button currColourButt = this.attachmentsColourMenuScript.coloursShowcaseButts[i];
 			currColourButt.onClick.RemoveAllListeners();
 			currColourButt.onClick.AddListener(delegate()
 			{
 				this.ChangeColMenuStatus(false);
-				// Both colour buttons apply the same material index to section 1.
-				this.customizationSceneManagerScript.ChangeIntAttachSectionMat(1, matIndexToUse);
+				this.customizationSceneManagerScript.ChangeIntAttachSectionMat(1, matIndex);
 				this.customizationSceneManagerScript.SaveCurrOnDisplayVehicleAppliedColours();
 			});
 		}

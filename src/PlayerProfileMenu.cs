@@ -34,6 +34,13 @@ public class PlayerProfileMenu : MonoBehaviour
 		});
 	}
 
+	private void OnDisable()
+	{
+		// OnEnable adds the two listeners again.
+		this.SavePlayerNameAndPhotoButt.onClick.RemoveAllListeners();
+		this.EditPlayerProfPhotoButt.onClick.RemoveAllListeners();
+	}
+
 	private void SavePlayerName()
 	{
 		this.myGameMangScript.ChangePlayerNick(this.EditPlayerNameInpField.text);

@@ -50,7 +50,8 @@ public partial class SkinMakerMenu : MonoBehaviour
         }
         else
         {
-            SelectPaintWorksType(0);
+            // The first time in this scene: the tab kept before, 0 when none was kept.
+            SelectPaintWorksType(PlayerPrefs.GetInt("PaintMenu_ActivePaintWorksMenuType"));
         }
     }
 

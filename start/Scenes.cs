@@ -1459,6 +1459,9 @@ namespace Start
             Transform gallery = panels[4].transform;
             gallery.gameObject.AddComponent<GalImgPaintWorks>();
             Button[] slots = Buttons(gallery, "Slots", Enumerable.Range(1, 16).Select(i => "Slot " + i).ToArray());
+            // Each slot's image wears the scene's plain sprite, as a button's image does.
+            Texture2D slotPicture = Picture("UISprite", 4, 4, (x, y) => Color.white);
+            foreach (Button slot in slots) slot.image.sprite = Sprite.Create(slotPicture, new Rect(0f, 0f, 4f, 4f), new Vector2(0.5f, 0.5f));
             Slider imageSize = Slider(gallery, "ImageSize", 20f, 800f, 200f), imageAngle = Slider(gallery, "ImageAngle", 0f, 360f, 0f);
             Button applyImage = ButtonWithLabel(gallery, "ApplyImageButton", "Apply Image");
             var imageBrush = Brush<PaintIn3D.CwPaintDecal>(gallery, "GalleryBrush", b => b.Scale = 200f);

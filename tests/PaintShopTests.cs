@@ -172,7 +172,11 @@ namespace Tests
             {
                 Click("Gallery");
                 Click("Slot 1");
+                Texture brushCopy = GameObject.Find("Canvas/PaintMenu/GalleryPanel/GalleryBrush").GetComponent<PaintIn3D.CwPaintDecal>().Graphic;
                 Click("Apply Image");
+                Click("Slot 1");
+                // The brush's copy of the first pick goes with the next.
+                Assert.True(brushCopy == null);
             }
             finally
             {
@@ -182,6 +186,7 @@ namespace Tests
             Assert.Equal(new Color32(255, 0, 0, 255), At(900, 540));
             Assert.Equal(new Color32(0, 0, 255, 255), At(1020, 540));
             Assert.Equal(Grey, At(700, 540));
+            Assert.Empty(Host.Errors);
         }
 
         /// <summary>Opens the picker on the shown vehicle's body material, a paid colour change, as the attachment menus do.</summary>

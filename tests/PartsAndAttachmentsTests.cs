@@ -123,7 +123,7 @@ namespace Tests
             Click("Red Wheel");
             Click("Material 1");
             RestartInTheGarage();
-            Assert.Equal(Color.red, GameObject.Find("tT380(Clone)/Interior/SteeringWheel").GetComponent<Renderer>().sharedMaterial.color);
+            Assert.Equal(Color.black, GameObject.Find("tT380(Clone)/Interior/SteeringWheel").GetComponent<Renderer>().sharedMaterial.color);
             Assert.Empty(Host.Errors);
         }
 
@@ -203,6 +203,12 @@ namespace Tests
             Assert.True(Shown("tT380(Clone)/Interior/Dashboard/Carbondashboard"));
             Click("Buy Interior");
             Click("Install Interior");
+            // The steering wheel of the dashboard's installed index is only previewed.
+            Click("Back to Interior");
+            Click("Steering Wheel");
+            Click("Sport Wheel");
+            Click("Back to Interior");
+            Assert.False(Shown("tT380(Clone)/Interior/SteeringWheel/Sportwheel"));
 
             Assert.Equal(new[] { 0, 0, 1 }, SaveLoadSystem.LoadVehicleFile("tT380").trucksIntAttachmentsStatus[0]);
             RestartInTheGarage();
