@@ -60,8 +60,8 @@ public class CameraTest : MonoBehaviour
 
 
     /// <summary>
-    /// currTouchDist holds the change from prevTouchDist, the finger spread captured when touch1
-    /// began, not the raw spread.
+    /// currTouchDist holds the change from prevTouchDist, the finger spread captured when either
+    /// finger began, not the raw spread.
     /// </summary>
     float currTouchDist, prevTouchDist;
 
@@ -89,7 +89,7 @@ public class CameraTest : MonoBehaviour
     Touch touch1;
     /// <summary>
     /// Keeps its last value while only one finger is down, because Update assigns it only when a
-    /// second touch exists.
+    /// second touch exists; the zoom reads it only then.
     /// </summary>
     Touch touch2;
 
@@ -142,13 +142,18 @@ public class CameraTest : MonoBehaviour
 
 
             //do stufs that must happen with more than one touch. (such as zoom in or zoom out)
-            MyZoomCamera(touch1, touch2);
+            if (Touch.activeTouches.Count > 1)
+                MyZoomCamera(touch1, touch2);
 
 
             // Rotation runs only while this flag is true; it is cleared whenever no touch is
             // active or the seat is being adjusted.
             if(CanRotateCamByTouch)
                 MyRotateCameraByTouch(touch1);
+
+            // A first finger that lands off the UI turns the camera from its next frame on.
+            if (touch1.phase == TouchPhase.Began)
+                CanRotateCamByTouch = !PointerOverUI(touch1.finger.index);
         }
         else
         {
@@ -319,8 +324,8 @@ public class CameraTest : MonoBehaviour
     //zooms camera if user touches screen with two fingers
     private void MyZoomCamera(Touch touch1, Touch touch2)
     {
-        //check if first finger just got touched in current frame so we know we need to create starting zoom values for current touch
-        if(touch1.phase == TouchPhase.Began)
+        //check if either finger just got touched in current frame so we know we need to create starting zoom values for current touch
+        if(touch1.phase == TouchPhase.Began || touch2.phase == TouchPhase.Began)
         {
             // Calculate the distance between the two initial touch positions
             prevTouchDist = Vector2.Distance(touch1.screenPosition, touch2.screenPosition);
@@ -356,8 +361,8 @@ public class CameraTest : MonoBehaviour
 
 
 
-        //adjust disatcne of camera zoom along the line of LookPoint cam forward
-        targetPositionOffset = targetTransform.up / 80 + targetTransform.forward * (distance / 100);
+        //adjust disatcne of camera zoom along the target's own forward (LateUpdate turns this local offset with the target)
+        targetPositionOffset = Vector3.up / 80 + Vector3.forward * (distance / 100);
     }//private void MyZoomCamera(Touch touch1, Touch touch2) END
 
 

@@ -878,6 +878,7 @@ namespace Start
             Obj("TestCamera", null, "Camera", "CameraTest");
             wiring.Set("CameraTest.target", (c, f) => truckController);
             wiring.Set("CameraTest.targetTransform", (c, f) => truck.transform);
+            wiring.Set("CameraTest.rotationSmoothing", (c, f) => 0.5f);
             var orbit = (TrailerAwareCamera)Obj("OrbitCamera", null, "Camera", "TrailerAwareCamera").GetComponent(typeof(TrailerAwareCamera));
             orbit.targetVehicle = truck.transform;
             orbit.baseOffset = new Vector3(0f, 3f, -10f);

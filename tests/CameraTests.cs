@@ -75,6 +75,32 @@ namespace Tests
         }
 
         [Fact]
+        public void TheTestCameraTurnsWithOneFingerAndZoomsAlongTheTrucksOwnForwardWithTwo()
+        {
+            Boot();
+            Transform truck = Find(Truck), camera = Find("TestCamera");
+            truck.rotation = Quaternion.Euler(0f, 90f, 0f);
+            Host.Frames(20);
+            Start.Program.Drag(100f, 0f);
+            Assert.Equal(50f, camera.eulerAngles.y, 1);
+            Assert.Equal(Vector3.zero, Field<Vector3>(camera.GetComponent<CameraTest>(), "targetPositionOffset"));
+
+            // The second finger lands a frame after the first, then the two spread by 100 px: 2.5 cm along the truck's forward.
+            var touches = UnityEngine.Input.HostTouches;
+            touches.Add(new UnityEngine.Touch { fingerId = 0, position = new Vector2(860f, 540f), phase = UnityEngine.TouchPhase.Began });
+            Host.Frames(1);
+            touches[0] = new UnityEngine.Touch { fingerId = 0, position = new Vector2(860f, 540f), phase = UnityEngine.TouchPhase.Stationary };
+            touches.Add(new UnityEngine.Touch { fingerId = 1, position = new Vector2(1060f, 540f), phase = UnityEngine.TouchPhase.Began });
+            Host.Frames(1);
+            touches[1] = new UnityEngine.Touch { fingerId = 1, position = new Vector2(1160f, 540f), deltaPosition = new Vector2(100f, 0f), phase = UnityEngine.TouchPhase.Moved };
+            Host.Frames(60);
+            touches.Clear();
+            Vector3 lookAt = truck.position + (truck.right + truck.up * 0.3f) * 0.075f;
+            Assert.True(Vector3.Distance(lookAt + truck.TransformVector(new Vector3(0f, 1f / 80f, 0.025f)), camera.position) < 0.001f);
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
         public void TheMinimapCameraFollowsTheTruckAndOverTheBigMapGlidesAfterIt()
         {
             BootAsNewPlayer("Ana");
