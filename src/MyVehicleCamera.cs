@@ -328,10 +328,11 @@ public class MyVehicleCamera : MonoBehaviour
         // and 30 or more gives the cap of 70.
         ThisCamera.fieldOfView = Mathf.Clamp((Mathf.Abs(target.speed)) + 40, 40, 70);
 
-        // This runs every frame, even while paused. The chase camera's _rot is therefore set back
-        // to the initial angles each frame, and rotation added in Update lasts for that frame
-        // only.
-        ResetCamRot();
+        // This runs every frame, even while paused. While neither touch nor steering turns the
+        // camera, its _rot is set back to the initial angles each frame; otherwise the turn
+        // added in Update is kept.
+        if (!CanRotateCamByTouch && !allowRotationWithSteering)
+            ResetCamRot();
 
         if (PauseMenu.mPauseManager.pauseState != PauseMenu.PauseManager.PauseState.Normal)
             return;
@@ -443,9 +444,8 @@ public class MyVehicleCamera : MonoBehaviour
                                                 target.forwardVector) > 0.65f)
                             ? fwForMovementOfObjectTowedByLane : target.forwardVector;
 
-            // From here on, _lookAtPosition.y holds a yaw in degrees. The rotation below reads it
-            // as the turn about world up, and the position at the end still includes it.
-            _lookAtPosition.y = targetRotation.SafeLookRotation(fwDir).eulerAngles.y;
+            // The heading's yaw in degrees, the turn about world up that the rotation below reads.
+            float lookYaw = targetRotation.SafeLookRotation(fwDir).eulerAngles.y;
 
             // Camera Tiltness when Trailer tilts, but the vehicle remains horizontally fixed:
             float camZRot = ((ConnectTrailerScript) &&
@@ -455,7 +455,7 @@ public class MyVehicleCamera : MonoBehaviour
                                                 target.forwardVector) > 0.65f)))
                                                 ? ConnectTrailerScript.transform.localEulerAngles.z
                                                 : Quaternion.SlerpUnclamped(targetRotation,
-                                                 Quaternion.AngleAxis(_lookAtPosition.y, Vector3.up),
+                                                 Quaternion.AngleAxis(lookYaw, Vector3.up),
                                                 ConnectTrailerScript
                                                 ? 4 :  6).eulerAngles.z;
                                                 
@@ -463,7 +463,7 @@ public class MyVehicleCamera : MonoBehaviour
             // SlerpUnclamped with t of 4 (trailer) or 6 extrapolates past the heading rotation
             // rather than stopping at it.
             ThisCamera.transform.rotation = Quaternion.SlerpUnclamped(targetRotation,
-                                                 Quaternion.AngleAxis(_lookAtPosition.y, Vector3.up),
+                                                 Quaternion.AngleAxis(lookYaw, Vector3.up),
                                                 ConnectTrailerScript
                                                 ? 4 :  6);
 
@@ -616,8 +616,8 @@ public class MyVehicleCamera : MonoBehaviour
     {
         totalConnectedTrailersCount += 1;
         Debug.Log("Its Child Cam, with A Connected Trailer: " + parentVPScript);
-        // ConnectTrailerScript is found only in AssignValues, and only if a trailer was connected
-        // at that time.
+        // The trailer hitched now, which AssignValues found only if it was connected at start.
+        ConnectTrailerScript = parentVPScript.ConnectedTrailer.GetComponentInChildren<TrailerHitchModule>();
         targetTransform = ConnectTrailerScript.transform;
     }
 

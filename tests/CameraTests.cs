@@ -52,6 +52,7 @@ namespace Tests
             CamerasManager.instance.ic.intCamRotSpeed = 3f;
             PlayerPrefs.Save();
             GlobalVariables.ThisGameCamSpeed = 0f;
+            GlobalVariables.RotateCamByTouch = 1;
             Boot();
             Host.Frames(160);
             var camera = GameObject.Find(Truck + "/MyMainCamerasList/Cam0").GetComponent<MyVehicleCamera>();
@@ -65,10 +66,19 @@ namespace Tests
                 UnityEngine.Input.HostTouches.Add(new UnityEngine.Touch { fingerId = 1, position = new Vector2(300f, 300f), deltaPosition = new Vector2(-20f, 0f), phase = UnityEngine.TouchPhase.Moved });
                 Host.Frames(5);
                 Assert.Equal(2f, Field<float>(camera, "maxDistance"), 3);
+
+                // A finger dragged 200 px turns it by 6 degrees at speed 3, which its sixfold swing past the truck's heading
+                // shows as 30, and it stays turned.
+                UnityEngine.Input.HostTouches.Clear();
+                Quaternion before = camera.transform.rotation;
+                Start.Program.Drag(200f, 0f);
+                Host.Frames(5);
+                Assert.Equal(30f, Quaternion.Angle(before, camera.transform.rotation), 1);
             }
             finally
             {
                 UnityEngine.Input.HostTouches.Clear();
+                GlobalVariables.RotateCamByTouch = 0;
                 GlobalVariables.ThisGameCamSpeed = 0f;
             }
             Assert.Empty(Host.Errors);
