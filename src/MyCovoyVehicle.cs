@@ -255,6 +255,11 @@ public class MyCovoyVehicle : MonoBehaviour
 		{
 			targetTorquePow = connTruckSpeed * 1.25f;
 		}
+		else
+		{
+			targetTorquePow = 0;
+			targetBrakePow = maxBrakeTorque;
+		}
 		SetTorqueAndBrakes(targetBrakePow, targetTorquePow);
 	}
 

@@ -113,34 +113,39 @@ namespace Tests
         }
 
         [Fact]
-        public void TheEscortDrivesOnStopsForACarInFrontInsideItsTriggerGoesOnOnceItIsBehindAndSteersAroundItOutsideTheTrigger()
+        public void TheEscortWaitsForTheTruckBehindItStopsForACarInFrontInsideItsTriggerGoesOnOnceItIsBehindAndSteersAroundItOutsideTheTrigger()
         {
             Boot();
             Transform escort = GameObject.Find("Escort").transform, car = GameObject.Find("TrafficCar").transform;
+            WheelCollider wheel = escort.GetComponentInChildren<WheelCollider>();
             Host.Frames(100);
-            Assert.True(escort.position.z > 23f);
+            Assert.Equal(20f, escort.position.z);
+            Assert.True(wheel.brakeTorque > 0f);
+
+            // The truck ahead of it: the escort follows it, its brakes off.
+            Find(Truck).position = escort.position + new Vector3(-20f, 0f, 20f);
+            Host.Frames(5);
+            Assert.Equal(0f, wheel.brakeTorque);
 
             car.position = escort.position + new Vector3(0f, 0f, 12f);
             Touch("TrafficCar", "Escort", "Enter");
             // The car stays inside the escort's trigger over several physics steps; it counts once.
             for (int i = 0; i < 5; i++) Host.Trigger(car.GetComponent<Collider>(), escort.GetComponent<Collider>(), "Stay");
-            Host.Frames(100);
-            float stoppedAt = escort.position.z;
             Host.Frames(20);
-            Assert.Equal(stoppedAt, escort.position.z);
+            Assert.True(wheel.brakeTorque > 0f);
             Assert.True(Shown("Escort/EscortBrakeLights"));
 
             car.position = escort.position - new Vector3(0f, 0f, 12f);
             Touch("TrafficCar", "Escort", "Exit");
-            Host.Frames(50);
-            Assert.True(escort.position.z > stoppedAt + 1f);
+            Host.Frames(5);
+            Assert.Equal(0f, wheel.brakeTorque);
             Assert.False(Shown("Escort/EscortBrakeLights"));
 
             // In front again but outside its trigger: it steers around the car.
             car.position = escort.position + new Vector3(0f, 0f, 8f);
-            Host.Frames(20);
+            Host.Frames(5);
             Assert.False(Shown("Escort/EscortBrakeLights"));
-            Assert.NotEqual(0f, escort.eulerAngles.y);
+            Assert.NotEqual(0f, wheel.steerAngle);
             Assert.Empty(Host.Errors);
         }
 
