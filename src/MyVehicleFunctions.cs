@@ -298,8 +298,8 @@ public class MyVehicleFunctions : MonoBehaviour
 
     public void SetVipersSpeed(int newWiperSpeedStatus)
     {
-        // Repeating the current speed is ignored. Each accepted change starts a new wiper
-        // coroutine run.
+        // Repeating the current speed is ignored. Each accepted change stops the running wiper
+        // coroutine and starts a new run.
         if (WiperOperateStatus == newWiperSpeedStatus)
         {
             return;
@@ -309,6 +309,10 @@ public class MyVehicleFunctions : MonoBehaviour
         // Knob offset per speed: 1 gives -0.0054, 2 gives -0.01, and any other value, 0 included,
         // gives -0.02.
         MyWipersLever.GetChild(0).localPosition = new Vector3(0, newWiperSpeedStatus == 1 ? -0.0054f : newWiperSpeedStatus == 2 ? -0.01f : -0.02f, 0);
+        if (wipersRun != null)
+        {
+            StopCoroutine(wipersRun);
+        }
         wipersRun = StartCoroutine(OperateWipersAndRainEffects());
     }
     private IEnumerator OperateWipersAndRainEffects()
@@ -652,13 +656,14 @@ public class MyVehicleFunctions : MonoBehaviour
     }
     public void ApplyMyVolumeSetting()
     {
-        // Remaps the saved 0..10 value and stores it back under the same key, e.g. 5 becomes about
-        // 0.4. soundVol then maps 0.0001..0.8 onto -20..20 dB, so 0.4 gives about 0 dB.
-        SimpleSave.TrySetPreference("SFX Vol", GetMyPrescribedRange(0, 10, 0.0001f, 0.8f, SimpleSave.TryGetIntPreference("SFX Vol")));
-        SimpleSave.TrySetPreference("Radio Vol", GetMyPrescribedRange(0, 10, 0.0001f, 1, SimpleSave.TryGetIntPreference("Radio Vol")));
+        // Remaps the saved 0..10 value and stores it under a mixer key of its own, leaving the saved
+        // value as it is, e.g. 5 becomes about 0.4. soundVol then maps 0.0001..0.8 onto -20..20 dB,
+        // so 0.4 gives about 0 dB.
+        SimpleSave.TrySetPreference("SFX Mixer Vol", GetMyPrescribedRange(0, 10, 0.0001f, 0.8f, SimpleSave.TryGetIntPreference("SFX Vol")));
+        SimpleSave.TrySetPreference("Radio Mixer Vol", GetMyPrescribedRange(0, 10, 0.0001f, 1, SimpleSave.TryGetIntPreference("Radio Vol")));
         // Radio 0..10 maps onto -20..20 dB, so 5 gives 0 dB.
         var radioVol = GetMyPrescribedRange(0, 10, -20, 20, SimpleSave.TryGetIntPreference("Radio Vol"));
-        pellanorSoundAudMixer.SetFloat( "soundVol", GetMyPrescribedRange(0.0001f, 0.8f, -20, 20, SimpleSave.TryGetFloatPreference("SFX Vol")) );
+        pellanorSoundAudMixer.SetFloat( "soundVol", GetMyPrescribedRange(0.0001f, 0.8f, -20, 20, SimpleSave.TryGetFloatPreference("SFX Mixer Vol")) );
         pellanorSoundAudMixer.SetFloat( "stSoundVol", radioVol );
         pellanorSoundAudMixer.SetFloat( "nosSoundVol", activeVehicleInStart ? 0 : -20 );
         pellanorSoundAudMixer.SetFloat( "bovSoundVol", activeVehicleInStart ? 0 : -20 );
@@ -755,6 +760,7 @@ public class MyVehicleFunctions : MonoBehaviour
     {
         windScreenRend.GetPropertyBlock(windScreenMatPropertyBlock);
         windScreenMatPropertyBlock.SetFloat(WiperProgress, itsRainingAtTheMoment ? wiperProgression : 0f);
+        windScreenRend.SetPropertyBlock(windScreenMatPropertyBlock);
     }
     private void ApplyHandBrakeSettings()
     {

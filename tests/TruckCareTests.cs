@@ -139,6 +139,8 @@ namespace Tests
             Host.Frames(5);
             Assert.Equal("WindscreenRainGlass", windscreen.sharedMaterials[0].name);
 
+            // The second speed, chosen during the first's sweep: one run of the wipers, a sweep and its pause in 5/3 s.
+            Click("Wipers");
             Click("Wipers");
             Transform wiper = GameObject.Find(Truck + "/Cabin/LeftWiper").transform;
             int sweeps = 0;
@@ -149,7 +151,7 @@ namespace Tests
                 if (wiper.localEulerAngles.z < last - 30f) sweeps++;
                 last = wiper.localEulerAngles.z;
             }
-            Assert.True(sweeps >= 2);
+            Assert.Equal(5, sweeps);
 
             Start.Program.Set("Weather", "stopRainManually", "true");
             Host.Frames(5);
