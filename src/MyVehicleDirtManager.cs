@@ -164,8 +164,8 @@ public class MyVehicleDirtManager : MonoBehaviour
         }
         else if(thisVC.CanPlayFirstPersonGraphics && thisVC.FirstPerson1stOBJ && thisVC.FirstPerson1stOBJ.activeInHierarchy)
         {
-           // The first-person object is toggled off, on, off, 0.1 s apart.
-           for(var i=0;i<3;i++)
+           // The first-person object is toggled off, on, off, on, 0.1 s apart, so it ends shown.
+           for(var i=0;i<4;i++)
             {
                 if(i%2==0)
                 {

@@ -245,6 +245,15 @@ public class MyXtraTrailers : MonoBehaviour {
 					allRimBoltsAttachments[k][j][z] = tempBoltRimComp[k].rimBoltsAttachments[j].attachment[z].gameObject;
 				}
 			}
+			allTyreArtsAttachments[k] = new GameObject[firstTrailerVProfScript.GetComponent<AttachmentOn_BoltsRims>().tyreArtsAttachments.Length][];
+			for (int j = 0; j < firstTrailerVProfScript.GetComponent<AttachmentOn_BoltsRims>().tyreArtsAttachments.Length; j++)
+			{
+				allTyreArtsAttachments[k][j] = new GameObject[tempBoltRimComp[k].tyreArtsAttachments[j].attachment.Length];
+				for (int z = 0; z < tempBoltRimComp[k].tyreArtsAttachments[j].attachment.Length; z++)
+				{
+					allTyreArtsAttachments[k][j][z] = tempBoltRimComp[k].tyreArtsAttachments[j].attachment[z].gameObject;
+				}
+			}
 		}
 
 		for (int k = 0; k < totXtraTrailers; k++)

@@ -285,6 +285,7 @@ public class VehicleProfiles : MonoBehaviour {
 
 	public void NormalSceneSetup()
 	{
+		parkingTrigCollObj = transform.parent.Find("--> ParkingTrigCollObj").transform;
 		SaveLoadName = thisVehicleOrigName;
 		SetupTheVehicle(true);
 		AddGleySystemScript();

@@ -42,8 +42,8 @@ public class WindshieldControllerSample : MonoBehaviour
 	{
 		if (this.turnOnWiper)
 		{
-			this.currentWiperTrailOpacity += this.wiperTrailBuildUpSpeed * Time.deltaTime;
-			this.currentBlurTrailOpacity += this.blurTrailBuildUpSpeed * Time.deltaTime;
+			this.currentWiperTrailOpacity = Mathf.Min(this.currentWiperTrailOpacity + this.wiperTrailBuildUpSpeed * Time.deltaTime, this.wiperTrailOpacity);
+			this.currentBlurTrailOpacity = Mathf.Min(this.currentBlurTrailOpacity + this.blurTrailBuildUpSpeed * Time.deltaTime, this.blurTrailOpacity);
 		}
 		else
 		{
