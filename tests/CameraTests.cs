@@ -52,6 +52,7 @@ namespace Tests
             CamerasManager.instance.ic.intCamRotSpeed = 3f;
             PlayerPrefs.Save();
             GlobalVariables.ThisGameCamSpeed = 0f;
+            GlobalVariables.RotateCamByTouch = 1;
             Boot();
             Host.Frames(160);
             var camera = GameObject.Find(Truck + "/MyMainCamerasList/Cam0").GetComponent<MyVehicleCamera>();
@@ -65,12 +66,47 @@ namespace Tests
                 UnityEngine.Input.HostTouches.Add(new UnityEngine.Touch { fingerId = 1, position = new Vector2(300f, 300f), deltaPosition = new Vector2(-20f, 0f), phase = UnityEngine.TouchPhase.Moved });
                 Host.Frames(5);
                 Assert.Equal(2f, Field<float>(camera, "maxDistance"), 3);
+
+                // A finger dragged 200 px turns it by 6 degrees at speed 3, which its sixfold swing past the truck's heading
+                // shows as 30, and it stays turned.
+                UnityEngine.Input.HostTouches.Clear();
+                Quaternion before = camera.transform.rotation;
+                Start.Program.Drag(200f, 0f);
+                Host.Frames(5);
+                Assert.Equal(30f, Quaternion.Angle(before, camera.transform.rotation), 1);
             }
             finally
             {
                 UnityEngine.Input.HostTouches.Clear();
+                GlobalVariables.RotateCamByTouch = 0;
                 GlobalVariables.ThisGameCamSpeed = 0f;
             }
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void TheTestCameraTurnsWithOneFingerAndZoomsAlongTheTrucksOwnForwardWithTwo()
+        {
+            Boot();
+            Transform truck = Find(Truck), camera = Find("TestCamera");
+            truck.rotation = Quaternion.Euler(0f, 90f, 0f);
+            Host.Frames(20);
+            Start.Program.Drag(100f, 0f);
+            Assert.Equal(50f, camera.eulerAngles.y, 1);
+            Assert.Equal(Vector3.zero, Field<Vector3>(camera.GetComponent<CameraTest>(), "targetPositionOffset"));
+
+            // The second finger lands a frame after the first, then the two spread by 100 px: 2.5 cm along the truck's forward.
+            var touches = UnityEngine.Input.HostTouches;
+            touches.Add(new UnityEngine.Touch { fingerId = 0, position = new Vector2(860f, 540f), phase = UnityEngine.TouchPhase.Began });
+            Host.Frames(1);
+            touches[0] = new UnityEngine.Touch { fingerId = 0, position = new Vector2(860f, 540f), phase = UnityEngine.TouchPhase.Stationary };
+            touches.Add(new UnityEngine.Touch { fingerId = 1, position = new Vector2(1060f, 540f), phase = UnityEngine.TouchPhase.Began });
+            Host.Frames(1);
+            touches[1] = new UnityEngine.Touch { fingerId = 1, position = new Vector2(1160f, 540f), deltaPosition = new Vector2(100f, 0f), phase = UnityEngine.TouchPhase.Moved };
+            Host.Frames(60);
+            touches.Clear();
+            Vector3 lookAt = truck.position + (truck.right + truck.up * 0.3f) * 0.075f;
+            Assert.True(Vector3.Distance(lookAt + truck.TransformVector(new Vector3(0f, 1f / 80f, 0.025f)), camera.position) < 0.001f);
             Assert.Empty(Host.Errors);
         }
 
