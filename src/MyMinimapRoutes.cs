@@ -16,6 +16,7 @@ public partial class MyMinimapRoutes : MonoBehaviour
     private LineRenderer showRouteLine;
     [SerializeField] private float showRouteLineWith;
     private bool currentlyCalculatingRoute;
+    private Coroutine routesCalculationCoroutine;
     private Transform startingPoint;
     private Transform destinationPoint;
     [SerializeField]private float startingHeightTolerance;
@@ -153,12 +154,9 @@ public partial class MyMinimapRoutes : MonoBehaviour
             while ((storageForTemporaryDataOfThisProcessment.openWaypoints.Count > 0) && count <= totalWaypoints)
             {
                 count += 1;
-                // The first open entry is marked -1, which the scan below treats as unset. Any
-                // other open waypoint with a known cost replaces it, and it stays selected only
-                // when no other entry has a cost. Selection orders by accumulated cost from the
-                // start alone.
+                // The scan starts from the first open entry and keeps its cost; a cost of -1 is
+                // treated as unset. Selection orders by accumulated cost from the start alone.
                 MyWayPoint leastDistanced = storageForTemporaryDataOfThisProcessment.openWaypoints[0];
-                leastDistanced.myDistToStartFromLeastCost = -1;
                 
                 //the waypoint we are checking needs to be the closest to where the droper wants to go
                 for (int n = 0; n < storageForTemporaryDataOfThisProcessment.openWaypoints.Count; n++)
@@ -240,9 +238,10 @@ public partial class MyMinimapRoutes : MonoBehaviour
                     }
                     else
                     {
-                        if (leastDistanced.myNearbyWaypoints[i].myDistToStartFromLeastCost < leastDistanced.myDistToStartFromLeastCost)
+                        // Already open: it takes this waypoint as parent only when the way through it is shorter.
+                        if (leastDistanced.myDistToStartFromLeastCost + Vector3.Distance(leastDistanced.myNearbyWaypoints[i].transform.position,
+                            leastDistanced.transform.position) < leastDistanced.myNearbyWaypoints[i].myDistToStartFromLeastCost)
                         {
-                            storageForTemporaryDataOfThisProcessment.openWaypoints.Add(leastDistanced.myNearbyWaypoints[i]);
                             leastDistanced.myNearbyWaypoints[i].parent = leastDistanced;
                             leastDistanced.myNearbyWaypoints[i].myDistToStartFromLeastCost = leastDistanced.myDistToStartFromLeastCost +
                                 Vector3.Distance(leastDistanced.myNearbyWaypoints[i].transform.position, leastDistanced.transform.position);
@@ -486,13 +485,18 @@ public partial class MyMinimapRoutes : MonoBehaviour
         ClearResetCurrRouteDataHolderClass();
 
         currentlyCalculatingRoute = true;
-        StartCoroutine(RotesCalculationAndRenderizationRoutine());
+        routesCalculationCoroutine = StartCoroutine(RotesCalculationAndRenderizationRoutine());
     }
     
     public void StopCalculatingAndHideRotesToDestination()
     {
         isCurrentlyShowingRoute = false;
         currentlyCalculatingRoute = false;
+        // A search still waiting a frame ends here, so it draws no second line.
+        if (routesCalculationCoroutine != null)
+        {
+            StopCoroutine(routesCalculationCoroutine);
+        }
         Destroy(showRouteLineObj);
         ClearResetCurrRouteDataHolderClass();
     }

@@ -142,11 +142,9 @@ public class MyNavigationManager : MonoBehaviour
         float distance = 0f;
         for (int i = 0; i < AllFuelLocations.Length; i++)
         {
-            // Offsets from the main camera are rotated by the minimap's rotAngle, and a candidate
-            // is kept when both y and -x fall below the best value so far. With a first pump at y
-            // 30, x -10, the best becomes min(30, 10) = 10. A second pump at y 5, x -8 then wins
-            // with 5. This is not a Euclidean distance, and a best value of exactly 0 counts as
-            // unset. An empty array passes null on.
+            // Offsets from the main camera are rotated by the minimap's rotAngle, which keeps their
+            // length, and the pump with the smallest squared length is kept. An empty array passes
+            // null on.
             float x = (AllFuelLocations[i].position.x - MyGameController.instance.mainCamera.transform.position.x) *
                 MyMinimapCamera.instance.rotAngle.xx + (AllFuelLocations[i].position.z - MyGameController.instance.mainCamera.transform.position.z)
                 * MyMinimapCamera.instance.rotAngle.xy;
@@ -154,13 +152,9 @@ public class MyNavigationManager : MonoBehaviour
                       MyMinimapCamera.instance.rotAngle.yx + (AllFuelLocations[i].position.z - MyGameController.instance.mainCamera.transform.position.z)
                       * MyMinimapCamera.instance.rotAngle.yy;
                 //it means that the checkpoint is near than the previous checkpoint
-                if ((distance == 0) || ((distance > y) && (distance > (x * -1))))
+                if ((currentNearestFuelPump == null) || (distance > x * x + y * y))
                 {
-                    distance = y;
-                    if (distance > x*-1)
-                    {
-                        distance = x*-1;
-                    }
+                    distance = x * x + y * y;
                     id = i;
                     currentNearestFuelPump = AllFuelLocations[i];
                 }
@@ -186,13 +180,9 @@ public class MyNavigationManager : MonoBehaviour
             float x = (allYardsLocations[i].position.x - MyGameController.instance.mainCamera.transform.position.x) * MyMinimapCamera.instance.rotAngle.xx + (allYardsLocations[i].position.z - MyGameController.instance.mainCamera.transform.position.z) * MyMinimapCamera.instance.rotAngle.xy;
             float y = (allYardsLocations[i].position.x - MyGameController.instance.mainCamera.transform.position.x) * MyMinimapCamera.instance.rotAngle.yx + (allYardsLocations[i].position.z - MyGameController.instance.mainCamera.transform.position.z) * MyMinimapCamera.instance.rotAngle.yy;
                 //it means that the checkpoint is near than the previous checkpoint
-                if ((distance == 0) || ((distance > y) && (distance > (x * -1))))
+                if ((currentNearestYard == null) || (distance > x * x + y * y))
                 {
-                    distance = y;
-                    if (distance > x * -1)
-                    {
-                        distance = x * -1;
-                    }
+                    distance = x * x + y * y;
                     id = i;
                     currentNearestYard = allYardsLocations[i];
                 }

@@ -909,11 +909,11 @@ namespace Start
             wiring.Set("MyGameController.activePlayerVehicleBtn", (c, f) => playerIcon.transform);
             wiring.Set("MyGameController.mainCamera", (c, f) => cameras[0]);
 
-            // The roads: waypoints joined both ways, each id its place in the route finder's table; the job points, two fuel
-            // pumps and a yard beside them.
+            // The roads: waypoints joined both ways, each id its place in the route finder's table, a south road from 0 to 6
+            // closing a loop; the job points, two fuel pumps and a yard beside them.
             Vector3[] roadPoints = { new Vector3(0f, 0f, -50f), new Vector3(0f, 0f, 0f), new Vector3(0f, 0f, 100f), new Vector3(0f, 0f, 200f),
                 new Vector3(100f, 0f, 100f), new Vector3(200f, 0f, 100f), new Vector3(200f, 0f, -100f), new Vector3(-100f, 0f, 200f) };
-            int[][] roads = { new[] { 0, 1 }, new[] { 1, 2 }, new[] { 2, 3 }, new[] { 2, 4 }, new[] { 4, 5 }, new[] { 5, 6 }, new[] { 3, 7 } };
+            int[][] roads = { new[] { 0, 1 }, new[] { 1, 2 }, new[] { 2, 3 }, new[] { 2, 4 }, new[] { 4, 5 }, new[] { 5, 6 }, new[] { 3, 7 }, new[] { 0, 6 } };
             Transform roadsRoot = Obj("MapWaypoints", null).transform;
             MyWayPoint[] waypoints = new MyWayPoint[roadPoints.Length];
             for (int i = 0; i < waypoints.Length; i++)

@@ -47,7 +47,7 @@ namespace Tests
         public void InAJobsTruckTheMapFollowsItAndTheRecalculatedRouteStartsAtItAndItsNearestRoad()
         {
             BootAsNewPlayer("Ana");
-            TakeAQuickJob(job => job[2] == 0);
+            int[] job = TakeAQuickJob(job => job[2] == 0);
             Touch("Driver", Truck + "(Clone)/DriverDoorZone", "Enter");
             Click("DoorButton");
 
@@ -64,6 +64,15 @@ namespace Tests
             Vector3[] line = RouteLine();
             Assert.Equal(new Vector3(200f, -16f, -90f), line[0]);
             Assert.Equal(GameObject.Find("Waypoint6").transform.position, line[1]);
+
+            // From the south road's end the drop-off is routed the shortest way, not round the loop.
+            Click("CloseFullScreenMapButton");
+            jobTruck.position = new Vector3(0f, 0f, -60f);
+            Host.Frames(2);
+            Touch(Truck + "(Clone)", Point(job[6]).name, "Enter");
+            Click("NormalParkingButton");
+            Host.Frames(130);
+            Assert.Equal(new[] { 0, 1, 2, 4 }.Select(w => GameObject.Find("Waypoint" + w).transform.position), RouteLine().Skip(1).Take(4));
             Assert.Empty(Host.Errors);
         }
 
@@ -82,11 +91,20 @@ namespace Tests
             Assert.Equal(pump, GameObject.Find("DestinationFlag").transform.position);
             Assert.False(Shown("Canvas/BigMapWindow/GoToNearestFuelPumpButton"));
 
+            // The route asked for again in the same frame leaves one line, which the clear takes away.
+            Start.Program.Click("ReCalculateCurrRouteButton");
+            Click("ReCalculateCurrRouteButton");
+            Host.Frames(130);
             Click("ClearCurrRouteButton");
             Assert.False(Shown("MinimapItems/ShowRouteLine"));
             Click("CloseFullScreenMapButton");
             Click("OpenBigMiniMapButton");
             Assert.True(Shown("Canvas/BigMapWindow/GoToNearestFuelPumpButton"));
+
+            // By the other pump the nearer one is chosen.
+            Find(Truck).position = GameObject.Find("FuelPump1").transform.position + new Vector3(0f, 0f, -20f);
+            Click("GoToNearestFuelPumpButton");
+            Assert.Equal(GameObject.Find("FuelPump1").transform.position, GameObject.Find("DestinationFlag").transform.position);
             Assert.Empty(Host.Errors);
         }
 
