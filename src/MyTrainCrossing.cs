@@ -34,6 +34,7 @@ public class MyTrainCrossing : MonoBehaviour
     float ReqdBarrierOperateSpeed;
 
     Coroutine myBarrierCoroutine;
+    Coroutine myLightsCoroutine;
     bool trainIsComing = false;
 
     [SerializeField]
@@ -44,8 +45,7 @@ public class MyTrainCrossing : MonoBehaviour
     [SerializeField]
     GameObject WarningLightsObj;
     /// <summary>
-    /// Length in seconds of each timed phase: barrier movement, each light swing and the final
-    /// hold.
+    /// Length in seconds of each timed phase of the lights: each light swing and the final hold.
     /// </summary>
     float warningLightsGap = 0.5f;
 
@@ -85,9 +85,9 @@ public class MyTrainCrossing : MonoBehaviour
             maxValueForClampUse = 360f;
         }
 
-        // Degrees per second. For example, open 90, closed 0 and duration 2 give 45°/s. A duration
-        // of zero divides by zero.
-        ReqdBarrierOperateSpeed = (fullyOpenAxisValue - fullyCloseAxisValue) / BarrierOperateDuration;
+        // Degrees per second, added while closing. For example, open 0, closed 90 and duration 2
+        // give 45°/s. A duration of zero divides by zero.
+        ReqdBarrierOperateSpeed = (fullyCloseAxisValue - fullyOpenAxisValue) / BarrierOperateDuration;
     }
 
     void Start()
@@ -118,14 +118,20 @@ public class MyTrainCrossing : MonoBehaviour
 
     IEnumerator RotateThisDoorOrBarrier(bool closeTheBarriers)
     {
+        // The lights of the run before stop here, so they neither fight this run's lights nor stop
+        // its bell.
+        if (myLightsCoroutine != null)
+        {
+            StopCoroutine(myLightsCoroutine);
+        }
         WarningSound.Play();
         myDriver.SetActive(true);
         float gap = 0;
-        // Barriers move only for warningLightsGap seconds. After that, the light and bell
+        // Barriers move for BarrierOperateDuration seconds. After that, the light and bell
         // coroutine takes over.
         while (gap < 1)
         {
-            gap += Time.deltaTime / warningLightsGap;
+            gap += Time.deltaTime / BarrierOperateDuration;
             for (int i = 0; i < ToatlBarriers; i++)
             {
                 // The step for this frame is clamped to the axis range chosen in Awake.
@@ -192,7 +198,7 @@ public class MyTrainCrossing : MonoBehaviour
         }
         // This handle is not kept in myBarrierCoroutine, so stopping the barrier coroutine does
         // not stop the lights.
-        StartCoroutine(OperateWarningBellsAndLights());
+        myLightsCoroutine = StartCoroutine(OperateWarningBellsAndLights());
     }
 
     /// <summary>

@@ -764,8 +764,8 @@ namespace Start
             wiring.Set("RainManager.RainingEffectSystem", (c, f) => rain);
             wiring.Set("RainManager.RainOrFogCountDownTimer", (c, f) => 2.5f);
 
-            // The railway crossing: a pair of barriers that turn on Z, the second from 0 (open) to 90 (closed), the first
-            // mirroring it from 89; and a train sent along its route, a control collider and a stop collider aimed at it.
+            // The railway crossing: a pair of barriers that turn on Z in a second, the first from 0 (open) to 90 (closed), the
+            // second mirroring it from 89; and a train sent along its route, a control collider and a stop collider aimed at it.
             GameObject train = Obj("Train", null, "Rigidbody", "BoxCollider", "MyTrainScript");
             train.tag = "Train";
             train.SetActive(false);
@@ -778,14 +778,14 @@ namespace Start
             crossing.transform.position = new Vector3(0f, 0f, 60f);
             crossing.GetComponent<MyTrainCrossing>().operationAxis = MyTrainCrossing.OperationAxiss.Z;
             Transform[] crossingBarriers = { SceneWiring.Child<Transform>(crossing.transform, "CrossingBarrier0"), SceneWiring.Child<Transform>(crossing.transform, "CrossingBarrier1") };
-            crossingBarriers[0].localEulerAngles = new Vector3(0f, 0f, 89f);
+            crossingBarriers[1].localEulerAngles = new Vector3(0f, 0f, 89f);
             Transform warningLights = SceneWiring.Child<Transform>(crossing.transform, "WarningLights");
             Transform routeStart = Obj("TrainRouteStart", null).transform, routeEnd = Obj("TrainRouteEnd", null).transform;
             routeStart.position = new Vector3(-100f, 0f, 60f);
             routeEnd.position = new Vector3(100f, 0f, 60f);
             wiring.Set("MyTrainCrossing.connBarriers", (c, f) => crossingBarriers);
             wiring.Set("MyTrainCrossing.fullyCloseAxisValue", (c, f) => 90f);
-            wiring.Set("MyTrainCrossing.BarrierOperateDuration", (c, f) => 0.5f);
+            wiring.Set("MyTrainCrossing.BarrierOperateDuration", (c, f) => 1f);
             wiring.Set("MyTrainCrossing.WarningLightsObj", (c, f) => warningLights.gameObject);
             wiring.Set("MyTrainCrossing.AllTrains", (c, f) => new[] { train.transform });
             wiring.Set("MyTrainCrossing.RoutesStartWayPoints", (c, f) => new[] { routeStart });

@@ -58,18 +58,19 @@ namespace Tests
         [Fact]
         public void TheCrossingClosesItsBarriersForTheTrainItSendsAndOpensThemWhenTheTrainHasGoneBy()
         {
+            // Each barrier takes its second to turn and stops within a frame's step (1.8 degrees) past its end.
             Boot();
-            Host.Frames(30);
-            Assert.Equal(90f, Turned("RailwayCrossing/CrossingBarrier1", 2), 1);
-            Assert.Equal(359f, Turned("RailwayCrossing/CrossingBarrier0", 2), 1);
+            Host.Frames(60);
+            Assert.InRange(Turned("RailwayCrossing/CrossingBarrier0", 2), 90f, 91.8f);
+            Assert.Equal(359f, Turned("RailwayCrossing/CrossingBarrier1", 2), 1);
             Assert.True(Find("RailwayCrossing/WarningSound").GetComponent<AudioSource>().isPlaying);
             Assert.InRange(Find("Train").position.x, -99f, 0f);
 
             Touch("Train", "RailwayCrossing", "Enter");
             Touch("Train", "RailwayCrossing", "Exit");
-            Host.Frames(30);
-            Assert.InRange((Turned("RailwayCrossing/CrossingBarrier1", 2) + 1f) % 360f, 0f, 2f);
-            Assert.Equal(89f, Turned("RailwayCrossing/CrossingBarrier0", 2), 1);
+            Host.Frames(60);
+            Assert.InRange((Turned("RailwayCrossing/CrossingBarrier0", 2) + 1f) % 360f, 0f, 2f);
+            Assert.InRange(Turned("RailwayCrossing/CrossingBarrier1", 2), 89f, 90.8f);
             Host.Frames(60);
             Assert.False(Find("RailwayCrossing/WarningSound").GetComponent<AudioSource>().isPlaying);
 
