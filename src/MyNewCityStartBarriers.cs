@@ -70,7 +70,8 @@ public class MyNewCityStartBarriers : MonoBehaviour
     #region Barriers Operation ...
     private void Awake()
     {
-        if (thisPointType == ThisPointType.WeightStation_NoBarriers)
+        selectedOperationAxis = (int)operationAxis;     //the opening below takes its first step now, before Start ...
+        if (thisPointType == ThisPointType.WeightStation_NoBarriers && ThisDoorOrBarrier != null)
         {
             OpenBarrierForStart();
         }

@@ -822,7 +822,7 @@ namespace Start
 
             // The stations at the city's entry load the next city, which here is the level scene again. The weight
             // station's barrier swings on Y to 180, the toll station's on Z to 90; at the toll station the booth's
-            // barrier opens for the vehicle and charges the toll.
+            // barrier opens for the vehicle and charges the toll. A weigh point, a weight station with no barrier.
             GameObject loading = Obj("LoadingScreen", canvas.transform);
             Label(loading.transform, "Text", "Loading...");
             loading.SetActive(false);
@@ -831,6 +831,7 @@ namespace Start
             tollMessage.SetActive(false);
             GameObject weightStation = Obj("WeightStation", null, "BoxCollider", "MyNewCityStartBarriers");
             weightStation.GetComponent<MyNewCityStartBarriers>().operationAxis = MyNewCityStartBarriers.OperationAxiss.Y;
+            GameObject weighPoint = Obj("WeighPoint", null, "BoxCollider", "MyNewCityStartBarriers");
             GameObject tollStation = Obj("TollStation", null, "BoxCollider", "MyNewCityStartBarriers", "MyOperateDoorsBarriers");
             tollStation.GetComponent<MyNewCityStartBarriers>().thisPointType = MyNewCityStartBarriers.ThisPointType.TollStation_GotBarriers;
             tollStation.GetComponent<MyNewCityStartBarriers>().operationAxis = MyNewCityStartBarriers.OperationAxiss.Z;
@@ -839,7 +840,7 @@ namespace Start
             Transform tollBoothBarrier = SceneWiring.Child<Transform>(tollStation.transform, "TollBoothBarrier");
             Transform weightStationBarrier = SceneWiring.Child<Transform>(weightStation.transform, "WeightStationBarrier");
             wiring.Set("MyNewCityStartBarriers.loadingMsg", (c, f) => loading);
-            wiring.Set("MyNewCityStartBarriers.ThisDoorOrBarrier", (c, f) => c.gameObject == tollStation ? tollStationBarrier : weightStationBarrier);
+            wiring.Set("MyNewCityStartBarriers.ThisDoorOrBarrier", (c, f) => c.gameObject == tollStation ? tollStationBarrier : c.gameObject == weightStation ? weightStationBarrier : null);
             wiring.Set("MyNewCityStartBarriers.fullyOpenAxisValue", (c, f) => c.gameObject == tollStation ? 90f : 180f);
             wiring.Set("MyNewCityStartBarriers.DoorOperateDuration", (c, f) => 2f);
             tollStation.GetComponent<MyOperateDoorsBarriers>().operationType = MyOperateDoorsBarriers.OperationTypes.Rotation;

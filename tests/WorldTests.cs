@@ -184,6 +184,12 @@ namespace Tests
             Assert.Equal(180f, Turned("WeightStation/WeightStationBarrier", 1), 1);
             Host.Frames(5);
             Assert.True(truck == null);
+
+            // The weigh point, with no barrier, loads it too.
+            truck = GameObject.Find(Truck).GetComponent<VehicleController>();
+            Touch(Truck, "WeighPoint", "Enter");
+            Host.Frames(100);
+            Assert.True(truck == null);
             Assert.Empty(Host.Errors);
         }
 
