@@ -44,7 +44,7 @@ public partial class RainManager : MonoBehaviour
     public AudioSource ThunderSound;
     [SerializeField]
     private AudioClip[] ThunderSoundClips;
-    private Coroutine myThunderCoroutine;
+    private Coroutine myThunderCoroutine, myThunderStrikeCoroutine;
     private Coroutine myCloudsCoroutine, myFogCoroutine, myEmissionCoroutine, mySunCoroutine;
     private float ThunderTimer;
     private const byte k_MaxByteForOverexposedColor = 191;
@@ -149,6 +149,11 @@ public partial class RainManager : MonoBehaviour
         {
             StopCoroutine(myThunderCoroutine);
             myThunderCoroutine = null;
+        }
+        // A strike still under way ends with the rain too.
+        if (myThunderStrikeCoroutine != null)
+        {
+            StopCoroutine(myThunderStrikeCoroutine);
         }
 
         MyVehicleInputController.instance.ChangeRainStatus(false);
@@ -295,7 +300,7 @@ public partial class RainManager : MonoBehaviour
             // Range(1, 4) returns 1, 2 or 3, so a thunder starts on 2 of 3 passes.
             if (pickRandChance >= 2)
             {
-                StartCoroutine(DoThunderNow());
+                myThunderStrikeCoroutine = StartCoroutine(DoThunderNow());
                 yield return null;
             }
         }
@@ -359,9 +364,10 @@ public partial class RainManager : MonoBehaviour
         float currTopCloudiness = cloudsMat.GetFloat("_TopCloudiness");
         float currPlasticclouds = cloudsMat.GetFloat("_Plasticclouds");
 
-        // Only _TopCloudiness ends the loop, and both properties are set exactly afterwards. For
+        // Only _TopCloudiness ends the loop, within a thousandth of its target, short of which a
+        // small lerp fraction stops moving it; both properties are set exactly afterwards. For
         // rain, t = deltaTime / 2 is about 0.008 per frame at 60 fps.
-        while (cloudsMat.GetFloat("_TopCloudiness") != targetTopCloudiness)
+        while (Mathf.Abs(cloudsMat.GetFloat("_TopCloudiness") - targetTopCloudiness) > 0.001f)
         {
             currTopCloudiness = cloudsMat.GetFloat("_TopCloudiness");
             currPlasticclouds = cloudsMat.GetFloat("_Plasticclouds");
@@ -391,10 +397,10 @@ public partial class RainManager : MonoBehaviour
         // 51/255 gives an alpha of 0.2 on the base colour.
         subjectColorAlpha32.a = 51f / 255f;
 
-        // Channels are scaled and capped at 255 before the byte cast. Alpha is 191 when intensity
-        // is at most 1, otherwise 255.
-        Color subjectColorWithIntensity = new Color32((byte)Mathf.Min(subjectColor.r * intensityChange, 255f), (byte)Mathf.Min(subjectColor.g * intensityChange, 255f), 
-            (byte)Mathf.Min(subjectColor.b * intensityChange, 255f), (byte)(intensityChange <= 1f ? k_MaxByteForOverexposedColor : 255f));
+        // Channels are scaled to 0-255 by the intensity and capped at 255 before the byte cast.
+        // Alpha is 191 when intensity is at most 1, otherwise 255.
+        Color subjectColorWithIntensity = new Color32((byte)Mathf.Min(subjectColor.r * 255f * intensityChange, 255f), (byte)Mathf.Min(subjectColor.g * 255f * intensityChange, 255f), 
+            (byte)Mathf.Min(subjectColor.b * 255f * intensityChange, 255f), (byte)(intensityChange <= 1f ? k_MaxByteForOverexposedColor : 255f));
 
         Color subjectColorWithIntensityFinal = HDRColorUtility.AddedColorIntensityFromColor32(subjectColorAlpha32, subjectColorWithIntensity);
 

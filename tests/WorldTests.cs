@@ -45,6 +45,7 @@ namespace Tests
             Assert.NotNull(thunderSound.clip);
             for (int i = 0; i < 600 && !thunderLight.activeSelf; i++) Host.Frames(1);
             Assert.True(thunderLight.activeSelf);
+            Assert.Equal(2f, RainManager.instance.cloudsMat.GetFloat("_TopCloudiness"));
 
             RainManager.instance.StopTheRain();
             Host.Frames(200);

@@ -302,14 +302,14 @@ namespace Gley.UrbanSystem.Internal
         internal List<int> GetPedestrianWaypointsInArea(Area area)
         {
             List<int> toReturn = new List<int>();
-            // Example: centre x 100, extents 30, cell size 50 gives minRow = round(1.4) - 1 = 0
-            // and maxRow = round(2.6) = 3, so rows 0 to 2 are read. Columns follow the same rule
-            // from z. Math.Round sends halves to even, and no bounds check is made, so the area
-            // must map inside the grid.
-            int minRow = (int)Math.Round((area.Center.x - area.Extents) / GridCellSize) - 1;
-            int maxRow = (int)Math.Round((area.Center.x + area.Extents) / GridCellSize);
-            int minColumn = (int)Math.Round((area.Center.z - area.Extents) / GridCellSize) - 1;
-            int maxColumn = (int)Math.Round((area.Center.z + area.Extents) / GridCellSize);
+            // Positions are taken from the grid corner. Example: corner at the origin, centre x 100,
+            // extents 30, cell size 50 gives minRow = round(1.4) - 1 = 0 and maxRow = round(2.6) = 3,
+            // so rows 0 to 2 are read. Columns follow the same rule from z. Math.Round sends halves
+            // to even, and no bounds check is made, so the area must map inside the grid.
+            int minRow = (int)Math.Round((area.Center.x - area.Extents - GridCorner.x) / GridCellSize) - 1;
+            int maxRow = (int)Math.Round((area.Center.x + area.Extents - GridCorner.x) / GridCellSize);
+            int minColumn = (int)Math.Round((area.Center.z - area.Extents - GridCorner.z) / GridCellSize) - 1;
+            int maxColumn = (int)Math.Round((area.Center.z + area.Extents - GridCorner.z) / GridCellSize);
             for (int row = minRow; row < maxRow; row++)
             {
                 for (int column = minColumn; column < maxColumn; column++)
