@@ -244,6 +244,11 @@ public class MyNavigationManager : MonoBehaviour
     public void ReCalculateCurrDestRoute()
     {
         StopYardOrFuelPumpRouteNavigation();
+        // Before a job or a fuel pump or yard is chosen there is nothing to route to.
+        if (!currDestPoint)
+        {
+            return;
+        }
 
         taskDestFlag.parent = null;
         // currDestPoint may point to a fuel pump or yard chosen last, not only to the job

@@ -121,6 +121,7 @@ namespace Tests
             Assert.Equal(75f, mapCamera.orthographicSize);
             Assert.Equal(new Vector3(3f, 3f, 3f), icon.localScale);
             Assert.Equal(25, icon.Find("PlayerMapLabel").GetComponent<Text>().fontSize);
+            Click("ReCalculateCurrRouteButton");
 
             Click("CloseFullScreenMapButton");
             Assert.False(Shown("Canvas/BigMapWindow"));
