@@ -831,7 +831,7 @@ namespace Start
             tollMessage.SetActive(false);
             GameObject weightStation = Obj("WeightStation", null, "BoxCollider", "MyNewCityStartBarriers");
             weightStation.GetComponent<MyNewCityStartBarriers>().operationAxis = MyNewCityStartBarriers.OperationAxiss.Y;
-            GameObject weighPoint = Obj("WeighPoint", null, "BoxCollider", "MyNewCityStartBarriers");
+            Obj("WeighPoint", null, "BoxCollider", "MyNewCityStartBarriers");
             GameObject tollStation = Obj("TollStation", null, "BoxCollider", "MyNewCityStartBarriers", "MyOperateDoorsBarriers");
             tollStation.GetComponent<MyNewCityStartBarriers>().thisPointType = MyNewCityStartBarriers.ThisPointType.TollStation_GotBarriers;
             tollStation.GetComponent<MyNewCityStartBarriers>().operationAxis = MyNewCityStartBarriers.OperationAxiss.Z;
