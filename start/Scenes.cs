@@ -767,8 +767,8 @@ namespace Start
             wiring.Set("RainManager.RainingEffectSystem", (c, f) => rain);
             wiring.Set("RainManager.RainOrFogCountDownTimer", (c, f) => 2.5f);
 
-            // The railway crossing: a pair of barriers that turn on Z, the second from 0 (open) to 90 (closed), the first
-            // mirroring it from 89; and a train sent along its route, a control collider and a stop collider aimed at it.
+            // The railway crossing: a pair of barriers that turn on Z in a second, the first from 0 (open) to 90 (closed), the
+            // second mirroring it from 89; and a train sent along its route, a control collider and a stop collider aimed at it.
             GameObject train = Obj("Train", null, "Rigidbody", "BoxCollider", "MyTrainScript");
             train.tag = "Train";
             train.SetActive(false);
@@ -781,14 +781,14 @@ namespace Start
             crossing.transform.position = new Vector3(0f, 0f, 60f);
             crossing.GetComponent<MyTrainCrossing>().operationAxis = MyTrainCrossing.OperationAxiss.Z;
             Transform[] crossingBarriers = { SceneWiring.Child<Transform>(crossing.transform, "CrossingBarrier0"), SceneWiring.Child<Transform>(crossing.transform, "CrossingBarrier1") };
-            crossingBarriers[0].localEulerAngles = new Vector3(0f, 0f, 89f);
+            crossingBarriers[1].localEulerAngles = new Vector3(0f, 0f, 89f);
             Transform warningLights = SceneWiring.Child<Transform>(crossing.transform, "WarningLights");
             Transform routeStart = Obj("TrainRouteStart", null).transform, routeEnd = Obj("TrainRouteEnd", null).transform;
             routeStart.position = new Vector3(-100f, 0f, 60f);
             routeEnd.position = new Vector3(100f, 0f, 60f);
             wiring.Set("MyTrainCrossing.connBarriers", (c, f) => crossingBarriers);
             wiring.Set("MyTrainCrossing.fullyCloseAxisValue", (c, f) => 90f);
-            wiring.Set("MyTrainCrossing.BarrierOperateDuration", (c, f) => 0.5f);
+            wiring.Set("MyTrainCrossing.BarrierOperateDuration", (c, f) => 1f);
             wiring.Set("MyTrainCrossing.WarningLightsObj", (c, f) => warningLights.gameObject);
             wiring.Set("MyTrainCrossing.AllTrains", (c, f) => new[] { train.transform });
             wiring.Set("MyTrainCrossing.RoutesStartWayPoints", (c, f) => new[] { routeStart });
@@ -825,7 +825,7 @@ namespace Start
 
             // The stations at the city's entry load the next city, which here is the level scene again. The weight
             // station's barrier swings on Y to 180, the toll station's on Z to 90; at the toll station the booth's
-            // barrier opens for the vehicle and charges the toll.
+            // barrier opens for the vehicle and charges the toll. A weigh point, a weight station with no barrier.
             GameObject loading = Obj("LoadingScreen", canvas.transform);
             Label(loading.transform, "Text", "Loading...");
             loading.SetActive(false);
@@ -834,6 +834,7 @@ namespace Start
             tollMessage.SetActive(false);
             GameObject weightStation = Obj("WeightStation", null, "BoxCollider", "MyNewCityStartBarriers");
             weightStation.GetComponent<MyNewCityStartBarriers>().operationAxis = MyNewCityStartBarriers.OperationAxiss.Y;
+            Obj("WeighPoint", null, "BoxCollider", "MyNewCityStartBarriers");
             GameObject tollStation = Obj("TollStation", null, "BoxCollider", "MyNewCityStartBarriers", "MyOperateDoorsBarriers");
             tollStation.GetComponent<MyNewCityStartBarriers>().thisPointType = MyNewCityStartBarriers.ThisPointType.TollStation_GotBarriers;
             tollStation.GetComponent<MyNewCityStartBarriers>().operationAxis = MyNewCityStartBarriers.OperationAxiss.Z;
@@ -842,7 +843,7 @@ namespace Start
             Transform tollBoothBarrier = SceneWiring.Child<Transform>(tollStation.transform, "TollBoothBarrier");
             Transform weightStationBarrier = SceneWiring.Child<Transform>(weightStation.transform, "WeightStationBarrier");
             wiring.Set("MyNewCityStartBarriers.loadingMsg", (c, f) => loading);
-            wiring.Set("MyNewCityStartBarriers.ThisDoorOrBarrier", (c, f) => c.gameObject == tollStation ? tollStationBarrier : weightStationBarrier);
+            wiring.Set("MyNewCityStartBarriers.ThisDoorOrBarrier", (c, f) => c.gameObject == tollStation ? tollStationBarrier : c.gameObject == weightStation ? weightStationBarrier : null);
             wiring.Set("MyNewCityStartBarriers.fullyOpenAxisValue", (c, f) => c.gameObject == tollStation ? 90f : 180f);
             wiring.Set("MyNewCityStartBarriers.DoorOperateDuration", (c, f) => 2f);
             tollStation.GetComponent<MyOperateDoorsBarriers>().operationType = MyOperateDoorsBarriers.OperationTypes.Rotation;
@@ -913,11 +914,11 @@ namespace Start
             wiring.Set("MyGameController.activePlayerVehicleBtn", (c, f) => playerIcon.transform);
             wiring.Set("MyGameController.mainCamera", (c, f) => cameras[0]);
 
-            // The roads: waypoints joined both ways, each id its place in the route finder's table; the job points, two fuel
-            // pumps and a yard beside them.
+            // The roads: waypoints joined both ways, each id its place in the route finder's table, a south road from 0 to 6
+            // closing a loop; the job points, two fuel pumps and a yard beside them.
             Vector3[] roadPoints = { new Vector3(0f, 0f, -50f), new Vector3(0f, 0f, 0f), new Vector3(0f, 0f, 100f), new Vector3(0f, 0f, 200f),
                 new Vector3(100f, 0f, 100f), new Vector3(200f, 0f, 100f), new Vector3(200f, 0f, -100f), new Vector3(-100f, 0f, 200f) };
-            int[][] roads = { new[] { 0, 1 }, new[] { 1, 2 }, new[] { 2, 3 }, new[] { 2, 4 }, new[] { 4, 5 }, new[] { 5, 6 }, new[] { 3, 7 } };
+            int[][] roads = { new[] { 0, 1 }, new[] { 1, 2 }, new[] { 2, 3 }, new[] { 2, 4 }, new[] { 4, 5 }, new[] { 5, 6 }, new[] { 3, 7 }, new[] { 0, 6 } };
             Transform roadsRoot = Obj("MapWaypoints", null).transform;
             MyWayPoint[] waypoints = new MyWayPoint[roadPoints.Length];
             for (int i = 0; i < waypoints.Length; i++)

@@ -45,6 +45,7 @@ namespace Tests
             Assert.NotNull(thunderSound.clip);
             for (int i = 0; i < 600 && !thunderLight.activeSelf; i++) Host.Frames(1);
             Assert.True(thunderLight.activeSelf);
+            Assert.Equal(2f, RainManager.instance.cloudsMat.GetFloat("_TopCloudiness"));
 
             RainManager.instance.StopTheRain();
             Host.Frames(200);
@@ -58,18 +59,19 @@ namespace Tests
         [Fact]
         public void TheCrossingClosesItsBarriersForTheTrainItSendsAndOpensThemWhenTheTrainHasGoneBy()
         {
+            // Each barrier takes its second to turn and stops within a frame's step (1.8 degrees) past its end.
             Boot();
-            Host.Frames(30);
-            Assert.Equal(90f, Turned("RailwayCrossing/CrossingBarrier1", 2), 1);
-            Assert.Equal(359f, Turned("RailwayCrossing/CrossingBarrier0", 2), 1);
+            Host.Frames(60);
+            Assert.InRange(Turned("RailwayCrossing/CrossingBarrier0", 2), 90f, 91.8f);
+            Assert.Equal(359f, Turned("RailwayCrossing/CrossingBarrier1", 2), 1);
             Assert.True(Find("RailwayCrossing/WarningSound").GetComponent<AudioSource>().isPlaying);
             Assert.InRange(Find("Train").position.x, -99f, 0f);
 
             Touch("Train", "RailwayCrossing", "Enter");
             Touch("Train", "RailwayCrossing", "Exit");
-            Host.Frames(30);
-            Assert.InRange((Turned("RailwayCrossing/CrossingBarrier1", 2) + 1f) % 360f, 0f, 2f);
-            Assert.Equal(89f, Turned("RailwayCrossing/CrossingBarrier0", 2), 1);
+            Host.Frames(60);
+            Assert.InRange((Turned("RailwayCrossing/CrossingBarrier0", 2) + 1f) % 360f, 0f, 2f);
+            Assert.InRange(Turned("RailwayCrossing/CrossingBarrier1", 2), 89f, 90.8f);
             Host.Frames(60);
             Assert.False(Find("RailwayCrossing/WarningSound").GetComponent<AudioSource>().isPlaying);
 
@@ -182,6 +184,12 @@ namespace Tests
             Assert.True(truck != null);
             Assert.Equal(180f, Turned("WeightStation/WeightStationBarrier", 1), 1);
             Host.Frames(5);
+            Assert.True(truck == null);
+
+            // The weigh point, with no barrier, loads it too.
+            truck = GameObject.Find(Truck).GetComponent<VehicleController>();
+            Touch(Truck, "WeighPoint", "Enter");
+            Host.Frames(100);
             Assert.True(truck == null);
             Assert.Empty(Host.Errors);
         }
