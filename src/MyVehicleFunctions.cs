@@ -439,11 +439,11 @@ public class MyVehicleFunctions : MonoBehaviour
         // Vector3.Lerp clamps other values. Going through Quaternion.Euler folds the angles into
         // 0..360, the same range as localEulerAngles.
         var newEuler = Quaternion.Euler(Vector3.Lerp(handBrakeLeverPos[1], handBrakeLeverPos[0], newStatus)).eulerAngles;
-        var AvgDistENewPos = Vector3.Distance(handBrakeLever.localEulerAngles, handBrakeLeverPos[0]);
-        var AvgDistLNewPos = Vector3.Distance(handBrakeLever.localEulerAngles, handBrakeLeverPos[1]);
+        var distToEngagedPos = Vector3.Distance(handBrakeLever.localEulerAngles, handBrakeLeverPos[0]);
+        var distToReleasedPos = Vector3.Distance(handBrakeLever.localEulerAngles, handBrakeLeverPos[1]);
         // The click plays only when the lever is more than 1 unit away from both end positions and
         // the sound is not already playing.
-        if (AvgDistENewPos > 1 && AvgDistLNewPos > 1 && handBrakeLeverSound.isPlaying == false)
+        if (distToEngagedPos > 1 && distToReleasedPos > 1 && handBrakeLeverSound.isPlaying == false)
         {
             handBrakeLeverSound.time = 0;
             handBrakeLeverSound.Play();
@@ -599,9 +599,9 @@ public class MyVehicleFunctions : MonoBehaviour
         // 0.67 degrees at 40 deg/s and 60 fps). Axis 0 uses the up/down limits, other axes the
         // left/right ones. Limits must lie in 0..360, because localEulerAngles reports angles in
         // that range.
-        var myFloatingVal = MySideMirrors[currSideMirrorIndex].localEulerAngles[dirIndex] + (Time.deltaTime * MirrorsRotSpeed);
+        var newMirrorAngle = MySideMirrors[currSideMirrorIndex].localEulerAngles[dirIndex] + (Time.deltaTime * MirrorsRotSpeed);
         MySideMirrors[currSideMirrorIndex].localEulerAngles = VForestConstants.ChangeVector3Value(MySideMirrors[currSideMirrorIndex].localEulerAngles, dirIndex,
-                (dirIndex == 0) ? Mathf.Clamp(myFloatingVal, MirrorsMaxUpPos, MirrorsMaxDownPos) : Mathf.Clamp(myFloatingVal, MirrorsMaxLeftPos, MirrorsMaxRightPos));
+                (dirIndex == 0) ? Mathf.Clamp(newMirrorAngle, MirrorsMaxUpPos, MirrorsMaxDownPos) : Mathf.Clamp(newMirrorAngle, MirrorsMaxLeftPos, MirrorsMaxRightPos));
     }
     public void OperateDriverSeat(int MoveDir)
     {
@@ -670,11 +670,11 @@ public class MyVehicleFunctions : MonoBehaviour
         pellanorSoundAudMixer.SetFloat( "turboSoundVol", activeVehicleInStart ? 0 : -20 );
         pellanorSoundAudMixer.SetFloat( "exhaustVol", activeVehicleInStart ? 0 : -20 );
     }
-    private float GetMyPrescribedRange(float oldStartPoint, float oldEndPoint, float newStartPoint, float newEndPoint, float myfloatingValue)
+    private float GetMyPrescribedRange(float oldStartPoint, float oldEndPoint, float newStartPoint, float newEndPoint, float value)
     {
         // InverseLerp clamps to 0..1, so the result stays between the new end points even though
         // the outer lerp is unclamped. Reversed ranges such as 1 to 0.85 are allowed.
-        return Mathf.LerpUnclamped(newStartPoint, newEndPoint, Mathf.InverseLerp(oldStartPoint, oldEndPoint, myfloatingValue));
+        return Mathf.LerpUnclamped(newStartPoint, newEndPoint, Mathf.InverseLerp(oldStartPoint, oldEndPoint, value));
     }
     private void ApplyOutsideVehicleMixerSettings()
     {
