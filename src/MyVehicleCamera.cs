@@ -432,17 +432,17 @@ public class MyVehicleCamera : MonoBehaviour
                 targetPosition + (_lookDir * rotationSmoothing
                 + _positionOffset), 10 * deltaTime);
 
-            var fwForMovementOfObjectTowedByLane = Vector3.forward;
+            var parentForward = Vector3.forward;
             if (ParentVCScript.childVehicle && ParentVCScript.ParentVehicle)
-                fwForMovementOfObjectTowedByLane = ParentVCScript.ParentVehicle.forwardVector;
+                parentForward = ParentVCScript.ParentVehicle.forwardVector;
 
             // A towed vehicle moving faster than 1 uses the parent's forward when the two headings
             // are within about 49° (dot above 0.65).
             var fwDir = (ParentVCScript.childVehicle && ParentVCScript.childVehicle.speed > 1
                             &&
-                            Vector3.Dot(fwForMovementOfObjectTowedByLane, 
+                            Vector3.Dot(parentForward, 
                                                 target.forwardVector) > 0.65f)
-                            ? fwForMovementOfObjectTowedByLane : target.forwardVector;
+                            ? parentForward : target.forwardVector;
 
             // The heading's yaw in degrees, the turn about world up that the rotation below reads.
             float lookYaw = targetRotation.SafeLookRotation(fwDir).eulerAngles.y;
@@ -467,13 +467,13 @@ public class MyVehicleCamera : MonoBehaviour
                                                 ConnectTrailerScript
                                                 ? 4 :  6);
 
-            var tempTransfromLocalEulAngles = ThisCamera.transform.localEulerAngles;
+            var camLocalEulerAngles = ThisCamera.transform.localEulerAngles;
 
             // Roll comes from the hitch's local z angle when a trailer is hitched and either the
             // road normal equals up (Unity's approximate equality) or the aligned-towing case
             // holds. Otherwise it comes from the same extrapolated rotation.
-            tempTransfromLocalEulAngles.z = camZRot;
-            ThisCamera.transform.localEulerAngles = tempTransfromLocalEulAngles;
+            camLocalEulerAngles.z = camZRot;
+            ThisCamera.transform.localEulerAngles = camLocalEulerAngles;
 
             ThisCamera.transform.position = _lookAtPosition + (Vector3.one * distance);
         }
