@@ -45,8 +45,8 @@ public class MyCovoyVehicle : MonoBehaviour
 
 	private float avoidObstacleSteerAngleValue;
 
-	private int layerMaskTraffic;
-	private int layerMaskPlayer;
+	private int trafficLayer;
+	private int playerLayer;
 
 	private Vector3[] WayPointsPos;
 	private int totalWayPoints;
@@ -109,8 +109,8 @@ public class MyCovoyVehicle : MonoBehaviour
 
 		// These are layer indices, not bit masks, so they are compared with gameObject.layer. An
 		// unknown layer name gives -1, and then nothing matches it.
-		layerMaskPlayer = LayerMask.NameToLayer("Player");
-		layerMaskTraffic = LayerMask.NameToLayer("Traffic");
+		playerLayer = LayerMask.NameToLayer("Player");
+		trafficLayer = LayerMask.NameToLayer("Traffic");
 		canMoveNow = true;
 		StartCoroutine(CheckReversing());
 		StartCoroutine(OperateIndicatorsLights());
@@ -202,7 +202,7 @@ public class MyCovoyVehicle : MonoBehaviour
 		// of 40 gives a range of 32 to 40.
 		if (connTruckVCScript.GetSetTotalSpeed() > currentSpeed)
 		{
-			max_safe_steering_angle = GetSafeTurningSpeed();
+			max_safe_steering_angle = GetSafeTurningAngle();
 			max_safe_steering_angle = Mathf.Clamp(max_safe_steering_angle, maxSteeringAngle / 1.25f, maxSteeringAngle);
 		}
 
@@ -233,7 +233,7 @@ public class MyCovoyVehicle : MonoBehaviour
 
 	}
 
-	private float GetSafeTurningSpeed()
+	private float GetSafeTurningAngle()
 	{
 		float reducedTurnAngle = maxSteeringAngle;
 		float desiredSpeed = connTruckVCScript.GetSetTotalSpeed();
@@ -361,7 +361,7 @@ public class MyCovoyVehicle : MonoBehaviour
 		{
 			// The ray stops at the first collider. A collider on any other layer in front
 			// therefore hides Traffic or Player objects behind it.
-			if (hit.collider.gameObject.layer != layerMaskTraffic && hit.collider.gameObject.layer != layerMaskPlayer)
+			if (hit.collider.gameObject.layer != trafficLayer && hit.collider.gameObject.layer != playerLayer)
 			{
 				return false;
 			}
@@ -439,7 +439,7 @@ public class MyCovoyVehicle : MonoBehaviour
 
 	private void OnTriggerEnter(Collider other)
 	{
-		if (other.gameObject.layer == layerMaskTraffic || other.gameObject.layer == layerMaskPlayer)
+		if (other.gameObject.layer == trafficLayer || other.gameObject.layer == playerLayer)
 		{
 			totalCollidingObjs += 1;
 		}
@@ -447,7 +447,7 @@ public class MyCovoyVehicle : MonoBehaviour
 
 	private void OnTriggerExit(Collider other)
 	{
-		if (other.gameObject.layer == layerMaskTraffic || other.gameObject.layer == layerMaskPlayer)
+		if (other.gameObject.layer == trafficLayer || other.gameObject.layer == playerLayer)
 		{
 			totalCollidingObjs -= 1;
 		}
