@@ -294,26 +294,26 @@ public class VehicleProfiles : MonoBehaviour {
 	void GetAllVisualWheels()
 	{
 		allVisualWheels = new Transform[4];
-		LocalMeshVisualWheel[] tempAllLocalWheels = transform.GetComponentsInChildren<LocalMeshVisualWheel>(true);
-		int tempIndexNum;
-		for (int i = 0; i < tempAllLocalWheels.Length; i++)
+		LocalMeshVisualWheel[] localWheels = transform.GetComponentsInChildren<LocalMeshVisualWheel>(true);
+		int axleSlot;
+		for (int i = 0; i < localWheels.Length; i++)
 		{
-			tempIndexNum = (int)tempAllLocalWheels[i].axle;
-			if (tempIndexNum > 1)
+			axleSlot = (int)localWheels[i].axle;
+			if (axleSlot > 1)
 			{
-				tempIndexNum = 1;
+				axleSlot = 1;
             }
 			else
             {
-				tempIndexNum = 0;
+				axleSlot = 0;
             }
-			if (connVCScript.IsLeftWheel((int)tempAllLocalWheels[i].axle, (int)tempAllLocalWheels[i].wheelNumber))
+			if (connVCScript.IsLeftWheel((int)localWheels[i].axle, (int)localWheels[i].wheelNumber))
 			{
-				allVisualWheels[0+ tempIndexNum] = tempAllLocalWheels[i].transform;
+				allVisualWheels[0+ axleSlot] = localWheels[i].transform;
 			}
 			else
 			{
-				allVisualWheels[2+ tempIndexNum] = tempAllLocalWheels[i].transform;
+				allVisualWheels[2+ axleSlot] = localWheels[i].transform;
 			}
 		}
 
