@@ -55,33 +55,33 @@ public class MyXtraTrailers : MonoBehaviour {
 
 	void GetAllVisualWheels()
 	{
-		LocalMeshVisualWheel[] tempAllLocalWheels;
-		int tempIndexNum;
+		LocalMeshVisualWheel[] localWheels;
+		int axleSlot;
 		for (int k = 0; k < totXtraTrailers; k++)
 		{
 			allRimsAttachments[k] = new GameObject[firstTrailerVProfScript.GetComponent<AttachmentOn_BoltsRims>().RimsAttachments.Length][];
 			allRimBoltsAttachments[k] = new GameObject[firstTrailerVProfScript.GetComponent<AttachmentOn_BoltsRims>().rimBoltsAttachments.Length][];
 			allTyreSizeAttachments[k] = new GameObject[firstTrailerVProfScript.GetComponent<TyreSizeChanger>().playerAttachmentSections.Length][];
 			allVisualWheels[k] = new Transform[4];
-			tempAllLocalWheels = xtraTrailersT[k].GetComponentsInChildren<LocalMeshVisualWheel>(true);
-			for(int i = 0; i < tempAllLocalWheels.Length; i++)
+			localWheels = xtraTrailersT[k].GetComponentsInChildren<LocalMeshVisualWheel>(true);
+			for(int i = 0; i < localWheels.Length; i++)
             {
-				tempIndexNum=(int)tempAllLocalWheels[i].axle;
-				if (tempIndexNum > 1)
+				axleSlot=(int)localWheels[i].axle;
+				if (axleSlot > 1)
 				{
-					tempIndexNum = 1;
+					axleSlot = 1;
 				}
 				else
                 {
-					tempIndexNum = 0;
+					axleSlot = 0;
                 }
-				if (xtraTrailersVCScript[k].IsLeftWheel((int)tempAllLocalWheels[i].axle, (int)tempAllLocalWheels[i].wheelNumber))
+				if (xtraTrailersVCScript[k].IsLeftWheel((int)localWheels[i].axle, (int)localWheels[i].wheelNumber))
 				{
-					allVisualWheels[k][0 + tempIndexNum] = tempAllLocalWheels[i].transform;
+					allVisualWheels[k][0 + axleSlot] = localWheels[i].transform;
 				}
 				else
 				{
-					allVisualWheels[k][2 + tempIndexNum] = tempAllLocalWheels[i].transform;
+					allVisualWheels[k][2 + axleSlot] = localWheels[i].transform;
 				}
 			}
 			SortOutVisualWheels(k);
@@ -91,7 +91,7 @@ public class MyXtraTrailers : MonoBehaviour {
 	public void SetUpXtraTrailers(bool resetPosRot, Vector3[] savedPos, Vector3[] savedRot)
 	{
 		// The first extra trailer hangs on the first trailer, each next one on the one before.
-		Rigidbody tempConn = firstTrailerRB;
+		Rigidbody trailerAheadRB = firstTrailerRB;
 		if (resetPosRot == false)
 		{
 			firstTrailerRB.transform.position = savedPos[0];
@@ -132,8 +132,8 @@ public class MyXtraTrailers : MonoBehaviour {
 			extTrailerHitchComp.autoConfigureConnectedAnchor = false;
 			extTrailerHitchComp.connectedAnchor = new Vector3(0, 0, 5.515f);
 
-			xtraTrailersT[i].GetComponent<TrailerModule>().connector = tempConn;
-			tempConn = xtraTrailersRB[i];
+			xtraTrailersT[i].GetComponent<TrailerModule>().connector = trailerAheadRB;
+			trailerAheadRB = xtraTrailersRB[i];
 		}
 	}
 
