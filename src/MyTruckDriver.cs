@@ -148,10 +148,10 @@ public class MyTruckDriver : MonoBehaviour
                 DriverT.rotation = Quaternion.RotateTowards(DriverT.rotation, desiredRot, 540 * Time.fixedDeltaTime);
                 targetVelocity *= moveSpeed;
 
-                Vector3 m_vPrecedentVertDir = new Vector3(DriverT.up.x, 0, DriverT.up.z);
+                Vector3 flatUpDir = new Vector3(DriverT.up.x, 0, DriverT.up.z);
 
                 // Apply gravity
-                DriverRB.AddForce(m_vPrecedentVertDir * gravity, ForceMode.Acceleration);
+                DriverRB.AddForce(flatUpDir * gravity, ForceMode.Acceleration);
 
                 // Apply a force that attempts to reach our target velocity
                 Vector3 velocity = DriverRB.velocity;
@@ -187,10 +187,10 @@ public class MyTruckDriver : MonoBehaviour
         {
             // Only a driver from a different vehicle counts. That driver is paused and marked for
             // teleport to the cabin, and this driver object is disabled.
-            if (other.TryGetComponent(out MyTruckDriver myDriver) && (other.GetComponentInParent<Vehicle>() != SelectedVehicle))
+            if (other.TryGetComponent(out MyTruckDriver otherDriver) && (other.GetComponentInParent<Vehicle>() != SelectedVehicle))
             {
-                myDriver.pauseMenuIsOpen = true;
-                myDriver.teleportingDriverToCabin = true;
+                otherDriver.pauseMenuIsOpen = true;
+                otherDriver.teleportingDriverToCabin = true;
 
                 gameObject.SetActive(false);
             }
@@ -202,9 +202,9 @@ public class MyTruckDriver : MonoBehaviour
         if (other.CompareTag("Driver"))
         {
             // Leaving the trigger clears only the pause flag. The teleport flag stays set.
-            if (other.TryGetComponent(out MyTruckDriver myDriver))
+            if (other.TryGetComponent(out MyTruckDriver otherDriver))
             {
-                myDriver.pauseMenuIsOpen = false;
+                otherDriver.pauseMenuIsOpen = false;
             }
         }
     }
