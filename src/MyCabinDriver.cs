@@ -69,13 +69,13 @@ public class MyCabinDriver : MonoBehaviour
 
     private void FixedUpdate()
     {
-        var currentDriverMagn = new Vector3(MoveDriverJoystick.InputVector.x,
+        var moveInputMagnitude = new Vector3(MoveDriverJoystick.InputVector.x,
                                             MoveDriverJoystick.InputVector.y,
                                             MoveDriverJoystick.InputVector.z).magnitude;
 
         // A 0.05 dead zone stops small stick drift from playing footsteps. Enabling or disabling
         // the AudioSource component starts or stops the sound.
-        if (currentDriverMagn > 0.05f)
+        if (moveInputMagnitude > 0.05f)
         {
             FootStepNoise.enabled = true;
         }
@@ -84,7 +84,7 @@ public class MyCabinDriver : MonoBehaviour
             FootStepNoise.enabled = false;
         }
 
-        Vector3 offsetVectorUsin = Vector3.zero;
+        Vector3 moveDir = Vector3.zero;
         Vector3 offsetVectorUsinHelp = Vector3.zero;
         Ray ray;
         RaycastHit hit;
@@ -99,11 +99,11 @@ public class MyCabinDriver : MonoBehaviour
         // step.
         if (Physics.Raycast(ray, out hit) && hit.distance > DriverT.GetChild(1).localPosition.y - DriverT.GetChild(0).localPosition.y) ///(1:BodyCollider, 0:FeetCollider)
         {
-            offsetVectorUsin = DriverT.forward * MoveDriverJoystick.InputVector.z +
+            moveDir = DriverT.forward * MoveDriverJoystick.InputVector.z +
                                DriverT.right * MoveDriverJoystick.InputVector.x;
 
 
-            Vector3 xz_Comp_Force = offsetVectorUsin * MoveSpeed;
+            Vector3 targetVelocity = moveDir * MoveSpeed;
 
             //Get rb's velocity, convert in local space, zero the vertical axis velocity, and convert back to world space.
             var velocity = DriverT.InverseTransformDirection(DriverT.GetComponent<Rigidbody>().velocity);
@@ -112,7 +112,7 @@ public class MyCabinDriver : MonoBehaviour
             velocity.y = 0;
             velocity = DriverT.TransformDirection(velocity);
             //Calculate the difference between current velocity and desired velocity.
-            var velocityChange = xz_Comp_Force - velocity;
+            var velocityChange = targetVelocity - velocity;
             // In FixedUpdate, deltaTime is the fixed step. With the default 0.02 s the change is
             // at most 0.2 m/s per step, so reaching the target speed of 3 from rest takes about 15
             // steps.
