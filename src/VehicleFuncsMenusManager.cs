@@ -25,13 +25,13 @@ public class VehicleFuncsMenusManager : MonoBehaviour
         mainMenuButt.interactable = true;
 
         // Looked up on every enable, so a truck changed while the menu was hidden is picked up.
-        Transform condition = MyVehicleInputController.instance.GetReqdActiveVehicle(0);
+        Transform activeTruck = MyVehicleInputController.instance.GetReqdActiveVehicle(0);
 
         // Unity's bool conversion also treats a destroyed object as absent. currTruckVFScript can
         // therefore be null.
-        if (condition)
+        if (activeTruck)
         {
-            currTruckVFScript = condition.GetComponent<MyVehicleFunctions>();
+            currTruckVFScript = activeTruck.GetComponent<MyVehicleFunctions>();
         }
         else
         {
