@@ -85,14 +85,14 @@ public class MyTrailerFunctions : MonoBehaviour
     
     public void ApplyLightsSettings()
     {
-        MyVehicleFunctions checkConnTruckVC;
+        MyVehicleFunctions connTruckRootFuncScript;
 
         // Needs a connected vehicle. Returns early if there is no record or the truck root has no
         // MyVehicleFunctions.
-        checkConnTruckVC = parentVCScript.modules.trailer.connectedVehicle.behavior.GetComponent<MyVehicleFunctions>();
+        connTruckRootFuncScript = parentVCScript.modules.trailer.connectedVehicle.behavior.GetComponent<MyVehicleFunctions>();
 
         if (myTrailerRecordFile == null ||
-            checkConnTruckVC == null)
+            connTruckRootFuncScript == null)
             return;
 
         connTruckFuncScript =
