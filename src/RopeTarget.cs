@@ -7,9 +7,9 @@ public class RopeTarget : MonoBehaviour
     public float minLength = 0.1f;
     public float maxLength = 1.0f;
 
-    private float clength;
+    private float currLength;
     public float length = 1;
-    private float vel;
+    private float lengthVelocity;
     public float damp = 10;
     public float speed = 10;
 
@@ -19,7 +19,7 @@ public class RopeTarget : MonoBehaviour
         // Starts 50% past the rope's rest length: rest 2 gives 3. minLength and maxLength aren't
         // applied here.
         length = rope.restLength * 1.5f;
-        clength = rope.restLength;
+        currLength = rope.restLength;
     }
 
 
@@ -28,7 +28,7 @@ public class RopeTarget : MonoBehaviour
     {
         // The target length is kept within its limits, and the rope eases toward it.
         length = Mathf.Clamp(length, minLength, maxLength);
-        clength = Mathf.SmoothDamp(clength, length, ref vel, 1f / damp, speed);
-        rope.restLength = clength;
+        currLength = Mathf.SmoothDamp(currLength, length, ref lengthVelocity, 1f / damp, speed);
+        rope.restLength = currLength;
     }
 }
