@@ -95,11 +95,11 @@ public class MyVehicleDirtManager : MonoBehaviour
         // Cleaning runs only when a SplineProjector is present and enabled.
         if (thisSplineProjectionScript && thisSplineProjectionScript.enabled)
         {            
-            var paintManagerTryReference = Config.Current;
-            paintManagerTryReference.Radius = 1;
-            paintManagerTryReference.Softness = 3.21f;
-            paintManagerTryReference.BlendMode = Paint.CutBlendMode;
-            paintManagerTryReference.MaxPaints = 364000;
+            var paintConfig = Config.Current;
+            paintConfig.Radius = 1;
+            paintConfig.Softness = 3.21f;
+            paintConfig.BlendMode = Paint.CutBlendMode;
+            paintConfig.MaxPaints = 364000;
             
             if(GetComponent("HandPainter"))
             {
@@ -184,20 +184,20 @@ public class MyVehicleDirtManager : MonoBehaviour
         {
             thisVC.MyAllript.ResetOwnedVehicleData();  // Resetting Path, and Erasing Qn UI
 
-            var paintManagerTryReference = Config.Current;
-            paintManagerTryReference.Radius = 1;
-            paintManagerTryReference.Softness = 3.21f;
-            paintManagerTryReference.BlendMode = Paint.CutBlendMode;
-            paintManagerTryReference.MaxPaints = 364000;
+            var paintConfig = Config.Current;
+            paintConfig.Radius = 1;
+            paintConfig.Softness = 3.21f;
+            paintConfig.BlendMode = Paint.CutBlendMode;
+            paintConfig.MaxPaints = 364000;
 
-            var tempRandLocalPos = 1f;
+            var decalLocalY = 1f;
             
             // Ten passes 0.05 s apart move every decal's y by a random step in [-0.004, 0.006), so
             // y ends between 0.96 and 1.06. Every child of BodyMaterialHoldingParent needs a
             // P3dPaintDecal below it.
             for(var i=0;i<10;i++)
             {
-                tempRandLocalPos += Random.Range(-0.004f,0.006f);
+                decalLocalY += Random.Range(-0.004f,0.006f);
 
                 for(var j=0; j<thisVC.BodyMaterialHoldingParent.childCount; j++) 
                 {
@@ -208,7 +208,7 @@ public class MyVehicleDirtManager : MonoBehaviour
                     paintDrawReference.Radius = 1f;
 
                     var newLocalPos = paintDrawReference.transform.localPosition;
-                    newLocalPos.y = tempRandLocalPos;
+                    newLocalPos.y = decalLocalY;
                     paintDrawReference.transform.localPosition = newLocalPos;
 
                     var newScale = paintDrawReference.transform.localScale;
