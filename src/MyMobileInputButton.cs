@@ -38,11 +38,11 @@ public class MyMobileInputButton : Button, IPointerDownHandler, IEventSystemHand
 
 	[Token(Token = "0x40005C0")]
 	[FieldOffset(Offset = "0x124")]
-	private float fMaxY;
+	private float fullPedalY;
 
 	[Token(Token = "0x40005C1")]
 	[FieldOffset(Offset = "0x128")]
-	private float myFactorValue;
+	private float screenHeightScale;
 
 	[Token(Token = "0x60004DA")]
 	[Address(RVA = "0x1BE2390", Offset = "0x1BDE390", VA = "0x1BE2390")]
@@ -84,8 +84,8 @@ public class MyMobileInputButton : Button, IPointerDownHandler, IEventSystemHand
 	public void MyScreenResolutionSetting()
 	{
 		// The pedal is down all the way with the finger a third of the screen up, at any resolution.
-		myFactorValue = Screen.height / 1080f;
-		fMaxY = 360f * myFactorValue;
+		screenHeightScale = Screen.height / 1080f;
+		fullPedalY = 360f * screenHeightScale;
 	}
 
 	[Token(Token = "0x60004DE")]
@@ -94,7 +94,7 @@ public class MyMobileInputButton : Button, IPointerDownHandler, IEventSystemHand
 	{
 		if (isPressed)
 		{
-			PedalValue = Mathf.Clamp01(MyTouchPos.y / fMaxY);
+			PedalValue = Mathf.Clamp01(MyTouchPos.y / fullPedalY);
 		}
 		PedalFillColorImage.fillAmount = PedalValue;
 	}
