@@ -85,7 +85,6 @@ public class MyCabinDriver : MonoBehaviour
         }
 
         Vector3 moveDir = Vector3.zero;
-        Vector3 offsetVectorUsinHelp = Vector3.zero;
         Ray ray;
         RaycastHit hit;
 

@@ -343,7 +343,7 @@ public class MyVehicleCamera : MonoBehaviour
         distance = maxDistance; // Keeping Camera At Max Dist
 
         var targetPosition = targetTransform.position + (targetTransform.rotation * targetPositionOffset);
-        var targetRotation = Quaternion.Euler(_rot.y, _rot.x, 0) * Quaternion.Euler(0, 0, 0);
+        var targetRotation = Quaternion.Euler(_rot.y, _rot.x, 0);
 
         // SmoothDamp clamps a zero smooth time to a tiny minimum, so the first frame effectively
         // snaps onto the target.
@@ -384,8 +384,7 @@ public class MyVehicleCamera : MonoBehaviour
                 float OverallTrailersTiltAngle;
                 if(parentVPScript.ConnectedTrailer.parent)
                 {
-                    var thisTrailerVCScript = parentVPScript.ConnectedTrailer.parent.GetComponent<VehicleController>();
-                    OverallTrailersTiltAngle = thisTrailerVCScript.CurrentTrailerTilt/60f;
+                    OverallTrailersTiltAngle = parentVPScript.ConnectedTrailer.parent.GetComponent<VehicleController>().CurrentTrailerTilt/60f;
                 }
                 else
                 {

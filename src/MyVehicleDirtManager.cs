@@ -75,9 +75,7 @@ public class MyVehicleDirtManager : MonoBehaviour
 
     public void SetReqdDirtOpacity(float newDirtEffectOpacity)
     {
-        var thisVC = GetComponentInParent<VehicleController>();
-
-        thisVC.CurrentPaintMaterialFinishOpacity = newDirtEffectOpacity;
+        GetComponentInParent<VehicleController>().CurrentPaintMaterialFinishOpacity = newDirtEffectOpacity;
 
         foreach(var mat in allVehicleDirtMats)
         {

@@ -639,8 +639,7 @@ public class MyVehicleFunctions : MonoBehaviour
 
         // MoveDir 1 sets the up position and any other non-zero value the down position. 0 only
         // applies the outside-vehicle mix.
-        var AllSeatPos = new Vector3(0, MoveDir == 1 ? MyWindowMaxUpPos : MyWindowMaxDownPos, 0);
-        MyCabWindow.localPosition = AllSeatPos;
+        MyCabWindow.localPosition = new Vector3(0, MoveDir == 1 ? MyWindowMaxUpPos : MyWindowMaxDownPos, 0);
         ApplyCabWindowSettings();
         if (MoveDir == 2)
         {

@@ -146,7 +146,7 @@ public class MyXtraTrailers : MonoBehaviour {
 				break;
 			case 1:
 				firstTrailerRB.transform.parent = transform.parent.Find(GameManager.Instance.VehicleUpgradeScreenScript.playerVehicleSlots[
-				(int)GameManager.Instance.VehicleUpgradeScreenScript.VehicleToBeUpgraded].slotsAssetManageParent.name);
+				GameManager.Instance.VehicleUpgradeScreenScript.VehicleToBeUpgraded].slotsAssetManageParent.name);
 				break;
 		}
 		for (int i = 0; i < xtraTrailersT.Length; i++)
