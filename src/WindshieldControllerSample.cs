@@ -32,10 +32,10 @@ public class WindshieldControllerSample : MonoBehaviour
 
 	private void PropertyBlockInit()
 	{
-		this.wiperProgressID = Shader.PropertyToID("_WiperProgress");
-		this.wiperTrailOpacityID = Shader.PropertyToID("_WiperTrailOpacity");
-		this.blurTrailOpacityID = Shader.PropertyToID("_BlurTrailOpacity");
-		this.wiperSpeedID = Shader.PropertyToID("_WiperSpeed");
+		this.wiperProgressID = Shader.PropertyToID(WiperProgress);
+		this.wiperTrailOpacityID = Shader.PropertyToID(WiperTrailOpacity);
+		this.blurTrailOpacityID = Shader.PropertyToID(BlurTrailOpacity);
+		this.wiperSpeedID = Shader.PropertyToID(WiperSpeed);
 	}
 
 	private void Update()
