@@ -806,13 +806,13 @@ public class MyVehicleFunctions : MonoBehaviour
     }
     private GameObject[] GetAllBlinkersForHazardLightArray()
     {
-        var reqdArray = new GameObject[2 * leftBlinkerLights.Length];
-        for (int i = 0; i < reqdArray.Length; i++)
+        var hazardBlinkers = new GameObject[2 * leftBlinkerLights.Length];
+        for (int i = 0; i < hazardBlinkers.Length; i++)
         {
-            reqdArray[i] = i % 2 == 0 ? leftBlinkerLights[i / 2] : rightBlinkersLights[i / 2];
+            hazardBlinkers[i] = i % 2 == 0 ? leftBlinkerLights[i / 2] : rightBlinkersLights[i / 2];
         }
 
-        return reqdArray;
+        return hazardBlinkers;
     }
     public void SwitchOffAllLights()
     {
