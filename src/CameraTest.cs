@@ -79,7 +79,7 @@ public class CameraTest : MonoBehaviour
     
 
     float LastTouchTime;
-    float DoubleTapThreshold = 0.25f; // Adjust this threshold as needed (in seconds)
+    float touchRotateInterval = 0.25f; // Adjust this threshold as needed (in seconds)
 
     int mySpecialRotCamTouchID = -2;        // ID of the touch we detect
 
@@ -192,9 +192,9 @@ public class CameraTest : MonoBehaviour
         Vector2 deltaPosition = myTouch.delta;
 
 
-        // Once a frame is applied, frames within DoubleTapThreshold after it are dropped along
+        // Once a frame is applied, frames within touchRotateInterval after it are dropped along
         // with their delta, so a steady drag rotates about four times a second.
-        if (Time.time - LastTouchTime <= DoubleTapThreshold)
+        if (Time.time - LastTouchTime <= touchRotateInterval)
         {
             return;
         }
