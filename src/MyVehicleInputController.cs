@@ -1420,15 +1420,15 @@ public class MyVehicleInputController : MonoBehaviour
     /// A truck's door zone shows the door button to the driver on foot, and hides it when he
     /// walks away.
     /// </summary>
-    public void ChangeEnterVehicleButtStatus(bool newButtontatus, Transform truckToEnter)
+    public void ChangeEnterVehicleButtStatus(bool newButtonStatus, Transform truckToEnter)
     {
         if (driverCurrPosStatus != -1)
         {
             return;
         }
 
-        newTruckToDrive = newButtontatus ? truckToEnter : currTruckT;
-        allFunctionButtons[14].gameObject.SetActive(newButtontatus);
+        newTruckToDrive = newButtonStatus ? truckToEnter : currTruckT;
+        allFunctionButtons[14].gameObject.SetActive(newButtonStatus);
     }
 
     /// <summary>
