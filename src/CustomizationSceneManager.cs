@@ -1276,9 +1276,9 @@ public class CustomizationSceneManager : MonoBehaviour
             // trucksTotalLenght.
             bool itsTruck = thisDisplayVehicleOrigIndex < MyGameManager.trucksTotalLenght;
             int thisDisplayIndex = currVehicleToDisplayIndex;
-            GameObject i = await myGameMangScript.LoadNewVehicleForCistomizationScene((itsTruck ? (int)MyGameManager.VehicleType.Truck : SelectJobsMenu.trailerType), (itsTruck ? thisDisplayVehicleOrigIndex : thisDisplayVehicleOrigIndex - MyGameManager.trucksTotalLenght));
-            if (i != null)
-            currVehiclesInstantiatedList[thisDisplayIndex] = i;
+            GameObject loadedVehicle = await myGameMangScript.LoadNewVehicleForCistomizationScene((itsTruck ? (int)MyGameManager.VehicleType.Truck : SelectJobsMenu.trailerType), (itsTruck ? thisDisplayVehicleOrigIndex : thisDisplayVehicleOrigIndex - MyGameManager.trucksTotalLenght));
+            if (loadedVehicle != null)
+            currVehiclesInstantiatedList[thisDisplayIndex] = loadedVehicle;
             Debug.Log("instatiating veh without issues though");
 
             //disable some trailer vehicles extra stuff, hides trailers extra stuff injob linked tags as well (only enable for connected trailers when loading a job deal, and for only 1 trailers linked with first one too if it had extra stuff)
@@ -1453,13 +1453,12 @@ public class CustomizationSceneManager : MonoBehaviour
     public void BuySelectedVehicle()
     {
         //confirm both the game mode and the correct vehicle selection for buying, and fill menu text accordingly
-        GameObject i = currVehiclesInstantiatedList[currVehicleToDisplayIndex];
-        GameObject k = i;
-        if (i != null)
+        GameObject shownVehicle = currVehiclesInstantiatedList[currVehicleToDisplayIndex];
+        if (shownVehicle != null)
         {
             // The price is read from the displayed vehicle, a copy of its prefab. The global index
             // must not exceed the current purchase threshold.
-            if (k.GetComponent<VehicleProfiles>().VehiclePriceAsNew <= myGameMangScript.playerCash && currVehiclesOrigIndexesList[currVehicleToDisplayIndex] <= GetPlayerCurrMaxVehiclePurchaseThreshold())
+            if (shownVehicle.GetComponent<VehicleProfiles>().VehiclePriceAsNew <= myGameMangScript.playerCash && currVehiclesOrigIndexesList[currVehicleToDisplayIndex] <= GetPlayerCurrMaxVehiclePurchaseThreshold())
             {
                 myGameMangScript.PlayClick1AudClip();
 
@@ -1467,7 +1466,7 @@ public class CustomizationSceneManager : MonoBehaviour
                 if (myGameMangScript.markerForPurchaseVehiclesListChooser == 0 || myGameMangScript.markerForPurchaseVehiclesListChooser == 2)
                 {
                     //find its free land available to spawn from the garages' del bays of its own type
-                    int delBayType = (int)k.GetComponent<VehicleProfiles>().vehicleType;
+                    int delBayType = (int)shownVehicle.GetComponent<VehicleProfiles>().vehicleType;
                     vehiclePurchaseConnGarageIndex = myGameMangScript.FindEmptyDelBayInTruckGarage(delBayType);
 
                     // A value of -1 means no garage has an empty delivery bay of its type: nothing is bought.
