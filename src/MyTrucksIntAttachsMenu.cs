@@ -139,9 +139,9 @@ public class MyTrucksIntAttachsMenu : MonoBehaviour
 		this.allIntAttachsButts = new Button[2][];
 		for (int j = 0; j < 2; j++)
 		{
-			int num = this.allIntAttachSectionsMenus[j].GetComponentsInChildren<MyAttachmentsLibraryButton>().Length;
-			this.allIntAttachsButts[j] = new Button[num];
-			for (int k = 0; k < num; k++)
+			int sectionButtsCount = this.allIntAttachSectionsMenus[j].GetComponentsInChildren<MyAttachmentsLibraryButton>().Length;
+			this.allIntAttachsButts[j] = new Button[sectionButtsCount];
+			for (int k = 0; k < sectionButtsCount; k++)
 			{
 				// Entries for buttons that are not active keep the default values: a null button
 				// and a price of 0.
@@ -153,17 +153,17 @@ public class MyTrucksIntAttachsMenu : MonoBehaviour
 		}
 		// Prices come from the third MyTruckAttachmentsLibrary under the container, in hierarchy
 		// order. Library entry m has to match button m.
-		MyTruckAttachmentsLibrary[] componentsInChildren = this.parentMenusMangScript.Activenv_container.GetComponentsInChildren<MyTruckAttachmentsLibrary>();
+		MyTruckAttachmentsLibrary[] attachmentsLibraries = this.parentMenusMangScript.Activenv_container.GetComponentsInChildren<MyTruckAttachmentsLibrary>();
 		this.allIntAttachsPrices = new int[2][];
 		for (int l = 0; l < 2; l++)
 		{
-			int num2 = this.allIntAttachSectionsMenus[l].GetComponentsInChildren<MyAttachmentsLibraryButton>().Length;
-			this.allIntAttachsPrices[l] = new int[num2];
-			for (int m = 0; m < num2; m++)
+			int sectionButtsCount = this.allIntAttachSectionsMenus[l].GetComponentsInChildren<MyAttachmentsLibraryButton>().Length;
+			this.allIntAttachsPrices[l] = new int[sectionButtsCount];
+			for (int m = 0; m < sectionButtsCount; m++)
 			{
 				if (this.allIntAttachSectionsMenus[l].GetComponentsInChildren<MyAttachmentsLibraryButton>()[m].gameObject.activeInHierarchy)
 				{
-					this.allIntAttachsPrices[l][m] = componentsInChildren[2].allIntAtatchsInLibrary[l].intAttachmentSelection[m].thisAttachmentPrice;
+					this.allIntAttachsPrices[l][m] = attachmentsLibraries[2].allIntAtatchsInLibrary[l].intAttachmentSelection[m].thisAttachmentPrice;
 				}
 			}
 		}
