@@ -57,23 +57,23 @@ public class PlayerProfileMenu : MonoBehaviour
 		// 512 caps the longest side when the image is loaded.
 		MyGalleryYeniController.PickImage(maxSize, delegate(string path)
 		{
-			Texture2D texture2D = NativeGallery.LoadImageAtPath(path, maxSize, false, false, false);
+			Texture2D photoTexture = NativeGallery.LoadImageAtPath(path, maxSize, false, false, false);
 			// If loading fails, the current photo and the saved file stay as they were.
-			if (texture2D == null)
+			if (photoTexture == null)
 			{
 				Debug.Log("Couldn't load texture from " + path);
 				return;
 			}
 			// The image is scaled to 512 px tall and keeps its aspect ratio. For example, 400×300
 			// becomes 683×512, so the width can end up over 512.
-			TextureScale.Bilinear(texture2D, (int)Math.Round((double)((float)texture2D.width * (512f / (float)texture2D.height))), 512);
-			this.myGameMangScript.currProfilePhotoTexture = texture2D;
+			TextureScale.Bilinear(photoTexture, (int)Math.Round((double)((float)photoTexture.width * (512f / (float)photoTexture.height))), 512);
+			this.myGameMangScript.currProfilePhotoTexture = photoTexture;
 			// This is the same path OnEnable checks, so the photo shows again on later visits.
-			File.WriteAllBytes(Application.persistentDataPath + "/playerProfPhoto.png", texture2D.EncodeToPNG());
+			File.WriteAllBytes(Application.persistentDataPath + "/playerProfPhoto.png", photoTexture.EncodeToPNG());
 			// The pause menu shows its photo frame once this key is set.
 			PlayerPrefs.SetInt("PlayerProfPhoto", 1);
 			this.profilePhotoRawImageObj.enabled = true;
-			this.profilePhotoRawImageObj.texture = texture2D;
+			this.profilePhotoRawImageObj.texture = photoTexture;
 		});
 	}
 
