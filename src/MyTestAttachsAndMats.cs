@@ -51,13 +51,13 @@ public class MyTestAttachsAndMats : MonoBehaviour
 
     void GetSelectedSectionExtAttachments()
     {
-        int le = allExtAttachments[extAttachSectionIndex].Length;
+        int sectionEntriesCount = allExtAttachments[extAttachSectionIndex].Length;
 
         extAttachSectionResult = new List<GameObject>();
 
         // One result per entry in the chosen section; an index outside the array throws
         // IndexOutOfRangeException.
-        for (int a = 0; a < le; a++)
+        for (int a = 0; a < sectionEntriesCount; a++)
         {
             extAttachSectionResult.Add
                 (allExtAttachments[extAttachSectionIndex][a][0][0]);
