@@ -272,17 +272,17 @@ public class CustomizationSceneManager : MonoBehaviour
     /// </summary>
     public int GetCurrOnDisplayVehicleOrigArrayIndex()
     {
-        int tempType = GetCurrOnDisplayVehicleProfileScript().thisVehicleType;
+        int vehicleType = GetCurrOnDisplayVehicleProfileScript().thisVehicleType;
         int toReturn = 0;
-        if (tempType == 1)
+        if (vehicleType == 1)
         {
             toReturn = 0; //trucks are in the start of list
         }
-        else if (tempType == 2 || tempType == 3)
+        else if (vehicleType == 2 || vehicleType == 3)
         {
             toReturn = MyGameManager.trucksTotalLenght; //semi and rigid come in middle
         }
-        else if (tempType == 4)
+        else if (vehicleType == 4)
         {
             toReturn = MyGameManager.trucksTotalLenght + MyGameManager.semiTrailersTotalLenght; //trailers come in the end of list
         }
@@ -761,12 +761,12 @@ public class CustomizationSceneManager : MonoBehaviour
         UnloadPreviousVehiclesList();
 
         //save this index for refreshing list 
-        int[] tempArr = { activeOwnedVehicleOrigIndexesList[selectedVehicle.GetSiblingIndex()] };
+        int[] selectedVehicleList = { activeOwnedVehicleOrigIndexesList[selectedVehicle.GetSiblingIndex()] };
         // The clicked button's sibling index is used as the position in
         // activeOwnedVehicleOrigIndexesList. The owned buttons must stay siblings in the same
         // order as ownedVehiclesListButtons. A one-element, non-variant list makes
         // AssignNewListToSelector show entry 0 right away.
-        AssignNewListToSelector(tempArr, 0, false);
+        AssignNewListToSelector(selectedVehicleList, 0, false);
 
         myGameMangScript.PlayClick1AudClip();
     }
@@ -962,7 +962,7 @@ public class CustomizationSceneManager : MonoBehaviour
     //this calculates the vehicle indexes of owned vehicles of the reqd list type
     private int[] GetReqdOwnedVehicleTypeOrigIndexesList(int reqdOwnedVehiclesListType, int reqdRigidTruckTypeIndexForNewJob = -1)
     {
-        List<int> tempInts = new List<int>();
+        List<int> ownedVehicleIndexes = new List<int>();
         for (int i = 0; i < MyGameManager.vehiclesTotalLenght; i++)
         {
             // A vehicle is listed only if it is bought, not tied to a deal, parked and of the
@@ -973,12 +973,12 @@ public class CustomizationSceneManager : MonoBehaviour
                 if (reqdOwnedVehiclesListType == (int)myGameMangScript.ListTypeIndexToListType(MyGameManager.allVehicleStatusVariables[i].vehicleTypeIndex))
                 {
                     //add the values from this list
-                    tempInts.Add(i);
+                    ownedVehicleIndexes.Add(i);
                 }
             }
         }
         // An empty result disables the truck selection button, but only in the post-paid build.
-        int[] toReturn = tempInts.ToArray();
+        int[] toReturn = ownedVehicleIndexes.ToArray();
 
         //check if it can be converted into an empty type list, and disable truck selection button accordingly 
         if (myGameMangScript.isPostPaidApp)
@@ -1093,7 +1093,7 @@ public class CustomizationSceneManager : MonoBehaviour
     private void ModelVariantListOperation(int nextOrPrevious)
     {
         int newIndex;
-        int tempRelatedIndex;
+        int relatedIndex;
         // Entries whose vehicleOtherColorIndex is -1 are skipped. An entry matches when its
         // related index equals the displayed index, or when the related index is -2 and the entry
         // is the displayed one itself. The loop continues after a match and compares later entries
@@ -1101,8 +1101,8 @@ public class CustomizationSceneManager : MonoBehaviour
         // toggle.
         for (int i = 0; i < currVehiclesOrigIndexesList.Length; i++)
         {
-            tempRelatedIndex = MyGameManager.allVehicleStatusVariables[currVehiclesOrigIndexesList[i]].vehicleOtherColorIndex;
-            if (tempRelatedIndex != -1 && (tempRelatedIndex == currVehicleToDisplayIndex || (tempRelatedIndex == -2 && i == currVehicleToDisplayIndex)))
+            relatedIndex = MyGameManager.allVehicleStatusVariables[currVehiclesOrigIndexesList[i]].vehicleOtherColorIndex;
+            if (relatedIndex != -1 && (relatedIndex == currVehicleToDisplayIndex || (relatedIndex == -2 && i == currVehicleToDisplayIndex)))
             {
                 newIndex = i;
                 newIndex = ValidateIndex(newIndex);
@@ -1308,9 +1308,9 @@ public class CustomizationSceneManager : MonoBehaviour
         }
 
         //update weather its bought or not
-        int tempStatus = GetThisVehicleStatus(currVehiclesListType + 1, thisDisplayVehicleOrigIndex);
+        int vehicleStatus = GetThisVehicleStatus(currVehiclesListType + 1, thisDisplayVehicleOrigIndex);
 
-        if (tempStatus == 0)
+        if (vehicleStatus == 0)
         {
             //set sell points and checkground anyway (for random off road points)
             myGameMangScript.SetSellingOrRandomPoints(thisDisplayVehicleOrigIndex);
@@ -1328,7 +1328,7 @@ public class CustomizationSceneManager : MonoBehaviour
             }
             sceneCamScript.SetCamToLookOrAwayFromVehicle(false);
         }
-        else if (tempStatus == 1 || tempStatus == 2)
+        else if (vehicleStatus == 1 || vehicleStatus == 2)
         {
             //set sell points here (uses saved data) (for random off road points)
             myGameMangScript.SetSellingOrRandomPointsFromSavedData(thisDisplayVehicleOrigIndex);
@@ -1350,7 +1350,7 @@ public class CustomizationSceneManager : MonoBehaviour
             else
             {
                 // Status 1 (owned) passes true, and status 2 (in use) passes false.
-                if (tempStatus != 2)
+                if (vehicleStatus != 2)
                 {
                     myGameMangScript.LoadOwnedVehiclesJobRequirements(true, currVehiclesListType, thisDisplayVehicleOrigIndex);
                 }
@@ -1373,7 +1373,7 @@ public class CustomizationSceneManager : MonoBehaviour
             currVehiclesListGotModelVarients = false;
         }
         //3 is only for situation like a job link is being made etc
-        else if (tempStatus == 3)
+        else if (vehicleStatus == 3)
         {
             sceneCamScript.SetCamToLookOrAwayFromVehicle(false);
             currVehiclesInstantiatedList[currVehicleToDisplayIndex].transform.GetChild(2).gameObject.SetActive(false);
