@@ -75,9 +75,9 @@ public class AssettsListMenu : MonoBehaviour
 	{
 		myGameMangScript = MyGameManager.myGameManagerinstance;
 
-		int TempVariableListCounterStart = thisListTypeIndex == 3 ? 0 : 1;
+		int firstButtonIndex = thisListTypeIndex == 3 ? 0 : 1;
 
-		for (int j = TempVariableListCounterStart; j < allAssettInfoObjsCloseButtons.Length; j++)
+		for (int j = firstButtonIndex; j < allAssettInfoObjsCloseButtons.Length; j++)
 		{
 			int currentButtonID = j;
 
@@ -185,9 +185,9 @@ public class AssettsListMenu : MonoBehaviour
 	}
 	private void ChangeAssettInfoObjStatus(int newButtIndex, bool newStatus)
 	{
-		int llistToCheck = thisListTypeIndex == 3 ? newButtIndex + 1 : newButtIndex;
+		int xpLevelIndex = thisListTypeIndex == 3 ? newButtIndex + 1 : newButtIndex;
 
-		if (PlayerPrefs.GetInt("PlayerXPLevel") >= allAssettsXPLevel[llistToCheck])
+		if (PlayerPrefs.GetInt("PlayerXPLevel") >= allAssettsXPLevel[xpLevelIndex])
 		{
 			allAssettInfoObjs[newButtIndex].SetActive(newStatus);
 		}
