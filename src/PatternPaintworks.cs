@@ -87,24 +87,22 @@ public class PatternPaintworks : MonoBehaviour
     {
         for (int i = 0; i < (AllPatterns.Length); i++)
         {
-            int temp = i;
-
             if (i == NewPatternIndex)
             {
-                ThisBrushScript.Texture = AllPatterns[temp];
+                ThisBrushScript.Texture = AllPatterns[i];
 
                 CurrPatternIndex = NewPatternIndex;
 
                 PlayerPrefs.SetInt("PaintMenu_PatternPaintworks_CurrPattern", CurrPatternIndex);
                 PlayerPrefs.Save();
 
-                ButtonsOutlines[temp].enabled = true;
+                ButtonsOutlines[i].enabled = true;
 
                 ThisBrush.SetActive(true);
             }
             else
             {
-                ButtonsOutlines[temp].enabled = false;
+                ButtonsOutlines[i].enabled = false;
             }
         }
     }

@@ -65,10 +65,10 @@ public partial class SkinMakerMenu : MonoBehaviour
         //menus
         for (int i = 0; i < (PaintWorksMenuButtons.Length); i++)
         {
-            int temp = i;
+            int NewIndex = i;
 
             PaintWorksMenuButtons[i].onClick.AddListener(delegate {
-                SelectPaintWorksType(temp);
+                SelectPaintWorksType(NewIndex);
             });
         }
 
@@ -121,20 +121,18 @@ public partial class SkinMakerMenu : MonoBehaviour
 
             for (int i = 0; i < (PaintWorksMenuButtons.Length); i++)
             {
-                int temp = i;
-
                 if (i == ActivePaintWorksMenuType)
                 {
-                    PaintWorksMenuButtons[temp].image.color = EnabledColour;
-                    PaintWorksMenus[temp].SetActive(true);
+                    PaintWorksMenuButtons[i].image.color = EnabledColour;
+                    PaintWorksMenus[i].SetActive(true);
 
                     PlayerPrefs.SetInt("PaintMenu_ActivePaintWorksMenuType", ActivePaintWorksMenuType);
                     PlayerPrefs.Save();
                 }
                 else
                 {
-                    PaintWorksMenuButtons[temp].image.color = DisabledColour;
-                    PaintWorksMenus[temp].SetActive(false);
+                    PaintWorksMenuButtons[i].image.color = DisabledColour;
+                    PaintWorksMenus[i].SetActive(false);
                 }
             }
         }
