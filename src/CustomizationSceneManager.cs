@@ -1707,13 +1707,13 @@ public class CustomizationSceneManager : MonoBehaviour
         // 500 floor lifts that to 500. The deduction always reads the cached sellVehiclePrices
         // entry, not this clamped value.
         selectedSellVehiclePrice = Mathf.Clamp(selectedSellVehiclePrice, 1, 500000);
-        vehicleInfoAndPriceTexts[5].text = (selectedSellVehiclePrice) + "K".ToString();
+        vehicleInfoAndPriceTexts[5].text = (selectedSellVehiclePrice) + "K";
 
         //sets price according to normal and clean case
         if (currVehiclesInstantiatedList[currVehicleToDisplayIndex].GetComponent<VehicleProfiles>().gotSpecialDrivingPoints)
         {
             //divided by 3 to, coz its a normal sell not sell back by dealer  (first multiply by 100, 100 for 1 to 1 percent ratio, 'n then 100 again 'cuz cleanValue is 1 to 100 integer)
-            selectedSellVehiclePrice = (int)(selectedSellVehiclePrice - ((((float)currOnDisplayVehicleFile.dirtOpacityValue / 100f) * (float)(sellVehiclePrices[currVehiclesOrigIndexesList[currVehicleToDisplayIndex]] * 13f)) / 3f));
+            selectedSellVehiclePrice = (int)(selectedSellVehiclePrice - (((currOnDisplayVehicleFile.dirtOpacityValue / 100f) * (sellVehiclePrices[currVehiclesOrigIndexesList[currVehicleToDisplayIndex]] * 13f)) / 3f));
         }
 
         //show and actvate msg stuff
@@ -1837,13 +1837,13 @@ public class CustomizationSceneManager : MonoBehaviour
         {
             // The sale now pays 7K more, which ConfirmVehicleSale adds by the flag.
             myGameMangScript.rewardForSellOrUpgradingVehiclesByWatchingAdVar = 1;
-            sellVehicleMenuPriceTexts[3].text = "7K".ToString();
+            sellVehicleMenuPriceTexts[3].text = "7K";
             vehicleInfoAndPriceTexts[1].text = (selectedSellVehiclePrice + 7000) + "K";
         }
         else
         {
             myGameMangScript.rewardForSellOrUpgradingVehiclesByWatchingAdVar = 0;
-            sellVehicleMenuPriceTexts[3].text = "3K".ToString();
+            sellVehicleMenuPriceTexts[3].text = "3K";
         }
     }
 
