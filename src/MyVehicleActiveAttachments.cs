@@ -762,9 +762,7 @@ public class MyVehicleActiveAttachments: MonoBehaviour
     Color GetEmmissionColWithOurIntensity(Color currentColor)
     {
         // the lights glow at twice their colour
-        Color newCol = currentColor * 2f;
-
-        return newCol;
+        return currentColor * 2f;
     }
 
 
