@@ -105,7 +105,7 @@ public class GalImgPaintWorks : MonoBehaviour
      for (int i = 0; i < TotalMenuImages; i++) {
 
      // Check Whether I Should Stop The Loop Or Not
-     if (i >= 16) {
+     if (i >= TotalGalImgButtons) {
        // Only the first 16 gallery images get a slot and any extra are ignored. With fewer than
        // 16, the remaining slots keep the sprite they had in the scene.
        break;
