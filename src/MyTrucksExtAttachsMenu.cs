@@ -335,80 +335,79 @@ public class MyTrucksExtAttachsMenu : MonoBehaviour
 	}
 
 	// Fields
-	// Fields
 	[SerializeField]
-	private GameObject allExtAttachsMainMenu; // 0x20
+	private GameObject allExtAttachsMainMenu;
 	[SerializeField]
-	private Button closeCurrSectionMenuButt; // 0x28
+	private Button closeCurrSectionMenuButt;
 	[SerializeField]
-	private Button[] allExtAttachSectionsMenusButts; // 0x30
+	private Button[] allExtAttachSectionsMenusButts;
 	[SerializeField]
-	private GameObject[] allExtAttachSectionsMenus; // 0x38
+	private GameObject[] allExtAttachSectionsMenus;
 	/// <summary>
 	/// This field is not serialized, so it starts at 0 on every load rather than keeping an
 	/// Inspector value.
 	/// </summary>
-	private int activeExtAttachSectionMenuIndex; // 0x40
+	private int activeExtAttachSectionMenuIndex;
 	[SerializeField]
-	private GameObject universalButtsObj; // 0x48
-	private Transform allAttachsRoundButtsParentObj; // 0x50
+	private GameObject universalButtsObj;
+	private Transform allAttachsRoundButtsParentObj;
 	[SerializeField]
-	private MyVehiclesAttachsMenusManager parentMenusMangScript; // 0x58
+	private MyVehiclesAttachsMenusManager parentMenusMangScript;
 	[SerializeField]
-	private GameObject fixedLightAttachmentMenu; // 0x60
+	private GameObject fixedLightAttachmentMenu;
 	[SerializeField]
-	private Button[] fixedLightAttachMenuButts; // 0x68
+	private Button[] fixedLightAttachMenuButts;
 	[SerializeField]
-	private Button closeFixedLightAttachMenuButt; // 0x70
-	private int fixedLightAttachmentPrice; // 0x78
+	private Button closeFixedLightAttachMenuButt;
+	private int fixedLightAttachmentPrice;
 	[SerializeField]
-	private GameObject[] additionalAttachmentMenus; // 0x80
+	private GameObject[] additionalAttachmentMenus;
 	[SerializeField]
-	private Button[] closeAddAttachMenuButts; // 0x88
-	private int additionalAttachmentsPrice; // 0x90
-	private int currSelectedAddAttachMenuPointIndex; // 0x94
-	private GameObject currSelectedAddAttachMenuPointButtonObj; // 0x98
-	private Material[] defaultLightsMats; // 0xA0
+	private Button[] closeAddAttachMenuButts;
+	private int additionalAttachmentsPrice;
+	private int currSelectedAddAttachMenuPointIndex;
+	private GameObject currSelectedAddAttachMenuPointButtonObj;
+	private Material[] defaultLightsMats;
 	[SerializeField]
-	private GameObject attachmentsColourMenu; // 0xA8
+	private GameObject attachmentsColourMenu;
 	[SerializeField]
-	private MyColourPicker attachmentsColourMenuScript; // 0xB0
-	private Material[] activeExtAttachSectionMats; // 0xB8
-	private int[] attachMatsColourTypesIndexes; // 0xC0
+	private MyColourPicker attachmentsColourMenuScript;
+	private Material[] activeExtAttachSectionMats;
+	private int[] attachMatsColourTypesIndexes;
 	[SerializeField]
-	private GameObject additionalAttachsMatsChangeSelectionButtsObj; // 0xC8
+	private GameObject additionalAttachsMatsChangeSelectionButtsObj;
 	[SerializeField]
-	private Button[] additionalAttachMatsChangeSelectionButts; // 0xD0
-	private int[][] additionalAttachIndexes; // 0xD8
+	private Button[] additionalAttachMatsChangeSelectionButts;
+	private int[][] additionalAttachIndexes;
 	[SerializeField]
-	private Button[] bodyChasisMatsColAndSkinMenuButts; // 0xE0
-	private Material[] bodyAndChasisMats; // 0xE8
-	private List<int[]> allExtOnDisplayAttachsAddresses; // 0xF0
+	private Button[] bodyChasisMatsColAndSkinMenuButts;
+	private Material[] bodyAndChasisMats;
+	private List<int[]> allExtOnDisplayAttachsAddresses;
 	/// <summary>
 	/// Unity does not serialize arrays of arrays. These nested tables, like the other unmarked
 	/// fields, start null and must be built in code before any indexing.
 	/// </summary>
-	private Button[][][][] allExtMainAttachsButts; // 0xF8
-	private int[][][][] allExtMainAttachsPrices; // 0x100
+	private Button[][][][] allExtMainAttachsButts;
+	private int[][][][] allExtMainAttachsPrices;
 	[SerializeField]
-	private Button loadFlagsTexButton; // 0x108
+	private Button loadFlagsTexButton;
 	[SerializeField]
-	private Button[] BuyInstallButton; // 0x110
+	private Button[] BuyInstallButton;
 	[SerializeField]
-	private CustomizationSceneManager customizationSceneManagerScript; // 0x118
-	private int[][][][] extAttachmentsStatus; // 0x120
-	private MyVehicleActiveAttachments selectedVehicleAttachScript; // 0x128
-	private MyVehicleFunctions selectedTruckVFScript; // 0x130
+	private CustomizationSceneManager customizationSceneManagerScript;
+	private int[][][][] extAttachmentsStatus;
+	private MyVehicleActiveAttachments selectedVehicleAttachScript;
+	private MyVehicleFunctions selectedTruckVFScript;
 	[SerializeField]
-	private GameObject RejectPurchaseMenu; // 0x138
+	private GameObject RejectPurchaseMenu;
 	[SerializeField]
-	private AudioSource[] attachsPriceAndAttachedSounds; // 0x140
-	private int allExtAttachsTotalPrice; // 0x148
+	private AudioSource[] attachsPriceAndAttachedSounds;
+	private int allExtAttachsTotalPrice;
 	[SerializeField]
-	private Text allExtAttachsTotalPriceText; // 0x150
+	private Text allExtAttachsTotalPriceText;
 	/// <summary>
 	/// Both flags start false, so no sub-menu counts as open until code sets them.
 	/// </summary>
-	private bool fixedLightAttachsMenuIsOpen; // 0x158
-	private bool oneOfAdditionalAttachsMenuIsOpen; // 0x159
+	private bool fixedLightAttachsMenuIsOpen;
+	private bool oneOfAdditionalAttachsMenuIsOpen;
 }
