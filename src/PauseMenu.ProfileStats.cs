@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The other half of PauseMenu: the pause state other scripts read, and the profile stats.
+/// PauseMenu: the pause state other scripts read, and the profile stats.
 /// </summary>
 public partial class PauseMenu
 {

@@ -1,7 +1,7 @@
 using UnityEngine.Purchasing;
 
 /// <summary>
-/// The other half of MyIAPManager: the cash bundle products.
+/// MyIAPManager: the cash bundle products.
 /// </summary>
 public partial class MyIAPManager
 {

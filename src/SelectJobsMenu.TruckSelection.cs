@@ -1,5 +1,5 @@
 /// <summary>
-/// The other half of SelectJobsMenu: the vehicle type index of trailers and the truck selection
+/// SelectJobsMenu: the vehicle type index of trailers and the truck selection
 /// before a job is taken.
 /// </summary>
 public partial class SelectJobsMenu

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The other half of JobCompletedMenu: storing the rewards and showing the result.
+/// JobCompletedMenu: storing the rewards and showing the result.
 /// </summary>
 public partial class JobCompletedMenu
 {
