@@ -27,11 +27,11 @@ public class AdsConsentAndAppTracking : MonoBehaviour
     //If User wants to see Privacy Policy
     void OpenPrivacyPolicyUrlPage()
     {
-        jk();
+        OpenAdsManagerPrivacyPolicyPage();
 
     }
 
-    void jk()
+    void OpenAdsManagerPrivacyPolicyPage()
     {
         FindObjectOfType<MyAdsManager>().OpenPrivacyPolicyUrlPage();
     }

@@ -158,7 +158,7 @@ public class JobTask : MonoBehaviour
 
     public void LoadOrUnloadCargoQuickly(Transform VehicleToCheck, bool loadingTheCargo)
     {
-        MyFunc1(VehicleToCheck, loadingTheCargo);
+        LoadOrUnloadCargoOnVehicle(VehicleToCheck, loadingTheCargo);
 
         // The extra trailers behind the first one carry the same cargo: the first one is the trailer coupled to the
         // vehicle given, or the vehicle itself.
@@ -169,7 +169,7 @@ public class JobTask : MonoBehaviour
         {
             for (int i = 0; i < myXtraTrailersScript.xtraTrailersT.Length; i++)
             {
-                MyFunc1(myXtraTrailersScript.xtraTrailersT[i], loadingTheCargo);
+                LoadOrUnloadCargoOnVehicle(myXtraTrailersScript.xtraTrailersT[i], loadingTheCargo);
             }
         }
     }
@@ -186,7 +186,7 @@ public class JobTask : MonoBehaviour
         return cargoCarrier.Find("CargoHolder");
     }
 
-    private void MyFunc1(Transform selectedVehicle, bool loadingCargo)
+    private void LoadOrUnloadCargoOnVehicle(Transform selectedVehicle, bool loadingCargo)
     {
         Transform cargoHolder = GetConnCargoObj(selectedVehicle);
 
