@@ -886,12 +886,12 @@ public class MyGameManager : MonoBehaviour
     /// </summary>
     IEnumerator LoadQJobVehiclesForActiveJob(int[] selectedQJobValues)
     {
-        int qJobSelectedTristrialerTypeIndex = selectedQJobValues[0];
+        int qJobSelectedJobCategory = selectedQJobValues[0];
 
         int qJobSelectedTrucksCount = selectedQJobValues[1];
         int qJobSelectedTrucksOrigIndex = selectedQJobValues[2];
 
-        Debug.Log("highment : qJobSelectedTriatrailerTypeIndex : " + qJobSelectedTristrialerTypeIndex);
+        Debug.Log("highment : qJobSelectedTriatrailerTypeIndex : " + qJobSelectedJobCategory);
 
         int qJobSelectedTrailerType = selectedQJobValues[3];
 
@@ -940,14 +940,14 @@ public class MyGameManager : MonoBehaviour
     /// </summary>
     IEnumerator LoadOwnedVehiclesForActiveJob(int[] selectedJobValues)
     {
-        int selectedMultiTrailerTypeIndex = selectedJobValues[0];
+        int selectedJobCategory = selectedJobValues[0];
 
         int selectedNumTrucks = selectedJobValues[1];
         int selectedOrigTruckIndex = selectedJobValues[2];
         int selectedNumTrailers = selectedJobValues[4];
         int selectedOrigTrailerIndex = selectedJobValues[5];
 
-        Debug.Log("loadingActually TrailervertsCount : " + selectedMultiTrailerTypeIndex);
+        Debug.Log("loadingActually TrailervertsCount : " + selectedJobCategory);
 
         Debug.Log("Once again");
 
@@ -1436,25 +1436,25 @@ public class MyGameManager : MonoBehaviour
     public int CheckIfThereIsAtLeastOneReqdTypeEmptyDelBayInSelectedGarage(int selectedGarageIndex, int reqdDelBayType)
     {
         // -1 means no bay matched. When several match, the last one found is returned.
-        int retVal = -1;
+        int emptyBayIndex = -1;
 
         // delBaysInfoListFromOrig has one string array per garage. Each bay is a '*'-separated
         // string; field 0 equal to "0" marks it as free, and field 1 holds the bay type.
-        var delBayIndexList = playerRecordFile.delBaysInfoListFromOrig[selectedGarageIndex];
+        var garageBaysInfo = playerRecordFile.delBaysInfoListFromOrig[selectedGarageIndex];
 
-        for (int j = 0; j < delBayIndexList.Length; j++)
+        for (int j = 0; j < garageBaysInfo.Length; j++)
         {
-            string[] myStrArray = new string[2];
-            myStrArray = delBayIndexList[j].Split(char.Parse("*"));
+            string[] bayFields = new string[2];
+            bayFields = garageBaysInfo[j].Split(char.Parse("*"));
 
             // int.Parse throws if field 1 is not a whole number.
-            if (myStrArray[0] == "0" && int.Parse(myStrArray[1]) == reqdDelBayType)
+            if (bayFields[0] == "0" && int.Parse(bayFields[1]) == reqdDelBayType)
             {
-                retVal = j;
+                emptyBayIndex = j;
             }
         }
 
-        return retVal;
+        return emptyBayIndex;
     }
 
     /// <summary>
@@ -1463,28 +1463,28 @@ public class MyGameManager : MonoBehaviour
     /// </summary>
     public int GetEmptyDelBayIndexInSelectedGarage(int selectedGarageIndex, int reqdDelBayType, string[] VehicleToParkNames)
     {
-        int retValIAm = -1;
+        int emptyBayIndex = -1;
 
-        var delBayIndexList = playerRecordFile.delBaysInfoListFromOrig[selectedGarageIndex];
+        var garageBaysInfo = playerRecordFile.delBaysInfoListFromOrig[selectedGarageIndex];
 
-        for (int i = 0; i < delBayIndexList.Length; i++)
+        for (int i = 0; i < garageBaysInfo.Length; i++)
         {
-            string[] myStrArray = new string[2];
-            myStrArray = delBayIndexList[i].Split(char.Parse("*"));
+            string[] bayFields = new string[2];
+            bayFields = garageBaysInfo[i].Split(char.Parse("*"));
 
-            Debug.Log("myStrArray[0] : " + myStrArray[0]);
+            Debug.Log("myStrArray[0] : " + bayFields[0]);
 
             Debug.Log("VehicleToParkOne : " + VehicleToParkNames[0]);
 
-            Debug.Log("myStrArr1 : " + int.Parse(myStrArray[2]));
+            Debug.Log("myStrArr1 : " + int.Parse(bayFields[2]));
 
-            if (myStrArray[0] == "0"
-                && int.Parse(myStrArray[1]) == reqdDelBayType
-                && myStrArray[3] == VehicleToParkNames[0])
+            if (bayFields[0] == "0"
+                && int.Parse(bayFields[1]) == reqdDelBayType
+                && bayFields[3] == VehicleToParkNames[0])
             {
                 Debug.Log("check1");
 
-                retValIAm = i;
+                emptyBayIndex = i;
             }
             else
             {
@@ -1492,7 +1492,7 @@ public class MyGameManager : MonoBehaviour
             }
         }
 
-        return retValIAm;
+        return emptyBayIndex;
     }
 
     /// <summary>
@@ -1506,27 +1506,27 @@ public class MyGameManager : MonoBehaviour
         {
             Debug.Log("selectedGarageIndex : " + selectedGarageIndex);
 
-            var delBayIndexList = playerRecordFile.delBaysInfoListFromOrig[selectedGarageIndex];
+            var garageBaysInfo = playerRecordFile.delBaysInfoListFromOrig[selectedGarageIndex];
 
-            for (int i = 0; i < delBayIndexList.Length; i++)
+            for (int i = 0; i < garageBaysInfo.Length; i++)
             {
-                string[] myStrArray = new string[4];
-                myStrArray = delBayIndexList[i].Split(char.Parse("*"));
+                string[] bayFields = new string[4];
+                bayFields = garageBaysInfo[i].Split(char.Parse("*"));
 
                 Debug.Log("nestedMess : " + nameToRemoveFromRecord);
 
-                if (myStrArray[3] == nameToRemoveFromRecord)
+                if (bayFields[3] == nameToRemoveFromRecord)
                 {
                     Debug.Log("removal occured");
 
-                    myStrArray[0] = "0";
-                    myStrArray[2] = "0";
-                    myStrArray[3] = "0";
+                    bayFields[0] = "0";
+                    bayFields[2] = "0";
+                    bayFields[3] = "0";
 
-                    Debug.Log("new myStrArray : " + myStrArray[0] + "*" + myStrArray[1] + "*" + myStrArray[2] + "*" + myStrArray[3]);
+                    Debug.Log("new myStrArray : " + bayFields[0] + "*" + bayFields[1] + "*" + bayFields[2] + "*" + bayFields[3]);
 
-                    playerRecordFile.delBaysInfoListFromOrig[selectedGarageIndex][i] = myStrArray[0] + "*" + myStrArray[1] + "*" +
-                        myStrArray[2] + "*" + myStrArray[3];
+                    playerRecordFile.delBaysInfoListFromOrig[selectedGarageIndex][i] = bayFields[0] + "*" + bayFields[1] + "*" +
+                        bayFields[2] + "*" + bayFields[3];
 
                     Debug.Log("new playerRecordFile.delBaysInfoListFromOrig[selectedGarageIndex][i] : " + playerRecordFile.delBaysInfoListFromOrig[selectedGarageIndex][i]);
                 }
