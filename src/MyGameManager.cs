@@ -1444,8 +1444,7 @@ public class MyGameManager : MonoBehaviour
 
         for (int j = 0; j < garageBaysInfo.Length; j++)
         {
-            string[] bayFields = new string[2];
-            bayFields = garageBaysInfo[j].Split(char.Parse("*"));
+            string[] bayFields = garageBaysInfo[j].Split(char.Parse("*"));
 
             // int.Parse throws if field 1 is not a whole number.
             if (bayFields[0] == "0" && int.Parse(bayFields[1]) == reqdDelBayType)
@@ -1469,8 +1468,7 @@ public class MyGameManager : MonoBehaviour
 
         for (int i = 0; i < garageBaysInfo.Length; i++)
         {
-            string[] bayFields = new string[2];
-            bayFields = garageBaysInfo[i].Split(char.Parse("*"));
+            string[] bayFields = garageBaysInfo[i].Split(char.Parse("*"));
 
             Debug.Log("myStrArray[0] : " + bayFields[0]);
 
@@ -1510,8 +1508,7 @@ public class MyGameManager : MonoBehaviour
 
             for (int i = 0; i < garageBaysInfo.Length; i++)
             {
-                string[] bayFields = new string[4];
-                bayFields = garageBaysInfo[i].Split(char.Parse("*"));
+                string[] bayFields = garageBaysInfo[i].Split(char.Parse("*"));
 
                 Debug.Log("nestedMess : " + nameToRemoveFromRecord);
 
