@@ -1444,7 +1444,7 @@ public class MyGameManager : MonoBehaviour
 
         for (int j = 0; j < garageBaysInfo.Length; j++)
         {
-            string[] bayFields = garageBaysInfo[j].Split(char.Parse("*"));
+            string[] bayFields = garageBaysInfo[j].Split('*');
 
             // int.Parse throws if field 1 is not a whole number.
             if (bayFields[0] == "0" && int.Parse(bayFields[1]) == reqdDelBayType)
@@ -1468,7 +1468,7 @@ public class MyGameManager : MonoBehaviour
 
         for (int i = 0; i < garageBaysInfo.Length; i++)
         {
-            string[] bayFields = garageBaysInfo[i].Split(char.Parse("*"));
+            string[] bayFields = garageBaysInfo[i].Split('*');
 
             Debug.Log("myStrArray[0] : " + bayFields[0]);
 
@@ -1508,7 +1508,7 @@ public class MyGameManager : MonoBehaviour
 
             for (int i = 0; i < garageBaysInfo.Length; i++)
             {
-                string[] bayFields = garageBaysInfo[i].Split(char.Parse("*"));
+                string[] bayFields = garageBaysInfo[i].Split('*');
 
                 Debug.Log("nestedMess : " + nameToRemoveFromRecord);
 
@@ -1892,7 +1892,7 @@ public class MyGameManager : MonoBehaviour
         {
             for (int b = 0; b < playerRecordFile.delBaysInfoListFromOrig[g].Length; b++)
             {
-                if (Array.IndexOf(playerRecordFile.delBaysInfoListFromOrig[g][b].Split(char.Parse("*"))[3].Split(','), allVehicleStatusVariables[vehicleOrigIndex].saveLoadName) != -1)
+                if (Array.IndexOf(playerRecordFile.delBaysInfoListFromOrig[g][b].Split('*')[3].Split(','), allVehicleStatusVariables[vehicleOrigIndex].saveLoadName) != -1)
                 {
                     return true;
                 }
