@@ -797,7 +797,7 @@ public class MyGameManager : MonoBehaviour
                 // below.
                 if (currLoadedTrucksOPHandles[i].Result != null)
                 {
-                    Addressables.ReleaseInstance((GameObject)currLoadedTrucksOPHandles[i].Result);
+                    Addressables.ReleaseInstance(currLoadedTrucksOPHandles[i].Result);
                 }
 
             }
@@ -816,7 +816,7 @@ public class MyGameManager : MonoBehaviour
                 if (currLoadedTrailersOPHandles[i].Result != null)
                 {
                     //a set's extra trailers stand free of it, they go with it...
-                    MyXtraTrailers xtraTrailersScript = ((GameObject)currLoadedTrailersOPHandles[i].Result).GetComponent<MyXtraTrailers>();
+                    MyXtraTrailers xtraTrailersScript = currLoadedTrailersOPHandles[i].Result.GetComponent<MyXtraTrailers>();
                     if (xtraTrailersScript != null)
                     {
                         for (int k = 0; k < xtraTrailersScript.xtraTrailersT.Length; k++)
@@ -824,7 +824,7 @@ public class MyGameManager : MonoBehaviour
                             Destroy(xtraTrailersScript.xtraTrailersT[k].gameObject);
                         }
                     }
-                    Addressables.ReleaseInstance((GameObject)currLoadedTrailersOPHandles[i].Result);
+                    Addressables.ReleaseInstance(currLoadedTrailersOPHandles[i].Result);
                 }
             }
         }
@@ -912,7 +912,7 @@ public class MyGameManager : MonoBehaviour
             // the same order as the handles.
             yield return trailerHandle;
 
-            actualInstantiatedTrailers.Add((GameObject)trailerHandle.Result);
+            actualInstantiatedTrailers.Add(trailerHandle.Result);
         }
 
 
@@ -928,7 +928,7 @@ public class MyGameManager : MonoBehaviour
 
             yield return truckHandle;
 
-            actualInstantiatedTrucks.Add((GameObject)truckHandle.Result);
+            actualInstantiatedTrucks.Add(truckHandle.Result);
         }
 
     }
@@ -964,13 +964,13 @@ public class MyGameManager : MonoBehaviour
 
             yield return truckHandle;
 
-            actualInstantiatedTrucks.Add((GameObject)truckHandle.Result);
+            actualInstantiatedTrucks.Add(truckHandle.Result);
 
             //the player's own truck shows the attachments, rims, colours and skin its file holds
             VehicleStatus truckFile = SaveLoadSystem.LoadVehicleFile(allTrucksVProfScripts[selectedOrigTruckIndex].SaveLoadName);
             if (truckFile != null)
             {
-                ((GameObject)truckHandle.Result).GetComponent<MyVehicleActiveAttachments>().NormalSetup(truckFile);
+                truckHandle.Result.GetComponent<MyVehicleActiveAttachments>().NormalSetup(truckFile);
             }
         }
 
@@ -986,13 +986,13 @@ public class MyGameManager : MonoBehaviour
 
             yield return trailerHandle;
 
-            actualInstantiatedTrailers.Add((GameObject)trailerHandle.Result);
+            actualInstantiatedTrailers.Add(trailerHandle.Result);
 
             //the player's own trailer shows the attachments, rims, colours and skin its file holds
             VehicleStatus trailerFile = SaveLoadSystem.LoadVehicleFile(allTrailersVProfScripts[selectedOrigTrailerIndex].SaveLoadName);
             if (trailerFile != null)
             {
-                ((GameObject)trailerHandle.Result).GetComponent<MyVehicleActiveAttachments>().NormalSetup(trailerFile);
+                trailerHandle.Result.GetComponent<MyVehicleActiveAttachments>().NormalSetup(trailerFile);
             }
         }
 
