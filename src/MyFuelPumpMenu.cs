@@ -45,12 +45,12 @@ public class MyFuelPumpMenu : MonoBehaviour
 		// Dividing by the float capacity gives a 0..1 fraction, e.g. 37 / 100 = 0.37.
 		fuelGuage.fillAmount = currFuelAmountInLitres / fuelTankFullCapacity;
 		currFuelAmountText.text =
-			"Current Fuel Amount: " + (int)(currFuelAmountInLitres / 1f) +
-			" / " + (int)(fuelTankFullCapacity / 1f);
+			"Current Fuel Amount: " + currFuelAmountInLitres +
+			" / " + (int)fuelTankFullCapacity;
 
 		// Litres to a full tank, e.g. 100 - 37 = 63, priced at 63 * 10 = 630.
 		currActualFilledFuel =
-			(int)(fuelTankFullCapacity / 1f) - (int)(currFuelAmountInLitres / 1f);
+			(int)fuelTankFullCapacity - currFuelAmountInLitres;
 
 		currActualFilledFuelTotalCharge =
 			currActualFilledFuel * NormalFuelPrice;
@@ -70,7 +70,7 @@ public class MyFuelPumpMenu : MonoBehaviour
 	{
 		if (MyGameManager.instance.playerRecordFile.playerCash >= currActualFilledFuelTotalCharge)
 		{
-			if ((int)(currFuelAmountInLitres / 1f) >= (int)(fuelTankFullCapacity / 1f))
+			if (currFuelAmountInLitres >= (int)fuelTankFullCapacity)
 			{
 				Debug.Log("Fuel Tank Is Already Full !");
 			}
@@ -98,7 +98,7 @@ public class MyFuelPumpMenu : MonoBehaviour
 			// Cash and tank level are checked again because either may change during the
 			// five-second wait.
 			if (MyGameManager.instance.playerRecordFile.playerCash >= currActualFilledFuelTotalCharge
-				&& ((int)(currFuelAmountInLitres / 1f) < (int)(fuelTankFullCapacity / 1f)))
+				&& (currFuelAmountInLitres < (int)fuelTankFullCapacity))
 			{
                 // One pass fills the whole tank and charges the price shown for it. The next pass
                 // finds the tank full and ends the loop.
@@ -108,10 +108,10 @@ public class MyFuelPumpMenu : MonoBehaviour
                 // The new fuel level is saved with the vehicle's record.
                 MyVehicleInputController.instance.SaveCurrVehiclesStatus();
                 currFuelAmountText.text =
-					"Current Fuel Amount: " + (int)(currFuelAmountInLitres / 1f) +
-					" / " + (int)(fuelTankFullCapacity / 1f);
+					"Current Fuel Amount: " + currFuelAmountInLitres +
+					" / " + (int)fuelTankFullCapacity;
 				currFilledFuelChargeText.text =
-					((int)(fuelTankFullCapacity / 1f) - (int)(currFuelAmountInLitres / 1f)) + " $ ";
+					((int)fuelTankFullCapacity - currFuelAmountInLitres) + " $ ";
 				FillFuelSound.Play();
 
 				MyGameManager.instance.AddRemoveCash(-currActualFilledFuelTotalCharge);
@@ -144,10 +144,10 @@ public class MyFuelPumpMenu : MonoBehaviour
 			fuelGuage.fillAmount = 
 				MyVehicleInputController.instance.GetCurrFuellevel() / fuelTankFullCapacity;
 			currFuelAmountText.text =
-				"Current Fuel Amount: " + (int)(currFuelAmountInLitres / 1f) +
-				" / " + (int)(fuelTankFullCapacity / 1f);
+				"Current Fuel Amount: " + currFuelAmountInLitres +
+				" / " + (int)fuelTankFullCapacity;
 			currFilledFuelChargeText.text =
-				((int)(fuelTankFullCapacity / 1f) - (int)(currFuelAmountInLitres / 1f)) + " $ ";
+				((int)fuelTankFullCapacity - currFuelAmountInLitres) + " $ ";
 			FillFuelSound.Play();
 		}
 	}    //RewardThePlayerForNormFuelRefillFullTank
