@@ -113,7 +113,7 @@ public class DriverStaminaAndSleepMenu : MonoBehaviour
                                  staminaIncreaseFactorPerSecond * 5f, (1 - (currStaminaLevel / maxStamina)))); //increase stamina "gradually"-ish
 
             if (currStaminaLevel > maxStamina)
-                currStaminaLevel = 100; //for the check below
+                currStaminaLevel = maxStamina; //for the check below
 
             staminaRecoveryBar.fillAmount = currStaminaLevel / maxStamina;
             driverCurrStaminaLeftBar.fillAmount = currStaminaLevel / maxStamina;
