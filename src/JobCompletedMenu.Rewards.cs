@@ -14,7 +14,7 @@ public partial class JobCompletedMenu
     void AssignToPlayerPrefs()
     {
         int rewardMultiplier = bonusCashXPGiven ? 2 : 1;
-        int parkingReward = CurrJobParkingRewardXP * PerfectParkingRewardXPForEachTask;
+        int parkingReward = CurrJobPerfectParkingsCount * PerfectParkingRewardXPForEachTask;
 
         myGameMangScript.AddRemoveCash((CurrJobCash + parkingReward) * rewardMultiplier);
         myGameMangScript.SavePlayerCashAndFile();

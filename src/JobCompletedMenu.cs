@@ -6,7 +6,7 @@ using UnityEngine.UI;
 public partial class JobCompletedMenu : MonoBehaviour
 {
     public static JobCompletedMenu instance;
-    private int CurrJobParkingRewardXP;
+    private int CurrJobPerfectParkingsCount;
     [SerializeField] private Text CurrJobParkingRewardXPText;
     private int PerfectParkingRewardXPForEachTask = 100;
     private int CurrJobXP;
@@ -78,7 +78,7 @@ public partial class JobCompletedMenu : MonoBehaviour
     {
         CurrJobCash = currJobValues[0];
         CurrJobXP = currJobValues[1];
-        CurrJobParkingRewardXP = currJobValues[2];
+        CurrJobPerfectParkingsCount = currJobValues[2];
         PerfectParkingRewardXPForEachTask = currJobValues[3];
 
         CurrJobCashText.text = currJobValues[0].ToString();
@@ -104,8 +104,8 @@ public partial class JobCompletedMenu : MonoBehaviour
         while (DoingRewardWorks) yield return null;
 
         //CALCULATING PARKING REWARD CASH
-        StartCoroutine(ShowCashReward(CurrTotalCash + CurrJobCash, CurrTotalCash + CurrJobCash + CurrJobParkingRewardXP * PerfectParkingRewardXPForEachTask, TotalCashText, 0.5f));
-        yield return ShowCashReward(0,CurrJobParkingRewardXP * PerfectParkingRewardXPForEachTask,CurrJobParkingRewardXPText, TransactionTime);
+        StartCoroutine(ShowCashReward(CurrTotalCash + CurrJobCash, CurrTotalCash + CurrJobCash + CurrJobPerfectParkingsCount * PerfectParkingRewardXPForEachTask, TotalCashText, 0.5f));
+        yield return ShowCashReward(0,CurrJobPerfectParkingsCount * PerfectParkingRewardXPForEachTask,CurrJobParkingRewardXPText, TransactionTime);
         while (DoingRewardWorks) yield return null;
 
         //CALCULATING TOTAL XP
@@ -116,8 +116,8 @@ public partial class JobCompletedMenu : MonoBehaviour
         while (DoingRewardWorks) yield return null;
 
         //CALCULATING XP ADD UP BY PARKING PERFECTLY
-        StartCoroutine(ShowXPReward(CurrTotalXP + CurrJobXP, CurrTotalXP + CurrJobXP + CurrJobParkingRewardXP * PerfectParkingRewardXPForEachTask, CurrProgressInTargetXPLevelText, false, 0.5f));
-        yield return ShowXPReward(0, CurrJobParkingRewardXP* PerfectParkingRewardXPForEachTask, CurrJobParkingRewardXPText, false,0f);
+        StartCoroutine(ShowXPReward(CurrTotalXP + CurrJobXP, CurrTotalXP + CurrJobXP + CurrJobPerfectParkingsCount * PerfectParkingRewardXPForEachTask, CurrProgressInTargetXPLevelText, false, 0.5f));
+        yield return ShowXPReward(0, CurrJobPerfectParkingsCount* PerfectParkingRewardXPForEachTask, CurrJobParkingRewardXPText, false,0f);
         while (DoingRewardWorks) yield return null;
     }
 
@@ -293,16 +293,16 @@ public partial class JobCompletedMenu : MonoBehaviour
         // The 2.5 s wait outlasts each 2 s count.
         yield return new WaitForSeconds(2.5f);
 
-        StartCoroutine(ShowCashReward(CurrTotalCash + CurrJobCash * 2, CurrTotalCash + (CurrJobCash + CurrJobParkingRewardXP * PerfectParkingRewardXPForEachTask) * 2, TotalCashText, 2f));
-        StartCoroutine(ShowCashReward(0, CurrJobParkingRewardXP * PerfectParkingRewardXPForEachTask, CurrJobParkingRewardXPText, 2f));
+        StartCoroutine(ShowCashReward(CurrTotalCash + CurrJobCash * 2, CurrTotalCash + (CurrJobCash + CurrJobPerfectParkingsCount * PerfectParkingRewardXPForEachTask) * 2, TotalCashText, 2f));
+        StartCoroutine(ShowCashReward(0, CurrJobPerfectParkingsCount * PerfectParkingRewardXPForEachTask, CurrJobParkingRewardXPText, 2f));
         yield return new WaitForSeconds(2.5f);
 
         StartCoroutine(ShowXPReward(CurrTotalXP, CurrTotalXP + CurrJobXP * 2, CurrProgressInTargetXPLevelText, true, 2));
         StartCoroutine(ShowXPReward(0, CurrJobXP, CurrJobXPText, false, 2));
         yield return new WaitForSeconds(2.5f);
 
-        StartCoroutine(ShowXPReward(CurrTotalXP + CurrJobXP * 2, CurrTotalXP + (CurrJobXP + CurrJobParkingRewardXP * PerfectParkingRewardXPForEachTask) * 2, CurrProgressInTargetXPLevelText, false, 2));
-        StartCoroutine(ShowXPReward(0, CurrJobParkingRewardXP * PerfectParkingRewardXPForEachTask, CurrJobParkingRewardXPText, false, 2));
+        StartCoroutine(ShowXPReward(CurrTotalXP + CurrJobXP * 2, CurrTotalXP + (CurrJobXP + CurrJobPerfectParkingsCount * PerfectParkingRewardXPForEachTask) * 2, CurrProgressInTargetXPLevelText, false, 2));
+        StartCoroutine(ShowXPReward(0, CurrJobPerfectParkingsCount * PerfectParkingRewardXPForEachTask, CurrJobParkingRewardXPText, false, 2));
         yield return new WaitForSeconds(2.5f);
 
         yield return new WaitForSecondsRealtime(1);
