@@ -1,39 +1,27 @@
 using System.Collections.Generic;
-using Il2CppDummyDll;
 using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
 /// A job is one int[] of values, and a batch of jobs is an int[][] with one row per job.
 /// </summary>
-[Token(Token = "0x20000B9")]
 public class MyJobsOrganizer : MonoBehaviour
 {
-	[Token(Token = "0x40005A9")]
-	[FieldOffset(Offset = "0x20")]
 	[SerializeField]
 	private TestCalculateDistances preCalculatedDistMangScript;
 
-	[Token(Token = "0x40005AA")]
-	[FieldOffset(Offset = "0x28")]
 	[SerializeField]
 	private Transform allJobPointsHolder;
 
 	/// <summary>
 	/// Filled in the Inspector, so their lengths come from scene setup, not from this code.
 	/// </summary>
-	[Token(Token = "0x40005AB")]
-	[FieldOffset(Offset = "0x30")]
 	[SerializeField]
 	private float[] allCargosMassInKgs;
 
-	[Token(Token = "0x40005AC")]
-	[FieldOffset(Offset = "0x38")]
 	[SerializeField]
 	private Texture2D[] allCargoImageTextures;
 
-	[Token(Token = "0x40005AD")]
-	[FieldOffset(Offset = "0x40")]
 	[SerializeField]
 	private GameObject[] allCitiesRouteLinesObj;
 
@@ -42,8 +30,6 @@ public class MyJobsOrganizer : MonoBehaviour
 	/// </summary>
 	private JobTask[] allJobPointsTaskScripts;
 
-	[Token(Token = "0x60004C3")]
-	[Address(RVA = "0x1BE08DC", Offset = "0x1BDC8DC", VA = "0x1BE08DC")]
 	private void Awake()
 	{
 		allJobPointsTaskScripts = allJobPointsHolder.GetComponentsInChildren<JobTask>(true);
@@ -54,8 +40,6 @@ public class MyJobsOrganizer : MonoBehaviour
 	/// trailer index of -1 is a truck alone, a truck index of -1 is the player's own truck, chosen
 	/// when the job is taken. Each job starts at a random point that has cargo to load.
 	/// </summary>
-	[Token(Token = "0x60004C4")]
-	[Address(RVA = "0x1BE08E0", Offset = "0x1BDC8E0", VA = "0x1BE08E0")]
 	public int[][] CreateJobsForAnyVehicleCategory(int selectedTruckTypeIndex, int selectedTrailerTypeIndex, int totJobsToCreate, bool itsForQuickJobs)
 	{
 		List<JobTask> allLoadingPoints = new List<JobTask>(allJobPointsTaskScripts).FindAll(point => point.cargoTypeIndexesToUse.Length > 0);
@@ -73,8 +57,6 @@ public class MyJobsOrganizer : MonoBehaviour
 	/// <summary>
 	/// The count is per quick-job vehicle type, so the total grows with the number of those types.
 	/// </summary>
-	[Token(Token = "0x60004C5")]
-	[Address(RVA = "0x1BE1408", Offset = "0x1BDD408", VA = "0x1BE1408")]
 	public int[][] GetMixedQuickJobs(int totJobsToMakeForEachQJobVehicleType)
 	{
 		// The quick jobs use the game's own vehicles: every semi truck with every trailer, and every
@@ -100,8 +82,6 @@ public class MyJobsOrganizer : MonoBehaviour
 		return mixedQuickJobs.ToArray();
 	}
 
-	[Token(Token = "0x60004C6")]
-	[Address(RVA = "0x1BE0C10", Offset = "0x1BDCC10", VA = "0x1BE0C10")]
 	/// <summary>
 	/// The one layout of a job, which every job method reads:
 	/// [0] category: 0 a normal job with the player's own vehicles, 1 a quick job with the game's
@@ -149,8 +129,6 @@ public class MyJobsOrganizer : MonoBehaviour
 		};
 	}
 
-	[Token(Token = "0x60004C7")]
-	[Address(RVA = "0x1BE18B0", Offset = "0x1BDD8B0", VA = "0x1BE18B0")]
 	public Texture2D GetCargoImageTexture(int selectedCargoTypeIndex)
 	{
 		return allCargoImageTextures[selectedCargoTypeIndex];
@@ -164,15 +142,11 @@ public class MyJobsOrganizer : MonoBehaviour
 	/// <summary>
 	/// Both lookups take the pick-up city index first, then the drop-off index.
 	/// </summary>
-	[Token(Token = "0x60004C8")]
-	[Address(RVA = "0x1BE18E0", Offset = "0x1BDD8E0", VA = "0x1BE18E0")]
 	public string GetJobLocationsInfo(int pickUpCityIndex, int dropOffCityIndex)
 	{
 		return (MyGameManager.CityNames)pickUpCityIndex + " - " + (MyGameManager.CityNames)dropOffCityIndex;
 	}
 
-	[Token(Token = "0x60004C9")]
-	[Address(RVA = "0x1BE19E0", Offset = "0x1BDD9E0", VA = "0x1BE19E0")]
 	/// <summary>
 	/// One route line for each ordered pair of cities, the pick-up city's lines first.
 	/// </summary>
