@@ -1103,14 +1103,14 @@ public class MyGameManager : MonoBehaviour
             }
         }
 
-        int countInt = 0;
+        int countIntQJobs = 0;
 
         for (int i = 0; i < allQJobsList.Count; i++)
         {
             // IndexOf returns -1 for a quick job whose array object is not in the semi-truck list.
-            allQJobTrailersIndexesFromMainList[countInt] = allSemiTruckTrailersJobsList.IndexOf(allQJobsList[i]);
+            allQJobTrailersIndexesFromMainList[countIntQJobs] = allSemiTruckTrailersJobsList.IndexOf(allQJobsList[i]);
 
-            countInt++;
+            countIntQJobs++;
         }
     }
 
@@ -1118,14 +1118,14 @@ public class MyGameManager : MonoBehaviour
     {
         allNormJobTrailersIndexesFromMainList = new int[playerRecordFile.mLTrSingle.Count];
 
-        int countInt2 = 0;
+        int countIntNormJobTrailers = 0;
 
         for (int i = 0; i < playerRecordFile.mLTrSingle.Count; i++)
         {
             // IndexOf returns the first occurrence. With duplicates the index repeats: mLTrSingle
             // {4, 7, 4} gives {0, 1, 0}.
-            allNormJobTrailersIndexesFromMainList[countInt2] = playerRecordFile.mLTrSingle.IndexOf(playerRecordFile.mLTrSingle[i]);
-            countInt2++;
+            allNormJobTrailersIndexesFromMainList[countIntNormJobTrailers] = playerRecordFile.mLTrSingle.IndexOf(playerRecordFile.mLTrSingle[i]);
+            countIntNormJobTrailers++;
         }
     }
 
@@ -1612,35 +1612,35 @@ public class MyGameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Asking for Make1stElementInstalled with length 0 throws on ReturnArr1[0].
+    /// Asking for Make1stElementInstalled with length 0 throws on zeroStatusArray[0].
     /// </summary>
     public int[] GetZeroIntStatusArray(int NewArrayLength, bool Make1stElementInstalled)
     {
-        int[] ReturnArr1 = new int[NewArrayLength];
+        int[] zeroStatusArray = new int[NewArrayLength];
 
         for (int ma = 0; ma < NewArrayLength; ma++)
         {
-            ReturnArr1[ma] = 0;
+            zeroStatusArray[ma] = 0;
         }
 
         if (Make1stElementInstalled)
         {
-            ReturnArr1[0] = 1;
+            zeroStatusArray[0] = 1;
         }
 
-        return ReturnArr1;
+        return zeroStatusArray;
     }
 
     public float[] GetZeroFloatStatusArray(int NewArrayLength)
     {
-        float[] ReturnArr1 = new float[NewArrayLength];
+        float[] zeroStatusArray = new float[NewArrayLength];
 
         for (int ma = 0; ma < NewArrayLength; ma++)
         {
-            ReturnArr1[ma] = 0;
+            zeroStatusArray[ma] = 0;
         }
 
-        return ReturnArr1;
+        return zeroStatusArray;
     }
 
     /// <summary>
