@@ -1596,11 +1596,7 @@ public class MyGameManager : MonoBehaviour
 
     public float[] GetFloatArrayFromVector3(Vector3 MyNewVector3)
     {
-        float[] RetFloatArray;
-
-        RetFloatArray = new float[] { MyNewVector3.x, MyNewVector3.y, MyNewVector3.z };
-
-        return RetFloatArray;
+        return new float[] { MyNewVector3.x, MyNewVector3.y, MyNewVector3.z };
     }
 
     /// <summary>
