@@ -797,7 +797,7 @@ public class MyGameManager : MonoBehaviour
                 // below.
                 if (currLoadedTrucksOPHandles[i].Result != null)
                 {
-                    Addressables.ReleaseInstance((GameObject)currLoadedTrucksOPHandles[i].Result);
+                    Addressables.ReleaseInstance(currLoadedTrucksOPHandles[i].Result);
                 }
 
             }
@@ -816,7 +816,7 @@ public class MyGameManager : MonoBehaviour
                 if (currLoadedTrailersOPHandles[i].Result != null)
                 {
                     //a set's extra trailers stand free of it, they go with it...
-                    MyXtraTrailers xtraTrailersScript = ((GameObject)currLoadedTrailersOPHandles[i].Result).GetComponent<MyXtraTrailers>();
+                    MyXtraTrailers xtraTrailersScript = currLoadedTrailersOPHandles[i].Result.GetComponent<MyXtraTrailers>();
                     if (xtraTrailersScript != null)
                     {
                         for (int k = 0; k < xtraTrailersScript.xtraTrailersT.Length; k++)
@@ -824,7 +824,7 @@ public class MyGameManager : MonoBehaviour
                             Destroy(xtraTrailersScript.xtraTrailersT[k].gameObject);
                         }
                     }
-                    Addressables.ReleaseInstance((GameObject)currLoadedTrailersOPHandles[i].Result);
+                    Addressables.ReleaseInstance(currLoadedTrailersOPHandles[i].Result);
                 }
             }
         }
@@ -886,12 +886,12 @@ public class MyGameManager : MonoBehaviour
     /// </summary>
     IEnumerator LoadQJobVehiclesForActiveJob(int[] selectedQJobValues)
     {
-        int qJobSelectedTristrialerTypeIndex = selectedQJobValues[0];
+        int qJobSelectedJobCategory = selectedQJobValues[0];
 
         int qJobSelectedTrucksCount = selectedQJobValues[1];
         int qJobSelectedTrucksOrigIndex = selectedQJobValues[2];
 
-        Debug.Log("highment : qJobSelectedTriatrailerTypeIndex : " + qJobSelectedTristrialerTypeIndex);
+        Debug.Log("highment : qJobSelectedTriatrailerTypeIndex : " + qJobSelectedJobCategory);
 
         int qJobSelectedTrailerType = selectedQJobValues[3];
 
@@ -912,7 +912,7 @@ public class MyGameManager : MonoBehaviour
             // the same order as the handles.
             yield return trailerHandle;
 
-            actualInstantiatedTrailers.Add((GameObject)trailerHandle.Result);
+            actualInstantiatedTrailers.Add(trailerHandle.Result);
         }
 
 
@@ -928,7 +928,7 @@ public class MyGameManager : MonoBehaviour
 
             yield return truckHandle;
 
-            actualInstantiatedTrucks.Add((GameObject)truckHandle.Result);
+            actualInstantiatedTrucks.Add(truckHandle.Result);
         }
 
     }
@@ -940,14 +940,14 @@ public class MyGameManager : MonoBehaviour
     /// </summary>
     IEnumerator LoadOwnedVehiclesForActiveJob(int[] selectedJobValues)
     {
-        int selectedMultiTrailerTypeIndex = selectedJobValues[0];
+        int selectedJobCategory = selectedJobValues[0];
 
         int selectedNumTrucks = selectedJobValues[1];
         int selectedOrigTruckIndex = selectedJobValues[2];
         int selectedNumTrailers = selectedJobValues[4];
         int selectedOrigTrailerIndex = selectedJobValues[5];
 
-        Debug.Log("loadingActually TrailervertsCount : " + selectedMultiTrailerTypeIndex);
+        Debug.Log("loadingActually TrailervertsCount : " + selectedJobCategory);
 
         Debug.Log("Once again");
 
@@ -964,13 +964,13 @@ public class MyGameManager : MonoBehaviour
 
             yield return truckHandle;
 
-            actualInstantiatedTrucks.Add((GameObject)truckHandle.Result);
+            actualInstantiatedTrucks.Add(truckHandle.Result);
 
             //the player's own truck shows the attachments, rims, colours and skin its file holds
             VehicleStatus truckFile = SaveLoadSystem.LoadVehicleFile(allTrucksVProfScripts[selectedOrigTruckIndex].SaveLoadName);
             if (truckFile != null)
             {
-                ((GameObject)truckHandle.Result).GetComponent<MyVehicleActiveAttachments>().NormalSetup(truckFile);
+                truckHandle.Result.GetComponent<MyVehicleActiveAttachments>().NormalSetup(truckFile);
             }
         }
 
@@ -986,13 +986,13 @@ public class MyGameManager : MonoBehaviour
 
             yield return trailerHandle;
 
-            actualInstantiatedTrailers.Add((GameObject)trailerHandle.Result);
+            actualInstantiatedTrailers.Add(trailerHandle.Result);
 
             //the player's own trailer shows the attachments, rims, colours and skin its file holds
             VehicleStatus trailerFile = SaveLoadSystem.LoadVehicleFile(allTrailersVProfScripts[selectedOrigTrailerIndex].SaveLoadName);
             if (trailerFile != null)
             {
-                ((GameObject)trailerHandle.Result).GetComponent<MyVehicleActiveAttachments>().NormalSetup(trailerFile);
+                trailerHandle.Result.GetComponent<MyVehicleActiveAttachments>().NormalSetup(trailerFile);
             }
         }
 
@@ -1103,14 +1103,14 @@ public class MyGameManager : MonoBehaviour
             }
         }
 
-        int countInt = 0;
+        int countIntQJobs = 0;
 
         for (int i = 0; i < allQJobsList.Count; i++)
         {
             // IndexOf returns -1 for a quick job whose array object is not in the semi-truck list.
-            allQJobTrailersIndexesFromMainList[countInt] = allSemiTruckTrailersJobsList.IndexOf(allQJobsList[i]);
+            allQJobTrailersIndexesFromMainList[countIntQJobs] = allSemiTruckTrailersJobsList.IndexOf(allQJobsList[i]);
 
-            countInt++;
+            countIntQJobs++;
         }
     }
 
@@ -1118,14 +1118,14 @@ public class MyGameManager : MonoBehaviour
     {
         allNormJobTrailersIndexesFromMainList = new int[playerRecordFile.mLTrSingle.Count];
 
-        int countInt2 = 0;
+        int countIntNormJobTrailers = 0;
 
         for (int i = 0; i < playerRecordFile.mLTrSingle.Count; i++)
         {
             // IndexOf returns the first occurrence. With duplicates the index repeats: mLTrSingle
             // {4, 7, 4} gives {0, 1, 0}.
-            allNormJobTrailersIndexesFromMainList[countInt2] = playerRecordFile.mLTrSingle.IndexOf(playerRecordFile.mLTrSingle[i]);
-            countInt2++;
+            allNormJobTrailersIndexesFromMainList[countIntNormJobTrailers] = playerRecordFile.mLTrSingle.IndexOf(playerRecordFile.mLTrSingle[i]);
+            countIntNormJobTrailers++;
         }
     }
 
@@ -1436,25 +1436,24 @@ public class MyGameManager : MonoBehaviour
     public int CheckIfThereIsAtLeastOneReqdTypeEmptyDelBayInSelectedGarage(int selectedGarageIndex, int reqdDelBayType)
     {
         // -1 means no bay matched. When several match, the last one found is returned.
-        int retVal = -1;
+        int emptyBayIndex = -1;
 
         // delBaysInfoListFromOrig has one string array per garage. Each bay is a '*'-separated
         // string; field 0 equal to "0" marks it as free, and field 1 holds the bay type.
-        var delBayIndexList = playerRecordFile.delBaysInfoListFromOrig[selectedGarageIndex];
+        var garageBaysInfo = playerRecordFile.delBaysInfoListFromOrig[selectedGarageIndex];
 
-        for (int j = 0; j < delBayIndexList.Length; j++)
+        for (int j = 0; j < garageBaysInfo.Length; j++)
         {
-            string[] myStrArray = new string[2];
-            myStrArray = delBayIndexList[j].Split(char.Parse("*"));
+            string[] bayFields = garageBaysInfo[j].Split('*');
 
             // int.Parse throws if field 1 is not a whole number.
-            if (myStrArray[0] == "0" && int.Parse(myStrArray[1]) == reqdDelBayType)
+            if (bayFields[0] == "0" && int.Parse(bayFields[1]) == reqdDelBayType)
             {
-                retVal = j;
+                emptyBayIndex = j;
             }
         }
 
-        return retVal;
+        return emptyBayIndex;
     }
 
     /// <summary>
@@ -1463,28 +1462,27 @@ public class MyGameManager : MonoBehaviour
     /// </summary>
     public int GetEmptyDelBayIndexInSelectedGarage(int selectedGarageIndex, int reqdDelBayType, string[] VehicleToParkNames)
     {
-        int retValIAm = -1;
+        int emptyBayIndex = -1;
 
-        var delBayIndexList = playerRecordFile.delBaysInfoListFromOrig[selectedGarageIndex];
+        var garageBaysInfo = playerRecordFile.delBaysInfoListFromOrig[selectedGarageIndex];
 
-        for (int i = 0; i < delBayIndexList.Length; i++)
+        for (int i = 0; i < garageBaysInfo.Length; i++)
         {
-            string[] myStrArray = new string[2];
-            myStrArray = delBayIndexList[i].Split(char.Parse("*"));
+            string[] bayFields = garageBaysInfo[i].Split('*');
 
-            Debug.Log("myStrArray[0] : " + myStrArray[0]);
+            Debug.Log("myStrArray[0] : " + bayFields[0]);
 
             Debug.Log("VehicleToParkOne : " + VehicleToParkNames[0]);
 
-            Debug.Log("myStrArr1 : " + int.Parse(myStrArray[2]));
+            Debug.Log("myStrArr1 : " + int.Parse(bayFields[2]));
 
-            if (myStrArray[0] == "0"
-                && int.Parse(myStrArray[1]) == reqdDelBayType
-                && myStrArray[3] == VehicleToParkNames[0])
+            if (bayFields[0] == "0"
+                && int.Parse(bayFields[1]) == reqdDelBayType
+                && bayFields[3] == VehicleToParkNames[0])
             {
                 Debug.Log("check1");
 
-                retValIAm = i;
+                emptyBayIndex = i;
             }
             else
             {
@@ -1492,7 +1490,7 @@ public class MyGameManager : MonoBehaviour
             }
         }
 
-        return retValIAm;
+        return emptyBayIndex;
     }
 
     /// <summary>
@@ -1506,27 +1504,26 @@ public class MyGameManager : MonoBehaviour
         {
             Debug.Log("selectedGarageIndex : " + selectedGarageIndex);
 
-            var delBayIndexList = playerRecordFile.delBaysInfoListFromOrig[selectedGarageIndex];
+            var garageBaysInfo = playerRecordFile.delBaysInfoListFromOrig[selectedGarageIndex];
 
-            for (int i = 0; i < delBayIndexList.Length; i++)
+            for (int i = 0; i < garageBaysInfo.Length; i++)
             {
-                string[] myStrArray = new string[4];
-                myStrArray = delBayIndexList[i].Split(char.Parse("*"));
+                string[] bayFields = garageBaysInfo[i].Split('*');
 
                 Debug.Log("nestedMess : " + nameToRemoveFromRecord);
 
-                if (myStrArray[3] == nameToRemoveFromRecord)
+                if (bayFields[3] == nameToRemoveFromRecord)
                 {
                     Debug.Log("removal occured");
 
-                    myStrArray[0] = "0";
-                    myStrArray[2] = "0";
-                    myStrArray[3] = "0";
+                    bayFields[0] = "0";
+                    bayFields[2] = "0";
+                    bayFields[3] = "0";
 
-                    Debug.Log("new myStrArray : " + myStrArray[0] + "*" + myStrArray[1] + "*" + myStrArray[2] + "*" + myStrArray[3]);
+                    Debug.Log("new myStrArray : " + bayFields[0] + "*" + bayFields[1] + "*" + bayFields[2] + "*" + bayFields[3]);
 
-                    playerRecordFile.delBaysInfoListFromOrig[selectedGarageIndex][i] = myStrArray[0] + "*" + myStrArray[1] + "*" +
-                        myStrArray[2] + "*" + myStrArray[3];
+                    playerRecordFile.delBaysInfoListFromOrig[selectedGarageIndex][i] = bayFields[0] + "*" + bayFields[1] + "*" +
+                        bayFields[2] + "*" + bayFields[3];
 
                     Debug.Log("new playerRecordFile.delBaysInfoListFromOrig[selectedGarageIndex][i] : " + playerRecordFile.delBaysInfoListFromOrig[selectedGarageIndex][i]);
                 }
@@ -1599,11 +1596,7 @@ public class MyGameManager : MonoBehaviour
 
     public float[] GetFloatArrayFromVector3(Vector3 MyNewVector3)
     {
-        float[] RetFloatArray;
-
-        RetFloatArray = new float[] { MyNewVector3.x, MyNewVector3.y, MyNewVector3.z };
-
-        return RetFloatArray;
+        return new float[] { MyNewVector3.x, MyNewVector3.y, MyNewVector3.z };
     }
 
     /// <summary>
@@ -1615,35 +1608,35 @@ public class MyGameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Asking for Make1stElementInstalled with length 0 throws on ReturnArr1[0].
+    /// Asking for Make1stElementInstalled with length 0 throws on zeroStatusArray[0].
     /// </summary>
     public int[] GetZeroIntStatusArray(int NewArrayLength, bool Make1stElementInstalled)
     {
-        int[] ReturnArr1 = new int[NewArrayLength];
+        int[] zeroStatusArray = new int[NewArrayLength];
 
         for (int ma = 0; ma < NewArrayLength; ma++)
         {
-            ReturnArr1[ma] = 0;
+            zeroStatusArray[ma] = 0;
         }
 
         if (Make1stElementInstalled)
         {
-            ReturnArr1[0] = 1;
+            zeroStatusArray[0] = 1;
         }
 
-        return ReturnArr1;
+        return zeroStatusArray;
     }
 
     public float[] GetZeroFloatStatusArray(int NewArrayLength)
     {
-        float[] ReturnArr1 = new float[NewArrayLength];
+        float[] zeroStatusArray = new float[NewArrayLength];
 
         for (int ma = 0; ma < NewArrayLength; ma++)
         {
-            ReturnArr1[ma] = 0;
+            zeroStatusArray[ma] = 0;
         }
 
-        return ReturnArr1;
+        return zeroStatusArray;
     }
 
     /// <summary>
@@ -1895,7 +1888,7 @@ public class MyGameManager : MonoBehaviour
         {
             for (int b = 0; b < playerRecordFile.delBaysInfoListFromOrig[g].Length; b++)
             {
-                if (Array.IndexOf(playerRecordFile.delBaysInfoListFromOrig[g][b].Split(char.Parse("*"))[3].Split(','), allVehicleStatusVariables[vehicleOrigIndex].saveLoadName) != -1)
+                if (Array.IndexOf(playerRecordFile.delBaysInfoListFromOrig[g][b].Split('*')[3].Split(','), allVehicleStatusVariables[vehicleOrigIndex].saveLoadName) != -1)
                 {
                     return true;
                 }
