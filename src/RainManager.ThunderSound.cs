@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The other half of RainManager: the thunder sound.
+/// RainManager's thunder sound.
 /// </summary>
 public partial class RainManager
 {
