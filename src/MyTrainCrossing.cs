@@ -126,19 +126,19 @@ public class MyTrainCrossing : MonoBehaviour
         }
         WarningSound.Play();
         myDriver.SetActive(true);
-        float gap = 0;
+        float progress = 0;
         // Barriers move for BarrierOperateDuration seconds. After that, the light and bell
         // coroutine takes over.
-        while (gap < 1)
+        while (progress < 1)
         {
-            gap += Time.deltaTime / BarrierOperateDuration;
+            progress += Time.deltaTime / BarrierOperateDuration;
             for (int i = 0; i < ToatlBarriers; i++)
             {
                 // The step for this frame is clamped to the axis range chosen in Awake.
-                float t = Mathf.Clamp(ReqdBarrierOperateSpeed * Time.deltaTime, minValueForClampUse, maxValueForClampUse);
+                float step = Mathf.Clamp(ReqdBarrierOperateSpeed * Time.deltaTime, minValueForClampUse, maxValueForClampUse);
                 // The first barrier turns one way and every other barrier turns the opposite way,
                 // so a pair mirrors each other.
-                float fixedValue = i == 0 ? t : -t;
+                float signedStep = i == 0 ? step : -step;
 
                 if (selectedOperationAxis == 0)
                 {
@@ -148,14 +148,14 @@ public class MyTrainCrossing : MonoBehaviour
                         // range, not the value that was written.
                         if (connBarriers[i].localEulerAngles.x < fullyCloseAxisValue)
                         {
-                            connBarriers[i].localEulerAngles = new Vector3(connBarriers[i].localEulerAngles.x + fixedValue, connBarriers[i].localEulerAngles.y, connBarriers[i].localEulerAngles.z);
+                            connBarriers[i].localEulerAngles = new Vector3(connBarriers[i].localEulerAngles.x + signedStep, connBarriers[i].localEulerAngles.y, connBarriers[i].localEulerAngles.z);
                         }
                     }
                     else
                     {
                         if (connBarriers[i].localEulerAngles.x > fullyOpenAxisValue)
                         {
-                            connBarriers[i].localEulerAngles = new Vector3(connBarriers[i].localEulerAngles.x - fixedValue, connBarriers[i].localEulerAngles.y, connBarriers[i].localEulerAngles.z);
+                            connBarriers[i].localEulerAngles = new Vector3(connBarriers[i].localEulerAngles.x - signedStep, connBarriers[i].localEulerAngles.y, connBarriers[i].localEulerAngles.z);
                         }
                     }
                 }
@@ -165,14 +165,14 @@ public class MyTrainCrossing : MonoBehaviour
                     {
                         if (connBarriers[i].localEulerAngles.y < fullyCloseAxisValue)
                         {
-                            connBarriers[i].localEulerAngles = new Vector3(connBarriers[i].localEulerAngles.x, connBarriers[i].localEulerAngles.y + fixedValue, connBarriers[i].localEulerAngles.z);
+                            connBarriers[i].localEulerAngles = new Vector3(connBarriers[i].localEulerAngles.x, connBarriers[i].localEulerAngles.y + signedStep, connBarriers[i].localEulerAngles.z);
                         }
                     }
                     else
                     {
                         if (connBarriers[i].localEulerAngles.y > fullyOpenAxisValue)
                         {
-                            connBarriers[i].localEulerAngles = new Vector3(connBarriers[i].localEulerAngles.x, connBarriers[i].localEulerAngles.y - fixedValue, connBarriers[i].localEulerAngles.z);
+                            connBarriers[i].localEulerAngles = new Vector3(connBarriers[i].localEulerAngles.x, connBarriers[i].localEulerAngles.y - signedStep, connBarriers[i].localEulerAngles.z);
                         }
                     }
                 }
@@ -182,14 +182,14 @@ public class MyTrainCrossing : MonoBehaviour
                     {
                         if (connBarriers[i].localEulerAngles.z < fullyCloseAxisValue)
                         {
-                            connBarriers[i].localEulerAngles = new Vector3(connBarriers[i].localEulerAngles.x, connBarriers[i].localEulerAngles.y, connBarriers[i].localEulerAngles.z + fixedValue);
+                            connBarriers[i].localEulerAngles = new Vector3(connBarriers[i].localEulerAngles.x, connBarriers[i].localEulerAngles.y, connBarriers[i].localEulerAngles.z + signedStep);
                         }
                     }
                     else
                     {
                         if (connBarriers[i].localEulerAngles.z > fullyOpenAxisValue)
                         {
-                            connBarriers[i].localEulerAngles = new Vector3(connBarriers[i].localEulerAngles.x, connBarriers[i].localEulerAngles.y, connBarriers[i].localEulerAngles.z - fixedValue);
+                            connBarriers[i].localEulerAngles = new Vector3(connBarriers[i].localEulerAngles.x, connBarriers[i].localEulerAngles.y, connBarriers[i].localEulerAngles.z - signedStep);
                         }
                     }
                 }
@@ -208,19 +208,19 @@ public class MyTrainCrossing : MonoBehaviour
     /// </summary>
     IEnumerator OperateWarningBellsAndLights()
     {
-        float gap = 0;
-        while (gap < 1)
+        float progress = 0;
+        while (progress < 1)
         {
-            gap += Time.deltaTime / warningLightsGap;
+            progress += Time.deltaTime / warningLightsGap;
             WarningLightsObj.transform.localEulerAngles = new Vector3(0f, WarningLightsObj.transform.localEulerAngles.y + (Time.deltaTime * 800f), 0f);
             yield return null;
         }
         while (trainIsComing)
         {
-            gap = 0;
-            while (gap < 1)
+            progress = 0;
+            while (progress < 1)
             {
-                gap += Time.deltaTime / warningLightsGap;
+                progress += Time.deltaTime / warningLightsGap;
                 WarningLightsObj.transform.localEulerAngles = new Vector3(0f, WarningLightsObj.transform.localEulerAngles.y + (Time.deltaTime * 800f), 0f);
                 yield return null;
             }
@@ -229,18 +229,18 @@ public class MyTrainCrossing : MonoBehaviour
             {
                 break;
             }
-            gap = 0;
-            while (gap < 1)
+            progress = 0;
+            while (progress < 1)
             {
-                gap += Time.deltaTime / warningLightsGap;
+                progress += Time.deltaTime / warningLightsGap;
                 WarningLightsObj.transform.localEulerAngles = new Vector3(0f, WarningLightsObj.transform.localEulerAngles.y - (Time.deltaTime * 800f), 0f);
                 yield return null;
             }
         }
-        gap = 0;
-        while (gap < 1)
+        progress = 0;
+        while (progress < 1)
         {
-            gap += Time.deltaTime / warningLightsGap;
+            progress += Time.deltaTime / warningLightsGap;
             WarningLightsObj.transform.localEulerAngles = new Vector3(0f, 0f, 0f);
             yield return null;
         }

@@ -49,13 +49,13 @@ public class MyTrainScript : MonoBehaviour
     IEnumerator MoveTheTrain()
     {
         MovingSound.Play();
-        float gap = 0;
+        float progress = 0;
         while (thisTrainT.position != targetPos)
         {
             // Speed rises linearly, then holds at selectedSpeed. For example, selectedSpeed 20 and
             // PickUpSpeedTime 4 give 10 after 2 s.
-            gap += Time.deltaTime / PickUpSpeedTime;
-            currSpeed = Mathf.Lerp(0f, selectedSpeed, gap);
+            progress += Time.deltaTime / PickUpSpeedTime;
+            currSpeed = Mathf.Lerp(0f, selectedSpeed, progress);
             // MoveTowards never carries the train past targetPos.
             thisTrainRB.MovePosition(Vector3.MoveTowards(thisTrainT.position, targetPos, Time.deltaTime * currSpeed));
             yield return null;
@@ -109,16 +109,16 @@ public class MyTrainScript : MonoBehaviour
     IEnumerator StopTheTrain()
     {
         MovingSound.Stop();
-        float gap = 0;
+        float progress = 0;
         // Braking starts from the speed at the moment of entry. A train that is already stopped
         // skips braking and the brake sound.
-        float tempSpeed = currSpeed;
-        if (tempSpeed > 0)
+        float startSpeed = currSpeed;
+        if (startSpeed > 0)
         {
-            while (gap < 1)
+            while (progress < 1)
             {
-                gap += Time.deltaTime / emergencyStopTime;
-                currSpeed = Mathf.Lerp(tempSpeed, 0f, gap);
+                progress += Time.deltaTime / emergencyStopTime;
+                currSpeed = Mathf.Lerp(startSpeed, 0f, progress);
                 thisTrainRB.MovePosition(Vector3.MoveTowards(thisTrainT.position, targetPos, Time.deltaTime * currSpeed));
                 yield return null;
             }
