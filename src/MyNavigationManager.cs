@@ -101,13 +101,13 @@ public class MyNavigationManager : MonoBehaviour
 
     void UpdateCurrDestDistanceText()
     {
-        float num = miniMapRoutesScript.MyCurrDestinationRemainingDistance();
+        float remainingDistance = miniMapRoutesScript.MyCurrDestinationRemainingDistance();
         // Four units are subtracted before rounding half away from zero, so 57.5 becomes 53.5 and
         // then 54. Within 4 units the result is zero or negative; for example, 2.6 becomes -1.
-        num = num - 4f;
-        var numToConvert = Mathf.FloorToInt((float)Math.Round(num, MidpointRounding.AwayFromZero));
+        remainingDistance = remainingDistance - 4f;
+        var shownDistance = Mathf.FloorToInt((float)Math.Round(remainingDistance, MidpointRounding.AwayFromZero));
         // The invariant culture keeps the minus sign independent of the player's locale.
-        var converted = numToConvert.ToString(CultureInfo.InvariantCulture);
+        var converted = shownDistance.ToString(CultureInfo.InvariantCulture);
         currDestDistText.text = converted;
     }
 
