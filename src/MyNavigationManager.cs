@@ -107,8 +107,7 @@ public class MyNavigationManager : MonoBehaviour
         remainingDistance = remainingDistance - 4f;
         var shownDistance = Mathf.FloorToInt((float)Math.Round(remainingDistance, MidpointRounding.AwayFromZero));
         // The invariant culture keeps the minus sign independent of the player's locale.
-        var converted = shownDistance.ToString(CultureInfo.InvariantCulture);
-        currDestDistText.text = converted;
+        currDestDistText.text = shownDistance.ToString(CultureInfo.InvariantCulture);
     }
 
     public void ActiveJobTaskDestReached()

@@ -104,9 +104,7 @@ public partial class RainManager : MonoBehaviour
         myCloudsCoroutine = RestartEffect(myCloudsCoroutine, ChangeClouds(2f, true));
         myFogCoroutine = RestartEffect(myFogCoroutine, DoFogSettings(0f)); //to disable if its foggy
         myEmissionCoroutine = RestartEffect(myEmissionCoroutine, SetRainEffectEmmission(true));
-        Light temp = RainingEffectSystem.lights.light;
-        temp.enabled = true;
-        temp = null;
+        RainingEffectSystem.lights.light.enabled = true;
         StartCoroutine(SetRainSoundVolume(true));
         mySunCoroutine = RestartEffect(mySunCoroutine, SunSettingsForRain(true));
         StartCoroutine(ChangeWetRoads(1f));
@@ -120,8 +118,7 @@ public partial class RainManager : MonoBehaviour
         myThunderCoroutine = StartCoroutine(OrganizeRainThunders());
         // The height comes from the remaining countdown. For example, 20 s left puts the rain
         // emitter at y = 27 above this object's XZ.
-        Vector3 temp2 = new Vector3(transform.position.x, RainOrFogCountDownTimer + 7f, transform.position.z);
-        RainingEffectSystem.transform.position = temp2; //so we have less snowy affect on way off the end of the timer
+        RainingEffectSystem.transform.position = new Vector3(transform.position.x, RainOrFogCountDownTimer + 7f, transform.position.z); //so we have less snowy affect on way off the end of the timer
 
         MyVehicleInputController.instance.ChangeRainStatus(true);
     }
@@ -131,9 +128,7 @@ public partial class RainManager : MonoBehaviour
         itsRainingAtTheMoment = false;
         myCloudsCoroutine = RestartEffect(myCloudsCoroutine, ChangeClouds(0f, true));
         myEmissionCoroutine = RestartEffect(myEmissionCoroutine, SetRainEffectEmmission(false));
-        Light temp = RainingEffectSystem.lights.light;
-        temp.enabled = false;
-        temp = null;
+        RainingEffectSystem.lights.light.enabled = false;
         StartCoroutine(SetRainSoundVolume(false));
         mySunCoroutine = RestartEffect(mySunCoroutine, SunSettingsForRain(false));
         StartCoroutine(ChangeWetRoads(0.52f));
@@ -166,9 +161,7 @@ public partial class RainManager : MonoBehaviour
         myFogCoroutine = RestartEffect(myFogCoroutine, DoFogSettings(0.7f));
         myEmissionCoroutine = RestartEffect(myEmissionCoroutine, SetRainEffectEmmission(false));
         StartCoroutine(ChangeWetRoads(0.52f)); //to disable if its raining
-        Light temp = RainingEffectSystem.lights.light;
-        temp.enabled = false;
-        temp = null;
+        RainingEffectSystem.lights.light.enabled = false;
     }
 
     public void StopTheFog()
