@@ -31,7 +31,7 @@ public class MyMinimapCamera : MonoBehaviour
 	{
 		public float xx, xy, yx, yy;
 	}
-	[HideInInspector] public RotationMatrix2D rotAngle;
+	[HideInInspector] public RotationMatrix2D rotMatrix;
 
     public void Awake()
     {
@@ -48,7 +48,7 @@ public class MyMinimapCamera : MonoBehaviour
 		ResetCamPosForBigScreenMap();
 
 		float yaw = thisCamT.eulerAngles.y * Mathf.Deg2Rad;
-		rotAngle = new RotationMatrix2D { xx = Mathf.Cos(yaw), xy = -Mathf.Sin(yaw), yx = Mathf.Sin(yaw), yy = Mathf.Cos(yaw) };
+		rotMatrix = new RotationMatrix2D { xx = Mathf.Cos(yaw), xy = -Mathf.Sin(yaw), yx = Mathf.Sin(yaw), yy = Mathf.Cos(yaw) };
 	}
 
 	private bool PointerOverUI(int TouchID)

@@ -141,15 +141,15 @@ public class MyNavigationManager : MonoBehaviour
         float distance = 0f;
         for (int i = 0; i < AllFuelLocations.Length; i++)
         {
-            // Offsets from the main camera are rotated by the minimap's rotAngle, which keeps their
+            // Offsets from the main camera are rotated by the minimap's rotMatrix, which keeps their
             // length, and the pump with the smallest squared length is kept. An empty array passes
             // null on.
             float x = (AllFuelLocations[i].position.x - MyGameController.instance.mainCamera.transform.position.x) *
-                MyMinimapCamera.instance.rotAngle.xx + (AllFuelLocations[i].position.z - MyGameController.instance.mainCamera.transform.position.z)
-                * MyMinimapCamera.instance.rotAngle.xy;
+                MyMinimapCamera.instance.rotMatrix.xx + (AllFuelLocations[i].position.z - MyGameController.instance.mainCamera.transform.position.z)
+                * MyMinimapCamera.instance.rotMatrix.xy;
             float y = (AllFuelLocations[i].position.x - MyGameController.instance.mainCamera.transform.position.x) *
-                      MyMinimapCamera.instance.rotAngle.yx + (AllFuelLocations[i].position.z - MyGameController.instance.mainCamera.transform.position.z)
-                      * MyMinimapCamera.instance.rotAngle.yy;
+                      MyMinimapCamera.instance.rotMatrix.yx + (AllFuelLocations[i].position.z - MyGameController.instance.mainCamera.transform.position.z)
+                      * MyMinimapCamera.instance.rotMatrix.yy;
                 //it means that the checkpoint is near than the previous checkpoint
                 if ((currentNearestFuelPump == null) || (distance > x * x + y * y))
                 {
@@ -176,8 +176,8 @@ public class MyNavigationManager : MonoBehaviour
         for (int i = 0; i < allYardsLocations.Length; i++)
         {
             // The same rotated-offset selection as for fuel pumps, applied to yards.
-            float x = (allYardsLocations[i].position.x - MyGameController.instance.mainCamera.transform.position.x) * MyMinimapCamera.instance.rotAngle.xx + (allYardsLocations[i].position.z - MyGameController.instance.mainCamera.transform.position.z) * MyMinimapCamera.instance.rotAngle.xy;
-            float y = (allYardsLocations[i].position.x - MyGameController.instance.mainCamera.transform.position.x) * MyMinimapCamera.instance.rotAngle.yx + (allYardsLocations[i].position.z - MyGameController.instance.mainCamera.transform.position.z) * MyMinimapCamera.instance.rotAngle.yy;
+            float x = (allYardsLocations[i].position.x - MyGameController.instance.mainCamera.transform.position.x) * MyMinimapCamera.instance.rotMatrix.xx + (allYardsLocations[i].position.z - MyGameController.instance.mainCamera.transform.position.z) * MyMinimapCamera.instance.rotMatrix.xy;
+            float y = (allYardsLocations[i].position.x - MyGameController.instance.mainCamera.transform.position.x) * MyMinimapCamera.instance.rotMatrix.yx + (allYardsLocations[i].position.z - MyGameController.instance.mainCamera.transform.position.z) * MyMinimapCamera.instance.rotMatrix.yy;
                 //it means that the checkpoint is near than the previous checkpoint
                 if ((currentNearestYard == null) || (distance > x * x + y * y))
                 {
