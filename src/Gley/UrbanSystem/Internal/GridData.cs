@@ -97,12 +97,12 @@ namespace Gley.UrbanSystem.Internal
         /// Returns the cell centre at y 0. The half size uses integer division, so a cell size of 5
         /// offsets by 2. Example: index (2,3), size 10, corner at origin gives (25, 0, 35).
         /// </summary>
-        internal Vector3 GetCellPosition(Vector2Int vector2Int)
+        internal Vector3 GetCellPosition(Vector2Int cellIndex)
         {
             Vector3 position;
-            position.x = vector2Int.x * _gridCellSize + _gridCorner.x + _gridCellSize / 2;
+            position.x = cellIndex.x * _gridCellSize + _gridCorner.x + _gridCellSize / 2;
             position.y = 0;
-            position.z = vector2Int.y * _gridCellSize + _gridCorner.z + _gridCellSize / 2;
+            position.z = cellIndex.y * _gridCellSize + _gridCorner.z + _gridCellSize / 2;
             return position;
         }
         internal CellData[] GetCells(List<Vector2Int> activeCells)
@@ -260,7 +260,7 @@ namespace Gley.UrbanSystem.Internal
 
         public List<SpawnWaypoint> GetTrafficSpawnWaypointsForCell(Vector2Int cellIndex, int agentType)
         {
-            return GetCell(cellIndex).TrafficSpawnWaypoints.Where(cond1 => (cond1.AllowedAgents.Contains(agentType))).ToList();
+            return GetCell(cellIndex).TrafficSpawnWaypoints.Where(spawnWaypoint => (spawnWaypoint.AllowedAgents.Contains(agentType))).ToList();
         }
 
         /// <summary>
@@ -387,7 +387,7 @@ namespace Gley.UrbanSystem.Internal
 
         public List<SpawnWaypoint> GetPedestrianSpawnWaypointsForCell(Vector2Int cellIndex, int agentType)
         {
-            return GetCell(cellIndex).PedestrianSpawnWaypoints.Where(cond1 => (cond1.AllowedAgents.Contains(agentType))).ToList();
+            return GetCell(cellIndex).PedestrianSpawnWaypoints.Where(spawnWaypoint => (spawnWaypoint.AllowedAgents.Contains(agentType))).ToList();
         }
 
         public void AddPedestrianWaypoint(CellData cellData, int waypointIndex)
