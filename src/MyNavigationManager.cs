@@ -138,7 +138,7 @@ public class MyNavigationManager : MonoBehaviour
         Transform currentNearestFuelPump = null;
 
         int id = 0;
-        float distance = 0f;
+        float distanceSquared = 0f;
         for (int i = 0; i < AllFuelLocations.Length; i++)
         {
             // Offsets from the main camera are rotated by the minimap's rotMatrix, which keeps their
@@ -151,9 +151,9 @@ public class MyNavigationManager : MonoBehaviour
                       MyMinimapCamera.instance.rotMatrix.yx + (AllFuelLocations[i].position.z - MyGameController.instance.mainCamera.transform.position.z)
                       * MyMinimapCamera.instance.rotMatrix.yy;
                 //it means that the checkpoint is near than the previous checkpoint
-                if ((currentNearestFuelPump == null) || (distance > x * x + y * y))
+                if ((currentNearestFuelPump == null) || (distanceSquared > x * x + y * y))
                 {
-                    distance = x * x + y * y;
+                    distanceSquared = x * x + y * y;
                     id = i;
                     currentNearestFuelPump = AllFuelLocations[i];
                 }
@@ -172,16 +172,16 @@ public class MyNavigationManager : MonoBehaviour
         Transform currentNearestYard = null;
 
         int id = 0;
-        float distance = 0f;
+        float distanceSquared = 0f;
         for (int i = 0; i < allYardsLocations.Length; i++)
         {
             // The same rotated-offset selection as for fuel pumps, applied to yards.
             float x = (allYardsLocations[i].position.x - MyGameController.instance.mainCamera.transform.position.x) * MyMinimapCamera.instance.rotMatrix.xx + (allYardsLocations[i].position.z - MyGameController.instance.mainCamera.transform.position.z) * MyMinimapCamera.instance.rotMatrix.xy;
             float y = (allYardsLocations[i].position.x - MyGameController.instance.mainCamera.transform.position.x) * MyMinimapCamera.instance.rotMatrix.yx + (allYardsLocations[i].position.z - MyGameController.instance.mainCamera.transform.position.z) * MyMinimapCamera.instance.rotMatrix.yy;
                 //it means that the checkpoint is near than the previous checkpoint
-                if ((currentNearestYard == null) || (distance > x * x + y * y))
+                if ((currentNearestYard == null) || (distanceSquared > x * x + y * y))
                 {
-                    distance = x * x + y * y;
+                    distanceSquared = x * x + y * y;
                     id = i;
                     currentNearestYard = allYardsLocations[i];
                 }
