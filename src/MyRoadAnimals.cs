@@ -23,7 +23,7 @@ public class MyRoadAnimals : MonoBehaviour
 	[SerializeField] private float walkingSpeed;
 
 	int currAnimState;
-	Coroutine myWakingRoutine;
+	Coroutine myWalkingRoutine;
 
 	void Awake()
 	{
@@ -58,9 +58,9 @@ public class MyRoadAnimals : MonoBehaviour
 		// coroutines never steer the same transform.
 		if (other.gameObject.layer == 6)
 		{
-			if (myWakingRoutine != null)
-				StopCoroutine(myWakingRoutine);
-			myWakingRoutine = StartCoroutine(RunAwayFromPlayer());
+			if (myWalkingRoutine != null)
+				StopCoroutine(myWalkingRoutine);
+			myWalkingRoutine = StartCoroutine(RunAwayFromPlayer());
 		}
     }
 
@@ -87,7 +87,7 @@ public class MyRoadAnimals : MonoBehaviour
 		currAnimState = 0;
 		cattlesAnimators.SetInteger("animState", currAnimState);
 		cattlesAnimators.applyRootMotion = true;
-		myWakingRoutine = StartCoroutine(WalkToDiffPosition());
+		myWalkingRoutine = StartCoroutine(WalkToDiffPosition());
 	}
 
 	 IEnumerator WalkToDiffPosition()
