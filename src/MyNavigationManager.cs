@@ -101,14 +101,13 @@ public class MyNavigationManager : MonoBehaviour
 
     void UpdateCurrDestDistanceText()
     {
-        float num = miniMapRoutesScript.MyCurrDestinationRemainingDistance();
+        float remainingDistance = miniMapRoutesScript.MyCurrDestinationRemainingDistance();
         // Four units are subtracted before rounding half away from zero, so 57.5 becomes 53.5 and
         // then 54. Within 4 units the result is zero or negative; for example, 2.6 becomes -1.
-        num = num - 4f;
-        var numToConvert = Mathf.FloorToInt((float)Math.Round(num, MidpointRounding.AwayFromZero));
+        remainingDistance = remainingDistance - 4f;
+        var shownDistance = Mathf.FloorToInt((float)Math.Round(remainingDistance, MidpointRounding.AwayFromZero));
         // The invariant culture keeps the minus sign independent of the player's locale.
-        var converted = numToConvert.ToString(CultureInfo.InvariantCulture);
-        currDestDistText.text = converted;
+        currDestDistText.text = shownDistance.ToString(CultureInfo.InvariantCulture);
     }
 
     public void ActiveJobTaskDestReached()
@@ -139,22 +138,22 @@ public class MyNavigationManager : MonoBehaviour
         Transform currentNearestFuelPump = null;
 
         int id = 0;
-        float distance = 0f;
+        float distanceSquared = 0f;
         for (int i = 0; i < AllFuelLocations.Length; i++)
         {
-            // Offsets from the main camera are rotated by the minimap's rotAngle, which keeps their
+            // Offsets from the main camera are rotated by the minimap's rotMatrix, which keeps their
             // length, and the pump with the smallest squared length is kept. An empty array passes
             // null on.
             float x = (AllFuelLocations[i].position.x - MyGameController.instance.mainCamera.transform.position.x) *
-                MyMinimapCamera.instance.rotAngle.xx + (AllFuelLocations[i].position.z - MyGameController.instance.mainCamera.transform.position.z)
-                * MyMinimapCamera.instance.rotAngle.xy;
+                MyMinimapCamera.instance.rotMatrix.xx + (AllFuelLocations[i].position.z - MyGameController.instance.mainCamera.transform.position.z)
+                * MyMinimapCamera.instance.rotMatrix.xy;
             float y = (AllFuelLocations[i].position.x - MyGameController.instance.mainCamera.transform.position.x) *
-                      MyMinimapCamera.instance.rotAngle.yx + (AllFuelLocations[i].position.z - MyGameController.instance.mainCamera.transform.position.z)
-                      * MyMinimapCamera.instance.rotAngle.yy;
+                      MyMinimapCamera.instance.rotMatrix.yx + (AllFuelLocations[i].position.z - MyGameController.instance.mainCamera.transform.position.z)
+                      * MyMinimapCamera.instance.rotMatrix.yy;
                 //it means that the checkpoint is near than the previous checkpoint
-                if ((currentNearestFuelPump == null) || (distance > x * x + y * y))
+                if ((currentNearestFuelPump == null) || (distanceSquared > x * x + y * y))
                 {
-                    distance = x * x + y * y;
+                    distanceSquared = x * x + y * y;
                     id = i;
                     currentNearestFuelPump = AllFuelLocations[i];
                 }
@@ -173,16 +172,16 @@ public class MyNavigationManager : MonoBehaviour
         Transform currentNearestYard = null;
 
         int id = 0;
-        float distance = 0f;
+        float distanceSquared = 0f;
         for (int i = 0; i < allYardsLocations.Length; i++)
         {
             // The same rotated-offset selection as for fuel pumps, applied to yards.
-            float x = (allYardsLocations[i].position.x - MyGameController.instance.mainCamera.transform.position.x) * MyMinimapCamera.instance.rotAngle.xx + (allYardsLocations[i].position.z - MyGameController.instance.mainCamera.transform.position.z) * MyMinimapCamera.instance.rotAngle.xy;
-            float y = (allYardsLocations[i].position.x - MyGameController.instance.mainCamera.transform.position.x) * MyMinimapCamera.instance.rotAngle.yx + (allYardsLocations[i].position.z - MyGameController.instance.mainCamera.transform.position.z) * MyMinimapCamera.instance.rotAngle.yy;
+            float x = (allYardsLocations[i].position.x - MyGameController.instance.mainCamera.transform.position.x) * MyMinimapCamera.instance.rotMatrix.xx + (allYardsLocations[i].position.z - MyGameController.instance.mainCamera.transform.position.z) * MyMinimapCamera.instance.rotMatrix.xy;
+            float y = (allYardsLocations[i].position.x - MyGameController.instance.mainCamera.transform.position.x) * MyMinimapCamera.instance.rotMatrix.yx + (allYardsLocations[i].position.z - MyGameController.instance.mainCamera.transform.position.z) * MyMinimapCamera.instance.rotMatrix.yy;
                 //it means that the checkpoint is near than the previous checkpoint
-                if ((currentNearestYard == null) || (distance > x * x + y * y))
+                if ((currentNearestYard == null) || (distanceSquared > x * x + y * y))
                 {
-                    distance = x * x + y * y;
+                    distanceSquared = x * x + y * y;
                     id = i;
                     currentNearestYard = allYardsLocations[i];
                 }
