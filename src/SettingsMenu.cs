@@ -201,19 +201,19 @@ public class SettingsMenu : MonoBehaviour
 
         tempList = new List<string> { GraphicsQualityEnglish[0], GraphicsQualityEnglish[1], GraphicsQualityEnglish[2] };
 
-        List<string> tempList2 = new List<string> { GraphicsQualitySpanish[0], GraphicsQualitySpanish[1], GraphicsQualitySpanish[2] };
+        List<string> spanishList = new List<string> { GraphicsQualitySpanish[0], GraphicsQualitySpanish[1], GraphicsQualitySpanish[2] };
 
-        List<string> tempList3 = new List<string> { GraphicsQualityIndonesian[0], GraphicsQualityIndonesian[1], GraphicsQualityIndonesian[2] };
+        List<string> indonesianList = new List<string> { GraphicsQualityIndonesian[0], GraphicsQualityIndonesian[1], GraphicsQualityIndonesian[2] };
 
-        List<string> tempList4 = new List<string> { GraphicsQualityTurkish[0], GraphicsQualityTurkish[1], GraphicsQualityTurkish[2] };
+        List<string> turkishList = new List<string> { GraphicsQualityTurkish[0], GraphicsQualityTurkish[1], GraphicsQualityTurkish[2] };
 
-        List<string> tempList5 = new List<string> { GraphicsQualityPortugese[0], GraphicsQualityPortugese[1], GraphicsQualityPortugese[2] };
+        List<string> portugeseList = new List<string> { GraphicsQualityPortugese[0], GraphicsQualityPortugese[1], GraphicsQualityPortugese[2] };
 
-        List<string> tempList6 = new List<string> { GraphicsQualityFrench[0], GraphicsQualityFrench[1], GraphicsQualityFrench[2] };
+        List<string> frenchList = new List<string> { GraphicsQualityFrench[0], GraphicsQualityFrench[1], GraphicsQualityFrench[2] };
 
-        List<string> tempList7 = new List<string> { GraphicsQualityGerman[0], GraphicsQualityGerman[1], GraphicsQualityGerman[2] };
+        List<string> germanList = new List<string> { GraphicsQualityGerman[0], GraphicsQualityGerman[1], GraphicsQualityGerman[2] };
 
-        List<string> tempList8 = new List<string> { GraphicsQualityRussian[0], GraphicsQualityRussian[1], GraphicsQualityRussian[2] };
+        List<string> russianList = new List<string> { GraphicsQualityRussian[0], GraphicsQualityRussian[1], GraphicsQualityRussian[2] };
 
         // Each dropdown has eleven language slots. Slots 0 to 3 share the English list, then 4 is
         // Spanish, 5 Indonesian, 6 Turkish, 7 Portuguese, 8 French, 9 German and 10 Russian. A
@@ -223,13 +223,13 @@ public class SettingsMenu : MonoBehaviour
         allDDTranslations[1][1] = tempList;
         allDDTranslations[1][2] = tempList;
         allDDTranslations[1][3] = tempList;
-        allDDTranslations[1][4] = tempList2;
-        allDDTranslations[1][5] = tempList3;
-        allDDTranslations[1][6] = tempList4;
-        allDDTranslations[1][7] = tempList5;
-        allDDTranslations[1][8] = tempList6;
-        allDDTranslations[1][9] = tempList7;
-        allDDTranslations[1][10] = tempList8;
+        allDDTranslations[1][4] = spanishList;
+        allDDTranslations[1][5] = indonesianList;
+        allDDTranslations[1][6] = turkishList;
+        allDDTranslations[1][7] = portugeseList;
+        allDDTranslations[1][8] = frenchList;
+        allDDTranslations[1][9] = germanList;
+        allDDTranslations[1][10] = russianList;
 
         //2
         allDropDownsForTranslation[2] = SteeringControls;
@@ -237,25 +237,25 @@ public class SettingsMenu : MonoBehaviour
         tempList = new List<string> { SteeringControlsEnglish[0], SteeringControlsEnglish[1], SteeringControlsEnglish[2],
             SteeringControlsEnglish[3], SteeringControlsEnglish[4] };
 
-        tempList2 = new List<string> { SteeringControlsSpanish[0], SteeringControlsSpanish[1], SteeringControlsSpanish[2],
+        spanishList = new List<string> { SteeringControlsSpanish[0], SteeringControlsSpanish[1], SteeringControlsSpanish[2],
             SteeringControlsSpanish[3], SteeringControlsSpanish[4] };
 
-        tempList3 = new List<string> { SteeringControlsIndonesian[0], SteeringControlsIndonesian[1], SteeringControlsIndonesian[2],
+        indonesianList = new List<string> { SteeringControlsIndonesian[0], SteeringControlsIndonesian[1], SteeringControlsIndonesian[2],
             SteeringControlsIndonesian[3], SteeringControlsIndonesian[4] };
 
-        tempList4 = new List<string> { SteeringControlsTurkish[0], SteeringControlsTurkish[1], SteeringControlsTurkish[2],
+        turkishList = new List<string> { SteeringControlsTurkish[0], SteeringControlsTurkish[1], SteeringControlsTurkish[2],
             SteeringControlsTurkish[3], SteeringControlsTurkish[4] };
 
-        tempList5 = new List<string> { SteeringControlsPortugese[0], SteeringControlsPortugese[1], SteeringControlsPortugese[2],
+        portugeseList = new List<string> { SteeringControlsPortugese[0], SteeringControlsPortugese[1], SteeringControlsPortugese[2],
             SteeringControlsPortugese[3], SteeringControlsPortugese[4] };
 
-        tempList6 = new List<string> { SteeringControlsFrench[0], SteeringControlsFrench[1], SteeringControlsFrench[2],
+        frenchList = new List<string> { SteeringControlsFrench[0], SteeringControlsFrench[1], SteeringControlsFrench[2],
             SteeringControlsFrench[3], SteeringControlsFrench[4] };
 
-        tempList7 = new List<string> { SteeringControlsGerman[0], SteeringControlsGerman[1], SteeringControlsGerman[2],
+        germanList = new List<string> { SteeringControlsGerman[0], SteeringControlsGerman[1], SteeringControlsGerman[2],
             SteeringControlsGerman[3], SteeringControlsGerman[4] };
 
-        tempList8 = new List<string> { SteeringControlsRussian[0], SteeringControlsRussian[1], SteeringControlsRussian[2],
+        russianList = new List<string> { SteeringControlsRussian[0], SteeringControlsRussian[1], SteeringControlsRussian[2],
             SteeringControlsRussian[3], SteeringControlsRussian[4] };
 
         allDDTranslations[2] = new List<string>[11];
@@ -263,127 +263,127 @@ public class SettingsMenu : MonoBehaviour
         allDDTranslations[2][1] = tempList;
         allDDTranslations[2][2] = tempList;
         allDDTranslations[2][3] = tempList;
-        allDDTranslations[2][4] = tempList2;
-        allDDTranslations[2][5] = tempList3;
-        allDDTranslations[2][6] = tempList4;
-        allDDTranslations[2][7] = tempList5;
-        allDDTranslations[2][8] = tempList6;
-        allDDTranslations[2][9] = tempList7;
-        allDDTranslations[2][10] = tempList8;
+        allDDTranslations[2][4] = spanishList;
+        allDDTranslations[2][5] = indonesianList;
+        allDDTranslations[2][6] = turkishList;
+        allDDTranslations[2][7] = portugeseList;
+        allDDTranslations[2][8] = frenchList;
+        allDDTranslations[2][9] = germanList;
+        allDDTranslations[2][10] = russianList;
 
         //3
         allDropDownsForTranslation[3] = PaddleControls;
 
         tempList = new List<string> { PaddleControlsEnglish[0], PaddleControlsEnglish[1], PaddleControlsEnglish[2] };
 
-        tempList2 = new List<string> { PaddleControlsSpanish[0], PaddleControlsSpanish[1], PaddleControlsSpanish[2] };
+        spanishList = new List<string> { PaddleControlsSpanish[0], PaddleControlsSpanish[1], PaddleControlsSpanish[2] };
 
-        tempList3 = new List<string> { PaddleControlsIndonesian[0], PaddleControlsIndonesian[1], PaddleControlsIndonesian[2] };
+        indonesianList = new List<string> { PaddleControlsIndonesian[0], PaddleControlsIndonesian[1], PaddleControlsIndonesian[2] };
 
-        tempList4 = new List<string> { PaddleControlsTurkish[0], PaddleControlsTurkish[1], PaddleControlsTurkish[2] };
+        turkishList = new List<string> { PaddleControlsTurkish[0], PaddleControlsTurkish[1], PaddleControlsTurkish[2] };
 
-        tempList5 = new List<string> { PaddleControlsPortugese[0], PaddleControlsPortugese[1], PaddleControlsPortugese[2] };
+        portugeseList = new List<string> { PaddleControlsPortugese[0], PaddleControlsPortugese[1], PaddleControlsPortugese[2] };
 
-        tempList6 = new List<string> { PaddleControlsFrench[0], PaddleControlsFrench[1], PaddleControlsFrench[2] };
+        frenchList = new List<string> { PaddleControlsFrench[0], PaddleControlsFrench[1], PaddleControlsFrench[2] };
 
-        tempList7 = new List<string> { PaddleControlsGerman[0], PaddleControlsGerman[1], PaddleControlsGerman[2] };
+        germanList = new List<string> { PaddleControlsGerman[0], PaddleControlsGerman[1], PaddleControlsGerman[2] };
 
-        tempList8 = new List<string> { PaddleControlsRussian[0], PaddleControlsRussian[1], PaddleControlsRussian[2] };
+        russianList = new List<string> { PaddleControlsRussian[0], PaddleControlsRussian[1], PaddleControlsRussian[2] };
 
         allDDTranslations[3] = new List<string>[11];
         allDDTranslations[3][0] = tempList;
         allDDTranslations[3][1] = tempList;
         allDDTranslations[3][2] = tempList;
         allDDTranslations[3][3] = tempList;
-        allDDTranslations[3][4] = tempList2;
-        allDDTranslations[3][5] = tempList3;
-        allDDTranslations[3][6] = tempList4;
-        allDDTranslations[3][7] = tempList5;
-        allDDTranslations[3][8] = tempList6;
-        allDDTranslations[3][9] = tempList7;
-        allDDTranslations[3][10] = tempList8;
+        allDDTranslations[3][4] = spanishList;
+        allDDTranslations[3][5] = indonesianList;
+        allDDTranslations[3][6] = turkishList;
+        allDDTranslations[3][7] = portugeseList;
+        allDDTranslations[3][8] = frenchList;
+        allDDTranslations[3][9] = germanList;
+        allDDTranslations[3][10] = russianList;
 
         //4
         allDropDownsForTranslation[4] = TransmissionTypes;
 
         tempList = new List<string> { TransmissionTypesEnglish[0], TransmissionTypesEnglish[1] };
 
-        tempList2 = new List<string> { TransmissionTypesSpanish[0], TransmissionTypesSpanish[1] };
+        spanishList = new List<string> { TransmissionTypesSpanish[0], TransmissionTypesSpanish[1] };
 
-        tempList3 = new List<string> { TransmissionTypesIndonesian[0], TransmissionTypesIndonesian[1] };
+        indonesianList = new List<string> { TransmissionTypesIndonesian[0], TransmissionTypesIndonesian[1] };
 
-        tempList4 = new List<string> { TransmissionTypesTurkish[0], TransmissionTypesTurkish[1] };
+        turkishList = new List<string> { TransmissionTypesTurkish[0], TransmissionTypesTurkish[1] };
 
-        tempList5 = new List<string> { TransmissionTypesPortugese[0], TransmissionTypesPortugese[1] };
+        portugeseList = new List<string> { TransmissionTypesPortugese[0], TransmissionTypesPortugese[1] };
 
-        tempList6 = new List<string> { TransmissionTypesFrench[0], TransmissionTypesFrench[1] };
+        frenchList = new List<string> { TransmissionTypesFrench[0], TransmissionTypesFrench[1] };
 
-        tempList7 = new List<string> { TransmissionTypesGerman[0], TransmissionTypesGerman[1] };
+        germanList = new List<string> { TransmissionTypesGerman[0], TransmissionTypesGerman[1] };
 
-        tempList8 = new List<string> { TransmissionTypesRussian[0], TransmissionTypesRussian[1] };
+        russianList = new List<string> { TransmissionTypesRussian[0], TransmissionTypesRussian[1] };
 
         allDDTranslations[4] = new List<string>[11];
         allDDTranslations[4][0] = tempList;
         allDDTranslations[4][1] = tempList;
         allDDTranslations[4][2] = tempList;
         allDDTranslations[4][3] = tempList;
-        allDDTranslations[4][4] = tempList2;
-        allDDTranslations[4][5] = tempList3;
-        allDDTranslations[4][6] = tempList4;
-        allDDTranslations[4][7] = tempList5;
-        allDDTranslations[4][8] = tempList6;
-        allDDTranslations[4][9] = tempList7;
-        allDDTranslations[4][10] = tempList8;
+        allDDTranslations[4][4] = spanishList;
+        allDDTranslations[4][5] = indonesianList;
+        allDDTranslations[4][6] = turkishList;
+        allDDTranslations[4][7] = portugeseList;
+        allDDTranslations[4][8] = frenchList;
+        allDDTranslations[4][9] = germanList;
+        allDDTranslations[4][10] = russianList;
 
         //5
         allDropDownsForTranslation[5] = IntCamRotWithSteering;
 
         tempList = new List<string> { OffOnEnglish[0], OffOnEnglish[1] };
 
-        tempList2 = new List<string> { OffOnSpanish[0], OffOnSpanish[1] };
+        spanishList = new List<string> { OffOnSpanish[0], OffOnSpanish[1] };
 
-        tempList3 = new List<string> { OffOnIndonesian[0], OffOnIndonesian[1] };
+        indonesianList = new List<string> { OffOnIndonesian[0], OffOnIndonesian[1] };
 
-        tempList4 = new List<string> { OffOnTurkish[0], OffOnTurkish[1] };
+        turkishList = new List<string> { OffOnTurkish[0], OffOnTurkish[1] };
 
-        tempList5 = new List<string> { OffOnPortugese[0], OffOnPortugese[1] };
+        portugeseList = new List<string> { OffOnPortugese[0], OffOnPortugese[1] };
 
-        tempList6 = new List<string> { OffOnFrench[0], OffOnFrench[1] };
+        frenchList = new List<string> { OffOnFrench[0], OffOnFrench[1] };
 
-        tempList7 = new List<string> { OffOnGerman[0], OffOnGerman[1] };
+        germanList = new List<string> { OffOnGerman[0], OffOnGerman[1] };
 
-        tempList8 = new List<string> { OffOnRussian[0], OffOnRussian[1] };
+        russianList = new List<string> { OffOnRussian[0], OffOnRussian[1] };
 
         allDDTranslations[5] = new List<string>[11];
         allDDTranslations[5][0] = tempList;
         allDDTranslations[5][1] = tempList;
         allDDTranslations[5][2] = tempList;
         allDDTranslations[5][3] = tempList;
-        allDDTranslations[5][4] = tempList2;
-        allDDTranslations[5][5] = tempList3;
-        allDDTranslations[5][6] = tempList4;
-        allDDTranslations[5][7] = tempList5;
-        allDDTranslations[5][8] = tempList6;
-        allDDTranslations[5][9] = tempList7;
-        allDDTranslations[5][10] = tempList8;
+        allDDTranslations[5][4] = spanishList;
+        allDDTranslations[5][5] = indonesianList;
+        allDDTranslations[5][6] = turkishList;
+        allDDTranslations[5][7] = portugeseList;
+        allDDTranslations[5][8] = frenchList;
+        allDDTranslations[5][9] = germanList;
+        allDDTranslations[5][10] = russianList;
 
         //6
         allDropDownsForTranslation[6] = ShadowsStatus;
 
-        // Shadows and bloom reuse the Off/On lists still held in tempList to tempList8 from block
+        // Shadows and bloom reuse the Off/On lists still held in tempList to russianList from block
         // 5. This block must stay directly after block 5 unless the lists are rebuilt here.
         allDDTranslations[6] = new List<string>[11];
         allDDTranslations[6][0] = tempList;
         allDDTranslations[6][1] = tempList;
         allDDTranslations[6][2] = tempList;
         allDDTranslations[6][3] = tempList;
-        allDDTranslations[6][4] = tempList2;
-        allDDTranslations[6][5] = tempList3;
-        allDDTranslations[6][6] = tempList4;
-        allDDTranslations[6][7] = tempList5;
-        allDDTranslations[6][8] = tempList6;
-        allDDTranslations[6][9] = tempList7;
-        allDDTranslations[6][10] = tempList8;
+        allDDTranslations[6][4] = spanishList;
+        allDDTranslations[6][5] = indonesianList;
+        allDDTranslations[6][6] = turkishList;
+        allDDTranslations[6][7] = portugeseList;
+        allDDTranslations[6][8] = frenchList;
+        allDDTranslations[6][9] = germanList;
+        allDDTranslations[6][10] = russianList;
 
         //7
         allDropDownsForTranslation[7] = BloomEffectStatus;
@@ -393,13 +393,13 @@ public class SettingsMenu : MonoBehaviour
         allDDTranslations[7][1] = tempList;
         allDDTranslations[7][2] = tempList;
         allDDTranslations[7][3] = tempList;
-        allDDTranslations[7][4] = tempList2;
-        allDDTranslations[7][5] = tempList3;
-        allDDTranslations[7][6] = tempList4;
-        allDDTranslations[7][7] = tempList5;
-        allDDTranslations[7][8] = tempList6;
-        allDDTranslations[7][9] = tempList7;
-        allDDTranslations[7][10] = tempList8;
+        allDDTranslations[7][4] = spanishList;
+        allDDTranslations[7][5] = indonesianList;
+        allDDTranslations[7][6] = turkishList;
+        allDDTranslations[7][7] = portugeseList;
+        allDDTranslations[7][8] = frenchList;
+        allDDTranslations[7][9] = germanList;
+        allDDTranslations[7][10] = russianList;
     }
 
     private void OnEnable()
