@@ -354,11 +354,14 @@ public class MyVehicleFunctions : MonoBehaviour
                 leftWiper.localEulerAngles = new Vector3(0, 0, Mathf.LerpAngle(leftWiperRotation[0], leftWiperRotation[1], 1 - (Mathf.PingPong(Mathf.Clamp(wiperProgression / 4, 0.001f, 0.999f), 0.5f) * 2)));
                 rightWiper.localEulerAngles = new Vector3(0, 0, Mathf.LerpAngle(rightWiperRotation[0], rightWiperRotation[1], 1 - (Mathf.PingPong(Mathf.Clamp(wiperProgression / 4, 0.001f, 0.999f), 0.5f) * 2)));
                 MyWipersLever.localEulerAngles = new Vector3(MyWipersLever.localEulerAngles.x, MyWipersLever.localEulerAngles.y, Mathf.Lerp(0, 180, 1 - (Mathf.PingPong(Mathf.Clamp(wiperProgression / 4, 0.001f, 0.999f), 0.5f) * 2)));
-                // This wait shortens as progression grows, e.g. p=1 waits (4 - 1) * 0.8 = 2.4 s.
+                // This wait, the rest of the sweep, shortens as progression grows, e.g. p=1 waits
+                // (4 - 1) * 0.8 = 2.4 s. After it the sweep is over, so the wipers park at its end.
                 yield return VForestConstants.GetMyWait((4 - wiperProgression) * 0.8f);
+                wiperProgression = 4;
             }
-            // Sounds start once per sweep. When progression reaches 4 it resets to -1 and the loop
-            // exits, so each run of this coroutine covers a single sweep.
+            // Sounds start once per sweep. When progression reaches 4 it resets to -1: while the
+            // wipers are on the run goes on with the next sweep, and switched off it ends once they
+            // are parked.
             if (availableToOperateWiperSounds == false)
             {
                 if (wiperProgression >= 4)
@@ -383,8 +386,8 @@ public class MyVehicleFunctions : MonoBehaviour
                         leftWiper.gameObject.SetActive(false);
                         rightWiper.gameObject.SetActive(false);
                         MyWipersLever.gameObject.SetActive(false);
+                        break;
                     }
-                    break;
                 }
                 continue;
             }

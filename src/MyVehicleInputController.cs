@@ -589,12 +589,6 @@ public class MyVehicleInputController : MonoBehaviour
             ActiveVehicleOutOfFuel();
         }
 
-        // A wiper run is one sweep: while the wipers are on, the next starts when one has ended.
-        if (allFuncStatus[0] != 0 && currTruckVFScript.wiperProgression < 0f)
-        {
-            currTruckVFScript.ChangeMatsForRainEffectAndApplySettings(itsRainingAtTheMoment);
-        }
-
         // Out of the driving seat nobody works the pedals.
         if (driverCurrPosStatus != 0)
         {

@@ -158,6 +158,15 @@ namespace Tests
             }
             Assert.Equal(5, sweeps);
 
+            // Switched off, the wipers end their sweep and park at rest, hidden; on again they show and sweep.
+            Click("Wipers");
+            Host.Frames(300);
+            Assert.False(Shown(Truck + "/Cabin/LeftWiper"));
+            Assert.Equal(0f, wiper.localEulerAngles.z);
+            Click("Wipers");
+            Host.Frames(60);
+            Assert.True(Shown(Truck + "/Cabin/LeftWiper"));
+
             Start.Program.Set("Weather", "stopRainManually", "true");
             Host.Frames(5);
             Assert.Equal("WindscreenGlass", windscreen.sharedMaterials[0].name);
